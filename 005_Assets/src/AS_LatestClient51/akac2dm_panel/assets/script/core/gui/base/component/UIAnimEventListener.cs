@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public interface UIAnimEventListener {
+	void OnAnimEnd();
+}

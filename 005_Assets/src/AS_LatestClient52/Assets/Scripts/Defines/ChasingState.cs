@@ -1,0 +1,9 @@
+namespace GameDefine {
+	public enum ChasingState {
+		NONE,
+		READY,
+		CREATED,
+		JOIN,
+		END
+	}
+}

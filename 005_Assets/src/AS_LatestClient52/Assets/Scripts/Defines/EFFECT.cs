@@ -1,0 +1,22 @@
+namespace GameDefine {
+	public enum EFFECT {
+		ITEM_HIT,
+		ITEM_HIT_BIG,
+		HIT,
+		HIT_2,
+		ITEM,
+		MAGNET,
+		DOUBLE,
+		FLOWER,
+		SHIELD,
+		FEVER0,
+		FEVER1,
+		FEVER2,
+		WIND0,
+		WIND1,
+		BONAANI_SEPERATE,
+		BONEANI_JUMP_S,
+		BONEANI_JUMP_F,
+		BONEANI_JUMP_2
+	}
+}

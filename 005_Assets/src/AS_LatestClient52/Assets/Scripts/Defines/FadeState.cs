@@ -1,0 +1,7 @@
+namespace GameDefine {
+	public enum FadeState {
+		NONE,
+		FADEIN,
+		FADEOUT
+	}
+}

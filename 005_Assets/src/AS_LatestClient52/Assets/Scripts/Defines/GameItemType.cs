@@ -1,0 +1,8 @@
+namespace GameDefine {
+	public enum GameItemType {
+		FirstDash,
+		LastDash,
+		Shield,
+		Relay,
+	}
+}

@@ -1,0 +1,6 @@
+namespace GameDefine {
+	public enum LobbyState {
+		RANKING,
+		STORE
+	}
+}

@@ -1,0 +1,6 @@
+namespace GameDefine {
+	internal enum PetDoingType {
+		TYPE_RUN,
+		TYPE_FLY
+	}
+}

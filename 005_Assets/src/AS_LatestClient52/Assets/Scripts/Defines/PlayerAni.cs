@@ -1,0 +1,32 @@
+namespace GameDefine {
+	public enum PlayerAni {
+		NONE = 0,
+		MOVE0 = 1,
+		MOVE1,
+		MOVE2,
+		MOVE3,
+		MOVE4,
+		MOVE5,
+		JUMP_S0,
+		JUMP_S1,
+		JUMP_S2,
+		JUMP_S3,
+		JUMP_S4,
+		JUMP_S5,
+		JUMP_S6,
+		JUMP_F0,
+		JUMP_F1,
+		JUMP_F2,
+		JUMP_F3,
+		JUMP_F4,
+		JUMP_F5,
+		JUMP_F6,
+		JUMP_2,
+		FEVER,
+		FEVER_JUMP_S,
+		FEVER_JUMP_F,
+		DIE,
+		DIE2,
+		FLY
+	}
+}

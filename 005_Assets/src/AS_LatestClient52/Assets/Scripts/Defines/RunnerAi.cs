@@ -1,0 +1,17 @@
+namespace GameDefine {
+	public enum RunnerAi {
+		STT_AHEAD,
+		STT_OUTRUN,
+		STT_FATIGUED,
+		STT_CHASE,
+		STT_KNOCKDOWN,
+		STT_BEHIND,
+		STT_CHASE_READY,
+		STT_VANQUISH,
+		STT_PUSHED_BACK,
+		STT_RUNAWAY,
+		STT_FIRST_RUN,
+		STT_FIRST_DOWN,
+		STT_STOP,
+	}
+}

@@ -1,0 +1,8 @@
+namespace GameDefine {
+	public enum TaggerState {
+		NONE,
+		COMEBACK,
+		GOOUT,
+		OUTRUN
+	}
+}

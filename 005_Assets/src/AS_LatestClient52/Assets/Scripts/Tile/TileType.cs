@@ -1,0 +1,5 @@
+public enum TileType : int {
+    Floor,
+	Obstruction,
+	Empty
+}

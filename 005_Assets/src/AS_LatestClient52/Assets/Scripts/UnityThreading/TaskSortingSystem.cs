@@ -1,0 +1,9 @@
+namespace UnityThreading
+{
+	public enum TaskSortingSystem
+	{
+		NeverReorder,
+		ReorderWhenAdded,
+		ReorderWhenExecuted,
+	}
+}

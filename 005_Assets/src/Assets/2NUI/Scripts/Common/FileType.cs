@@ -1,0 +1,10 @@
+public enum FileType
+{
+    Null,
+    Image,
+    Audio,
+    Zip,
+    Material,
+    Asset,
+    Prefab
+}

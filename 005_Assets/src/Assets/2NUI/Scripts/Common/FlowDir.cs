@@ -1,0 +1,6 @@
+public enum FlowDir
+{
+    Left,
+    Right,
+    None
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+
+
+public interface IBackBtnAction {
+    void OnPressBackButton ();
+}

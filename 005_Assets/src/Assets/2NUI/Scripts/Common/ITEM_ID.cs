@@ -1,0 +1,161 @@
+public enum ITEM_ID
+{
+    NONE = 0,  // title 리소스 가져오기 실패시 처리하려고
+
+    //재화
+    FREE_RUBY = 10000, //무료 루비
+    PAID_RUBY = 10001,
+    GAME_MONEY = 10002, //게임머니
+    ACTIVE_POINT = 10005, //액티브포인트
+    FAME_POINT = 10006, //명성 포인트
+    SOCIAL_SLOT_TICKET = 10007, //소셜슬롯 티켓
+    RANDOM_ITEM_TICKET = 10008, //랜덤아이템 티켓
+    SLOT_RUBY_20 = 10009, //슬롯머신 루비 20개
+    GAME_MONEY_SLOT_TICKET = 10010, //슬롯머신 게임머니 티켓
+
+    ENERGY = 20000, //에너지
+    BOOSTER_START_DASH = 20001, //부스터 START DASH
+    BOOSTER_HP_PLUS = 20015,//부스터 HP 추가
+    BOOSTER_REVIVE = 20009, //부스터 부활
+    BOOSTER_DOUBLE_COIN = 20005,//부스터 더블 코인
+    BOOSTER_DOUBLE_EXP = 20013,//부스터 더블 경험치
+    BOOSTER_CANDY_POINT_UP = 20006,//부스터 사탕농도 UP
+    BOOSTER_DEFENCE_UP = 20007,//부스터 방어력 UP
+    BOOSTER_LAST_SPURT = 20008,//부스터 막스퍼트
+    BOOSTER_MAGNET = 20014, // 부스터 마그넷
+    BOOSTER_RANDOM = 20010,//부스터 랜덤
+
+    UPGRADE_STAR = 29001,
+    UPGRADE_BONUS_TIME = 29002,
+    UPGRADE_STAMINA = 29003,
+    BOOSTER_SHIELD = 29999, // 부스터 보호막 (JWC 보상)
+
+    // Item
+    REWARD_SELLY = 30000,
+
+    // Character
+    BROWN_DEFAULT  = 40000,
+    BROWN_STUDENT  = 40001,
+    BROWN_WORKER   = 40002,
+    BROWN_ALBA     = 40003,
+    BROWN_DAILY    = 40004,
+    BROWN_PARTY    = 40005,
+    BROWN_DIET     = 40006,
+    BROWN_RAINY    = 40007,
+    BROWN_MUSICIAN = 40008,
+    BROWN_PIRATE   = 40009,
+    BROWN_VACATION = 40010,
+    BROWN_VEHICLE  = 40011,
+    BROWN_ELF      = 40012,
+    BROWN_WONDER   = 40013,
+    
+    CONY_DEFAULT   = 41000,
+    CONY_STUDENT   = 41001,
+    CONY_WORKER    = 41002,
+    CONY_ALBA      = 41003,
+    CONY_DAILY     = 41004,
+    CONY_PARTY     = 41005,
+    CONY_DIET      = 41006,
+    CONY_RAINY     = 41007,
+    CONY_MUSICIAN  = 41008,
+    CONY_PIRATE    = 41009,
+    CONY_VACATION  = 41010,
+    CONY_VEHICLE   = 41011,
+    CONY_ELF       = 41012,
+    CONY_PINKRANGER = 41013,
+
+    MOON_DEFAULT   = 42000,
+    MOON_STUDENT   = 42001,
+    MOON_WORKER    = 42002,
+    MOON_ALBA      = 42003,
+    MOON_DAILY     = 42004,
+    MOON_PARTY     = 42005,
+    MOON_DIET      = 42006,
+    MOON_RAINY     = 42007,
+    MOON_MUSICIAN  = 42008,
+    MOON_PIRATE    = 42009,
+    MOON_VACATION  = 42010,
+    MOON_VEHICLE   = 42011,
+    MOON_ELF       = 42012,
+    MOON_COSTUME   = 42013,
+
+    JAMES_DEFAULT   = 43000,
+    JAMES_STUDENT   = 43001,
+    JAMES_WORKER    = 43002,
+    JAMES_ALBA      = 43003,
+    JAMES_DAILY     = 43004,
+    JAMES_PARTY     = 43005,
+    JAMES_DIET      = 43006,
+    JAMES_RAINY     = 43007,
+    JAMES_MUSICIAN  = 43008,
+    JAMES_PIRATE    = 43009,
+    JAMES_VACATION  = 43010,
+    JAMES_VEHICLE   = 43011,
+    JAMES_ELF       = 43012,
+    JAMES_HERO      = 43013,
+
+    SALLY_DEFAULT   = 44000,
+    SALLY_STUDENT   = 44001,
+    SALLY_WORKER    = 44002,
+    SALLY_ALBA      = 44003,
+    SALLY_DAILY     = 44004,
+    SALLY_PARTY     = 44005,
+    SALLY_DIET      = 44006,
+    SALLY_RAINY     = 44007,
+    SALLY_MUSICIAN  = 44008,
+    SALLY_PIRATE    = 44009,
+    SALLY_VACATION  = 44010,
+    SALLY_VEHICLE   = 44011,
+    SALLY_ELF       = 44012,
+    SALLY_GHOST     = 44013,
+    SALLY_ALLEN     = 44014,
+    SALLY_ANGEL     = 44015,
+    SALLY_DEVIL     = 44016,
+    SALLY_MONSTER   = 44017,
+    SALLY_CAT       = 44018,
+    SALLY_EAGLE     = 44019,
+    SALLY_BUBBLE    = 44020,
+    SALLY_ONIGIRI   = 44021,
+    SALLY_SAUSAGE   = 44022,
+    SALLY_NINJA     = 44023,
+    SALLY_RAINCOAT  = 44024,
+    SALLY_BOX       = 44025,
+    SALLY_SEED      = 44026,
+    SALLY_MUSIC     = 44027,
+    SALLY_WASABI    = 44028,
+    SALLY_VIRUS     = 44029,
+    SALLY_SANTA     = 44030,
+    SALLY_OMAMORI   = 44031,
+
+    // JWC 탈출 캔디 코인 획득
+    SALLY_CANDY     = 44032,
+}
+
+public enum ITEM_ID_CHAR
+{
+    ALL = 0,
+    BROWN = 40000,
+    CONY = 41000,
+    MOON = 42000,
+    JAMES = 43000,
+    SALLY = 44000,
+}
+
+public enum ITEM_ID_CHAR_TYPE
+{
+    DEFAULT = 0,
+    STUDENT = 1,
+    WORKER = 2,
+    ALBA = 3,
+    DAILY = 4,
+    PARTY = 5,
+    DIET = 6,
+    RAINY = 7,
+    MUSICIAN = 8,
+    PIRATE = 9,
+    VACATION = 10,
+    VEHICLE = 11,
+    ELF = 12,
+    
+    MAX_TYPE,
+}

@@ -1,0 +1,7 @@
+public enum ItemGrade
+{
+    S,
+    A,
+    B,
+    C
+}

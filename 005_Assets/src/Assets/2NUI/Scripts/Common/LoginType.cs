@@ -1,0 +1,5 @@
+public enum LoginType
+{
+    LINE_USER,
+    GUEST_USER
+}

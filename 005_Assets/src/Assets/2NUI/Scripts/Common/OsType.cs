@@ -1,0 +1,5 @@
+public enum OsType
+{
+    ANDROID,
+    IOS
+}

@@ -1,0 +1,7 @@
+public enum PanelStep
+{
+    ShowBegin,
+    Showing,
+    HideBegin,
+    Hidden
+}

@@ -1,0 +1,7 @@
+public struct RaceRank
+{
+    public int curRank;
+    public int preRank;
+    public int destPos;
+    public int speed;
+}

@@ -1,0 +1,6 @@
+public enum RequestCode
+{
+    Null,
+    Success,
+    Fail
+}

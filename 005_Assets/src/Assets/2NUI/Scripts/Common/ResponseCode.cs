@@ -1,0 +1,6 @@
+public enum ResponseCode
+{
+    Null,
+    Success,
+    Fail
+}

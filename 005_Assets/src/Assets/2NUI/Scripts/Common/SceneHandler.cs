@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public interface SceneHandler
+{
+    bool OnPreLoading(object scene);
+    void OnLoadingBegins(object scene);
+}

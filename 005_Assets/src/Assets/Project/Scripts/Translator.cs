@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+
+using UnityEngine;
+
+public class Translator
+{
+
+	public static SystemLanguage 	lang;
+	public readonly object			id;
+	private Dictionary<SystemLanguage, string> title = new Dictionary<SystemLanguage, string>();
+	
+
+	public string this[SystemLanguage lang]
+	{
+		get { return GetString(lang); }
+		set { SetString(lang, value); }
+		
+	}
+	
+	public Translator(object id){
+		this.id = id;
+	}
+	
+	public void SetString(SystemLanguage lang, string str)
+	{
+		title[lang] = str;
+	}
+	
+	public string GetString(SystemLanguage lang)
+	{
+		return title[lang];
+	}
+	
+	public void SetString(string str)
+	{
+		title[lang] = str;
+	}
+	
+	public string GetString()
+	{
+		string value = string.Empty;
+		if(!title.TryGetValue(Translator.lang, out value)) {
+			title.TryGetValue(SystemLanguage.English, out value);
+		}
+		return value;
+	}
+	
+	public override string ToString ()
+	{
+		return GetString();
+	}
+}

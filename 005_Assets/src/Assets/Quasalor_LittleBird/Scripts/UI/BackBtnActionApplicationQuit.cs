@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class BackBtnActionApplicationQuit : IBackBtnAction {
+
+		public BackBtnActionApplicationQuit(){}
+
+		public void OnPressBackButton ()
+		{
+				QuitPopup.Open();
+		}
+}

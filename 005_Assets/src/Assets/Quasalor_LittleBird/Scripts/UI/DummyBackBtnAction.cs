@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DummyBackBtnAction : IBackBtnAction {
+
+		public DummyBackBtnAction(){}
+
+		public void OnPressBackButton ()
+		{
+				
+		}
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+using SmoothMoves;
+using GameDefine;
+
+
+public class MapTestPet : Pet
+{
+    protected override void OnLoadCharacter(string character)
+    {
+        GameObject obj = null;
+
+            obj = (GameObject)Resources.Load("Prefabs1/Ani/Pet44000", typeof(GameObject));
+  
+
+        if (obj == null)
+        {
+            Debug.LogError("animation is null : " + character);
+        }
+
+        GameObject obj2 = (GameObject)GameObjectExtMethod.Instantiate(obj, Vector3.zero, Quaternion.identity);
+        obj2.transform.parent = this.gameObject.transform;
+
+        _boneAnimation = obj2.GetComponent<BoneAnimation>();
+        obj2.transform.localPosition = Vector3.zero;
+
+        InitLoadAbility();
+        
+    }
+
+    protected override void InitLoadAbility()
+    {
+      
+    }
+
+    public override void Update()
+    {
+    }
+}

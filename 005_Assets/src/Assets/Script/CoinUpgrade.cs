@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CoinUpgrade : ItemObj{
+
+	public CoinUpgrade(){
+		TypeObj = (int)Obj_Type.OT_CoinUpgrade;
+	}
+}

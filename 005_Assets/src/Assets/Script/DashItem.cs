@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DashItem : ItemObj
+{
+    public DashItem()
+    {
+        TypeObj = (int)Obj_Type.OT_StartDash;
+    }
+}

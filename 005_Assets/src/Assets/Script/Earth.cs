@@ -1,0 +1,31 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class Earth : BaseObject
+{
+    protected tk2dSprite Sprite;
+    protected string FileName;
+    protected MultiSortedDictionary<VariousData.Map_Mode, string> gi;
+    protected List<string> SpriteNameList;
+
+    public override void Init()
+    {
+        base.Init();
+        Sprite = t.GetComponent<tk2dSprite>();
+    }
+
+    public override void ReStart()
+    {
+        gi = VariousData.GetInstance().ObjTypeImageChangeDataList[(Obj_Type)TypeObj];
+        SpriteNameList = gi[gameInfo.MapMode];
+
+        if (SpriteNameList == null)
+            return;
+
+		for(int i=0,iMax=SpriteNameList.Count;i<iMax;i+=2){
+			FileName = SpriteNameList[i+1];
+
+            Sprite.SetSprite(CommonResource.GetInstance().GetCollection(SpriteNameList[i]), FileName);
+		}
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Floor : Earth
+{
+    public Floor()
+    {
+        TypeObj = (int)Obj_Type.OT_Floor;
+    }
+}

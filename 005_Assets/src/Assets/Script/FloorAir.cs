@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class FloorAir : Earth
+{
+    public FloorAir()
+    {
+        TypeObj = (int)Obj_Type.OT_FloorAir;
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class FloorAirFont : Earth
+{
+    public FloorAirFont()
+    {
+        TypeObj = (int)Obj_Type.OT_FloorAirFont;
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class FloorAirRand : Earth
+{
+    public FloorAirRand()
+    {
+        TypeObj = (int)Obj_Type.OT_FloorAirRand;
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class FloorBack : Earth
+{
+    public FloorBack()
+    {
+        TypeObj = (int)Obj_Type.OT_FloorBack;
+    }
+}

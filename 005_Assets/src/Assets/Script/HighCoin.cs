@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class HighCoin : Jewel
+{
+	public HighCoin()
+	{
+		TypeObj = (int)Obj_Type.OT_HighCoin;
+	}
+}

@@ -1,0 +1,4 @@
+public class ReqCurrencyItemList : ReqBase
+{
+	public	string	remoteip		= UnityEngine.Network.player.ipAddress;
+}

@@ -1,0 +1,4 @@
+public class ReqFriendList4Inviting : ReqBase
+{
+	public DeviceType deviceType = DeviceType.ANDROID;
+}

@@ -1,0 +1,3 @@
+public class ReqGetItemList : ReqBase
+{
+}

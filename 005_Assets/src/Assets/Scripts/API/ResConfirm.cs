@@ -1,0 +1,6 @@
+public class ResConfirm : ResBase
+{
+	public string msg;
+
+	public string status;
+}

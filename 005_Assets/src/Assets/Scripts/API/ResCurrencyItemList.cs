@@ -1,0 +1,4 @@
+public class ResCurrencyItemList : ResBase
+{
+	public	UserItem[]	itemList;
+}

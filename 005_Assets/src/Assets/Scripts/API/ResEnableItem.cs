@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class ResEnableItem : ResBase
+{
+	public	List<UserItem>			enabledItemList;
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class ResGetItemList : ResBase
+{
+	public	List<UserItem>	itemList;
+}

@@ -1,0 +1,4 @@
+public class ReqIncreaseCooltimeItem  : ReqBase
+{
+	public int itemId;
+}

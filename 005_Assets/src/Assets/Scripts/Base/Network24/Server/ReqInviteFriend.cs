@@ -1,0 +1,5 @@
+public class ReqInviteFriend  : ReqBase
+{
+	public DeviceType deviceType;
+	public string friendMid;
+}

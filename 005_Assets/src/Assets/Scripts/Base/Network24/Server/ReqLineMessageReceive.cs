@@ -1,0 +1,5 @@
+public class ReqLineMessageReceive  : ReqBase
+{
+	public bool lineMessageReceive;
+	public string message;
+}

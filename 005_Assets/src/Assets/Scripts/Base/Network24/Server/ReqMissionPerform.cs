@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class ReqMissionPerform  : ReqBase
+{
+	public List<QuestInfo> questPerformList;
+}

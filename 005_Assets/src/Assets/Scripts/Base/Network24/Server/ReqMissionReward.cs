@@ -1,0 +1,4 @@
+public class ReqMissionReward : ReqBase
+{
+	public int questId;
+}

@@ -1,0 +1,6 @@
+public class ReqProfileMessage  : ReqBase
+{
+	public bool jackpotExposureFlag;
+	public bool lineMessageReceive;
+	public string message;
+}

@@ -1,0 +1,6 @@
+public class ResIncreaseCooltimeItem : ResBase 
+{
+    public UserItem[] itemList;
+    public int changeAmount;
+    public int cooltimeSecond;
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class ResInviteFriend : ResBase
+{
+	public List<UserItem> rewardList;
+}

@@ -1,0 +1,4 @@
+public class ResItemLevelUp  : ResBase 
+{
+    public UserItem[] itemList;
+}

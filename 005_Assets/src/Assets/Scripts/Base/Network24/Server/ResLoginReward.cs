@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class ResLoginReward : ResBase 
+{
+	public List<QuestReward> questReward;
+}

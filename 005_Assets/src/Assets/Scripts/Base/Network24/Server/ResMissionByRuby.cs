@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+public class ResMissionByRuby : ResBase 
+{
+    public List<UserQuest> userQuest;
+    public List<UserItem> itemList; 
+}

@@ -1,0 +1,4 @@
+public class ResPurchaseByActionPoint  : ResBase 
+{
+    public UserItem[] itemList;
+}

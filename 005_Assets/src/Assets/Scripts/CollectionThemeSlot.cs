@@ -1,0 +1,45 @@
+using UIControl.Time;
+using DaldaRo;
+using UnityEngine;
+using common.log;
+using common.util;
+
+public class CollectionThemeSlot : MonoBehaviour {
+    public ITEM_ID_CHAR_TYPE themeID;
+
+    UISprite sprBrown;
+    UISprite sprCony;
+    UISprite sprJames;
+    UISprite sprMoon;
+    UISprite sprSally;
+    UISprite sprSally_Back;
+    UISprite sprSally_Locked;
+    UILabel titleLabel;
+    GameObject sallyLockObj;
+    GameObject sallyUnlockObj;
+    Transform t;
+
+    public void CreateSlot(ITEM_ID_CHAR_TYPE _themeID) {
+        t = transform;
+        themeID = _themeID;
+        titleLabel = t.FindChild("TitleLabel").GetComponent<UILabel>();
+        sprBrown = t.FindChild("Brown").GetComponent<UISprite>();
+        sprCony = t.FindChild("Cony").GetComponent<UISprite>();
+        sprJames = t.FindChild("James").GetComponent<UISprite>();
+        sprMoon = t.FindChild("Moon").GetComponent<UISprite>();
+        Transform sTL = t.FindChild("SallyLock");
+        Transform sTU = t.FindChild("SallyUnlock");
+        sallyLockObj = sTL.gameObject;
+        sallyUnlockObj = sTU.gameObject;
+        sprSally = sTU.FindChild("Sally").GetComponent<UISprite>();
+        sprSally_Back = sTU.FindChild("Sally_Back").GetComponent<UISprite>();
+        sprSally_Locked = sTL.FindChild("Sally").GetComponent<UISprite>();
+
+        RefreshData();
+
+        titleLabel.text = GameData.GetThemeTitle(themeID);
+    }
+
+    public void RefreshData() {
+    }
+}

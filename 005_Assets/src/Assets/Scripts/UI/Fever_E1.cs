@@ -1,0 +1,3 @@
+public class Fever_E1 : FeverUI {
+
+}

@@ -1,0 +1,4 @@
+using UnityEngine;
+
+public class Fever_E2 : FeverUI {
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using OptimizeLoop;
+using common.util;
+
+public class Fever_F : FeverUI {
+
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+using OptimizeLoop;
+
+public class Fever_R : FeverUI {
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+using OptimizeLoop;
+using common.util;
+
+public class Fever_V : FeverUI {}

@@ -1,0 +1,47 @@
+using UnityEngine;
+
+/// <summary>
+/// 라인파티 피격 이펙트
+/// </summary>
+public class Effect_hit_05 : BaseEffect
+{
+	public Effect_hit_05()
+	{
+		TypeObj = (int)BaseObject.Obj_Type.OT_Effect_Hit5;
+	}
+
+	public Animation ani;
+
+	public override void Start()
+	{
+		base.Start();
+	}
+
+	public override void OnRemoveObject()
+	{
+		if (!ani.IsPlayingEx("hit5"))
+		{
+			GameInfo.GetInstance().OneHit = false;
+			ActiveFalse();
+		}
+	}
+
+	public void OnEnable()
+	{
+		if (gameInfo == null) 
+			gameInfo = GameInfo.GetInstance();
+
+		if (gameInfo.player == null) return;
+
+		tempPostion = gameInfo.player.t.position;
+		tempPostion.x += addX;
+		tempPostion.y += addY;
+		tempPostion.z += addZ;
+		transform.position = tempPostion;
+
+		ani.Play("hit5");
+
+		GameInfo.GetInstance().OneHit = true;
+		bInitDrawCk = false;
+	}
+}

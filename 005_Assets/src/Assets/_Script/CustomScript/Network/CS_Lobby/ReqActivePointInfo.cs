@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ReqActivePointInfo : ReqBase
+{
+	public string remoteip = Network.player.ipAddress;
+};

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MessageBoxAcceptAllPopup : PopupBehaviour {
+
+    void OnClickAcceptAll()
+    {
+        SetVisible(false);
+    }
+}

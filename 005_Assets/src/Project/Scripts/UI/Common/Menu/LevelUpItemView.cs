@@ -1,0 +1,92 @@
+using System.Collections.Generic;
+using common.util;
+using UnityEngine;
+
+public class LevelUpItemView : MonoBehaviour
+{
+	public UIGridLayout grid;
+
+	public UISprite icon;
+
+	public UILabel level;
+
+	public UISysFontLabel title;
+
+	public UILabel price;
+
+	public UISysFontLabel desc;
+
+	public UISysFontLabel maxlevel_desc;
+
+	public GameObject[] maxVisible;
+
+	public GameObject[] maxInvisible;
+
+	public MethodCall levelUpMethod;
+
+	private InGameItemData selected;
+
+	private void Awake()
+	{
+		SetItem(UserAccount.GetInGameItemData(LevelUpItemInfo.ID[0]));
+	}
+
+	public void Refresh()
+	{
+		List<LevelUpItemCellData> list = new List<LevelUpItemCellData>();
+		for (int i = 0; i < LevelUpItemInfo.ID.Length; i++)
+		{
+			ITEM_ID iTEM_ID = LevelUpItemInfo.ID[i];
+			InGameItemData inGameItemData = UserAccount.GetInGameItemData(iTEM_ID);
+			list.Add(new LevelUpItemCellData(inGameItemData, iTEM_ID == selected.itemId));
+		}
+		grid.SetModel(list, false, 1);
+		LevelUpItemInfo levelUpInfo = selected.GetLevelUpInfo();
+		if (levelUpInfo.itemId == ITEM_ID.UPGRADE_STAR)
+		{
+			InGameItemData inGameItemData2 = UserAccount.GetInGameItemData(levelUpInfo.itemId);
+			icon.spriteName = "Candy_Lv" + inGameItemData2.Level;
+		}
+		else if (levelUpInfo.itemId == ITEM_ID.UPGRADE_BONUS_TIME)
+		{
+			InGameItemData inGameItemData3 = UserAccount.GetInGameItemData(levelUpInfo.itemId);
+			icon.spriteName = "Display_" + inGameItemData3.Level;
+		}
+		else if (levelUpInfo.itemId == ITEM_ID.UPGRADE_STAMINA)
+		{
+			icon.spriteName = "Item_Hp";
+		}
+		icon.MakePixelPerfect();
+		level.text = "Lv. " + selected.Level;
+		title.text = levelUpInfo.Name;
+		GameObject[] array = maxVisible;
+		foreach (GameObject gameObject in array)
+		{
+			gameObject.SetActive(selected.IsMaxLevel());
+		}
+		array = maxInvisible;
+		foreach (GameObject gameObject2 in array)
+		{
+			gameObject2.SetActive(!selected.IsMaxLevel());
+		}
+		if (selected.IsMaxLevel())
+		{
+			price.text = string.Empty;
+			levelUpMethod.GetComponent<UIButtonMessage>().enabled = false;
+			maxlevel_desc.text = MessagePool.Get("121");
+		}
+		else
+		{
+			price.currency = levelUpInfo.GetCost(selected.Level + 1);
+			levelUpMethod.GetComponent<UIButtonMessage>().enabled = true;
+		}
+		desc.text = string.Format(levelUpInfo.Desc, levelUpInfo.GetValue(selected.Level));
+		levelUpMethod.methodParam = selected.itemId;
+	}
+
+	private void SetItem(object param)
+	{
+		selected = (param as InGameItemData);
+		Refresh();
+	}
+}

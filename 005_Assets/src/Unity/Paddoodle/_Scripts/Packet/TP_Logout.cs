@@ -1,0 +1,35 @@
+using UnityEngine;
+using System.Runtime.InteropServices;
+
+//=========================================================================//
+[StructLayout(LayoutKind.Sequential)]
+public class PTLOGOUT
+{
+    public PTLOGOUT()
+    {
+        byCode = (byte)TCP.C_LOGOUT;
+    }
+
+    public byte byCode;
+}
+
+//=========================================================================//
+public class TPLogout : TPBase
+{
+    public TPLogout()
+    {
+
+    }
+
+    public static void Send()
+    {
+        Debug.LogWarning("!!! LogoutTCP");
+        PTLOGOUT   sPacket = new PTLOGOUT();
+		
+		ClientSocket.instance.SendPacket( sPacket, sPacket.byCode );
+        TCPPacketController.Instance.IsLogin = false;
+	}
+	public static void Recv()
+	{
+	}
+}

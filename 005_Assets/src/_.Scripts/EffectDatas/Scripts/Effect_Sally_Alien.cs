@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// 보너스 획득시 캔디셀리 나타남
+/// </summary>
+public class Effect_Sally_Alien : Effect_Sally
+{
+	public Effect_Sally_Alien()
+	{
+		TypeObj = (int)BaseObject.Obj_Type.Effect_PetBonus_01;
+	}
+}

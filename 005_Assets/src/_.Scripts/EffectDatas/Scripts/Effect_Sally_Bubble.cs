@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// 보너스 획득시 캔디셀리 나타남
+/// </summary>
+public class Effect_Sally_Bubble : Effect_Sally
+{
+	public Effect_Sally_Bubble()
+	{
+		TypeObj = (int)BaseObject.Obj_Type.Effect_PetBonus_03;
+	}
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public interface TexListener {
+	void OnTextureLoaded(UITexture tex, int width, int height);
+}

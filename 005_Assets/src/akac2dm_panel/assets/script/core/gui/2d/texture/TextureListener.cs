@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public interface TextureListener {
+	void OnTextureLoaded(Texture2D texture);
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface UIGridEventListener {
+	void OnRowSelected(int row);
+	void OnModelChanged();
+}

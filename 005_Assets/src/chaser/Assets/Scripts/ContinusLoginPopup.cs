@@ -1,0 +1,6 @@
+public class ContinusLoginPopup : PopupBehaviour {
+	public UILabel title;
+	public UILabel message;
+	public UILabel rewardTitle;
+	public UILabel rewardMessage;
+}
