@@ -187,7 +187,7 @@ private static global::System.Collections.Generic.KeyValuePair<string, global::R
 		return global::System.Array.IndexOf(knownTypes, type);
 	}
 	
-	protected internal override void Serialize(int key, object value, global::ProtoBuf.ProtoWriter dest)
+	protected override void Serialize(int key, object value, global::ProtoBuf.ProtoWriter dest)
 	{
 		switch(key)
 		{
@@ -198,7 +198,7 @@ private static global::System.Collections.Generic.KeyValuePair<string, global::R
 		}
 	}
 
-	protected internal override object Deserialize(int key, object value, global::ProtoBuf.ProtoReader source)
+	protected override object Deserialize(int key, object value, global::ProtoBuf.ProtoReader source)
 	{
 		switch(key)
 		{
