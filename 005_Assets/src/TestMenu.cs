@@ -2,9 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using LGUnity;
-using LGUnity.Promotion;
 using UnityEngine;
-using UnityJson = JsonFx.Json;
+using UnityJson = LitJson;
 
 public class TestMenu : MonoBehaviour
 {

@@ -6,7 +6,6 @@ using common.util;
 using System.Collections.Generic;
 using JsonFx.Json;
 using UnityEngine;
-using LocalNotification;
 
 #endregion
 

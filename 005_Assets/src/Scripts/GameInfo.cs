@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using common.util;
-using ItemCollection;
-using LocalNotification;
 
 public class GameObjectCollect : MonoBehaviour
 {

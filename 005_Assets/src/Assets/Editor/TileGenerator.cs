@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using common.asset;
-using common.web;
-using common.debug;
 
 [System.Serializable]
 public class TileToolCacheInfo {

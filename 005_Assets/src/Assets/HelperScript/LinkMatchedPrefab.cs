@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using common.asset;
-using common.debug;
 
 public class LinkMatchedPrefab : MonoBehaviour {
     [SerializeField]

@@ -1,6 +1,5 @@
 using UnityEngine;
 using common.asset;
-using common.web;
 
 public class TestLoadMap : MonoBehaviour {
 

@@ -32,7 +32,7 @@ public class Candy : BaseCandy {
 
 		spriteName = "Candy_Lv" + UpgradeLv.ToString();
 
-        Sprite.SetSprite(CommonResource.GetInstance().GetCollection("InGameobject1_coin,star,fever"), spriteName);
+        Sprite.SetSprite((tk2dSpriteCollectionData)CommonResource.GetInstance().GetCollection("InGameobject1_coin,star,fever"), spriteName);
 	}
 
 	public override void ReStart ()

@@ -6,7 +6,7 @@ public class Checkpoint : ItemObj
 
     public Checkpoint()
     {
-        TypeObj = (int)Obj_Type.OT_CheckPoint;
+        TypeObj = (int)Obj_Type.OT_Checkpoint;
     }
 
     protected void OnTriggerEnter(Collider coll)

@@ -4,6 +4,6 @@ public class DashItem : ItemObj
 {
     public DashItem()
     {
-        TypeObj = (int)Obj_Type.OT_StartDash;
+        TypeObj = (int)Obj_Type.OT_DashItem;
     }
 }

@@ -6,7 +6,7 @@ public class Diamond : BaseObject
 
     public Diamond()
     {
-        TypeObj = (int)Obj_Type.OT_DIAMOND;
+        TypeObj = (int)Obj_Type.OT_Diamond;
     }
 
     public override void OnRemoveObject()
@@ -19,7 +19,7 @@ public class Diamond : BaseObject
         base.Init();
         Sprite = gameObject.GetComponent<tk2dSprite>();
 
-        Sprite.SetSprite(CommonResource.GetInstance().GetCollection("InGameobject1_coin,star,fever"),
+        Sprite.SetSprite((tk2dSpriteCollectionData)CommonResource.GetInstance().GetCollection("InGameobject1_coin,star,fever"),
             "diamond");
     }
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using common.util;
 using System.Collections.Generic;
 
 public class Earth : BaseObject
@@ -25,7 +26,7 @@ public class Earth : BaseObject
 		for(int i=0,iMax=SpriteNameList.Count;i<iMax;i+=2){
 			FileName = SpriteNameList[i+1];
 
-            Sprite.SetSprite(CommonResource.GetInstance().GetCollection(SpriteNameList[i]), FileName);
+            Sprite.SetSprite((tk2dSpriteCollectionData)CommonResource.GetInstance().GetCollection(SpriteNameList[i]), FileName);
 		}
     }
 }

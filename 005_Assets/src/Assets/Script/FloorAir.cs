@@ -4,6 +4,6 @@ public class FloorAir : Earth
 {
     public FloorAir()
     {
-        TypeObj = (int)Obj_Type.OT_FloorAir;
+        TypeObj = (int)Obj_Type.OT_AIRFloor;
     }
 }

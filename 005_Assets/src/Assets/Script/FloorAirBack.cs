@@ -4,6 +4,6 @@ public class FloorAirBack : Earth
 {
     public FloorAirBack()
     {
-        TypeObj = (int)Obj_Type.OT_FloorAirBack;
+        TypeObj = (int)Obj_Type.OT_AIRFloorBack;
     }
 }

@@ -4,6 +4,6 @@ public class FloorAirFont : Earth
 {
     public FloorAirFont()
     {
-        TypeObj = (int)Obj_Type.OT_FloorAirFont;
+        TypeObj = (int)Obj_Type.OT_AIRFloorFront;
     }
 }

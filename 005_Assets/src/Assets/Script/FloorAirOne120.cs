@@ -4,6 +4,6 @@ public class FloorAirOne120 : Earth
 {
     public FloorAirOne120()
     {
-        TypeObj = (int)Obj_Type.OT_FloorAirOne120;
+        TypeObj = (int)Obj_Type.OT_AIRFloorOne120;
     }
 }

@@ -4,6 +4,6 @@ public class FloorAirRand : Earth
 {
     public FloorAirRand()
     {
-        TypeObj = (int)Obj_Type.OT_FloorAirRand;
+        TypeObj = (int)Obj_Type.OT_AIRFloorRand;
     }
 }

@@ -14,7 +14,7 @@ public class MapExporter : MonoBehaviour
         while (File.Exists(ret))
         {
             string fileName = Path.GetFileNameWithoutExtension(ret);
-            ret = StringUtil.Combine(Path.GetDirectoryName(ret), fileName + count + extension);
+            ret = StringUtil.CombinePath(Path.GetDirectoryName(ret), fileName + count + extension);
             Debug.Log(ret);
             count++;
         }

@@ -1,8 +1,7 @@
 using UnityEngine;
+using common.util;
 using System;
 using LitJson;
-using common.serialize;
-using RankingNguiExtension;
 
 public class AniObstacle : obstacle
 {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using LitJson;
-using common.serialize;
-using RankingNguiExtension;
 
 public class Ball : BaseObject
 {

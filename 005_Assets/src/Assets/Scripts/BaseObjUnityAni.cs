@@ -1,7 +1,6 @@
 using UnityEngine;
+using common.util;
 using LitJson;
-using common.serialize;
-using RankingNguiExtension;
 
 public class BaseObjUnityAni : Earth
 {

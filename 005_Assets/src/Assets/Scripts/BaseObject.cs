@@ -1,9 +1,7 @@
 using UnityEngine;
 using System;
 using LitJson;
-using common.serialize;
 using common.log;
-using RankingNguiExtension;
 
 public static class Obj_TypeMethod
 {
@@ -226,7 +224,74 @@ public class BaseObject : MonoBehaviour
 		OT_StarGroup,
 		OT_CoinGroup,
 		OT_ObstaclesGroup,
-		OT_Total
+		OT_Total,
+
+		// Pool ids that only GameManagerbehaviour, TutorialGameManager and the James hero collision ask for
+		// (CommonResource's 136 slots hold no prefab for them). Kept in runs: random items OT_Star..OT_SpCandy2,
+		// random bonuses OT_MoreCandy..OT_Frog, effects drawn once at start OT_Cliff_Revival..OT_Dot3.
+		OT_Star,
+		OT_WingItem,
+		OT_SetBonusTime,
+		OT_Pizza,
+		OT_SpCandy1,
+		OT_SpCandy2,
+		OT_MoreCandy,
+		OT_GiantCandy,
+		OT_MiniCandy,
+		OT_Frog,
+		OT_Cliff_Revival,
+		OT_AttackUp,
+		OT_Effect_BossAttack,
+		OT_Effect_BossFever_Pang,
+		OT_Effect_BossFever_Pang2,
+		OT_Effect_ChangWhite,
+		OT_Effect_CloudDown,
+		OT_Effect_Eat,
+		OT_Effect_EatCandy_Bronze,
+		OT_Effect_EatCandy_Silver,
+		OT_Effect_FeverFlame,
+		OT_Effect_FeverFlameW,
+		OT_Effect_Hero,
+		OT_Effect_Hero2,
+		OT_Effect_Hero3,
+		OT_Effect_Hero4,
+		OT_Effect_Laser2,
+		OT_Effect_LastEat,
+		OT_Effect_MyCandy,
+		OT_Effect_NoObs,
+		OT_Effect_Revival,
+		OT_Effect_StarCoin,
+		OT_Effect_StarEat,
+		OT_Effect_TimeItem,
+		OT_Effect_Wing90,
+		OT_Effect_Wing91,
+		OT_Fire_Effect,
+		OT_Warp_Effect,
+		OT_Tutorial_Warp_Effect,
+		OT_GiProtest_Effect_CrashUnit1,
+		OT_GiProtest_Effect_CrashUnit_Charge,
+		OT_Dot1,
+		OT_Dot3,
+		OT_User_Text,
+		OT_Fever,
+		OT_FeverCandy,
+		OT_RedJewel,
+		OT_SpCoin,
+		OT_Bomb,
+		OT_BigCandy,
+		OT_SmallCandy,
+		OT_ETCCandy,
+		OT_DownBigCandy,
+		OT_DownBigObstacle,
+		OT_DownSmallObstacle,
+		OT_Floor1,
+		OT_Floor1_D,
+		OT_Floor2,
+		OT_Floor2_D,
+		OT_Hodle,
+		OT_BronzeCandy,
+		OT_BronzeCoinMagnet,
+		OT_HighCandyMagnet
 	};
 	
 	protected GameInfo gameInfo;

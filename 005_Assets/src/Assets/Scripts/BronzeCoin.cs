@@ -1,7 +1,5 @@
 using UnityEngine;
 using LitJson;
-using common.serialize;
-using RankingNguiExtension;
 
 public class BronzeCoin : Jewel
 {

@@ -1,9 +1,7 @@
 using UnityEngine;
 using LitJson;
-using common.serialize;
-using RankingNguiExtension;
 
-public class BulletObstacle : Tk2dAniObstacle
+public class BulletObstacle : AniObstacle
 {
 	public float flyx = -10f;
 	

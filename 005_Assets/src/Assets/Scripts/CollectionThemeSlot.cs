@@ -1,4 +1,3 @@
-using UIControl.Time;
 using DaldaRo;
 using UnityEngine;
 using common.log;

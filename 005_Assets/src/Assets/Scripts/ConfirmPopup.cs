@@ -14,7 +14,7 @@ public class ConfirmPopup: MonoBehaviour {
         Singleton<ConfirmPopup>.OnDisable(this);
     }
 
-    public static void ShowMessage(string text, System.Action okFunc, System.Action cancelFunc) {
+    public static void ShowMessage(string text, System.Action okFunc, System.Action cancelFunc = null) {
         ShowMessage(text, okFunc, cancelFunc, cancelFunc);
     }
 

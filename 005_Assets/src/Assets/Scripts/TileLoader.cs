@@ -483,7 +483,7 @@ public class TileLoader : MonoBehaviour, DisposeListener {
 			yObj.disposePosition = DISPOSE_POSITION;
 			yObj.disposeListener = this;
 			yObj.ReStart();
-			switch(yObj.GetType()) {
+			switch((Obj_Type)yObj.GetType()) {
 			case Obj_Type.OT_UpSmallObstacle:
 			case Obj_Type.OT_UpBigObstacle:
 				info.IncrementMissionCnt(MissionCountType.UpObstacle);
@@ -509,7 +509,7 @@ public class TileLoader : MonoBehaviour, DisposeListener {
 		if (yObj == null) {
 			return;
 		}
-		switch(yObj.GetType()) {
+		switch((Obj_Type)yObj.GetType()) {
 		case Obj_Type.OT_Candy:
 			FurthermostStar = gameObj;
 			break;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using common.asset;
-using common.web;
-using common.pattern;
 
 public class TileGroup : MonoBehaviour {
     

@@ -108,7 +108,7 @@ public class GameResultPanel : PopupBehaviour {
 			rankPopup.EnqueuePanel();
 			levelUpPopup.EnqueuePanel();
 	
-		}	else if (!common.BootStrapBehaviour.isOffLineMode){			
+		}	else if (!BootStrapBehaviour.isOffLineMode){			
 			rankingRequest = true;
 			WPGetGameDataNRanking.Request(Recv_GetGameDataNRanking);
 		}

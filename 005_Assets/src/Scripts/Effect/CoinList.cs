@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using common.util;
 using System.Collections.Generic;
 
 /// <summary>

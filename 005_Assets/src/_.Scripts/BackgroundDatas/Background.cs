@@ -1,6 +1,6 @@
 using UnityEngine;
+using common.util;
 using System.Collections.Generic;
-using Account;
 
 /// <summary>
 /// 배경 변경 처리
@@ -175,7 +175,7 @@ public class Background : MonoBehaviour
 		int j = 0;
 		for (int i = 0; i < count; i += 2)
 		{
-			sprite[j].SetSprite(CommonResource.GetInstance().GetCollection(SpriteNameList[i]), SpriteNameList[(i + 1)]);
+			sprite[j].SetSprite((tk2dSpriteCollectionData)CommonResource.GetInstance().GetCollection(SpriteNameList[i]), SpriteNameList[(i + 1)]);
 			j++;
 		}
 	}

@@ -1,6 +1,6 @@
 using UnityEngine;
+using common.util;
 using System.Collections.Generic;
-using Account;
 
 /// <summary>
 /// 배경 변경 처리

@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using System.Text;
-using PatchInfoSerializer;
-using FzUtil;
 
 public class ItemInfo : IComparable<ItemInfo>
 {
@@ -330,7 +328,7 @@ public class PetInfo : ItemInfo, IComparable<PetInfo>
 	public ItemEventType GetEventType()
 	{
 		DateTime now = DateTime.UtcNow;
-		if(eventType != ItemEventType.none && now.CompareTo(eventBeginDate) >= 0 && now.CompareTo(eventEndDate) <= 0)
+		if(eventType != ItemEventType.Null && now.CompareTo(eventBeginDate) >= 0 && now.CompareTo(eventEndDate) <= 0)
 		{
 			return eventType;
 		}

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BaseObject;
 using GameDefine;
 using UnityEngine;
 using System.Collections;

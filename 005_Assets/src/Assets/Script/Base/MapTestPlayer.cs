@@ -1,7 +1,6 @@
 using UnityEngine;
 using SmoothMoves;
 using GameDefine;
-using BaseObject;
 
 
 public class MapTestPlayer : Player

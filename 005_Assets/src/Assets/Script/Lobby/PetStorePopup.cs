@@ -433,7 +433,7 @@ public class PetStorePopup : MonoBehaviour
 			SlotMachineType slot;
 			if (UserAccount.GetItemCount(ITEM_ID.GAME_MONEY_SLOT_TICKET) > 0)
 			{
-				slot = SlotMachineType.SLOT_CHASER_GOLD_FREE;
+				slot = SlotMachineType.SLOT_CHASER_GOLD_BY_TICKET;
 			}
 			else
 			{

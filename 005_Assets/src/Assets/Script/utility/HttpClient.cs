@@ -1,10 +1,8 @@
 using common;
 using common.log;
-using com.mivanix.cgames.gbaseapp;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using com.zenlevan.objc;
 
 namespace DaldaRo
 {
@@ -36,7 +34,7 @@ namespace DaldaRo
             try
             {
                 cmd.Pack();
-                if (cmd.ExceptionTypeValue != cmd.ExceptionTypeValue.EXCEPTION_TYPE_NO_EXCEPTION)
+                if (cmd.ExceptionTypeValue != SyncHttpCommand.ExceptionType.NONE)
                 {
                     lock (CompleteQueue.SyncRoot)
                     {
@@ -71,7 +69,7 @@ namespace DaldaRo
             AsyncHttpCommandBase cmd = (AsyncHttpCommandBase)ar.AsyncState;
 
             cmd.OnAsyncRequestComplete(ar);
-            if (cmd.ExceptionTypeValue != cmd.ExceptionTypeValue.EXCEPTION_TYPE_NO_EXCEPTION)
+            if (cmd.ExceptionTypeValue != SyncHttpCommand.ExceptionType.NONE)
             {
                 lock (CompleteQueue.SyncRoot)
                 {
@@ -85,7 +83,7 @@ namespace DaldaRo
         {
             try
             {
-                if (cmd.ExceptionTypeValue == cmd.ExceptionTypeValue.EXCEPTION_TYPE_NO_EXCEPTION)
+                if (cmd.ExceptionTypeValue == SyncHttpCommand.ExceptionType.NONE)
                 {
                     cmd.UnPack();
                 }

@@ -3,7 +3,7 @@ public class WPConfirm : WPBase
 	//=========================================================================
 	//リクエスト送信
 	//-------------------------------------------------------------------------
-	public static void Request(string productId0, string orderId0, DaldaRo.AsyncHttpCommand<ReqConfirm, ResConfirm>.CompleteHandler callback, Tag tag)
+	public static void Request(string productId0, string orderId0, DaldaRo.AsyncHttpCommand<ReqConfirm, ResConfirm>.CompleteHandler callback, Tag tag = null)
 	{
 		if (tag == null)
 		{

@@ -1,6 +1,6 @@
 public class WPCurrencyItemList : WPBase
 {
-	public static void Request(DaldaRo.AsyncHttpCommand<ReqCurrencyItemList, ResCurrencyItemList>.CompleteHandler callback, Tag tag)
+	public static void Request(DaldaRo.AsyncHttpCommand<ReqCurrencyItemList, ResCurrencyItemList>.CompleteHandler callback, Tag tag = null)
 	{
 		if (tag == null) {
 			tag = new Tag();

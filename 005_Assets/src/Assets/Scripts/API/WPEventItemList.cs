@@ -1,6 +1,6 @@
 public class WPEventItemList : WPBase
 {
-	public static void Request(DaldaRo.AsyncHttpCommand<ReqEventItemList, ResEventItemList>.CompleteHandler callback, Tag tag)
+	public static void Request(DaldaRo.AsyncHttpCommand<ReqEventItemList, ResEventItemList>.CompleteHandler callback, Tag tag = null)
 	{
 		if (tag == null) {
 			tag = new Tag();

@@ -1,6 +1,6 @@
 public class WPGachaRun : WPBase
 {
-	public static void Request(SlotMachineType slotMachineType, DaldaRo.AsyncHttpCommand<ReqGachaRun, ResGachaRun>.CompleteHandler callback, Tag tag)
+	public static void Request(SlotMachineType slotMachineType, DaldaRo.AsyncHttpCommand<ReqGachaRun, ResGachaRun>.CompleteHandler callback, Tag tag = null)
 	{
 		if (tag == null) {
 			tag = new Tag();

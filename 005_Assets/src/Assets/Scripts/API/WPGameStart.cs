@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 public class WPGameStart : WPBase
 {
-	public static void Request(List<ProductItemData> items, SlotMachineType random, DaldaRo.AsyncHttpCommand<ReqGameStart, ResGameStart>.CompleteHandler callback, Tag tag)
+	public static void Request(List<ProductItemData> items, SlotMachineType random, DaldaRo.AsyncHttpCommand<ReqGameStart, ResGameStart>.CompleteHandler callback, Tag tag = null)
 	{
 		if (tag == null) {
 			tag = new Tag();

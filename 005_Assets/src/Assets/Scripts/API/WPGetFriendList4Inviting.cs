@@ -1,6 +1,6 @@
 public class WPFriendList4Inviting : WPBase
 {
-	public static void Request(DaldaRo.AsyncHttpCommand<ReqFriendList4Inviting, ResFriendList4Inviting>.CompleteHandler callback, Tag tag)
+	public static void Request(DaldaRo.AsyncHttpCommand<ReqFriendList4Inviting, ResFriendList4Inviting>.CompleteHandler callback, Tag tag = null)
 	{
 		if (tag == null) {
 			tag = new Tag();

@@ -1,6 +1,6 @@
 public class WPGetGameDataNRanking : WPBase
 {
-	public static void Request(DaldaRo.AsyncHttpCommand<ReqGetGameDataNRanking, ResGetGameDataNRanking>.CompleteHandler callback, Tag tag)
+	public static void Request(DaldaRo.AsyncHttpCommand<ReqGetGameDataNRanking, ResGetGameDataNRanking>.CompleteHandler callback, Tag tag = null)
 	{
 		if (tag == null) {
 			tag = new Tag();

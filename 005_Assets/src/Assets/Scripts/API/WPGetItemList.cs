@@ -1,6 +1,6 @@
 public class WPGetItemList : WPBase
 {
-	public static void Request(DaldaRo.AsyncHttpCommand<ReqGetItemList, ResGetItemList>.CompleteHandler callback, Tag tag)
+	public static void Request(DaldaRo.AsyncHttpCommand<ReqGetItemList, ResGetItemList>.CompleteHandler callback, Tag tag = null)
 	{
 		if (tag == null) {
 			tag = new Tag();

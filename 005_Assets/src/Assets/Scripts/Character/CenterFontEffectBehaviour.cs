@@ -112,7 +112,7 @@ public class CenterFontEffectBehaviour : MonoBehaviour
         }
     }
 
-    public void Revive(OnEnd endFunc)
+    public void Revive(OnEnd endFunc = null)
     {
         if (!clip.isPlaying && effect_stack.Count == 0)
         {
@@ -129,7 +129,7 @@ public class CenterFontEffectBehaviour : MonoBehaviour
         }
     }
 
-    public void Lastspurt(OnEnd endFunc)
+    public void Lastspurt(OnEnd endFunc = null)
     {
         if (!clip.isPlaying && effect_stack.Count == 0)
         {
@@ -146,7 +146,7 @@ public class CenterFontEffectBehaviour : MonoBehaviour
         }
     }
 
-    public void StartDash(OnEnd endFunc)
+    public void StartDash(OnEnd endFunc = null)
     {
         if (!clip.isPlaying && effect_stack.Count == 0)
         {

@@ -77,7 +77,7 @@ public class MissionManager : IEnumerable<Mission>
 
     public void Init(byte[] bytes) {
         Singleton<MissionManager>.OnEnable(this);
-        MSExcel xls = new MSExcel(bytes, ExcelSourceType.Bytes);
+        MSExcel xls = new MSExcel(bytes, ExcelSourceType.binary);
 
         LoadRow0(xls, 13, 76);
 
@@ -558,7 +558,7 @@ public class MissionManager : IEnumerable<Mission>
         }
         return false;
     }
-    public void RequestServerData(Action callback)
+    public void RequestServerData(Action callback = null)
     {
         if (BootStrapBehaviour.isOffLineMode) 
         {
@@ -581,7 +581,7 @@ public class MissionManager : IEnumerable<Mission>
         missionUpdateCallback = null;
     }
 
-    public void Save(Action endAction) {
+    public void Save(Action endAction = null) {
 
         if (endAction == null)
             endAction = () => { };

@@ -1,5 +1,4 @@
 using DaldaRo;
-using DaldaRo.Protocol;
 
 /// <summary>
 /// 오브젝트 별 통계 정보를 기반으로 하는 미션 클래스

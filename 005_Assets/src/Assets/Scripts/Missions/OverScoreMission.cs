@@ -1,5 +1,4 @@
 using DaldaRo;
-using DaldaRo.Protocol;
 
 /// <summary>
 /// OverScore 미션 클래스

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DaldaRo.Protocol;
 
 public class PetCountMission : Mission
 {

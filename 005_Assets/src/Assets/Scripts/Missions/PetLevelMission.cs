@@ -1,8 +1,4 @@
 using DaldaRo;
-using DaldaRo.FX;
-using BestHTTP;
-using common.net;
-using DaldaRo.Protocol;
 
 public class PetLevelMission : Mission {
     private int minLevel;

@@ -1,4 +1,3 @@
-using DaldaRo.Protocol;
 
 /// <summary>
 /// 서버 미션 클래스

@@ -142,7 +142,7 @@ public class BonusTimeUI : MonoBehaviour
 
     private void LevelUp()
     {
-        if (!gameInfo)
+        if (gameInfo == null)
             gameInfo = GameInfo.GetInstance();
         transform.FindChild("BossHp").animation.PlayEx("Bonus_ChangeLevel");
         BonusTime.LevelUp();

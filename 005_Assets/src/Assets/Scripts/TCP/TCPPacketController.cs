@@ -124,154 +124,154 @@ public class TCPPacketController : MonoBehaviour {
 			switch ( buff[0] )
 			{
 			// userService
-			case Protocol.PTS_USER_SERVICEID:
+			case TCPBase.PTS_USER_SERVICEID:
 				RecieveReconnenct(buff);
 				break;
-			case Protocol.PTS_USER_ERROR:
+			case TCPBase.PTS_USER_ERROR:
 				RecieveUserError(buff);
 				break;
-			case Protocol.PTS_KEEPALIVE:
+			case TCPBase.PTS_KEEPALIVE:
 				CheckAlive(buff);
 				break;
 				
 			// send key
-			case Protocol.PTS_CHANNEL_CONN_ACCEPT:
+			case TCPBase.PTS_CHANNEL_CONN_ACCEPT:
 				Ans_Conn_accept(buff);
 				break;
 				
 			// send server list
-			case Protocol.PTS_SERVER_LIST_START:
+			case TCPBase.PTS_SERVERLIST_START:
 				m_SeverList.Clear();
 				break;
-			case Protocol.PTS_SERVER_LIST:
+			case TCPBase.PTS_SERVERLIST:
 				Ans_ServerList(buff);
 				break;
-			case Protocol.PTS_SERVER_LIST_END:
+			case TCPBase.PTS_SERVERLIST_END:
 				Ans_ServerList_End();
 				break;
 				
 			// receive key
-			case Protocol.PTS_LOGIN_ACCEPT:
+			case TCPBase.PTS_LOGIN_ACCEPT:
 				Ans_ReceiveKey(buff);
 				break;
 				
 			// login
-			case Protocol.PTS_LOGIN:
+			case TCPBase.PTS_LOGIN:
 				Ans_Login(buff);
 				break;
-			case Protocol.PTS_COIN_INFO:
+			case TCPBase.PTS_LOBBY_IN:
 				// my coin infomation
 				TPLobbyIn.Recv(buff);
 				break;			
-			case Protocol.PTS_USERINFO:
+			case TCPBase.PTS_USER_INFO:
 				// user info
 				Ans_UserInfo(buff);
 				break;
 			// lobby
-			case Protocol.PTS_WAIT_LIST_START:
+			case TCPBase.PTS_USER_LIST_START:
 				break;
-			case Protocol.PTS_WAIT_LIST:
+			case TCPBase.PTS_USER_LIST:
 				
 				break;
-			case Protocol.PTS_WAIT_LIST_END:
+			case TCPBase.PTS_USER_LIST_END:
 				
 				break;
 				
 				// item
-			case Protocol.PTS_ITEM:
+			case TCPBase.PTS_ITEM_LIST:
 
 				break;
-			case Protocol.PTS_ITEM_START:
+			case TCPBase.PTS_ITEM_LIST_START:
 				
 				break;
-			case Protocol.PTS_ITEM_END:
+			case TCPBase.PTS_ITEM_LIST_END:
 				
 				break;
-			case Protocol.PTS_USER_ITEM_LIST:
+			case TCPBase.PTS_USER_ITEM_LIST:
 				Ans_ItemList(buff);
 				break;
 				
 				// room list
-			case Protocol.PTS_ROOMLIST_START:
+			case TCPBase.PTS_ROOM_LIST_START:
 				m_RoomList.Clear();
 				break;
-			case Protocol.PTS_ROOMLIST:
+			case TCPBase.PTS_ROOM_LIST:
 				Ans_RoomList(buff);
 				break;
 				
-			case Protocol.PTS_ROOMLIST_DEL:
+			case TCPBase.PTS_ROOM_LIST_DEL:
 				Ans_RoomListDel(buff);
 				break;
 				
-			case Protocol.PTS_ROOMLIST_END:
+			case TCPBase.PTS_ROOM_LIST_END:
 				Ans_RoomListEnd();
 				break;
 				
-			case Protocol.PTS_ROOMINFO:
+			case TCPBase.PTS_ROOM_INFO:
 				Ans_RoomInfo(buff);
 				break;
 				
 				// room user list
-			case Protocol.PTS_ROOM_USER_LIST_START:
+			case TCPBase.PTS_ROOM_USER_LIST_START:
 				m_RoomUserList.Clear();
 				break;
-			case Protocol.PTS_ROOM_USER_LIST:
+			case TCPBase.PTS_ROOM_USER_LIST:
 				Ans_RoomUserList(buff);
 				break;
 				
-			case Protocol.PTS_ROOM_USER_LIST_DEL:
+			case TCPBase.PTS_ROOM_USER_LIST_DEL:
 				Ans_RoomUserListDel(buff);
 				break;
 				
-			case Protocol.PTS_ROOM_USER_LIST_END:
+			case TCPBase.PTS_ROOM_USER_LIST_END:
 				Ans_RoomUserListEnd();
 				break;
 				
 				// etc
-			case Protocol.PTS_ROOM_ENTER:
+			case TCPBase.PTS_ROOM_ENTER_USER:
 				Ans_RoomEnter(buff);
 				break;
 				
-			case Protocol.PTS_ROOM_IN:
+			case TCPBase.PTS_ROOM_IN:
 				Ans_RoomIn(buff);
 				break;
 				
-			case Protocol.PTS_MISSION_TABLE_INFO:
+			case TCPBase.PTS_MISSION_TABLE_INFO:
 				Ans_MissionTableInfo(buff);
 				break;
 				
-			case Protocol.PTS_BROWN_INFO:
+			case TCPBase.PTS_BROWN_INFO:
 				Ans_BrownInfo(buff);
 				break;
 				
 				// ingame
-			case Protocol.PTS_USER_MESSAGE:			// 게임 진행 중 조작 메시지 전달 및 수신
+			case TCPBase.PTS_USER_MESSAGE:			// 게임 진행 중 조작 메시지 전달 및 수신
 				AnsChasingMessage(buff);
 				break;
-			case Protocol.PTS_GAME_RESULT:			// 게임 결과
+			case TCPBase.PTS_CHASING_GAME_RESULT_SUCCESS:			// 게임 결과
 				Ans_ChasingGameResult(buff);
 				break;
-			case Protocol.PTS_EXTEND_GAME_RESULT:	// 연속해서 플레이 가능한 기회를 주는 게임 결과
+			case TCPBase.PTS_CHASING_GAME_RESULT_FAIL:	// 연속해서 플레이 가능한 기회를 주는 게임 결과
 				Ans_ChasingGameResult(buff);
 				break;
 				
 				// room join user info
-			case Protocol.PTS_ROOM_JOIN_USER_INFO_LIST_START:
+			case TCPBase.PTS_ROOM_JOIN_USER_INFO_LIST_START:
 				Debug.Log("## Protocol.PTS_ROOM_JOIN_USER_INFO_LIST_START");
 				break;
-			case Protocol.PTS_ROOM_JOIN_USER_INFO_LIST:
+			case TCPBase.PTS_ROOM_JOIN_USER_INFO_LIST:
 				Debug.Log("## Protocol.PTS_ROOM_JOIN_USER_INFO_LIST");
 				Ans_JoinUserInfo(buff);
 				break;
-			case Protocol.PTS_ROOM_JOIN_USER_INFO_LIST_END:
+			case TCPBase.PTS_ROOM_JOIN_USER_INFO_LIST_END:
 				break;
 			
-			case Protocol.PTS_GAME_END:
+			case TCPBase.PTS_GAME_END:
 				Debug.Log("## Protocol.PTS_GAME_END");
 				TPGameEnd.Recv(buff);
 				break;
 				
-			case Protocol.PTS_UPDATE_GAME_MISSION_DATA:
+			case TCPBase.PTS_GAME_MISSION_DATA:
 				Ans_UpdateGameMissionData(buff);
 				break;
 				

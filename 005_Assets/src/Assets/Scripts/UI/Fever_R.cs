@@ -1,5 +1,4 @@
 using UnityEngine;
-using OptimizeLoop;
 
 public class Fever_R : FeverUI {
 }

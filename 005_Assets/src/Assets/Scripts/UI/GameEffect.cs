@@ -1,5 +1,4 @@
 using UnityEngine;
-using OptimizeLoop;
 
 public class GameEffect : MonoBehaviour {
 	public enum BONUSTYPE{

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using OptimizeLoop;
 using common.util;
 
 public class RankingEffect : MonoBehaviour {

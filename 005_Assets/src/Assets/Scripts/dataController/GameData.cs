@@ -763,7 +763,7 @@ public sealed class IAP
 }
 public static class ITEM_ID_Method
 {
-    private static EnumExtMethod<ITEM_ID> ext = new EnumExtMethod<ITEM_ID>();
+    private static EnumUtil<ITEM_ID> ext = new EnumUtil<ITEM_ID>();
 
     public static bool IsChar(this ITEM_ID id)
     {
@@ -817,7 +817,7 @@ public static class ITEM_ID_Method
 }
 public static class ITEM_ID_CHAR_Method
 {
-    private static EnumExtMethod<ITEM_ID_CHAR> ext = new EnumExtMethod<ITEM_ID_CHAR>();
+    private static EnumUtil<ITEM_ID_CHAR> ext = new EnumUtil<ITEM_ID_CHAR>();
 
     public static readonly ITEM_ID_CHAR[] CHARS = new ITEM_ID_CHAR[4]
     {

@@ -98,7 +98,7 @@ public abstract class Mission : IComparable<Mission>, IMission {
 
 	 protected MissionCounter GetCounter(MissionFreq freq) {
 		if (freq == MissionFreq.Lifetime) return UserAccount.missionCounter;
-		if (freq == MissionFreq.Daily) return GameInfo.GetInstance().GetMissionCounter();
+		if (freq == MissionFreq.PerGame) return GameInfo.GetInstance().GetMissionCounter();
 		return null;
 	 }
 

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.IO;
 using System.Xml.Linq;
+using RalraVex;
 
 public class TestPatcher : MonoBehaviour, PatchListener
 {

@@ -2,19 +2,11 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using CybeVex.Channal;
-using common.font;
-using CybeVex.ml;
 using LitJson;
 using common;
-using common.Parse;
-using common.ui;
 using common.util;
-using common.enums;
 using UnityEngine;
 using RalraVex;
-using common.plugin.container;
-using common.plugin.service;
 
 
 public class GameManagerbehaviour : BaseGameManager
@@ -32,7 +24,7 @@ public class GameManagerbehaviour : BaseGameManager
 	private BaseObject YObj;
 	private Candy candy;
 	private Jewel jewel;
-	private Tk2dAniObstacle aniObstacle;
+	private AniObstacle aniObstacle;
 
 	private UiGamePanelController uiGamePanelController;
 	public AI_Runner ai_Runner;
@@ -474,7 +466,7 @@ public class GameManagerbehaviour : BaseGameManager
 				else
 				{
 					gameInfo.MapMode += 1;
-					if ( gameInfo.MapMode > VariousData.Map_Mode.Map_Party3 )
+					if ( gameInfo.MapMode > VariousData.Map_Mode.Map_Party_Night )
 					{
 						gameInfo.MapMode = VariousData.Map_Mode.Map_Party;
 					}

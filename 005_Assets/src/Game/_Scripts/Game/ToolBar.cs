@@ -1,5 +1,4 @@
 using UnityEngine;
-using OCServer;
 
 public class ToolBar : MonoBehaviour {
     public GameObjectSwitch onOffSwitch;

@@ -76,7 +76,7 @@ public class PetStoreCell : UIGridCell
         deselectedButton.gameObject.SetActive(!c.IsSelected());
 
         ItemEventType t = c.GetEventType();
-        if (t != ItemEventType.NONE)
+        if (t != ItemEventType.Null)
         {
             eventType.enabled = true;
             eventType.spriteName = t.ToString();

@@ -80,7 +80,7 @@ public class CharStoreCell : UIGridCell {
       } else {
         eventType.enabled = false;
       }
-    } else if (cellData.GetEventType() != ItemEventType.NIL) {
+    } else if (cellData.GetEventType() != ItemEventType.Null) {
       eventType.enabled = true;
       eventType.spriteName = cellData.GetEventType().ToString();
     } else {

@@ -20,7 +20,7 @@ public class ItemSelectionRequest {
     return false;
   }
 
-  public void Send(Callback endFunc) {
+  public void Send(Callback endFunc = null) {
     this.onSuccess = endFunc;
     if (putOn == putOff) {
       SendSuccess();

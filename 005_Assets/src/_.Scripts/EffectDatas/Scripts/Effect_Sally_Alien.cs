@@ -7,6 +7,6 @@ public class Effect_Sally_Alien : Effect_Sally
 {
 	public Effect_Sally_Alien()
 	{
-		TypeObj = (int)BaseObject.Obj_Type.Effect_PetBonus_01;
+		TypeObj = (int)BaseObject.Obj_Type.OT_Effect_Sally_Alien;
 	}
 }

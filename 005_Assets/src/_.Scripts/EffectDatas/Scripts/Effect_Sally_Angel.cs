@@ -7,7 +7,7 @@ public class Effect_Sally_Angel : Effect_Sally
 {
 	public Effect_Sally_Angel()
 	{
-		TypeObj = (int)BaseObject.Obj_Type.Effect_PetBonus_02;
+		TypeObj = (int)BaseObject.Obj_Type.OT_Effect_Sally_Angel;
 	}
 
 }

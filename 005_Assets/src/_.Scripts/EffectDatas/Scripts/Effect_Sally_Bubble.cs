@@ -7,6 +7,6 @@ public class Effect_Sally_Bubble : Effect_Sally
 {
 	public Effect_Sally_Bubble()
 	{
-		TypeObj = (int)BaseObject.Obj_Type.Effect_PetBonus_03;
+		TypeObj = (int)BaseObject.Obj_Type.OT_Effect_Sally_Bubble;
 	}
 }

@@ -7,6 +7,6 @@ public class Effect_Sally_Cat : Effect_Sally
 {
 	public Effect_Sally_Cat()
 	{
-		TypeObj = (int)BaseObject.Obj_Type.Effect_PetBonus_04;
+		TypeObj = (int)BaseObject.Obj_Type.OT_Effect_Sally_Cat;
 	}
 }

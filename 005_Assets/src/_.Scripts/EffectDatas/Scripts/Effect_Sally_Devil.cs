@@ -7,6 +7,6 @@ public class Effect_Sally_Devil : Effect_Sally
 {
 	public Effect_Sally_Devil()
 	{
-		TypeObj = (int)BaseObject.Obj_Type.Effect_PetBonus_05;
+		TypeObj = (int)BaseObject.Obj_Type.OT_Effect_Sally_Devil;
 	}
 }

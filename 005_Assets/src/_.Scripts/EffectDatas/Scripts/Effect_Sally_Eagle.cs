@@ -7,6 +7,6 @@ public class Effect_Sally_Eagle : Effect_Sally
 {
 	public Effect_Sally_Eagle()
 	{
-		TypeObj = (int)BaseObject.Obj_Type.Effect_PetBonus_06;
+		TypeObj = (int)BaseObject.Obj_Type.OT_Effect_Sally_Eagle;
 	}
 }

@@ -7,6 +7,6 @@ public class Effect_Sally_Ghost : Effect_Sally
 {
 	public Effect_Sally_Ghost()
 	{
-		TypeObj = (int)BaseObject.Obj_Type.Effect_PetBonus_07;
+		TypeObj = (int)BaseObject.Obj_Type.OT_Effect_Sally_Ghost;
 	}
 }

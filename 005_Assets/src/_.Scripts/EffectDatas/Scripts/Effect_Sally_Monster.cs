@@ -7,6 +7,6 @@ public class Effect_Sally_Monster : Effect_Sally
 {
 	public Effect_Sally_Monster()
 	{
-		TypeObj = (int)BaseObject.Obj_Type.Effect_PetBonus_08;
+		TypeObj = (int)BaseObject.Obj_Type.OT_Effect_Sally_Monster;
 	}
 }

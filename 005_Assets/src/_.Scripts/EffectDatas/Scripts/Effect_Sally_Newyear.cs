@@ -7,7 +7,7 @@ public class Effect_Sally_Newyear : Effect_Sally
 {
 	public Effect_Sally_Newyear()
 	{
-		TypeObj = (int)BaseObject.Obj_Type.Effect_PetBonus_09;
+		TypeObj = (int)BaseObject.Obj_Type.OT_Effect_Sally_Newyear;
 	}
 
 }

@@ -53,7 +53,7 @@ public class OT_Effect_James_Hero_Collision : MonoBehaviour
 				Messenger<float>.Broadcast("OnTimeBonus", GameData.HP_RECOVER_ITEM);
 
 				Vector3 pos = coll.gameObject.transform.position;
-				gameManager.OnGameEffect((int)BaseObject.Obj_Type.OT_Effect_Hit2, new Vector3(pos.x, pos.y + 80, pos.z));
+				gameManager.OnGameEffect((int)BaseObject.Obj_Type.OT_Effect_hit_02, new Vector3(pos.x, pos.y + 80, pos.z));
 			}
 		}
 	}

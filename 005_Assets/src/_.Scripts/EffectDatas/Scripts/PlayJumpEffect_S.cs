@@ -7,7 +7,7 @@ public class PlayJumpEffect_S : BaseEffect
 {
 	public PlayJumpEffect_S()
 	{
-		TypeObj = (int)BaseObject.Obj_Type.OT_Jump_S;
+		TypeObj = (int)BaseObject.Obj_Type.OT_PLAYJUMP_S;
 	}
 
 	public override void Start()

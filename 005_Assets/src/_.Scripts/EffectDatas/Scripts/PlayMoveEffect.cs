@@ -7,7 +7,7 @@ public class PlayMoveEffect : BaseEffect
 {
 	public PlayMoveEffect()
 	{
-		TypeObj = (int)BaseObject.Obj_Type.OT_Move;
+		TypeObj = (int)BaseObject.Obj_Type.OT_Effect_MOVE;
 	}
 
 	public override void Start()

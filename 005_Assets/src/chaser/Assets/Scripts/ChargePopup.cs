@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using common.util;
-using com.lantezo.linesdk;
 using DaldaRo;
 
 public class ChargePopup : PopupBehaviour {

@@ -1,7 +1,6 @@
 using System;
 using common.config;
 using common.log;
-using com.lantezo.linesdk;
 using DaldaRo;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using BaseObject;
 using GameDefine;
 using UnityEngine;
 

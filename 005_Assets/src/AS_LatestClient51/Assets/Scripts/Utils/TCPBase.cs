@@ -171,6 +171,7 @@ public static class TCPBase
     public const Byte PTS_ITEM_LIST_END = (Byte)44;
 
     public const Byte PTS_ITEM_LIST = (Byte)45;
+    public const Byte PTS_USER_ITEM_LIST = (Byte)47; // the user's own items (PTUSERITEM)
 
     public const Byte PTC_GAME_MISSION_DATA_ASK = (Byte)46;     // 게임 보너스 정보 요청
     public const Byte PTS_GAME_MISSION_DATA = (Byte)46;        // 게임 보너스 정보 응답

@@ -24,6 +24,7 @@ public enum ITEM_ID
     BOOSTER_LAST_SPURT = 20008,//부스터 막스퍼트
     BOOSTER_MAGNET = 20014, // 부스터 마그넷
     BOOSTER_RANDOM = 20010,//부스터 랜덤
+    BigReward = 29000, // 보상 이름: 이 코드까지(재화, 부스터)는 메시지 "ITEM_ID_<code>"
 
     UPGRADE_STAR = 29001,
     UPGRADE_BONUS_TIME = 29002,

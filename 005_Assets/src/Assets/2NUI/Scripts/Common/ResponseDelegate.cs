@@ -1,1 +1,1 @@
-public delegate void ResponseDelegate();
+public delegate void Callback();

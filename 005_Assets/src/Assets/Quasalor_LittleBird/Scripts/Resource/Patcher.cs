@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Collections;
 using System.Collections.Generic;
-using common.network;
 using common.util;
 using UnityEngine;
 using ProtoBuf;
@@ -42,7 +41,7 @@ public class Patcher : MonoBehaviour
 		public bool compress;
 		public bool mipmap;
 		public Action onTextureLoaded;
-		public LoadTextureInfo( string url, string groupDir, UITexture tex, Texture defaultTex, bool compress, bool mipmap )
+		public LoadTextureInfo( string url, string groupDir, UITexture tex, Texture defaultTex, bool compress = false, bool mipmap = false )
 		{
 			this.url = url;
 			this.groupDir = groupDir;
@@ -257,7 +256,7 @@ public class Patcher : MonoBehaviour
 		GetFile (url, groupDir, new PatchTexListener ((UITexture)null, texLoader, compress, mipmap, l));
 	}
 
-	public void LoadTexture (string url, string groupDir, UITexture tex, bool compress, bool mipmap, TexListener l)
+	public void LoadTexture (string url, string groupDir, UITexture tex, bool compress, bool mipmap, TexListener l = null)
 	{
 		GetFile (url, groupDir, new PatchTexListener (tex, texLoader, compress, mipmap, l));
 	}

@@ -287,7 +287,7 @@ public class RaceManager : MonoBehaviour
 
 	public bool IsRaceMap(int mapIndex)
 	{
-		return ChasingManager.Instance.Get(mapIndex) != null;
+		return ChaseModeManager.GetInstance().Get(mapIndex) != null;
 	}
 
 	public void RaceAction(int mapIndex)
@@ -297,7 +297,7 @@ public class RaceManager : MonoBehaviour
 			return;
 		}
 
-		ChaseModeData = ChasingManager.Instance.Get(mapIndex);
+		ChaseModeData = ChaseModeManager.GetInstance().Get(mapIndex);
 
 		if(gameInfo.GameState == GameInfo.GS_State.GS_StartDashBoost)
 		{

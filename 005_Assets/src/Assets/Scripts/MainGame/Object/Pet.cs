@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using common.util;
 using System.Collections.Generic;
-using com.lantezo.q;
 
 public class Pet : Character
 {
@@ -195,7 +194,7 @@ public class Pet : Character
 	protected override void InitLoadAbility()
 	{
 		ITEM_ID pet = UserAccount.SelectedGamePetID;	
-		SkillAbility[] pet_slits = GameData.GetPetInfo(pet).skills;
+		List<SkillAbility> pet_slits = GameData.GetPetInfo(pet).skills;
 		
 		foreach( SkillAbility sp in pet_slits)
 		{
@@ -298,7 +297,7 @@ public class Pet : Character
 		
 		if(pos != Vector3.zero)
 		{
-			for(int i = 0; i < (int)ABILITYTYPE.AT_MAX; ++i)
+			for(int i = 0; i < (int)ABILITYTYPE.END; ++i)
 			{
 				if(RepeatTimeList[i] <= 0.0f)
 				{

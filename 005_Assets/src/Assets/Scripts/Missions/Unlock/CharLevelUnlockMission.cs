@@ -1,4 +1,4 @@
-using DaldaRo.Protocol;/// <summary>
+/// <summary>
 /// 캐릭터 레벨 해금 미션
 /// </summary>
 public class CharLevelUnlockMission : UnlockMission {

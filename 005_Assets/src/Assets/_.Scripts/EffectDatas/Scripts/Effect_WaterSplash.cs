@@ -7,7 +7,7 @@ public class Effect_WaterSplash : Basetk2d
 {
 	public Effect_WaterSplash()
 	{
-		TypeObj = (int)BaseObject.Obj_Type.OT_CandyMan_Water;
+		TypeObj = (int)BaseObject.Obj_Type.OT_Effect_WaterSplash;
 	}
 
 	protected override void OnEnable()

@@ -7,6 +7,6 @@ public class Effect_Wind_01 : BaseParticle
 {
 	public Effect_Wind_01()
 	{
-		TypeObj = (int)BaseObject.Obj_Type.OT_IceCreamPlash_Particle1;
+		TypeObj = (int)BaseObject.Obj_Type.OT_Effect_Wind_01;
 	}
 }

@@ -7,6 +7,6 @@ public class Effect_Wind_02 : BaseParticle
 {
 	public Effect_Wind_02()
 	{
-		TypeObj = (int)BaseObject.Obj_Type.OT_IceCreamPlash_Particle2;
+		TypeObj = (int)BaseObject.Obj_Type.OT_Effect_Wind_02;
 	}
 }

@@ -7,7 +7,7 @@ public class Effect_bg_dot : BaseParticle
 {
 	public Effect_bg_dot()
 	{
-		TypeObj = (int)BaseObject.Obj_Type.OT_Bg_dot;
+		TypeObj = (int)BaseObject.Obj_Type.OT_Effect_bg_dot;
 	}
 
 	void OnEnable()

@@ -7,7 +7,7 @@ public class Effect_hit : Basetk2d
 {
 	public Effect_hit()
 	{
-		TypeObj = (int)BaseObject.Obj_Type.OT_Effect_Hit;
+		TypeObj = (int)BaseObject.Obj_Type.OT_Effect_hit;
 	}
 
 }

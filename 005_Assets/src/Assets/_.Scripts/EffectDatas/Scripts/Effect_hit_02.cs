@@ -7,7 +7,7 @@ public class Effect_hit_02 : BaseEffect
 {
 	public Effect_hit_02()
 	{
-		TypeObj = (int)BaseObject.Obj_Type.OT_Effect_Hit2;
+		TypeObj = (int)BaseObject.Obj_Type.OT_Effect_hit_02;
 	}
 
 	public Animation ani;

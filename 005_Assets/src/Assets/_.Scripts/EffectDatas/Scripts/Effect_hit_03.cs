@@ -7,7 +7,7 @@ public class Effect_hit_03 : BaseEffect
 {
 	public Effect_hit_03()
 	{
-		TypeObj = (int)BaseObject.Obj_Type.OT_Effect_Hit3;
+		TypeObj = (int)BaseObject.Obj_Type.OT_Effect_hit_03;
 	}
 
 	public Animation ani;

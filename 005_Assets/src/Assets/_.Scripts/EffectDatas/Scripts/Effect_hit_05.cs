@@ -7,7 +7,7 @@ public class Effect_hit_05 : BaseEffect
 {
 	public Effect_hit_05()
 	{
-		TypeObj = (int)BaseObject.Obj_Type.OT_Effect_Hit5;
+		TypeObj = (int)BaseObject.Obj_Type.OT_Effect_hit_05;
 	}
 
 	public Animation ani;

@@ -7,6 +7,6 @@ public class Effect_hit_big : BaseUnityAni
 {
 	public Effect_hit_big()
 	{
-		TypeObj = (int)BaseObject.Obj_Type.OT_Hit_Big;
+		TypeObj = (int)BaseObject.Obj_Type.OT_Effect_hit_Big;
 	}
 }

@@ -9,7 +9,7 @@ public class Effect_item_Create : BaseParticle
 
 	public Effect_item_Create()
 	{
-		TypeObj = (int)BaseObject.Obj_Type.OT_Backgroud_Item_Create;
+		TypeObj = (int)BaseObject.Obj_Type.OT_Effect_Item_Create;
 	}
 
 	public override void Move()

@@ -7,7 +7,7 @@ public class PlayJumpEffect_2 : BaseEffect
 {
 	private PlayJumpEffect_2()
 	{
-		TypeObj = (int)BaseObject.Obj_Type.OT_Jump_2;
+		TypeObj = (int)BaseObject.Obj_Type.OT_PLAYJUMP_2;
 	}
 
 	public override void Start()

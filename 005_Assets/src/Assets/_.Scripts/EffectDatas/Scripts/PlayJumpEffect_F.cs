@@ -9,7 +9,7 @@ public class PlayJumpEffect_F : BaseEffect
 
 	public PlayJumpEffect_F()
 	{
-		TypeObj = (int)BaseObject.Obj_Type.OT_Jump_F;
+		TypeObj = (int)BaseObject.Obj_Type.OT_PLAYJUMP_F;
 	}
 
 	public override void Start()

@@ -98,7 +98,7 @@ public class UiGamePanelController : MonoBehaviour
 		{
 		
 			UserAccount.acquireItemList.Clear();
-			UserAccount.acquireItemList.Add(new ItemShortData((int) ITEM_ID.GOLD, GameInfo.GetInstance().GoldResult));
+			UserAccount.acquireItemList.Add(new ItemShortData((int) ITEM_ID.GAME_MONEY, GameInfo.GetInstance().GoldResult));
 		
 			GameDataUpdate_Ok();
 		}

@@ -7,7 +7,7 @@ public class PTLOGOUT
 {
     public PTLOGOUT()
     {
-        byCode = (byte)TCP.C_LOGOUT;
+        byCode = (byte)TCPBase.PTC_LOGOUT_ASK;
     }
 
     public byte byCode;

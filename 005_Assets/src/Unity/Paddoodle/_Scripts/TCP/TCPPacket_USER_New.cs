@@ -9,7 +9,7 @@ public class PTSERVERLISTASK
 {
     public PTSERVERLISTASK()
     {
-        byCode = (byte)TCP.S_LIST_ASK;
+        byCode = (byte)TCPBase.PTC_SERVERLIST_ASK;
     }
 
     public byte byCode;
@@ -219,7 +219,7 @@ public class PTUSERMESSAGE
 {
 	public PTUSERMESSAGE()
 	{
-		byCode = (byte)TCP.S_USER_MESSAGE;
+		byCode = (byte)TCPBase.PTS_USER_MESSAGE;
 		nMessageCode = 0;
 		nData1 = 0;
 		nData2 = 0;
@@ -248,7 +248,7 @@ public class PTCHASINGGAMERESULT
 {
 	public PTCHASINGGAMERESULT()
 	{
-		byCode = (byte)TCP.S_CHASING_GAME_RESULT;
+		byCode = (byte)TCPBase.PTS_CHASING_GAME_RESULT_SUCCESS;
 		byRanking = 0;
 		byAddHonorPoint = 0;
 		RewardItem = 0;
@@ -275,7 +275,7 @@ public class PTEVENTINFO
 {
 	public PTEVENTINFO()
 	{
-		byCode = (byte)TCP.S_EVENT_INFO;
+		byCode = (byte)TCPBase.PTS_BROWN_INFO;
 		brown_count = 0;
 	}
 	public byte byCode;

@@ -249,7 +249,7 @@ public class BootStrapBehaviour : MonoBehaviour {
 			var itemId = data.resultType.ToItemId();
 			if (itemId.IsPet()) {
 				var petInfo = GameData.GetPetInfo(itemId);
-				var type = data.slotType == SlotMachineType.SLOT_CHASER_RUBY ? ItemEventType.jackpot_ruby : ItemEventType.jackpot;
+				var type = data.slotType == SlotMachineType.SLOT_CHASER_RUBY ? ItemEventType.icon_ruby_summon : ItemEventType.icon_coin_summon;
 				petInfo.SetEvent(type, DateTime.Parse(data.fromDate), DateTime.Parse(data.toDate), data.multiple);
 			}
 		}

@@ -81,7 +81,7 @@ public class BaseEffect : CachedBehaviour
         for (; ; ){
             yield return new WaitForSeconds(0.5f);
             ActiveFalse();
-            if (TypeObj == (int)BaseGameManager.GOBJ_TYPE.BOOST_HP)
+            if (TypeObj == (int)BaseGameManager.GOBJ_TYPE.EFFECT_BOOST_HP)
             {
                 bInitDrawCk = false;
             }

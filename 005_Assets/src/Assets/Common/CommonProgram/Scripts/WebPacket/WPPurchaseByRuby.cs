@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using DaldaRo;
 using UnityEngine;
-using PromotionMessage;
 
 /// ReqPurchaseByRuby容の各アイテムをパースするためのレスポンスクラス
 // 項目の説明がないのはゲームで使用しないから

@@ -1,6 +1,5 @@
 using DaldaRo;
 using UnityEngine;
-using PromotionMessage;
 
 /// WPPurchaseReserve送信する。
 public class ReqPurchaseReserve : ReqBase
@@ -28,7 +27,7 @@ public class WPPurchaseRuby : WPBase
 	}
 
 	/// WPPurchaseReserveのリクエスト
-	public static void Request( string productId, string price, AsyncHttpCommand< ReqPurchaseReserve, ResPurchaseReserve >.CompleteHandler callback, Tag tag )
+	public static void Request( string productId, string price, AsyncHttpCommand< ReqPurchaseReserve, ResPurchaseReserve >.CompleteHandler callback, Tag tag = null )
 	{
 		Request( new ProductItemData( productId, 1 ), price, callback, tag );
 	}

@@ -28,7 +28,7 @@ public class WPReceiveItemMessage : WPBase
 	}
 
 	/// WPReceiveItemMessageのリクエスト
-	public static void Request( long messageNo, AsyncHttpCommand< ReqReceiveItemMessage, ResReceiveItemMessage >.CompleteHandler callback, Tag tag )
+	public static void Request( long messageNo, AsyncHttpCommand< ReqReceiveItemMessage, ResReceiveItemMessage >.CompleteHandler callback, Tag tag = null )
 	{
 		if ( tag == null ) tag = new Tag();
 

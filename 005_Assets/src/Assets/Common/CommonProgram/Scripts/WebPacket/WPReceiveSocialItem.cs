@@ -28,7 +28,7 @@ public class WPReceiveSocialItem : WPBase
 	}
 
 	/// WPReceiveSocialItemのリクエスト
-	public static void Request( long senderNo, long messageNo, bool resend, AsyncHttpCommand< ReqReceiveSocialItem, ResReceiveSocialItem >.CompleteHandler callback, Tag tag )
+	public static void Request( long senderNo, long messageNo, bool resend, AsyncHttpCommand< ReqReceiveSocialItem, ResReceiveSocialItem >.CompleteHandler callback, Tag tag = null )
 	{
 		if ( tag == null ) tag = new Tag();
 

@@ -31,7 +31,7 @@ public class WPSendSocialItem : WPBase
 	}
 
 	/// WPSendSocialItemのリクエスト
-	public static void Request( long receiverNo, AsyncHttpCommand< ReqSendSocialItem, ResSendSocialItem >.CompleteHandler callback, Tag tag )
+	public static void Request( long receiverNo, AsyncHttpCommand< ReqSendSocialItem, ResSendSocialItem >.CompleteHandler callback, Tag tag = null )
 	{
 		if ( tag == null ) tag = new Tag();
 

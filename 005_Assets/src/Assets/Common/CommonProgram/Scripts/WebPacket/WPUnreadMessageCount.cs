@@ -21,7 +21,7 @@ public class WPUnreadMessageCount : WPBase
 	}
 
 	/// WPUnreadMessageCountのリクエスト
-	public static void Request( AsyncHttpCommand< ReqUnreadMessageCount, ResUnreadMessageCount >.CompleteHandler callback, Tag tag )
+	public static void Request( AsyncHttpCommand< ReqUnreadMessageCount, ResUnreadMessageCount >.CompleteHandler callback, Tag tag = null )
 	{
 		if ( tag == null ) tag = new Tag();
 
@@ -32,7 +32,7 @@ public class WPUnreadMessageCount : WPBase
 		{
 			req = new ReqUnreadMessageCount(),
 			OnComplete = callback
-		}.MakeParam( API_UNREAD_MESSAGE_COUNT, SyncHttpCommand.REQUEST_DATA_TYPE.REQ_TYPE_STRING, SyncHttpCommand.RESPONSE_DATA_TYPE.RES_TYPE_STRING ).AES128( GetPacketKey() );
+		}.MakeParam( API_MESSAGE_COUNT, SyncHttpCommand.REQUEST_DATA_TYPE.REQ_TYPE_STRING, SyncHttpCommand.RESPONSE_DATA_TYPE.RES_TYPE_STRING ).AES128( GetPacketKey() );
 
 		connection_manager.Client.Excute( cmd, tag );
 	}
@@ -41,7 +41,7 @@ public class WPUnreadMessageCount : WPBase
 	public static bool PreCheck( AsyncHttpCommand< ReqUnreadMessageCount, ResUnreadMessageCount > cmd, AsyncHttpCommand< ReqUnreadMessageCount, ResUnreadMessageCount >.CompleteHandler callback )
 	{
 		// 通信エラーならNULLが返ってくる
-		WebResult w = ResultCheck( API_UNREAD_MESSAGE_COUNT, cmd, cmd.res );
+		WebResult w = ResultCheck( API_MESSAGE_COUNT, cmd, cmd.res );
 		if ( w == null ) return false; // ここで処理はおわり
 
 		// リトライ処理

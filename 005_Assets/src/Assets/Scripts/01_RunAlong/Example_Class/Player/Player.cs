@@ -2789,7 +2789,7 @@ public class Player : Character
         hpBar.DamageHp();
     }
 
-    public void SetSkillGauge(float gauge,float y,bool _using)
+    public void SetSkillGauge(float gauge,float y,bool _using = false)
     {
         if (skillGauge == null) { return; }
 

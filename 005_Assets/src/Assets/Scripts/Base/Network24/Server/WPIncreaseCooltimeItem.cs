@@ -1,13 +1,12 @@
-using CommonLogic;
 using DaldaRo;
 using UnityEngine;
 
 public class WPIncreaseCooltimeItem : WPBase
 {
-    static public void Request(AsyncHttpCommand<ReqIncreaseCooltimeItem, ResIncreaseCooltimeItem>.CompleteHandler callback, Tag tag)
+    static public void Request(AsyncHttpCommand<ReqIncreaseCooltimeItem, ResIncreaseCooltimeItem>.CompleteHandler callback, Tag tag = null)
 	{    
         if (tag == null)
-            tag = new DaldaRo.Tag();
+            tag = new Tag();
 
 		WebPacketController controller = WebPacketController.Instance;
 		AsyncHttpCommand<ReqIncreaseCooltimeItem, ResIncreaseCooltimeItem> command = new AsyncHttpCommand<ReqIncreaseCooltimeItem, ResIncreaseCooltimeItem>();

@@ -1,10 +1,9 @@
-using CommonLogic;
 using DaldaRo;
 using UnityEngine;
 
 public class WPInitUser : WPBase
 {
-    static public void Request(AsyncHttpCommand<ReqInitUser, ResInitUser>.CompleteHandler callback, Tag tag)
+    static public void Request(AsyncHttpCommand<ReqInitUser, ResInitUser>.CompleteHandler callback, Tag tag = null)
 	{
 		if (tag == null)
 			tag = new Tag();

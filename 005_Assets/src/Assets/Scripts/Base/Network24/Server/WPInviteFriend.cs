@@ -1,13 +1,12 @@
-using CommonLogic;
 using DaldaRo;
 using UnityEngine;
 
 public class WPInviteFriend : WPBase
 {
-    static public void Request(string mid, DeviceType devType, AsyncHttpCommand<ReqInviteFriend, ResInviteFriend>.CompleteHandler callback, Tag tag)
+    static public void Request(string mid, DeviceType devType, AsyncHttpCommand<ReqInviteFriend, ResInviteFriend>.CompleteHandler callback, Tag tag = null)
 	{    
         if (tag == null)
-            tag = new DaldaRo.Tag();
+            tag = new Tag();
 
 		WebPacketController controller = WebPacketController.Instance;
 		AsyncHttpCommand<ReqInviteFriend, ResInviteFriend> command = new AsyncHttpCommand<ReqInviteFriend, ResInviteFriend>();

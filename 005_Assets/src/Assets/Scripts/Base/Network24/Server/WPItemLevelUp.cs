@@ -1,10 +1,9 @@
-using CommonLogic;
 using DaldaRo;
 using UnityEngine;
 
 public class WPItemLevelUp : WPBase
 {
-    static public void Request(ItemInfo item, int nextLevel, AsyncHttpCommand<ReqItemLevelUp, ResItemLevelUp>.CompleteHandler callback, Tag tag)
+    static public void Request(ItemInfo item, int nextLevel, AsyncHttpCommand<ReqItemLevelUp, ResItemLevelUp>.CompleteHandler callback, Tag tag = null)
     {
         ReqItemLevelUp req = new ReqItemLevelUp(item.itemId, item.GetProductId(nextLevel));
         Request(req, callback, tag);

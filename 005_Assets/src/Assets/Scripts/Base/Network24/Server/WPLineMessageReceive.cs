@@ -1,13 +1,12 @@
-using CommonLogic;
 using DaldaRo;
 using UnityEngine;
 
 public class WPLineMessageReceive : WPBase
 {
-    static public void Request(bool receive, AsyncHttpCommand<ReqLineMessageReceive, ResLineMessageReceive>.CompleteHandler callback, Tag tag)
+    static public void Request(bool receive, AsyncHttpCommand<ReqLineMessageReceive, ResLineMessageReceive>.CompleteHandler callback, Tag tag = null)
 	{
         if (tag == null)
-            tag = new DaldaRo.Tag();
+            tag = new Tag();
 
 		WebPacketController controller = WebPacketController.Instance;
 		AsyncHttpCommand<ReqLineMessageReceive, ResLineMessageReceive> command = new AsyncHttpCommand<ReqLineMessageReceive, ResLineMessageReceive>();

@@ -1,13 +1,12 @@
-using CommonLogic;
 using DaldaRo;
 using UnityEngine;
 
 public class WPLogin : WPBase
 {
-    static public void Request(string encrypedInfo, AsyncHttpCommand<ReqLogin, ResLogin>.CompleteHandler callback, Tag tag)
+    static public void Request(string encrypedInfo, AsyncHttpCommand<ReqLogin, ResLogin>.CompleteHandler callback, Tag tag = null)
     {    
         if (tag == null)
-            tag = new DaldaRo.Tag();
+            tag = new Tag();
 
 		WebPacketController controller = WebPacketController.Instance;
 		AsyncHttpCommand<ReqLogin, ResLogin> command = new AsyncHttpCommand<ReqLogin, ResLogin>();

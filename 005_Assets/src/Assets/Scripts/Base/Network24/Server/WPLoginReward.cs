@@ -1,13 +1,12 @@
-using CommonLogic;
 using DaldaRo;
 using UnityEngine;
 
 public class WPLoginReward : WPBase
 {
-	static public void Request(AsyncHttpCommand<ReqLoginReward, ResLoginReward>.CompleteHandler callback, Tag tag)
+	static public void Request(AsyncHttpCommand<ReqLoginReward, ResLoginReward>.CompleteHandler callback, Tag tag = null)
 	{    
         if (tag == null)
-            tag = new DaldaRo.Tag();
+            tag = new Tag();
 
 		WebPacketController controller = WebPacketController.Instance;
 		AsyncHttpCommand<ReqLoginReward, ResLoginReward> command = new AsyncHttpCommand<ReqLoginReward, ResLoginReward>();

@@ -1,4 +1,3 @@
-using CommonLogic;
 using DaldaRo;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using CommonLogic;
 using DaldaRo;
 using UnityEngine;
 
@@ -7,7 +6,7 @@ public class WPMissionList : WPBase
 	static public void Request(AsyncHttpCommand<ReqMissionList, ResMissionList>.CompleteHandler callback, Tag tag)
 	{    
         if (tag == null)
-            tag = new DaldaRo.Tag();
+            tag = new Tag();
 
 		WebPacketController controller = WebPacketController.Instance;
 		AsyncHttpCommand<ReqMissionList, ResMissionList> command = new AsyncHttpCommand<ReqMissionList, ResMissionList>();

@@ -1,14 +1,13 @@
 using System.Collections.Generic;
-using CommonLogic;
 using DaldaRo;
 using UnityEngine;
 
 public class WPMissionPerform : WPBase
 {
-	static public void Request(List<QuestInfo> list, AsyncHttpCommand<ReqMissionPerform, ResMissionPerform>.CompleteHandler callback, Tag tag)
+	static public void Request(List<QuestInfo> list, AsyncHttpCommand<ReqMissionPerform, ResMissionPerform>.CompleteHandler callback, Tag tag = null)
 	{    
         if (tag == null)
-            tag = new DaldaRo.Tag();
+            tag = new Tag();
 
 		WebPacketController controller = WebPacketController.Instance;
 		AsyncHttpCommand<ReqMissionPerform, ResMissionPerform> command = new AsyncHttpCommand<ReqMissionPerform, ResMissionPerform>();

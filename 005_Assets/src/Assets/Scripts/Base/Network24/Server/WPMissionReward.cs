@@ -1,13 +1,12 @@
-using CommonLogic;
 using DaldaRo;
 using UnityEngine;
 
 public class WPMissionReward : WPBase
 {
-    static public void Request(int id, AsyncHttpCommand<ReqMissionReward, ResMissionReward>.CompleteHandler callback, Tag tag)
+    static public void Request(int id, AsyncHttpCommand<ReqMissionReward, ResMissionReward>.CompleteHandler callback, Tag tag = null)
 	{    
         if (tag == null)
-            tag = new DaldaRo.Tag();
+            tag = new Tag();
 
 		WebPacketController controller = WebPacketController.Instance;
 		AsyncHttpCommand<ReqMissionReward, ResMissionReward> command = new AsyncHttpCommand<ReqMissionReward, ResMissionReward>();

@@ -1,13 +1,12 @@
-using CommonLogic;
 using DaldaRo;
 using UnityEngine;
 
 public class WPProfileMessage : WPBase
 {
-	static public void Request(string msg, AsyncHttpCommand<ReqProfileMessage, ResProfileMessage>.CompleteHandler callback, Tag tag)
+	static public void Request(string msg, AsyncHttpCommand<ReqProfileMessage, ResProfileMessage>.CompleteHandler callback, Tag tag = null)
 	{    
         if (tag == null)
-            tag = new DaldaRo.Tag();
+            tag = new Tag();
 
 		WebPacketController controller = WebPacketController.Instance;
 		AsyncHttpCommand<ReqProfileMessage, ResProfileMessage> command = new AsyncHttpCommand<ReqProfileMessage, ResProfileMessage>();

@@ -27,7 +27,7 @@ public class WPWearItem : WPBase
 
     public static void Request(ITEM_ID wearId, ITEM_ID takeOffId
         , AsyncHttpCommand<ReqWearItem, ResWearItem>.CompleteHandler callback
-        , Tag tag)
+        , Tag tag = null)
     {
         var wear = new List<ITEM_ID>();
         wear.Add(wearId);

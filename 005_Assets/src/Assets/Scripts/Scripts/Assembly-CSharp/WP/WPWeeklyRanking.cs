@@ -25,7 +25,7 @@ public class ResWeeklyRanking : ResBase
 public class WPWeeklyRanking : WPBase
 {
     public static void Request(AsyncHttpCommand<ReqWeeklyRanking, ResWeeklyRanking>.CompleteHandler callback
-        , Tag tag)
+        , Tag tag = null)
     {
         if (tag == null)
             tag = new Tag();

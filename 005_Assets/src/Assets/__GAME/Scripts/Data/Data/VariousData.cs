@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using common.util;
 
 public class VariousData
 {

@@ -10,7 +10,7 @@ public class ItemLevelUnlockMission : UnlockMission
     public override bool Evaluate()
     {
 
-        UserItemData itemData = UserAccount.GetInGameItemData(item);
+        InGameItemData itemData = UserAccount.GetInGameItemData(item);
         return itemData.Level >= threshold;
     }
 

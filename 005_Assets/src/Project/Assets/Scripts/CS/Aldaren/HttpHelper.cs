@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.IO;
 using System.IO.Compression;
-using ComponentAce.Compression.Libs.zlib;
 
 using UnityEngine;
 

@@ -240,7 +240,7 @@ public class ReadyPanel : BasePanel
 		{
 			if (item.itemId == ITEM_ID.RANDOM_ITEM_TICKET)
 			{
-				slotMachineCount = ((UserAccount.GetItemCount(ITEM_ID.RANDOM_ITEM_TICKET) > 0) ? SlotMachineType.USE_RANDOM_ITEM_TICKET : SlotMachineType.BUY_RANDOM_ITEM_TICKET);
+				slotMachineCount = ((UserAccount.GetItemCount(ITEM_ID.RANDOM_ITEM_TICKET) > 0) ? SlotMachineType.SLOT_CHASER_RANDOM_ITEM_BY_TICKET : SlotMachineType.SLOT_CHASER_RANDOM_ITEM);
 			}
 			else if (UserAccount.GetItemCount(item.itemId) == 0)
 			{
@@ -264,7 +264,7 @@ public class ReadyPanel : BasePanel
 		SoundResManager.Instance.Play(GameDefine.GameSound.ui_get_b);
 	}
 
-	private void Recv_GameStart(AsyncHttpCommand<ReqGameStart, ResGameStart> cmd)
+	private void Recv_GameStart(DaldaRo.AsyncHttpCommand<ReqGameStart, ResGameStart> cmd)
 	{
 		if (WPGameStart.PreCheck(cmd, Recv_GameStart))
 		{

@@ -31,6 +31,7 @@ namespace common.util
 		{
 			return keyList[_key];
 		}
+		public List<Value> this[int _key] { get { return keyList[_key]; } }
 
 
 		public void Remove(int _key, Value _value)

@@ -60,7 +60,7 @@ public static class BonusTime
     
     public static void Init(byte[] bytes)
     {
-        MSExcel excel = new MSExcel(bytes, ExcelSourceType.BYTE);
+        MSExcel excel = new MSExcel(bytes, ExcelSourceType.binary);
         for (int i =0; i < info.Length; i++)
         {
             string level = excel.getCellString(5 + i, 'B');

@@ -48,6 +48,6 @@ public class LoadingMainaGame : MonoBehaviour
 		sb = new StringBuilder ();
 		sb.Append (tempProgress.ToString ("##"));
 		sb.Append ("%");
-		countLabel.text2 = sb.ToString ();
+		countLabel.text = sb.ToString ();
     }
 }

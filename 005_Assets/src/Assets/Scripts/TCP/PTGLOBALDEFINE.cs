@@ -1,0 +1,8 @@
+// Error codes of the TCP game server (PTSUSERERROR.unErrorCode).
+public enum PTGLOBALDEFINE : uint
+{
+	PTERROR_NOTREGIST = 1,
+	PTERROR_CHANGE_SERVER = 2,
+	PTERROR_NO_ENOUGH_MONEY = 3,
+	PTERROR_ROOM_IS_FULL = 4
+}

@@ -1,0 +1,33 @@
+namespace common.util
+{
+	/// <summary>
+	/// The live instance of T: registered by its OnEnable, cleared by its OnDisable.
+	/// </summary>
+	public static class Singleton<T>
+	{
+		private static T instance;
+
+		public static T Instance
+		{
+			get { return instance; }
+		}
+
+		/// <returns>false if another instance is registered (the caller is a duplicate).</returns>
+		public static bool OnEnable(T obj)
+		{
+			if (instance != null && !ReferenceEquals(instance, obj))
+				return false;
+			instance = obj;
+			return true;
+		}
+
+		/// <returns>true if obj was the registered instance.</returns>
+		public static bool OnDisable(T obj)
+		{
+			if (instance == null || !ReferenceEquals(instance, obj))
+				return false;
+			instance = default(T);
+			return true;
+		}
+	}
+}

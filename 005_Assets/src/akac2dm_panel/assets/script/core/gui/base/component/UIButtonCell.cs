@@ -1,0 +1,28 @@
+using UnityEngine;
+
+// A button in a grid cell: shows a UIButtonCellData's label and toggle; a click (NGUI's OnClick) toggles it and
+// sends the data's method to its target with this button's GameObject.
+public class UIButtonCell : UIGridCell {
+	public UILabel label;
+	public GameObjectSwitch toggle;
+	private UIButtonCellData data;
+
+	public override void SetCell(object val, string color) {
+		data = (UIButtonCellData)val;
+		if (label != null && data.label != null)
+			label.text = color + data.label;
+		if (toggle != null)
+			toggle.Set(data.toggled);
+	}
+
+	void OnClick() {
+		if (data == null)
+			return;
+		if (toggle != null) {
+			toggle.Toggle();
+			data.toggled = toggle.IsOn();
+		}
+		if (data.target != null && !string.IsNullOrEmpty(data.method))
+			data.target.SendMessage(data.method, gameObject, SendMessageOptions.DontRequireReceiver);
+	}
+}

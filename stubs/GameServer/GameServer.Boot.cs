@@ -1,0 +1,134 @@
+// Stand-in for the game's servers: the API paths the boot calls (login, login reward, game data and ranking,
+// item list, event items, quest list), answered from the request and the user record.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+
+namespace Stubs
+{
+	public partial class GameServer
+	{
+		const string DATE_FORMAT = "yyyy-MM-dd HH:mm:ss";
+		const int EXP_PER_LEVEL = 1000;
+
+		private void AddBootApi()
+		{
+			On<ReqLogin, ResLogin>(WPBase.API_LOGIN, Login);
+			On<ReqLoginReward, ResLoginReward>(WPBase.API_LOGIN_REWARD, LoginReward);
+			On<ReqGetGameDataNRanking, ResGetGameDataNRanking>(WPBase.API_GAME_DATA_AND_RANKING, GameDataAndRanking);
+			On<ReqGetItemList, ResGetItemList>(WPBase.API_GET_ITEM_LIST, req => new ResGetItemList { itemList = User.GetItemList() });
+			On<ReqEventItemList, ResEventItemList>(WPBase.API_EVENT_ITEM_LIST, req => new ResEventItemList
+			{
+				hotItemList = User.hotItems,
+				freeExperienceItemList = User.freeExperienceItems,
+				slotMachineEventList = User.slotMachineEvents,
+			});
+			On<ReqMissionList, ResMissionList>(WPBase.API_MISSION_LIST, MissionList);
+		}
+
+		private ResLogin Login(ReqLogin req)
+		{
+			// the LINE one-time notice (encrypted user info) must come with the login
+			if (string.IsNullOrEmpty(req.key))
+			{
+				return new ResLogin { result = -20006 };	// LINE_PLATFORM_USER_VERIFY_FAIL
+			}
+
+			DateTime now = DateTime.Now;
+			DateTime? last = User.lastLogin;
+			bool firstToday = last == null || last.Value.Date != now.Date;
+			bool weekFirst = last == null || WeekStart(last.Value) != WeekStart(now);
+			if (firstToday)
+			{
+				User.loginDays = (last != null && last.Value.Date == now.Date.AddDays(-1)) ? User.loginDays + 1 : 1;
+				User.weekLoginCount = weekFirst ? 1 : User.weekLoginCount + 1;
+			}
+			User.lastLogin = now;
+			User.sessionToken = Guid.NewGuid().ToString("N");
+
+			return new ResLogin
+			{
+				sessionToken = User.sessionToken,
+				memberNo = User.memberNo,
+				mid = User.mid,
+				lastLoginDate = (last ?? now).ToString(DATE_FORMAT, CultureInfo.InvariantCulture),
+				firstLoginToday = firstToday,
+				continuousPresent = User.loginDays,
+				weekFirstLogin = weekFirst,
+				lineMessageReceive = User.lineMessageReceive,
+				lastFreeItemTime = User.lastFreeItemTime.ToString(DATE_FORMAT, CultureInfo.InvariantCulture),
+				userCooltimeItemList = new UserCooltimeItemResponse[0],
+				serverCurrentTime = now.ToString(DATE_FORMAT, CultureInfo.InvariantCulture),
+				weekLoginCount = User.weekLoginCount,
+				cooltimeSecond = User.energy < UserAccount.MAX_ENERGY ? UserAccount.ENERGY_COOL_TIME : 0,
+			};
+		}
+
+		// the reward of the n-th day in a row (gold, 100 a day, up to a week), once a day
+		private ResLoginReward LoginReward(ReqLoginReward req)
+		{
+			ResLoginReward res = new ResLoginReward { questReward = new List<QuestReward>() };
+			DateTime today = DateTime.Now.Date;
+			if (User.lastLoginReward == today)
+			{
+				return res;
+			}
+
+			User.lastLoginReward = today;
+			int day = Math.Max(1, Math.Min(User.loginDays, 7));
+			QuestReward reward = new QuestReward { itemId = (int)ITEM_ID.GAME_MONEY, amount = 100 * day, questId = day };
+			User.Add((ITEM_ID)reward.itemId, reward.amount);
+			res.questReward.Add(reward);
+			return res;
+		}
+
+		private ResGetGameDataNRanking GameDataAndRanking(ReqGetGameDataNRanking req)
+		{
+			List<RankingData> ranking = new List<RankingData>(User.friends);
+			ranking.Add(UserRecord.Ranker(User.memberNo, User.mid, User.name, User.level, User.weekBestScore));
+			ranking.Sort((a, b) => b.maxPoint.CompareTo(a.maxPoint));
+			for (int i = 0; i < ranking.Count; i++)
+			{
+				ranking[i].rank = i + 1;
+			}
+
+			DateTime now = DateTime.Now;
+			return new ResGetGameDataNRanking
+			{
+				level = User.level,
+				exp = User.exp,
+				weekBestScore = User.weekBestScore,
+				maxPoint = User.bestScore,
+				prizeList = new PrizeData[0],
+				nextLevelExp = User.level * EXP_PER_LEVEL,
+				prevLevelExp = (User.level - 1) * EXP_PER_LEVEL,
+				rankingList = ranking.ToArray(),
+				rankingResetRemainTime = (int)(WeekStart(now).AddDays(7) - now).TotalSeconds,
+			};
+		}
+
+		private ResMissionList MissionList(ReqMissionList req)
+		{
+			List<Quest> list = new List<Quest>();
+			foreach (UserQuest userQuest in User.quests)
+			{
+				list.Add(new Quest
+				{
+					questId = userQuest.questId,
+					slot = userQuest.slot,
+					point = userQuest.maxPoint,
+					completeQuest = userQuest.completeYn,
+					userQuest = userQuest,
+					rewardList = new List<QuestReward>(),
+				});
+			}
+			return new ResMissionList { questList = list };
+		}
+
+		// Monday 00:00 of the date's week
+		private static DateTime WeekStart(DateTime date)
+		{
+			return date.Date.AddDays(-(((int)date.DayOfWeek + 6) % 7));
+		}
+	}
+}

@@ -1,0 +1,96 @@
+// Stand-in for the game's servers: the one user's record they keep (currencies, items, quests, logins).
+using System;
+using System.Collections.Generic;
+
+namespace Stubs
+{
+	public class UserRecord
+	{
+		public long memberNo = 1001;
+		public string mid = "U0000test";
+		public string name = "Tester";
+		public string sessionToken = Guid.NewGuid().ToString("N");
+
+		public int gold = 10000;
+		public int ruby = 50;
+		public int energy = UserAccount.MAX_ENERGY;
+		public int activePoint = 0;
+
+		public int level = 1;
+		public int exp = 0;
+		public int bestScore = 0;
+		public int weekBestScore = 0;
+
+		// characters, pets and boosters (currencies are the fields above)
+		public List<UserItem> items = new List<UserItem>
+		{
+			new UserItem(ITEM_ID.CONY_DEFAULT) { wearItem = true },
+			new UserItem(ITEM_ID.SALLY_DEFAULT) { wearItem = true },
+		};
+
+		// quest progress; questId as in the mission table
+		public List<UserQuest> quests = new List<UserQuest>();
+
+		// logins: null = never logged in
+		public DateTime? lastLogin;
+		public int loginDays;
+		public int weekLoginCount;
+		public DateTime? lastLoginReward;
+		public DateTime lastFreeItemTime = DateTime.Now.AddDays(-1);
+		public bool lineMessageReceive = true;
+
+		// what /api/item/eventItemList lists
+		public List<HotItem> hotItems = new List<HotItem>();
+		public List<FreeExperienceItem> freeExperienceItems = new List<FreeExperienceItem>();
+		public List<SlotMachineEvent> slotMachineEvents = new List<SlotMachineEvent>();
+
+		// friends shown in the ranking beside the user
+		public List<RankingData> friends = new List<RankingData>
+		{
+			Ranker(2001, "U0000friend1", "Friend1", 5, 12000),
+			Ranker(2002, "U0000friend2", "Friend2", 2, 3000),
+		};
+
+		public static RankingData Ranker(long memberNo, string mid, string name, int level, double score)
+		{
+			return new RankingData
+			{
+				id = memberNo, mid = mid, name = name, maxPoint = score,
+				profile = new UserProfile { memberNo = memberNo, mid = mid, name = name, level = level, characterItemList = new List<CharacterItem>() },
+			};
+		}
+
+		public List<UserItem> GetItemList()
+		{
+			List<UserItem> list = new List<UserItem>
+			{
+				new UserItem { itemId = ITEM_ID.GAME_MONEY, amount = gold, level = 1 },
+				new UserItem { itemId = ITEM_ID.FREE_RUBY, amount = ruby, level = 1 },
+				new UserItem { itemId = ITEM_ID.ENERGY, amount = energy, level = 1 },
+				new UserItem { itemId = ITEM_ID.ACTIVE_POINT, amount = activePoint, level = 1 },
+			};
+			list.AddRange(items);
+			return list;
+		}
+
+		public void Add(ITEM_ID itemId, int amount)
+		{
+			if (itemId == ITEM_ID.GAME_MONEY) gold += amount;
+			else if (itemId == ITEM_ID.FREE_RUBY) ruby += amount;
+			else if (itemId == ITEM_ID.ENERGY) energy += amount;
+			else if (itemId == ITEM_ID.ACTIVE_POINT) activePoint += amount;
+			else
+			{
+				UserItem item = items.Find(i => i.itemId == itemId);
+				if (item == null)
+				{
+					items.Add(new UserItem(itemId) { amount = amount });
+				}
+				else
+				{
+					item.amount += amount;
+				}
+			}
+		}
+	}
+}

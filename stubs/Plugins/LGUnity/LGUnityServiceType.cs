@@ -1,0 +1,63 @@
+// Stand-in for the LINE game SDK Unity plugin (LGUnity): the services callNative reaches, and the login types.
+namespace LGUnity
+{
+	public enum LGUnityServiceType
+	{
+		LGUnityLogin,
+		LGUnityIsAuthorized,
+		LGUnityVerify,
+		LGUnityLogout,
+		LGUnitySCCCreate,
+		LGUnitySCCStart,
+		LGUnitySCCStop,
+		LGUnityLitmusUpdatePatterns,
+		LGUnityLitmusCheckJailbreak,
+		LGUnityLitmusCheckConsistency,
+		LGUnityServiceItemPurchase,
+		LGUnityLanShowNotice,
+		LGUnityLanShowBoard,
+		LGUnityLanShowBoardWithTermId,
+		LGUnityLanGetNotice,
+		LGUnityLanGetBoardList,
+		LGUnityLanGetBoardContent,
+		LGUnityLanGetBoardNewArticleCount,
+		LGUnityLanGetAppInfoData,
+		LGUnityLanDeleteLANInfo,
+		LGUnityLanSetAppInnerLinkCallback,
+		LGUnityLanSetShowBannerCallback,
+		LGUnityLanSetWhiteList,
+		LGUnityNelo2SetUserId,
+		LGUnityNelo2SetCustomField,
+		LGUnityNelo2RemoveCustomField,
+		LGUnityNelo2ReportError,
+		LGUnityServiceGetSystemInfo,
+		LGUnitySetGoBackgroundCallback,
+		LGUnitySetGoForegroundCallback,
+		LGUnityChannelGetMyProfile,
+		LGUnityChannelGetMyProfile2,
+		LGUnityChannelGetMyFriends,
+		LGUnityChannelGetGameFriends,
+		LGUnityChnnelSendMessage,
+		LGUnityRankingSetScore,
+		LGUnityRankingGetScore,
+		LGUnityRankingGetSortedScores,
+		LGUnityRankingGetRankingMetaInfo,
+		LGUnityRankingClear,
+		LGUnityRankingClearAll,
+		LGUnityPresentSendPresent,
+		LGUnityPresentGetPendingCount,
+		LGUnityPresentGetMetaData,
+		LGUnityPresentGetPendingList,
+		LGUnityPresentAcceptPresent,
+		LGUnityPushRegist,
+		LGUnityPushGetNNIClientDeviceToken,
+		LGUnityPushRegistPushAdapter,
+		LGUnityPushUnregist,
+	}
+
+	public enum LGUnityLoginType
+	{
+		LGUnityLineLogin,
+		LGUnityGuestLogin,
+	}
+}

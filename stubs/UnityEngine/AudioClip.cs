@@ -1,0 +1,8 @@
+// Stand-in for the Unity engine: AudioClip. No sound is played; a clip keeps its name and length.
+namespace UnityEngine
+{
+	public class AudioClip : Object
+	{
+		public float length;
+	}
+}

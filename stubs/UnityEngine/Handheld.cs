@@ -1,0 +1,28 @@
+// Stand-in for the Unity engine: Handheld's full-screen movie player. No video is played: the call is logged.
+namespace UnityEngine
+{
+	public enum FullScreenMovieControlMode
+	{
+		Full = 0,
+		Minimal = 1,
+		CancelOnInput = 2,
+		Hidden = 3,
+	}
+
+	public enum FullScreenMovieScalingMode
+	{
+		None = 0,
+		AspectFit = 1,
+		AspectFill = 2,
+		Fill = 3,
+	}
+
+	public static class Handheld
+	{
+		public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode, FullScreenMovieScalingMode scalingMode = FullScreenMovieScalingMode.AspectFit)
+		{
+			Debug.Log("play movie " + path);
+			return true;
+		}
+	}
+}

@@ -1,0 +1,90 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using common.config;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The game's own foundation: prefs, the .xls tables read through MSExcel, obfuscated values.
+	public class FoundationTests
+	{
+		// A table shipped with the game (005_Assets/Tables), found from this file's folder (tests/Game.Tests).
+		static byte[] Table(string name, [CallerFilePath] string here = "")
+		{
+			return File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(here), "..", "..", "005_Assets", "Tables", name));
+		}
+
+		// The player's next start: PlayerPrefs read again from their file.
+		static void ReloadPlayerPrefs()
+		{
+			typeof(PlayerPrefs).GetField("prefs", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		}
+
+		[Fact]
+		public void GamePrefsValuesSurviveAReloadOfPlayerPrefs()
+		{
+			string folder = PlayerLoop.DataFolder;
+			PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + Guid.NewGuid().ToString("N"));
+			try
+			{
+				PlayerLoop.Reset();
+				GamePrefs.SetBool("tutorial_done", true);
+				GamePrefs.SetInt("Level", 7);
+				GamePrefs.SetString("review_event", "2026-12-10");
+				GamePrefs.SetEnum("char", ITEM_ID.CONY_ALBA);
+
+				ReloadPlayerPrefs();
+
+				Assert.True(GamePrefs.GetBool("tutorial_done", false));
+				Assert.Equal(7, GamePrefs.GetInt("Level", 1));
+				Assert.Equal("2026-12-10", GamePrefs.GetString("review_event", string.Empty));
+				Assert.Equal(ITEM_ID.CONY_ALBA, GamePrefs.GetEnum("char", ITEM_ID.CONY_DEFAULT));
+				Assert.True(GamePrefs.GetBool("BGM", true));
+			}
+			finally
+			{
+				PlayerLoop.Reset();
+				PlayerLoop.DataFolder = folder;
+			}
+		}
+
+		[Fact]
+		public void MissionManagerReadsTheMissionTableThroughMSExcel()
+		{
+			MissionManager.Reset(Table("mission_table.xls"));
+
+			Mission jump = MissionManager.Instance[20001];
+			Assert.IsType<OverScoreMission>(jump);
+			Assert.Equal(100, jump.GetThreshold());
+			Assert.Equal(ITEM_ID.GAME_MONEY, jump.GetRewardType());
+			Assert.Equal(500, jump.GetRewardValue());
+			Assert.Equal("Jump 100 times", jump.info.title[SystemLanguage.English]);
+			Assert.IsType<ServerMission>(MissionManager.Instance[MissionManager.INGAME_TUTORIAL]);
+			Assert.Equal("level 80회", MissionManager.Instance[1064].info.title[SystemLanguage.Korean]);
+		}
+
+		[Fact]
+		public void UserAccountKeepsTheValuesTheServerSentInRSAInts()
+		{
+			ResGetGameDataNRanking res = new ResGetGameDataNRanking();
+			res.level = 12;
+			res.exp = 1500;
+			res.prevLevelExp = 1000;
+			res.nextLevelExp = 2000;
+			res.maxPoint = 123456;
+			res.weekBestScore = 65432;
+			res.rankingList = new RankingData[0];
+
+			UserAccount.LoadDataWithCMD(res);
+
+			Assert.Equal(12, UserAccount.Level);
+			Assert.Equal(1500, UserAccount.Exp);
+			Assert.Equal(0.5f, UserAccount.ExpRatio);
+			Assert.Equal(123456, UserAccount.BestScore);
+			Assert.Equal(65432, UserAccount.WeekBestScore);
+		}
+	}
+}

@@ -1,0 +1,76 @@
+using System;
+using System.Threading;
+using DaldaRo;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The game's HTTP commands (WP* through DaldaRo.HttpClient) against the game-server stand-in.
+	public class HttpTests : IDisposable
+	{
+		readonly Stubs.GameServer server = new Stubs.GameServer();
+
+		public HttpTests()
+		{
+			PlayerLoop.Reset();
+			server.Start();
+			GameConfig.SERVER = server.Url.TrimEnd('/');
+			// as after WPLogin
+			UserAccount.memberNo = server.User.memberNo;
+			UserAccount.sessionToken = server.User.sessionToken;
+			new GameObject("WebPacketController").AddComponent<WebPacketController>();
+		}
+
+		public void Dispose()
+		{
+			PlayerLoop.Reset();
+			server.Stop();
+		}
+
+		// frames until done, giving the request threads real time
+		static bool RunUntil(Func<bool> done)
+		{
+			return PlayerLoop.RunUntil(() => { if (done()) return true; Thread.Sleep(5); return false; }, 2000);
+		}
+
+		[Fact]
+		public void ItemListRequestReachesServerAndCallback()
+		{
+			ResGetItemList got = null;
+			AsyncHttpCommand<ReqGetItemList, ResGetItemList>.CompleteHandler callback = null;
+			callback = cmd => { if (WPGetItemList.PreCheck(cmd, callback)) got = cmd.res; };
+
+			WPGetItemList.Request(callback);
+
+			Assert.True(RunUntil(() => got != null));
+			Assert.Equal(new[] { WPBase.API_GET_ITEM_LIST }, server.Requests);
+			string body = server.Bodies[0];
+			Assert.Equal(server.User.sessionToken, HttpPacket.Decode<ReqGetItemList>(body, WPBase.GetPacketKey()).sessionToken);
+			Assert.DoesNotContain("sessionToken", body);	// AES, not plain JSON
+			Assert.Equal(server.User.gold, got.itemList.Find(i => i.itemId == ITEM_ID.GAME_MONEY).amount);
+			Assert.Contains(got.itemList, i => i.itemId == ITEM_ID.CONY_DEFAULT && i.wearItem);
+		}
+
+		[Fact]
+		public void PreCheckRetriesOnceOnErrorResult()
+		{
+			ResGetItemList got = null;
+			int calls = 0;
+			AsyncHttpCommand<ReqGetItemList, ResGetItemList>.CompleteHandler callback = null;
+			callback = cmd =>
+			{
+				calls++;
+				if (WPGetItemList.PreCheck(cmd, callback)) got = cmd.res;
+			};
+			server.FailNext(WPBase.API_GET_ITEM_LIST, ErrorMsg.FAIL);
+
+			WPGetItemList.Request(callback, new Tag(2));
+
+			Assert.True(RunUntil(() => got != null));
+			Assert.Equal(2, calls);
+			Assert.Equal(2, server.Requests.Count);
+			Assert.Equal(ErrorMsg.SUCCESS, got.result);
+		}
+	}
+}
