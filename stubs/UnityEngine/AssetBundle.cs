@@ -55,18 +55,10 @@ namespace UnityEngine
 
 		public Object Load(string name)
 		{
-			return Load(name, typeof(Object));
-		}
-
-		public Object Load(string name, Type type)
-		{
 			foreach (KeyValuePair<string, byte[]> e in entries)
 			{
-				if (Path.GetFileNameWithoutExtension(e.Key) != name)
-					continue;
-				Object asset = Asset(e.Key, e.Value);
-				if (asset != null && type.IsInstanceOfType(asset))
-					return asset;
+				if (Path.GetFileNameWithoutExtension(e.Key) == name)
+					return Asset(e.Key, e.Value);
 			}
 			return null;
 		}

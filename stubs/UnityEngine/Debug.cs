@@ -5,19 +5,12 @@ namespace UnityEngine
 {
 	public sealed class Debug
 	{
-		public static bool isDebugBuild
-		{
-			get { return false; }
-		}
+		// A development build, as the Editor and a development player are; a release build's paths with false.
+		public static bool isDebugBuild = true;
 
 		public static void Log(object message)
 		{
 			Write("", message, null);
-		}
-
-		public static void Log(object message, Object context)
-		{
-			Write("", message, context);
 		}
 
 		public static void LogWarning(object message)

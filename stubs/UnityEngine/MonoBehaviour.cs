@@ -20,7 +20,7 @@ namespace UnityEngine
 		{
 			if (!gameObject.activeInHierarchy)
 			{
-				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!", this);
+				Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!", this);
 				return null;
 			}
 			return PlayerLoop.StartCoroutine(this, routine);

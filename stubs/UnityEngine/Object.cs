@@ -147,12 +147,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-
-		internal void ClearForCopy()
-		{
-			instanceID = ++lastInstanceID;
-			destroyed = false;
-		}
 	}
 
 	// Instantiate's copy of a hierarchy: new GameObjects and components, their serialized fields copied, and

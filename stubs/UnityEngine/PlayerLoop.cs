@@ -63,6 +63,8 @@ namespace UnityEngine
 			inFrame = true;
 			try
 			{
+				// Destroys asked for between frames (by the host, or during a level load) come first.
+				DestroyQueued();
 				Time.Advance(FrameTime);
 				Input.NextFrame();
 				foreach (MonoBehaviour mb in Behaviours())
@@ -91,10 +93,7 @@ namespace UnityEngine
 						mb.Call("LateUpdate", null, false);
 				}
 				RunCoroutines(true);
-				Object[] due = destroys.ToArray();
-				destroys.Clear();
-				foreach (Object target in due)
-					DestroyNow(target);
+				DestroyQueued();
 			}
 			finally
 			{
@@ -286,6 +285,14 @@ namespace UnityEngine
 		internal static void QueueDestroy(Object target)
 		{
 			destroys.Add(target);
+		}
+
+		static void DestroyQueued()
+		{
+			Object[] due = destroys.ToArray();
+			destroys.Clear();
+			foreach (Object target in due)
+				DestroyNow(target);
 		}
 
 		internal static void DestroyNow(Object target)

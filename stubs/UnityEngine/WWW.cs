@@ -32,9 +32,13 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
+			this.url = url;
 			string target = Redirect(url);
 			Task.Run(() => Fetch(target));
 		}
+
+		// The address asked for (before a redirect)
+		public readonly string url;
 
 		public bool isDone
 		{

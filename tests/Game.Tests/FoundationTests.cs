@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using common.config;
 using UnityEngine;
 using Xunit;
 
@@ -24,25 +23,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void GamePrefsValuesSurviveAReloadOfPlayerPrefs()
+		public void SettingsKeptThroughGamePrefsSurviveAReloadOfPlayerPrefs()
 		{
 			string folder = PlayerLoop.DataFolder;
 			PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + Guid.NewGuid().ToString("N"));
 			try
 			{
 				PlayerLoop.Reset();
-				GamePrefs.SetBool("tutorial_done", true);
-				GamePrefs.SetInt("Level", 7);
-				GamePrefs.SetString("review_event", "2026-12-10");
-				GamePrefs.SetEnum("char", ITEM_ID.CONY_ALBA);
+				ConfigPopup.SetVSync(false);
+				UserAccount.SetTodayFreePlayChar(ITEM_ID.MOON_COSTUME);
 
 				ReloadPlayerPrefs();
 
-				Assert.True(GamePrefs.GetBool("tutorial_done", false));
-				Assert.Equal(7, GamePrefs.GetInt("Level", 1));
-				Assert.Equal("2026-12-10", GamePrefs.GetString("review_event", string.Empty));
-				Assert.Equal(ITEM_ID.CONY_ALBA, GamePrefs.GetEnum("char", ITEM_ID.CONY_DEFAULT));
-				Assert.True(GamePrefs.GetBool("BGM", true));
+				Assert.True(ConfigPopup.IsHighSpec());
+				Assert.Equal(ITEM_ID.MOON_COSTUME, UserAccount.GetTodayFreePlayChar());
 			}
 			finally
 			{

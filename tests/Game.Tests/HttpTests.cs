@@ -65,7 +65,7 @@ namespace Game.Tests
 			};
 			server.FailNext(WPBase.API_GET_ITEM_LIST, ErrorMsg.FAIL);
 
-			WPGetItemList.Request(callback, new Tag(2));
+			WPGetItemList.Request(callback);
 
 			Assert.True(RunUntil(() => got != null));
 			Assert.Equal(2, calls);

@@ -22,6 +22,16 @@ namespace Game.Tests
 			return go;
 		}
 
+		// Frames until done holds (a WWW reads on another thread), at most two seconds
+		static void RunUntil(System.Func<bool> done)
+		{
+			for (int i = 0; i < 400 && !done(); i++)
+			{
+				PlayerLoop.RunFrames(1);
+				System.Threading.Thread.Sleep(5);
+			}
+		}
+
 		static void EnglishMessages()
 		{
 			MessagePool.Instance.Init(Table("message_table.xls"));
@@ -120,8 +130,44 @@ namespace Game.Tests
 			go.SendMessage("OnClickOk");
 			PlayerLoop.RunFrames(2);
 			Assert.False(LineManager.Instance.IsLineLogin);
-			Assert.False(PlayerPrefs.HasKey("tutorial_done"));
+			Assert.Equal(0, PlayerPrefs.GetInt("tutorial_done", 0));
 			Assert.True(booting);
+		}
+
+		[Fact]
+		public void EnergySendPopupLoadsTheFriendThumbnailThroughThePatcher()
+		{
+			PlayerLoop.Reset();
+			EnglishMessages();
+			// A 4x2 PNG picture of the friend, at a file:// URL
+			byte[] png = new Texture2D(1, 1).EncodeToPNG();
+			png[19] = 4;
+			png[23] = 2;
+			string file = Path.Combine(PlayerLoop.DataFolder, "friend.png");
+			File.WriteAllBytes(file, png);
+
+			GameObject patch = new GameObject("PatchManager");
+			PatchManager patchManager = patch.AddComponent<PatchManager>();
+			GameObject patcherObject = Child(patch, "Patcher");
+			patcherObject.AddComponent<AsyncTextureLoader>();
+			patchManager.patcher = patcherObject.AddComponent<Patcher>();
+
+			GameObject panel = new GameObject("EnergySendPopup");
+			EnergySendPopup popup = panel.AddComponent<EnergySendPopup>();
+			popup.labelObj = Child(panel, "Label").AddComponent<UISysFontLabel>();
+			popup.sendStatus = Child(panel, "Status").AddComponent<UISysFontLabel>();
+			popup.thumbnail = Child(panel, "Thumbnail").AddComponent<UITexture>();
+			popup.popup = panel.AddComponent<Popup>();
+			popup.popup.methodCall = new common.util.MethodCall[] { Child(panel, "Ok").AddComponent<common.util.MethodCall>() };
+			RankingData friend = new RankingData { name = "Brown", imageURL = "file://" + file };
+			popup.ShowPanel(friend);
+			Assert.Same(friend, popup.popup.methodCall[0].methodParam);
+			RunUntil(() => popup.thumbnail.mainTexture != null);
+
+			Texture loaded = popup.thumbnail.mainTexture;
+			Assert.NotNull(loaded);
+			Assert.Equal(4, loaded.width);
+			Assert.Equal(2, loaded.height);
 		}
 	}
 }

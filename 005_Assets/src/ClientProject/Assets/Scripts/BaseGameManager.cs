@@ -101,6 +101,9 @@ public abstract class BaseGameManager : MonoBehaviour
 	protected void Awake()
 	{
 		instance = this;
+		t = transform;
+		gameInfo = GameInfo.GetInstance();
+		commonResource = CommonResource.GetInstance();
 	}
 
 	protected void OnDestroy()
@@ -120,10 +123,6 @@ public abstract class BaseGameManager : MonoBehaviour
 	/// </summary>
 	public void Init()
 	{
-		t = transform;
-		gameInfo = GameInfo.GetInstance();
-		commonResource = CommonResource.GetInstance();
-
 		InitBegin();
 
 		gameInfo.objectPool = objectPool;

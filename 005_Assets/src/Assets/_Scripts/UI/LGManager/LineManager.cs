@@ -21,16 +21,20 @@ public class LineManager : MonoBehaviour {
 
 	private static LineManager instance;
 	private LineLoginResult loginResult;
-	private bool push = true;
 
+	// The scene's LineManager, or one made when the scene has none
 	public static LineManager Instance {
 		get {
-			if (instance == null) {
-				GameObject go = new GameObject("LineManager");
-				DontDestroyOnLoad(go);
-				instance = go.AddComponent<LineManager>();
-			}
+			if (instance == null)
+				new GameObject("LineManager").AddComponent<LineManager>();
 			return instance;
+		}
+	}
+
+	void Awake() {
+		if (instance == null) {
+			instance = this;
+			DontDestroyOnLoad(gameObject);
 		}
 	}
 
@@ -50,8 +54,6 @@ public class LineManager : MonoBehaviour {
 	public void Login(Action<bool> callback) {
 		loginResult = new LineLoginResult("tx-" + DateTime.Now.Ticks, TEST_ENCRYPTED_INFO, "LGCHASER", country, language, "at-" + TEST_MID, "rt-" + TEST_MID);
 		UserAccount.SetLineInfo(loginResult, LoginType.LINE_USER);
-		country = loginResult.country;
-		language = loginResult.language;
 		Answer(callback, true);
 	}
 
@@ -78,8 +80,7 @@ public class LineManager : MonoBehaviour {
 	}
 
 	public void RequestPush(bool on, Action<string> callback) {
-		push = on;
-		Answer(callback, "push " + (push ? "on" : "off"));
+		Answer(callback, "push " + (on ? "on" : "off"));
 	}
 
 	public void RequestNotice() {

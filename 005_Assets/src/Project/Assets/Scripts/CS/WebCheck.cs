@@ -29,7 +29,7 @@ public static class WebCheck
         Tag tag = (Tag)cmd.Tag;
        
         WebResult webResult = WPBase.GetResult(cmd.URL, cmd, res);
-		if ( webResult.IsError() && tag.retry <= 0 ) {
+		if ( webResult.IsError() && tag.retry < 0 ) {
             ProccessError(webResult);
             
             return null;

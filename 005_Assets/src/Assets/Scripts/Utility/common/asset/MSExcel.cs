@@ -85,18 +85,71 @@ namespace common.asset
 			return sheets[sheetIndex];
 		}
 
-		public int getCellInt(int row, char col) { MoveTo(row, col); return ToInt(Current()); }
-		public string getCellString(int row, char col) { MoveTo(row, col); return ToText(Current()); }
-		public float getCellFloat(int row, char col) { MoveTo(row, col); return (float)ToDouble(Current()); }
-		public double getCellDouble(int row, char col) { MoveTo(row, col); return ToDouble(Current()); }
-		public T getCellEnum<T>(int row, char col) where T : struct { MoveTo(row, col); return ToEnum<T>(Current()); }
+		public int getCellInt(int row, char col)
+		{
+			MoveTo(row, col);
+			return ToInt(Current());
+		}
 
-		public int getNextCellInt() { col++; return ToInt(Current()); }
-		public string getNextCellString() { col++; return ToText(Current()); }
-		public float getNextCellFloat() { col++; return (float)ToDouble(Current()); }
-		public double getNextCellDouble() { col++; return ToDouble(Current()); }
-		public bool getNextCellBool() { col++; return ToBool(Current()); }
-		public T getNextCellEnum<T>() where T : struct { col++; return ToEnum<T>(Current()); }
+		public string getCellString(int row, char col)
+		{
+			MoveTo(row, col);
+			return ToText(Current());
+		}
+
+		public float getCellFloat(int row, char col)
+		{
+			MoveTo(row, col);
+			return (float)ToDouble(Current());
+		}
+
+		public double getCellDouble(int row, char col)
+		{
+			MoveTo(row, col);
+			return ToDouble(Current());
+		}
+
+		public T getCellEnum<T>(int row, char col) where T : struct
+		{
+			MoveTo(row, col);
+			return ToEnum<T>(Current());
+		}
+
+		public int getNextCellInt()
+		{
+			col++;
+			return ToInt(Current());
+		}
+
+		public string getNextCellString()
+		{
+			col++;
+			return ToText(Current());
+		}
+
+		public float getNextCellFloat()
+		{
+			col++;
+			return (float)ToDouble(Current());
+		}
+
+		public double getNextCellDouble()
+		{
+			col++;
+			return ToDouble(Current());
+		}
+
+		public bool getNextCellBool()
+		{
+			col++;
+			return ToBool(Current());
+		}
+
+		public T getNextCellEnum<T>() where T : struct
+		{
+			col++;
+			return ToEnum<T>(Current());
+		}
 
 		private void MoveTo(int row, char col)
 		{

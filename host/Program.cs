@@ -1,0 +1,83 @@
+// The start: the Unity player's part. It starts the game-server stand-in on 127.0.0.1, points the game at it,
+// registers the builders of the scenes the code loads, loads the first scene and runs frames, printing the log.
+// Standard input: `send <GameObject path> <message> [arg]` (NGUI's button clicks), `key <KeyCode>`, `quit`.
+//   dotnet run --project host [-- --offline] [--splash] [--data <folder>] [--frames <n>]
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		List<string> a = new List<string>(args);
+		Scenes.Offline = a.Contains("--offline");
+		string first = a.Contains("--splash") ? Scene.SplashLine.ToString() : Scene.Booting.ToString();
+		int frames = a.Contains("--frames") ? int.Parse(a[a.IndexOf("--frames") + 1]) : 3000;
+		if (a.Contains("--data"))
+			PlayerLoop.DataFolder = a[a.IndexOf("--data") + 1];
+
+		Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+		Stubs.GameServer server = Scenes.Start();
+		Console.WriteLine("game server stand-in at " + server.Url + ", data folder " + PlayerLoop.DataFolder);
+
+		Queue<string> input = new Queue<string>();
+		Thread reader = new Thread(() =>
+		{
+			string line;
+			while ((line = Console.In.ReadLine()) != null)
+			{
+				lock (input)
+					input.Enqueue(line);
+			}
+		});
+		reader.IsBackground = true;
+		reader.Start();
+
+		Application.LoadLevel(first);
+		string level = null;
+		for (int i = 0; i < frames && !PlayerLoop.QuitRequested; i++)
+		{
+			lock (input)
+			{
+				while (input.Count > 0)
+					Command(input.Dequeue());
+			}
+			PlayerLoop.Frame();
+			if (level != Application.loadedLevelName)
+			{
+				level = Application.loadedLevelName;
+				Console.WriteLine("scene loaded: " + level);
+			}
+			Thread.Sleep(5);
+		}
+		Console.WriteLine(PlayerLoop.QuitRequested ? "quit" : "stopped after " + frames + " frames in " + Application.loadedLevelName);
+		server.Stop();
+		return 0;
+	}
+
+	// One line of typed input: a touch on a button (NGUI sends it as a message) or a key.
+	static void Command(string line)
+	{
+		string[] w = line.Trim().Split(' ');
+		if (w[0] == "send" && w.Length >= 3)
+		{
+			GameObject go = GameObject.Find(w[1]);
+			if (go == null)
+				Console.WriteLine("no object " + w[1]);
+			else if (w.Length > 3)
+				go.SendMessage(w[2], w[3], SendMessageOptions.RequireReceiver);
+			else
+				go.SendMessage(w[2]);
+		}
+		else if (w[0] == "key" && w.Length == 2)
+			Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
+		else if (w[0] == "quit")
+			PlayerLoop.Quit();
+		else if (w[0].Length > 0)
+			Console.WriteLine("send <GameObject path> <message> [arg] | key <KeyCode> | quit");
+	}
+}

@@ -1,0 +1,134 @@
+// The scenes' objects, as the Unity player would build them from the scene files: for each scene the code loads,
+// its scripts and the serialized references their fields hold, nothing more. Also what the player's settings hold:
+// the game server and CDN addresses pointed at the local stand-in.
+using System;
+using System.IO;
+using UnityEngine;
+
+public static class Scenes
+{
+	// BootStrapBehaviour's inspector check "offlineCheck"
+	public static bool Offline;
+
+	// The tables shipped with the scripts (one copy: the Booting scene's TextAssets and the CDN's TextTable bundle).
+	public static string Tables = Path.Combine(Root(), "005_Assets", "Tables");
+
+	// Starts the server stand-in and points the game's settings at it; registers the scenes.
+	public static Stubs.GameServer Start()
+	{
+		Stubs.GameServer server = new Stubs.GameServer();
+		server.Start();
+		server.AddPatch(Tables, RuntimePlatform.Android.ToString());
+		GameConfig.SERVER = server.Url.TrimEnd('/');
+		Uri cdn = new Uri(PatchManager.CDN_URL_ALPHA);
+		WWW.HostRedirects[cdn.Host] = GameConfig.SERVER;
+		PlayerLoop.RegisterScene(Scene.SplashLine.ToString(), () => Splash(Scene.SplashToast));
+		PlayerLoop.RegisterScene(Scene.SplashToast.ToString(), () => Splash(Scene.Booting));
+		PlayerLoop.RegisterScene(Scene.Booting.ToString(), Booting);
+		PlayerLoop.RegisterScene(Scene.Reconnect.ToString(), Reconnect);
+		PlayerLoop.RegisterScene(Scene.Lobby.ToString(), Lobby);
+		return server;
+	}
+
+	static void Splash(Scene next)
+	{
+		SplashScreen splash = Add<SplashScreen>(Make("Splash", null));
+		splash.loadSceneTime = 1f;
+		splash.nextScene = next;
+		splash.logo = Add<UITexture>(Make("Logo", splash.transform));
+		Activate();
+	}
+
+	static void Booting()
+	{
+		BootStrapBehaviour boot = Add<BootStrapBehaviour>(Make("BootStrap", null));
+		boot.offlineCheck = Offline;
+		boot.messageTable = Table("message_table");
+		boot.missionTable = Table("mission_table");
+		boot.itemTable = Table("item_table");
+		boot.bonusGameTable = Table("bonus_time_table");
+		boot.tutorialTable = Table("tutorial");
+		boot.fontChangers = new FontChanger[0];
+		boot.progressLabel = Add<UILabel>(Make("Progress", boot.transform));
+
+		GameObject patch = Make("PatchManager", null);
+		Add<AsyncTextureLoader>(patch);
+		Add<PatchManager>(patch).patcher = Add<Patcher>(patch);
+		Add<WebPacketController>(Make("WebPacketController", null));
+		NetworkPanelBehaviour network = Add<NetworkPanelBehaviour>(Make("NetworkPanel", null));
+		network.spinner = Make("Spinner", network.transform);
+		GameObject message = Make("MessagePopup", null);
+		Add<MessagePopup>(message).popup = Popup(message);
+		GameObject quit = Make("QuitPopup", null);
+		Add<QuitPopup>(quit).popup = Popup(quit);
+		Add<BackBtnManager>(Make("BackBtnManager", null));
+		Activate();
+	}
+
+	static void Reconnect()
+	{
+		ReconnectSceneBehaviour reconnect = Add<ReconnectSceneBehaviour>(Make("Reconnect", null));
+		reconnect.exitButton = Make("Exit", reconnect.transform);
+		GameObject message = Make("MessagePopup", null);
+		Add<MessagePopup>(message).popup = Popup(message);
+		Activate();
+	}
+
+	static void Lobby()
+	{
+		Add<UiPanelManager>(Make("UiPanelManager", null));
+		Activate();
+	}
+
+	// A popup panel: its label and its buttons (NGUI sends OnClickOk/OnClickCancel/OnClickClose to "<owner>/Popup").
+	static PopupBehaviour Popup(GameObject owner)
+	{
+		PopupBehaviour popup = Add<PopupBehaviour>(Make("Popup", owner.transform));
+		popup.labelObj = Add<UISysFontLabel>(Make("Label", popup.transform));
+		popup.popup = Add<Popup>(popup.gameObject);
+		return popup;
+	}
+
+	static TextAsset Table(string name)
+	{
+		return new TextAsset(File.ReadAllBytes(Path.Combine(Tables, name + ".xls")), name);
+	}
+
+	// Objects are built inactive, their fields set, then activated together, as a scene's are deserialized
+	// before their Awake.
+	static readonly System.Collections.Generic.List<GameObject> built = new System.Collections.Generic.List<GameObject>();
+
+	static GameObject Make(string name, Transform parent)
+	{
+		GameObject go = new GameObject(name);
+		if (parent == null)
+		{
+			go.SetActive(false);
+			built.Add(go);
+		}
+		else
+			go.transform.parent = parent;
+		return go;
+	}
+
+	static T Add<T>(GameObject go) where T : Component
+	{
+		return go.AddComponent<T>();
+	}
+
+	static void Activate()
+	{
+		GameObject[] roots = built.ToArray();
+		built.Clear();
+		foreach (GameObject go in roots)
+			go.SetActive(true);
+	}
+
+	static string Root()
+	{
+		string dir = AppContext.BaseDirectory;
+		while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln")))
+			dir = Path.GetDirectoryName(dir);
+		return dir ?? Directory.GetCurrentDirectory();
+	}
+}
