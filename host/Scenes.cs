@@ -5,13 +5,13 @@ using System;
 using System.IO;
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
 	// BootStrapBehaviour's inspector check "offlineCheck"
 	public static bool Offline;
 
-	// The tables shipped with the scripts (one copy: the Booting scene's TextAssets and the CDN's TextTable bundle).
-	public static string Tables = Path.Combine(Root(), "005_Assets", "Tables");
+	// The tables shipped with the scripts, 005_Assets/Tables (one copy: the Booting scene's TextAssets and the CDN's TextTable bundle).
+	public static string Tables = Path.Combine(AppContext.BaseDirectory, "Tables");
 
 	// Starts the server stand-in and points the game's settings at it; registers the scenes.
 	public static Stubs.GameServer Start()
@@ -76,16 +76,16 @@ public static class Scenes
 
 	static void Lobby()
 	{
-		Add<UiPanelManager>(Make("UiPanelManager", null));
-		Activate();
+		LobbyScene();
 	}
 
-	// A popup panel: its label and its buttons (NGUI sends OnClickOk/OnClickCancel/OnClickClose to "<owner>/Popup").
+	// A popup panel, hidden until shown: its label and its buttons (NGUI sends OnClickOk/OnClickCancel/OnClickClose to "<owner>/Popup").
 	static PopupBehaviour Popup(GameObject owner)
 	{
 		PopupBehaviour popup = Add<PopupBehaviour>(Make("Popup", owner.transform));
 		popup.labelObj = Add<UISysFontLabel>(Make("Label", popup.transform));
 		popup.popup = Add<Popup>(popup.gameObject);
+		popup.gameObject.SetActive(false);
 		return popup;
 	}
 
@@ -122,13 +122,5 @@ public static class Scenes
 		built.Clear();
 		foreach (GameObject go in roots)
 			go.SetActive(true);
-	}
-
-	static string Root()
-	{
-		string dir = AppContext.BaseDirectory;
-		while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln")))
-			dir = Path.GetDirectoryName(dir);
-		return dir ?? Directory.GetCurrentDirectory();
 	}
 }

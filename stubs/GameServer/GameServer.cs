@@ -19,7 +19,7 @@ namespace Stubs
 		// path ending in /<path> (the CDN's own path, when the engine stand-in sends the CDN host here), answers it
 		public readonly Dictionary<string, byte[]> Cdn = new Dictionary<string, byte[]>();
 
-		// API paths asked so far, in order, and their bodies as they came
+		// API paths and CDN files asked so far, in order, and the API bodies as they came
 		public readonly List<string> Requests = new List<string>();
 		public readonly List<string> Bodies = new List<string>();
 
@@ -33,6 +33,7 @@ namespace Stubs
 		public GameServer()
 		{
 			AddBootApi();
+			AddLobbyApi();
 		}
 
 		public void Start()
@@ -127,6 +128,10 @@ namespace Stubs
 			string path = context.Request.Url.AbsolutePath;
 			if (context.Request.HttpMethod == "GET")
 			{
+				lock (this)
+				{
+					Requests.Add(path);
+				}
 				foreach (KeyValuePair<string, byte[]> file in Cdn)
 				{
 					if (path == "/cdn/" + file.Key || path.EndsWith("/" + file.Key))

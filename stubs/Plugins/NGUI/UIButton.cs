@@ -25,14 +25,15 @@ public class UIButton : MonoBehaviour
 		}
 	}
 
-	// Patch: the button's own label, its child UILabel.
+	// Patch: the button's own label, its child UILabel (also while hidden, e.g. a cell filled in an inactive tab).
 	public UILabel label
 	{
 		get
 		{
 			if (mLabel == null)
 			{
-				mLabel = GetComponentInChildren<UILabel>();
+				UILabel[] labels = GetComponentsInChildren<UILabel>(true);
+				mLabel = labels.Length > 0 ? labels[0] : null;
 			}
 			return mLabel;
 		}

@@ -13,7 +13,7 @@ public class UIGridLayout : MonoBehaviour {
 	public string color;
 	public Action onEndPosition;
 	[NonSerialized]
-	public UIGridCell[] components;
+	public UIGridCell[] components = new UIGridCell[0];
 
 	private UIGridModel model;
 	private List<Transform> cells = new List<Transform>();

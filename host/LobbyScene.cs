@@ -1,0 +1,276 @@
+// The Lobby scene's objects: the UiPanelManager with its panels (children found by name, as its Start does), the
+// references their scripts touch when the lobby comes up and when the panels are shown, the popups they open, and
+// the lobby's root scripts reached through singletons (sound, message popup, tool bar). Missing art stays blank.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void LobbyScene()
+	{
+		Add<GameSoundBehaviour>(Make("GameSound", null));
+		Add<PreloadedPool>(Make("PreloadedPool", null));
+		Add<WebPacketController>(Make("WebPacketController", null));
+		NetworkPanelBehaviour network = Add<NetworkPanelBehaviour>(Make("NetworkPanel", null));
+		network.spinner = Make("Spinner", network.transform);
+		Add<BackBtnManager>(Make("BackBtnManager", null));
+		GameObject message = Make("MessagePopup", null);
+		Add<MessagePopup>(message).popup = Popup(message);
+		message.transform.GetChild(0).gameObject.SetActive(false);
+		Transform popups = Make("Popups", null).transform;
+		ToolBar toolbar = ToolBar(popups);
+		Transform ui = Make("UiPanelManager", null).transform;
+		Add<UiPanelManager>(ui.gameObject);
+
+		ChargePopup charge = Charge(ui);
+		Currency(ui, charge);
+		Ranking(ui, popups, toolbar, Panel<CharStorePopup>("StorePopup", ui));
+		Ready(ui);
+		Panel<LoadGameLevel>("LoadGameLevel", ui);
+		Child<UISysFontLabel>("Label", Panel<MessagePanel>("MessagePanel", ui).transform);
+		Panel<PopupBehaviour>("AlertGoldPopup", ui);
+		Panel<PopupBehaviour>("AlertRubyPopup", ui);
+		MessageBox box = Panel<MessageBox>("MessageBoxPopup", ui);
+		box.grid = Child<UIGridLayout>("Grid", box.transform);
+		Add<UIDraggablePanel>(box.grid.gameObject);
+		box.empty = Make("Empty", box.transform);
+		Activate();
+	}
+
+	static void Currency(Transform ui, ChargePopup charge)
+	{
+		CurrencyPanel currency = Child<CurrencyPanel>("CurrencyPanel", ui);
+		currency.chargePopup = charge;
+		Coins(currency);
+		currency.level = Child<UILabel>("Level", currency.transform);
+		currency.expSlider = Child<UISlider>("Exp", currency.transform);
+		currency.energyTimer = Child<UILabel>("EnergyTimer", currency.transform);
+		currency.energyCount = Child<UILabel>("EnergyCount", currency.transform);
+		currency.energySlot = new EnergySlot[5];
+		for (int i = 0; i < 5; i++)
+		{
+			currency.energySlot[i] = Child<EnergySlot>("Energy" + i, currency.transform);
+			ParticleEffect fill = Add<ParticleEffect>(currency.energySlot[i].gameObject);
+			fill.particleSystem = new ParticleSystem[0];
+			currency.energySlot[i].fillEffect = fill;
+		}
+	}
+
+	// The charge popup's three tabs (each grid under its own tab object) of ChargeCells, and its currency display.
+	static ChargePopup Charge(Transform ui)
+	{
+		ChargePopup charge = Panel<ChargePopup>("ChargePopup", ui);
+		Transform t = charge.transform;
+		charge.rubyTab = Grid<ChargeCell>("Grid", Make("RubyTab", t).transform, ChargeCell);
+		charge.goldTab = Grid<ChargeCell>("Grid", Make("GoldTab", t).transform, ChargeCell);
+		charge.energyTab = Grid<ChargeCell>("Grid", Make("EnergyTab", t).transform, ChargeCell);
+		charge.rubyTab.cellPrefab.GetComponent<ChargeCell>().cash = true;
+		charge.storeCurrency = Coins(Child<CoinRuby>("Currency", t));
+		return charge;
+	}
+
+	// The coin and ruby counters of a CoinRuby
+	static CoinRuby Coins(CoinRuby coins)
+	{
+		coins.coinLabel = Child<NumberCounter>("Coin", coins.transform);
+		coins.rubyLabel = Child<NumberCounter>("Ruby", coins.transform);
+		Add<UILabel>(coins.coinLabel.gameObject);
+		Add<UILabel>(coins.rubyLabel.gameObject);
+		coins.coinAnim = Add<UISpriteAnim>(coins.coinLabel.gameObject);
+		coins.rubyAnim = Add<UISpriteAnim>(coins.rubyLabel.gameObject);
+		return coins;
+	}
+
+	static void ChargeCell(ChargeCell cell)
+	{
+		Transform t = cell.transform;
+		cell.amount = Child<UILabel>("Amount", t);
+		cell.bonus = Child<UILabel>("Bonus", t);
+		cell.image = Child<UISprite>("Image", t);
+		cell.image.spriteName = "icon_1";
+		cell.button = Child<UIButton>("Button", t);
+		Child<UILabel>("Label", cell.button.transform);
+		Add<UIButtonMessage>(cell.button.gameObject).method = Add<common.util.MethodCall>(cell.button.gameObject);
+		cell.eventTag = Child<UISprite>("EventTag", t);
+	}
+
+	static ToolBar ToolBar(Transform popups)
+	{
+		ToolBar toolbar = Add<ToolBar>(Make("ToolBar", null));
+		Transform t = toolbar.transform;
+		MissionPopup missions = Panel<MissionPopup>("MissionPopup", popups);
+		missions.grid = Grid<MissionCell>("Grid", missions.transform, MissionCell);
+		Add<UIDraggablePanel>(missions.grid.gameObject);
+		toolbar.missionPopup = missions;
+		toolbar.onOffSwitch = Add<GameObjectSwitch>(toolbar.gameObject);
+		toolbar.onOffAnim = Child<iTweenPath>("Menu", t);
+		toolbar.onOffAnim.nodes = new Vector3[] { Vector3.zero, new Vector3(0f, -100f, 0f) };
+		toolbar.onOffAnim.target = toolbar.onOffAnim.gameObject;
+		toolbar.onOffAnim.enabled = false;
+		GiftBoxPopup gift = Panel<GiftBoxPopup>("GiftBoxPopup", popups);
+		gift.gauge = Child<UISlider>("Gauge", gift.transform);
+		gift.gaugeLabel = Child<UILabel>("GaugeLabel", gift.transform);
+		gift.tag = Child<UILabel>("Tag", gift.transform);
+		gift.button = Child<UIButton>("Get", gift.transform);
+		gift.Label_TodayActive = Child<UILabel>("TodayActive", gift.transform);
+		gift.imgLocalization = Child<UITexture>("Localization", gift.transform);
+		gift.toolbar = toolbar;
+		toolbar.giftBoxPopup = gift;
+		toolbar.missionNewTag = Make("MissionNew", t);
+		toolbar.missionNewCount = Child<UILabel>("Count", toolbar.missionNewTag.transform);
+		toolbar.missionAnim = Add<Animation>(toolbar.missionNewTag);
+		toolbar.messageNewTag = Make("MessageNew", t);
+		toolbar.messageNewCount = Child<UILabel>("Count", toolbar.messageNewTag.transform);
+		toolbar.giftPointTag = Make("GiftPoint", t);
+		toolbar.giftPoint = Child<UILabel>("Point", toolbar.giftPointTag.transform);
+		toolbar.giftCountTag = Make("GiftCount", t);
+		toolbar.giftCount = Child<UILabel>("Count", toolbar.giftCountTag.transform);
+		return toolbar;
+	}
+
+	static void Ranking(Transform ui, Transform popups, ToolBar toolbar, CharStorePopup store)
+	{
+		RankingPanel ranking = Panel<RankingPanel>("RankingPanel", ui);
+		Transform t = ranking.transform;
+		ranking.charStore = store;
+		ranking.toolbar = toolbar;
+		ranking.rankDraggablePanel = Child<UIDraggablePanel>("Ranks", t);
+		Add<UIPanel>(ranking.rankDraggablePanel.gameObject);
+		ranking.userGrid = Grid<UserRankingCell>("Grid", ranking.rankDraggablePanel.transform, RankCell);
+		ranking.charThumbnail = Child<UITexture>("CharThumbnail", t);
+		ranking.charLevel = Child<UILabel>("CharLevel", t);
+		ranking.charClass = Child<UISprite>("CharClass", t);
+		ranking.petThumbnail = Child<UITexture>("PetThumbnail", t);
+		ranking.petLevel = Child<UILabel>("PetLevel", t);
+		ranking.petClass = Child<UISprite>("PetClass", t);
+		ranking.weeklyResetTimer = Child<UILabel>("WeeklyResetTimer", t);
+
+		DailyRewardPopup daily = Panel<DailyRewardPopup>("DailyRewardPopup", popups);
+		daily.grid = Grid<DailyRewardCell>("Grid", daily.transform, DailyCell);
+		daily.reward = Child<UISysFontLabel>("Reward", daily.transform);
+		daily.rewardIcon = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+			daily.rewardIcon[i] = Make("RewardIcon" + i, daily.transform);
+		ranking.dailyRewardPopup = daily;
+
+		WeeklyRankingPopup weekly = Panel<WeeklyRankingPopup>("WeeklyRankingPopup", popups);
+		weekly.rank = Child<UserRankingCell>("Rank", weekly.transform);
+		RankCell(weekly.rank);
+		weekly.friendSurpassCount = Child<UISysFontLabel>("FriendSurpassCount", weekly.transform);
+		weekly.friendPoint = Child<UISysFontLabel>("FriendPoint", weekly.transform);
+		weekly.rankCoinBonus = Child<UISysFontLabel>("RankCoinBonus", weekly.transform);
+		weekly.rankFriendPoint = Child<UISysFontLabel>("RankFriendPoint", weekly.transform);
+		ranking.weeklyRankingPopup = weekly;
+
+		MissionNoticePopup notice = Panel<MissionNoticePopup>("MissionNoticePopup", popups);
+		notice.desc = Child<UISysFontLabel>("Desc", notice.transform);
+		notice.count = Child<UILabel>("Count", notice.transform);
+		notice.missionListPopup = toolbar.missionPopup;
+		ranking.missionNoticePopup = notice;
+	}
+
+	static void MissionCell(MissionCell cell)
+	{
+		Transform t = cell.transform;
+		cell.image = Child<UISprite>("Image", t);
+		cell.mission = Child<UISysFontLabel>("Mission", t);
+		cell.progress = Child<UISlider>("Progress", t);
+		cell.progressText = Child<UILabel>("ProgressText", t);
+		cell.rewardType = Child<UISprite>("RewardType", t);
+		cell.reward = Child<UILabel>("Reward", t);
+		cell.receiveButton = Child<common.util.MethodCall>("Receive", t);
+		cell.missionComplete = Child<iTweenScale>("Complete", t);
+		cell.buttonSwitch = Add<GameObjectSwitch>(cell.gameObject);
+		cell.newTag = Make("New", t);
+		cell.debugText = Child<UILabel>("Debug", t);
+	}
+
+	static void RankCell(UserRankingCell cell)
+	{
+		Transform t = cell.transform;
+		cell.rankLabel = Child<UILabel>("Rank", t);
+		cell.rankTag = Child<UISprite>("RankTag", t);
+		cell.profilePic = Child<UITexture>("Profile", t);
+		cell.charThumbnail = Child<UITexture>("Char", t);
+		cell.userName = Child<UISysFontLabel>("Name", t);
+		cell.score = Child<UILabel>("Score", t);
+		cell.message = new UISysFontLabel[] { Child<UISysFontLabel>("Message", t) };
+		cell.mineSwitch = Add<GameObjectSwitch>(cell.gameObject);
+	}
+
+	static void DailyCell(DailyRewardCell cell)
+	{
+		Transform t = cell.transform;
+		cell.day = Child<UILabel>("Day", t);
+		cell.bg = new GameObject[] { Make("Past", t), Make("Today", t), Make("Next", t) };
+		cell.reward = Child<UISprite>("Reward", t);
+		cell.check = Make("Check", t);
+		cell.count = Child<UILabel>("Count", t);
+	}
+
+	static void Ready(Transform ui)
+	{
+		ReadyPanel ready = Panel<ReadyPanel>("ReadyPanel", ui);
+		Transform t = ready.transform;
+		ready.itemGrid = Grid<BoosterItemCell>("Items", t, cell =>
+		{
+			cell.thumbnail = Child<UISprite>("Thumbnail", cell.transform);
+			cell.count = Child<UILabel>("Count", cell.transform);
+			cell.price = Child<UILabel>("Price", cell.transform);
+			cell.title = Child<UISysFontLabel>("Title", cell.transform);
+			cell.description = Child<UISysFontLabel>("Description", cell.transform);
+			cell.checkBox = Add<GameObjectSwitch>(cell.gameObject);
+			cell.button = Child<UIButtonCell>("Button", cell.transform);
+		});
+		ready.gameStartButton = Child<UIButton>("GameStart", t);
+
+		LevelUpItemView view = Child<LevelUpItemView>("LevelUp", t);
+		view.grid = Grid<LevelUpItemCell>("Grid", view.transform, cell =>
+		{
+			cell.level = Child<UILabel>("Level", cell.transform);
+			cell.icon = Child<UISprite>("Icon", cell.transform);
+			cell.selected = Add<GameObjectSwitch>(cell.gameObject);
+			cell.button = Child<UIButtonCell>("Button", cell.transform);
+		});
+		view.icon = Child<UISprite>("Icon", view.transform);
+		view.level = Child<UILabel>("Level", view.transform);
+		view.title = Child<UISysFontLabel>("Title", view.transform);
+		view.price = Child<UILabel>("Price", view.transform);
+		view.desc = Child<UISysFontLabel>("Desc", view.transform);
+		view.maxlevel_desc = Child<UISysFontLabel>("MaxLevelDesc", view.transform);
+		view.maxVisible = new GameObject[0];
+		view.maxInvisible = new GameObject[0];
+		view.levelUpMethod = Child<common.util.MethodCall>("LevelUpButton", view.transform);
+		Add<UIButtonMessage>(view.levelUpMethod.gameObject);
+		ready.levelUpView = view;
+	}
+
+	// A panel under the UiPanelManager (or the popups): hidden until shown; a popup with its label and buttons.
+	static T Panel<T>(string name, Transform parent) where T : BasePanel
+	{
+		T panel = Child<T>(name, parent);
+		PopupBehaviour popup = panel as PopupBehaviour;
+		if (popup != null)
+		{
+			popup.labelObj = Child<UISysFontLabel>("Label", panel.transform);
+			popup.popup = Add<Popup>(panel.gameObject);
+		}
+		panel.gameObject.SetActive(false);
+		return panel;
+	}
+
+	static T Child<T>(string name, Transform parent) where T : Component
+	{
+		return Add<T>(Make(name, parent));
+	}
+
+	// A grid and its cell prefab: built once, inactive, with the cell's fields set by fill.
+	static UIGridLayout Grid<TCell>(string name, Transform parent, System.Action<TCell> fill) where TCell : UIGridCell
+	{
+		UIGridLayout grid = Child<UIGridLayout>(name, parent);
+		GameObject prefab = new GameObject(name + "Cell");
+		prefab.SetActive(false);
+		fill(Add<TCell>(prefab));
+		grid.cellPrefab = prefab;
+		return grid;
+	}
+}

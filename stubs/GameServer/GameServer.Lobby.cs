@@ -1,0 +1,34 @@
+// Stand-in for the game's servers: the API paths the lobby calls when it comes up (unread message count, active
+// point info, promotion list, last week's ranking result), answered from the request and the user record.
+using System.Collections.Generic;
+
+namespace Stubs
+{
+	public partial class GameServer
+	{
+		private void AddLobbyApi()
+		{
+			// the record keeps no LINE messages: none unread
+			On<ReqUnreadMessageCount, ResUnreadMessageCount>(WPBase.API_MESSAGE_COUNT, req => new ResUnreadMessageCount { unReadMessageCount = 0 });
+			On<ReqActivePointInfo, ResActivePointInfo>(WPBase.API_ACTIVE_POINT_INFO, req => new ResActivePointInfo { totalPoint = User.activePoint });
+			On<ReqPromotionList, ResPromotionList>(WPBase.API_PROMOTION_LIST, req => new ResPromotionList { promotionList = new List<Promotion>() });
+			On<ReqWeeklyRanking, ResWeeklyRanking>(WPBase.API_WEEKLY_RANKING, WeeklyRanking);
+		}
+
+		// last week's result: the user's weekly best among the friends, 5 active points per friend beaten
+		private ResWeeklyRanking WeeklyRanking(ReqWeeklyRanking req)
+		{
+			int beaten = User.friends.FindAll(f => f.maxPoint < User.weekBestScore).Count;
+			UserItem reward = new UserItem { itemId = ITEM_ID.ACTIVE_POINT, amount = beaten * 5, level = 1 };
+			User.Add(reward.itemId, reward.amount);
+			return new ResWeeklyRanking
+			{
+				profile = UserRecord.Ranker(User.memberNo, User.mid, User.name, User.level, User.weekBestScore).profile,
+				bestScore = User.weekBestScore,
+				rewardItem = new List<UserItem> { reward },
+				ranking = User.friends.Count - beaten + 1,
+				winFriendCount = beaten,
+			};
+		}
+	}
+}
