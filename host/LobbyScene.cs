@@ -1,6 +1,7 @@
 // The Lobby scene's objects: the UiPanelManager with its panels (children found by name, as its Start does), the
-// references their scripts touch when the lobby comes up and when the panels are shown, the popups they open, and
-// the lobby's root scripts reached through singletons (sound, message popup, tool bar). Missing art stays blank.
+// references their scripts touch when the lobby comes up and when the panels are shown, the popups they open (under
+// "Popups"), and the lobby's root scripts (sound, asset pool, web packets, network spinner, back button, message
+// popup, tool bar). Grid cells come from a prefab built once, inactive. Missing art stays blank.
 using UnityEngine;
 
 public static partial class Scenes
@@ -93,28 +94,11 @@ public static partial class Scenes
 		cell.eventTag = Child<UISprite>("EventTag", t);
 	}
 
+	// The tool bar (its "new" tags, menu toggle) and the mission and gift popups it opens
 	static ToolBar ToolBar(Transform popups)
 	{
 		ToolBar toolbar = Add<ToolBar>(Make("ToolBar", null));
 		Transform t = toolbar.transform;
-		MissionPopup missions = Panel<MissionPopup>("MissionPopup", popups);
-		missions.grid = Grid<MissionCell>("Grid", missions.transform, MissionCell);
-		Add<UIDraggablePanel>(missions.grid.gameObject);
-		toolbar.missionPopup = missions;
-		toolbar.onOffSwitch = Add<GameObjectSwitch>(toolbar.gameObject);
-		toolbar.onOffAnim = Child<iTweenPath>("Menu", t);
-		toolbar.onOffAnim.nodes = new Vector3[] { Vector3.zero, new Vector3(0f, -100f, 0f) };
-		toolbar.onOffAnim.target = toolbar.onOffAnim.gameObject;
-		toolbar.onOffAnim.enabled = false;
-		GiftBoxPopup gift = Panel<GiftBoxPopup>("GiftBoxPopup", popups);
-		gift.gauge = Child<UISlider>("Gauge", gift.transform);
-		gift.gaugeLabel = Child<UILabel>("GaugeLabel", gift.transform);
-		gift.tag = Child<UILabel>("Tag", gift.transform);
-		gift.button = Child<UIButton>("Get", gift.transform);
-		gift.Label_TodayActive = Child<UILabel>("TodayActive", gift.transform);
-		gift.imgLocalization = Child<UITexture>("Localization", gift.transform);
-		gift.toolbar = toolbar;
-		toolbar.giftBoxPopup = gift;
 		toolbar.missionNewTag = Make("MissionNew", t);
 		toolbar.missionNewCount = Child<UILabel>("Count", toolbar.missionNewTag.transform);
 		toolbar.missionAnim = Add<Animation>(toolbar.missionNewTag);
@@ -124,9 +108,30 @@ public static partial class Scenes
 		toolbar.giftPoint = Child<UILabel>("Point", toolbar.giftPointTag.transform);
 		toolbar.giftCountTag = Make("GiftCount", t);
 		toolbar.giftCount = Child<UILabel>("Count", toolbar.giftCountTag.transform);
+		toolbar.onOffSwitch = Add<GameObjectSwitch>(toolbar.gameObject);
+		toolbar.onOffAnim = Child<iTweenPath>("Menu", t);
+		toolbar.onOffAnim.nodes = new Vector3[] { Vector3.zero, new Vector3(0f, -100f, 0f) };
+		toolbar.onOffAnim.target = toolbar.onOffAnim.gameObject;
+		toolbar.onOffAnim.enabled = false;
+
+		MissionPopup missions = Panel<MissionPopup>("MissionPopup", popups);
+		missions.grid = Grid<MissionCell>("Grid", missions.transform, MissionCell);
+		Add<UIDraggablePanel>(missions.grid.gameObject);
+		toolbar.missionPopup = missions;
+
+		GiftBoxPopup gift = Panel<GiftBoxPopup>("GiftBoxPopup", popups);
+		gift.gauge = Child<UISlider>("Gauge", gift.transform);
+		gift.gaugeLabel = Child<UILabel>("GaugeLabel", gift.transform);
+		gift.tag = Child<UILabel>("Tag", gift.transform);
+		gift.button = Child<UIButton>("Get", gift.transform);
+		gift.Label_TodayActive = Child<UILabel>("TodayActive", gift.transform);
+		gift.imgLocalization = Child<UITexture>("Localization", gift.transform);
+		gift.toolbar = toolbar;
+		toolbar.giftBoxPopup = gift;
 		return toolbar;
 	}
 
+	// The ranking panel (friends' ranks, the selected character and pet) and the popups it queues on entry
 	static void Ranking(Transform ui, Transform popups, ToolBar toolbar, CharStorePopup store)
 	{
 		RankingPanel ranking = Panel<RankingPanel>("RankingPanel", ui);
@@ -166,6 +171,13 @@ public static partial class Scenes
 		notice.count = Child<UILabel>("Count", notice.transform);
 		notice.missionListPopup = toolbar.missionPopup;
 		ranking.missionNoticePopup = notice;
+
+		TryCharacterPopup tryChar = Panel<TryCharacterPopup>("TryCharacterPopup", popups);
+		tryChar.charThumbnail = Child<UITexture>("CharThumbnail", tryChar.transform);
+		tryChar.charName = Child<UISysFontLabel>("CharName", tryChar.transform);
+		tryChar.petThumbnail = Child<UITexture>("PetThumbnail", tryChar.transform);
+		tryChar.petName = Child<UISysFontLabel>("PetName", tryChar.transform);
+		ranking.tryCharacterPopup = tryChar;
 	}
 
 	static void MissionCell(MissionCell cell)
@@ -207,6 +219,7 @@ public static partial class Scenes
 		cell.count = Child<UILabel>("Count", t);
 	}
 
+	// The ready panel: the boosters to buy for the run and the upgrades to level up
 	static void Ready(Transform ui)
 	{
 		ReadyPanel ready = Panel<ReadyPanel>("ReadyPanel", ui);
@@ -222,6 +235,7 @@ public static partial class Scenes
 			cell.button = Child<UIButtonCell>("Button", cell.transform);
 		});
 		ready.gameStartButton = Child<UIButton>("GameStart", t);
+		Add<BoxCollider>(ready.gameStartButton.gameObject);
 
 		LevelUpItemView view = Child<LevelUpItemView>("LevelUp", t);
 		view.grid = Grid<LevelUpItemCell>("Grid", view.transform, cell =>

@@ -22,6 +22,7 @@ public static class Program
 
 		Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
 		Stubs.GameServer server = Scenes.Start();
+		server.Log = line => Console.WriteLine("server: " + line);
 		Console.WriteLine("game server stand-in at " + server.Url + ", data folder " + PlayerLoop.DataFolder);
 
 		Queue<string> input = new Queue<string>();

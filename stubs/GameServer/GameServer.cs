@@ -30,6 +30,9 @@ namespace Stubs
 
 		public string Url { get; private set; }
 
+		// where each request is told as it comes (the host prints them)
+		public Action<string> Log = line => { };
+
 		public GameServer()
 		{
 			AddBootApi();
@@ -126,6 +129,7 @@ namespace Stubs
 		private void Answer(HttpListenerContext context)
 		{
 			string path = context.Request.Url.AbsolutePath;
+			Log(context.Request.HttpMethod + " " + path);
 			if (context.Request.HttpMethod == "GET")
 			{
 				lock (this)

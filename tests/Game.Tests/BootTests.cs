@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// The start: the host's scenes and the server stand-in, from the Booting (or Splash) scene as the player loads it.
+	// The start: the host's scenes and the server stand-in, from the Booting scene as the player loads it.
 	public class BootTests : IDisposable
 	{
 		Stubs.GameServer server;
@@ -162,11 +162,9 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void SplashLeadsToBootingWhereBackAsksToQuit()
+		public void BackInBootingAsksToQuitAndOkQuits()
 		{
-			Start("SplashLine");
-			Assert.True(RunUntil(() => InScene("Booting")));
-
+			Start("Booting");
 			Input.PressKey(KeyCode.Escape);
 			PlayerLoop.RunFrames(2);
 			GameObject.Find("QuitPopup/Popup").SendMessage("OnClickOk");

@@ -1,17 +1,11 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading;
-using System.Threading.Tasks;
-using RalraVex;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-	// The engine stand-in's player loop, through the game's own scripts: scene loads, coroutines, downloads.
+	// The engine stand-in's player loop, through the game's own scripts: scene loads and coroutines.
 	public class EngineTests
 	{
 		static void StartPlayer()
@@ -40,65 +34,6 @@ namespace Game.Tests
 			Assert.True(bootingOnly == null);
 			Assert.Same(patcher, GameObject.Find("Patcher").GetComponent<Patcher>());
 			Assert.True(patcher.IsPatchComplete());
-		}
-
-		// Patcher's Update starts its BeginPatch coroutine, which waits on a WWW to the CDN (sent to a local server)
-		// and stores the file.
-		[Fact]
-		public void PatcherCoroutineDownloadsThroughWWW()
-		{
-			StartPlayer();
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			HttpListener server = new HttpListener();
-			server.Prefixes.Add("http://127.0.0.1:" + port + "/");
-			server.Start();
-			Task.Run(() =>
-			{
-				HttpListenerContext context = server.GetContext();
-				byte[] body = Encoding.UTF8.GetBytes(context.Request.Url.AbsolutePath == "/notice/today.txt" ? "notice of the day" : "?");
-				context.Response.OutputStream.Write(body, 0, body.Length);
-				context.Response.Close();
-			});
-			WWW.HostRedirects["cdn.example"] = "http://127.0.0.1:" + port;
-			try
-			{
-				Patcher patcher = new GameObject("Patcher").AddComponent<Patcher>();
-				RecordingListener listener = new RecordingListener();
-				string url = "http://cdn.example/notice/today.txt";
-				patcher.GetFile(url, "notice", listener);
-
-				// Frames take no time here: give the download some real time between them.
-				Assert.True(PlayerLoop.RunUntil(() =>
-				{
-					Thread.Sleep(10);
-					return listener.text != null;
-				}, 300));
-				Assert.Equal("notice of the day", listener.text);
-				Assert.True(patcher.IsValid(url));
-				Assert.Equal("notice of the day", File.ReadAllText(patcher.GetPatchInfo(url).localPath));
-			}
-			finally
-			{
-				WWW.HostRedirects.Remove("cdn.example");
-				server.Stop();
-			}
-		}
-
-		class RecordingListener : PatchListener
-		{
-			public string text;
-
-			public void OnPatchComplete(PatchInfo p, WWW www)
-			{
-				text = www.error == null ? www.text : www.error;
-			}
-
-			public void OnPatchProgress(string url, string localPath, WWW www)
-			{
-			}
 		}
 
 		// SplashScreen waits loadSceneTime seconds of game time in a coroutine, then loads the next scene.

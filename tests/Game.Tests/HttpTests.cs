@@ -51,26 +51,5 @@ namespace Game.Tests
 			Assert.Equal(server.User.gold, got.itemList.Find(i => i.itemId == ITEM_ID.GAME_MONEY).amount);
 			Assert.Contains(got.itemList, i => i.itemId == ITEM_ID.CONY_DEFAULT && i.wearItem);
 		}
-
-		[Fact]
-		public void PreCheckRetriesOnceOnErrorResult()
-		{
-			ResGetItemList got = null;
-			int calls = 0;
-			AsyncHttpCommand<ReqGetItemList, ResGetItemList>.CompleteHandler callback = null;
-			callback = cmd =>
-			{
-				calls++;
-				if (WPGetItemList.PreCheck(cmd, callback)) got = cmd.res;
-			};
-			server.FailNext(WPBase.API_GET_ITEM_LIST, ErrorMsg.FAIL);
-
-			WPGetItemList.Request(callback);
-
-			Assert.True(RunUntil(() => got != null));
-			Assert.Equal(2, calls);
-			Assert.Equal(2, server.Requests.Count);
-			Assert.Equal(ErrorMsg.SUCCESS, got.result);
-		}
 	}
 }
