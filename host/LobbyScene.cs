@@ -16,7 +16,6 @@ public static partial class Scenes
 		Add<BackBtnManager>(Make("BackBtnManager", null));
 		GameObject message = Make("MessagePopup", null);
 		Add<MessagePopup>(message).popup = Popup(message);
-		message.transform.GetChild(0).gameObject.SetActive(false);
 		Transform popups = Make("Popups", null).transform;
 		ToolBar toolbar = ToolBar(popups);
 		Transform ui = Make("UiPanelManager", null).transform;

@@ -1,6 +1,7 @@
 // The start: the Unity player's part. It starts the game-server stand-in on 127.0.0.1, points the game at it,
 // registers the builders of the scenes the code loads, loads the first scene and runs frames, printing the log.
-// Standard input: `send <GameObject path> <message> [arg]` (NGUI's button clicks), `key <KeyCode>`, `quit`.
+// Standard input: `send <GameObject path> <message> [arg]` (NGUI's button clicks), `key <KeyCode>`, `quit`, and
+// `wait <scene>` (the lines after it wait until that scene is loaded); a line a frame.
 //   dotnet run --project host [-- --offline] [--splash] [--data <folder>] [--frames <n>]
 using System;
 using System.Collections.Generic;
@@ -44,7 +45,7 @@ public static class Program
 		{
 			lock (input)
 			{
-				while (input.Count > 0)
+				if (input.Count > 0 && !Waits(input.Peek()))
 					Command(input.Dequeue());
 			}
 			PlayerLoop.Frame();
@@ -58,6 +59,13 @@ public static class Program
 		Console.WriteLine(PlayerLoop.QuitRequested ? "quit" : "stopped after " + frames + " frames in " + Application.loadedLevelName);
 		server.Stop();
 		return 0;
+	}
+
+	// `wait <scene>` holds the lines after it until that scene is loaded.
+	static bool Waits(string line)
+	{
+		string[] w = line.Trim().Split(' ');
+		return w[0] == "wait" && w.Length == 2 && (w[1] != Application.loadedLevelName || Application.isLoadingLevel);
 	}
 
 	// One line of typed input: a touch on a button (NGUI sends it as a message) or a key.
@@ -78,7 +86,7 @@ public static class Program
 			Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
 		else if (w[0] == "quit")
 			PlayerLoop.Quit();
-		else if (w[0].Length > 0)
-			Console.WriteLine("send <GameObject path> <message> [arg] | key <KeyCode> | quit");
+		else if (w[0].Length > 0 && w[0] != "wait")
+			Console.WriteLine("send <GameObject path> <message> [arg] | key <KeyCode> | wait <scene> | quit");
 	}
 }

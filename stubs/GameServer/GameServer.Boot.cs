@@ -103,7 +103,7 @@ namespace Stubs
 				nextLevelExp = User.level * EXP_PER_LEVEL,
 				prevLevelExp = (User.level - 1) * EXP_PER_LEVEL,
 				rankingList = ranking.ToArray(),
-				rankingResetRemainTime = (int)(WeekStart(now).AddDays(7) - now).TotalSeconds,
+				rankingResetRemainTime = (int)(WeekStart(now).AddDays(7) - now).TotalHours,	// hours, as RankingPanel reads it
 			};
 		}
 

@@ -20,7 +20,6 @@ namespace UnityEngine
 		public static bool runInBackground { get; set; }
 
 		public static string loadedLevelName { get; internal set; } = "";
-		internal static int loadedLevel { get; set; }
 		public static bool isLoadingLevel { get; internal set; }
 
 		// Loads at the end of the current frame (at once outside a frame), see PlayerLoop.

@@ -19,27 +19,10 @@ namespace UnityEngine
 	{
 		public Shader shader;
 		public Texture mainTexture;
-		public int renderQueue = -1;
 
 		// Replaced, never changed, on each Set, so that a copy made by Instantiate keeps its own values.
 		private Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		private Dictionary<string, float> floats = new Dictionary<string, float>();
-
-		public Material(Shader shader)
-		{
-			this.shader = shader;
-		}
-
-		// A copy of the source's shader, texture and properties.
-		public Material(Material source)
-		{
-			name = source.name;
-			shader = source.shader;
-			mainTexture = source.mainTexture;
-			renderQueue = source.renderQueue;
-			colors = source.colors;
-			floats = source.floats;
-		}
 
 		// The "_Color" property.
 		public Color color
@@ -64,12 +47,6 @@ namespace UnityEngine
 		{
 			floats = new Dictionary<string, float>(floats);
 			floats[propertyName] = value;
-		}
-
-		public float GetFloat(string propertyName)
-		{
-			float f;
-			return floats.TryGetValue(propertyName, out f) ? f : 0f;
 		}
 	}
 }

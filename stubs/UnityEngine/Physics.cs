@@ -6,24 +6,15 @@ namespace UnityEngine
 {
 	public struct Ray
 	{
-		private Vector3 m_Origin;
-		private Vector3 m_Direction;
-
 		public Ray(Vector3 origin, Vector3 direction)
 		{
-			m_Origin = origin;
-			m_Direction = direction.normalized;
 		}
-
-		public Vector3 origin { get { return m_Origin; } set { m_Origin = value; } }
-		public Vector3 direction { get { return m_Direction; } set { m_Direction = value.normalized; } }
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider { get; set; }
 		public Vector3 point { get; set; }
-		public float distance { get; set; }
 	}
 
 	[Serializable]
@@ -40,13 +31,6 @@ namespace UnityEngine
 		public static implicit operator int(LayerMask mask)
 		{
 			return mask.m_Mask;
-		}
-
-		public static implicit operator LayerMask(int mask)
-		{
-			LayerMask m = new LayerMask();
-			m.m_Mask = mask;
-			return m;
 		}
 	}
 

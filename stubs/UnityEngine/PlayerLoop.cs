@@ -126,15 +126,6 @@ namespace UnityEngine
 			return done();
 		}
 
-		public static void Pause(bool paused)
-		{
-			foreach (MonoBehaviour mb in Behaviours())
-			{
-				if (mb.awoken && mb.gameObject.activeInHierarchy)
-					mb.Call("OnApplicationPause", paused, true);
-			}
-		}
-
 		// OnApplicationQuit to all; PlayerPrefs are saved, as the player does when it quits.
 		public static void Quit()
 		{
@@ -165,7 +156,6 @@ namespace UnityEngine
 			loading = false;
 			QuitRequested = false;
 			Application.loadedLevelName = "";
-			Application.loadedLevel = 0;
 			Application.isLoadingLevel = false;
 			Time.Reset();
 			Input.Reset();
@@ -249,7 +239,6 @@ namespace UnityEngine
 			}
 			int index = LevelIndex(name);
 			Application.loadedLevelName = name;
-			Application.loadedLevel = index;
 			Action build;
 			if (scenes.TryGetValue(name, out build))
 			{

@@ -70,10 +70,10 @@ namespace UnityEngine
 			return Prefs.TryGetValue(key, out entry) && entry[0] == kind ? entry[1] : null;
 		}
 
-		// PlayerLoop.Reset: nothing in memory, and the file is not read again.
+		// PlayerLoop.Reset: nothing in memory; the next use reads the file again, as at the player's next start.
 		internal static void Clear()
 		{
-			prefs = new Dictionary<string, string[]>();
+			prefs = null;
 		}
 	}
 }

@@ -5,7 +5,6 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		public Bounds bounds;
 
 		private Material[] m_Materials = new Material[0];
 

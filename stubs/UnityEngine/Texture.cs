@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Texture, Texture2D, FilterMode and TextureWrapMode. No pixels are kept:
+// Stand-in for the Unity engine: Texture, Texture2D and FilterMode. No pixels are kept:
 // a texture is a blank placeholder of its size.
 namespace UnityEngine
 {
@@ -9,19 +9,12 @@ namespace UnityEngine
 		Trilinear = 2,
 	}
 
-	public enum TextureWrapMode
-	{
-		Repeat = 0,
-		Clamp = 1,
-	}
-
 	public class Texture : Object
 	{
 		protected int m_Width;
 		protected int m_Height;
 
 		public FilterMode filterMode = FilterMode.Bilinear;
-		public TextureWrapMode wrapMode;
 
 		public int width
 		{
@@ -66,10 +59,6 @@ namespace UnityEngine
 				m_Height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
 			}
 			return true;
-		}
-
-		public void Apply()
-		{
 		}
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
@@ -16,12 +15,6 @@ namespace Game.Tests
 			return File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(here), "..", "..", "005_Assets", "Tables", name));
 		}
 
-		// The player's next start: PlayerPrefs read again from their file.
-		static void ReloadPlayerPrefs()
-		{
-			typeof(PlayerPrefs).GetField("prefs", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		}
-
 		[Fact]
 		public void SettingsKeptThroughGamePrefsSurviveAReloadOfPlayerPrefs()
 		{
@@ -33,7 +26,7 @@ namespace Game.Tests
 				ConfigPopup.SetVSync(false);
 				UserAccount.SetTodayFreePlayChar(ITEM_ID.MOON_COSTUME);
 
-				ReloadPlayerPrefs();
+				PlayerLoop.Reset();	// the player's next start: PlayerPrefs read again from their file
 
 				Assert.True(ConfigPopup.IsHighSpec());
 				Assert.Equal(ITEM_ID.MOON_COSTUME, UserAccount.GetTodayFreePlayChar());

@@ -56,8 +56,8 @@ namespace LGUnity
 				return profile.ToJson();
 			case LGUnityServiceType.LGUnityServiceGetSystemInfo:
 				LGUnitySystemInfoModel system = new LGUnitySystemInfoModel();
-				system.language = "en";
-				system.country = "US";
+				system.language = "ja";
+				system.country = "JP";
 				return JsonConvert.SerializeObject(system);
 			case LGUnityServiceType.LGUnityLanGetAppInfoData:
 				LGUnityLANAppInfoModel app = new LGUnityLANAppInfoModel();

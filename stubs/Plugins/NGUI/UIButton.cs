@@ -7,24 +7,6 @@ public class UIButton : MonoBehaviour
 
 	public Color defaultColor = Color.white;
 
-	// A button takes touches while its collider is on.
-	public bool isEnabled
-	{
-		get
-		{
-			Collider col = GetComponent<Collider>();
-			return col != null && col.enabled;
-		}
-		set
-		{
-			Collider col = GetComponent<Collider>();
-			if (col != null)
-			{
-				col.enabled = value;
-			}
-		}
-	}
-
 	// Patch: the button's own label, its child UILabel (also while hidden, e.g. a cell filled in an inactive tab).
 	public UILabel label
 	{
@@ -42,6 +24,10 @@ public class UIButton : MonoBehaviour
 	// Patch: turns the button (its collider) on or off.
 	public void SetEnabled(bool enable)
 	{
-		isEnabled = enable;
+		Collider col = GetComponent<Collider>();
+		if (col != null)
+		{
+			col.enabled = enable;
+		}
 	}
 }
