@@ -1,11 +1,11 @@
 // The start: the Unity player's part. It starts the game-server stand-in on 127.0.0.1, points the game at it,
 // registers the builders of the scenes the code loads, loads the first scene and runs frames, printing the log.
-// Standard input: `send <GameObject path> <message> [arg]` (NGUI's button clicks), `key <KeyCode>`, `quit`, and
+// Standard input: `send <GameObject path> <message> [arg]` (NGUI's button clicks), `key <KeyCode>`, `pause` and
+// `resume` (the app to the background and back), `quit`, and
 // `wait <scene>` (the lines after it wait until that scene is loaded); a line a frame.
 //   dotnet run --project host [-- --offline] [--splash] [--data <folder>] [--frames <n>]
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -84,9 +84,11 @@ public static class Program
 		}
 		else if (w[0] == "key" && w.Length == 2)
 			Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
+		else if (w[0] == "pause" || w[0] == "resume")
+			PlayerLoop.Pause(w[0] == "pause");
 		else if (w[0] == "quit")
 			PlayerLoop.Quit();
 		else if (w[0].Length > 0 && w[0] != "wait")
-			Console.WriteLine("send <GameObject path> <message> [arg] | key <KeyCode> | wait <scene> | quit");
+			Console.WriteLine("send <GameObject path> <message> [arg] | key <KeyCode> | wait <scene> | pause | resume | quit");
 	}
 }

@@ -43,7 +43,6 @@ namespace UnityEngine
 		public float normalizedTime
 		{
 			get { return clip.length > 0f ? time / clip.length : 0f; }
-			set { time = value * clip.length; }
 		}
 	}
 

@@ -36,7 +36,7 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public TouchPhase phase { get; set; }
+		public TouchPhase phase { get; }
 	}
 
 	public sealed class Input

@@ -13,8 +13,8 @@ namespace UnityEngine
 
 	public struct RaycastHit
 	{
-		public Collider collider { get; set; }
-		public Vector3 point { get; set; }
+		public Collider collider { get; }
+		public Vector3 point { get; }
 	}
 
 	[Serializable]
@@ -25,7 +25,6 @@ namespace UnityEngine
 		public int value
 		{
 			get { return m_Mask; }
-			set { m_Mask = value; }
 		}
 
 		public static implicit operator int(LayerMask mask)

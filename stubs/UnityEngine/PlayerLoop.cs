@@ -126,6 +126,16 @@ namespace UnityEngine
 			return done();
 		}
 
+		// The app goes to the background (true) or comes back (false): OnApplicationPause to all.
+		public static void Pause(bool paused)
+		{
+			foreach (MonoBehaviour mb in Behaviours())
+			{
+				if (mb.awoken && mb.gameObject.activeInHierarchy)
+					mb.Call("OnApplicationPause", paused, true);
+			}
+		}
+
 		// OnApplicationQuit to all; PlayerPrefs are saved, as the player does when it quits.
 		public static void Quit()
 		{

@@ -37,44 +37,12 @@ namespace UnityEngine
 			return Euler(euler.x, euler.y, euler.z);
 		}
 
-		// Each angle in [0, 360).
 		public Vector3 eulerAngles
 		{
-			get
-			{
-				// The rotation matrix entries the angles are read from.
-				float m02 = 2f * (x * z + w * y), m22 = 1f - 2f * (x * x + y * y);
-				float m10 = 2f * (x * y + w * z), m11 = 1f - 2f * (x * x + z * z);
-				float m12 = 2f * (y * z - w * x);
-				float m00 = 1f - 2f * (y * y + z * z), m20 = 2f * (x * z - w * y);
-				float ex, ey, ez;
-				if (Math.Abs(m12) < 0.9999f)
-				{
-					ex = (float)Math.Asin(-m12);
-					ey = (float)Math.Atan2(m02, m22);
-					ez = (float)Math.Atan2(m10, m11);
-				}
-				else
-				{
-					// Looking straight up or down: y and z turn about the same axis, so z is taken as 0.
-					ex = m12 < 0f ? Mathf.PI * 0.5f : -Mathf.PI * 0.5f;
-					ey = (float)Math.Atan2(-m20, m00);
-					ez = 0f;
-				}
-				return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));
-			}
 			set
 			{
 				this = Euler(value);
 			}
-		}
-
-		private static float Degrees(float radians)
-		{
-			float d = radians * Mathf.Rad2Deg % 360f;
-			if (d == 0f)
-				return 0f;
-			return d < 0f ? d + 360f : d;
 		}
 
 		// The rotation that turns the z axis to forward, keeping the y axis as near to upwards as it can.

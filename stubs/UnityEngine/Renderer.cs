@@ -29,7 +29,6 @@ namespace UnityEngine
 		public Material[] materials
 		{
 			get { return m_Materials; }
-			set { m_Materials = value ?? new Material[0]; }
 		}
 	}
 
