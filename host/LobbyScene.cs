@@ -10,12 +10,9 @@ public static partial class Scenes
 	{
 		Add<GameSoundBehaviour>(Make("GameSound", null));
 		Add<PreloadedPool>(Make("PreloadedPool", null));
-		Add<WebPacketController>(Make("WebPacketController", null));
-		NetworkPanelBehaviour network = Add<NetworkPanelBehaviour>(Make("NetworkPanel", null));
-		network.spinner = Make("Spinner", network.transform);
+		Network();
 		Add<BackBtnManager>(Make("BackBtnManager", null));
-		GameObject message = Make("MessagePopup", null);
-		Add<MessagePopup>(message).popup = Popup(message);
+		Message();
 		Transform popups = Make("Popups", null).transform;
 		ToolBar toolbar = ToolBar(popups);
 		Transform ui = Make("UiPanelManager", null).transform;

@@ -54,13 +54,10 @@ public static partial class Scenes
 		GameObject patch = Make("PatchManager", null);
 		Add<AsyncTextureLoader>(patch);
 		Add<PatchManager>(patch).patcher = Add<Patcher>(patch);
-		Add<WebPacketController>(Make("WebPacketController", null));
-		NetworkPanelBehaviour network = Add<NetworkPanelBehaviour>(Make("NetworkPanel", null));
-		network.spinner = Make("Spinner", network.transform);
-		GameObject message = Make("MessagePopup", null);
-		Add<MessagePopup>(message).popup = Popup(message);
+		Network();
+		Message();
 		GameObject quit = Make("QuitPopup", null);
-		Add<QuitPopup>(quit).popup = Popup(quit);
+		Add<QuitPopup>(quit).popup = Panel<PopupBehaviour>("Popup", quit.transform);
 		Add<BackBtnManager>(Make("BackBtnManager", null));
 		Activate();
 	}
@@ -69,8 +66,7 @@ public static partial class Scenes
 	{
 		ReconnectSceneBehaviour reconnect = Add<ReconnectSceneBehaviour>(Make("Reconnect", null));
 		reconnect.exitButton = Make("Exit", reconnect.transform);
-		GameObject message = Make("MessagePopup", null);
-		Add<MessagePopup>(message).popup = Popup(message);
+		Message();
 		Activate();
 	}
 
@@ -79,14 +75,18 @@ public static partial class Scenes
 		LobbyScene();
 	}
 
-	// A popup panel, hidden until shown: its label and its buttons (NGUI sends OnClickOk/OnClickCancel/OnClickClose to "<owner>/Popup").
-	static PopupBehaviour Popup(GameObject owner)
+	// The web packets' controller and the "communicating..." spinner, which each scene that sends requests holds.
+	static void Network()
 	{
-		PopupBehaviour popup = Add<PopupBehaviour>(Make("Popup", owner.transform));
-		popup.labelObj = Add<UISysFontLabel>(Make("Label", popup.transform));
-		popup.popup = Add<Popup>(popup.gameObject);
-		popup.gameObject.SetActive(false);
-		return popup;
+		Add<WebPacketController>(Make("WebPacketController", null));
+		NetworkPanelBehaviour network = Add<NetworkPanelBehaviour>(Make("NetworkPanel", null));
+		network.spinner = Make("Spinner", network.transform);
+	}
+
+	static void Message()
+	{
+		GameObject message = Make("MessagePopup", null);
+		Add<MessagePopup>(message).popup = Panel<PopupBehaviour>("Popup", message.transform);
 	}
 
 	static TextAsset Table(string name)
