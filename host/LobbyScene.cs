@@ -6,17 +6,17 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	static void LobbyScene()
+	static void Lobby()
 	{
-		Add<GameSoundBehaviour>(Make("GameSound", null));
-		Add<PreloadedPool>(Make("PreloadedPool", null));
+		Make("GameSound", null).AddComponent<GameSoundBehaviour>();
+		Make("PreloadedPool", null).AddComponent<PreloadedPool>();
 		Network();
-		Add<BackBtnManager>(Make("BackBtnManager", null));
+		Make("BackBtnManager", null).AddComponent<BackBtnManager>();
 		Message();
 		Transform popups = Make("Popups", null).transform;
 		ToolBar toolbar = ToolBar(popups);
 		Transform ui = Make("UiPanelManager", null).transform;
-		Add<UiPanelManager>(ui.gameObject);
+		ui.gameObject.AddComponent<UiPanelManager>();
 
 		ChargePopup charge = Charge(ui);
 		Currency(ui, charge);
@@ -28,7 +28,7 @@ public static partial class Scenes
 		Panel<PopupBehaviour>("AlertRubyPopup", ui);
 		MessageBox box = Panel<MessageBox>("MessageBoxPopup", ui);
 		box.grid = Child<UIGridLayout>("Grid", box.transform);
-		Add<UIDraggablePanel>(box.grid.gameObject);
+		box.grid.gameObject.AddComponent<UIDraggablePanel>();
 		box.empty = Make("Empty", box.transform);
 		Activate();
 	}
@@ -46,7 +46,7 @@ public static partial class Scenes
 		for (int i = 0; i < 5; i++)
 		{
 			currency.energySlot[i] = Child<EnergySlot>("Energy" + i, currency.transform);
-			ParticleEffect fill = Add<ParticleEffect>(currency.energySlot[i].gameObject);
+			ParticleEffect fill = currency.energySlot[i].gameObject.AddComponent<ParticleEffect>();
 			fill.particleSystem = new ParticleSystem[0];
 			currency.energySlot[i].fillEffect = fill;
 		}
@@ -70,10 +70,10 @@ public static partial class Scenes
 	{
 		coins.coinLabel = Child<NumberCounter>("Coin", coins.transform);
 		coins.rubyLabel = Child<NumberCounter>("Ruby", coins.transform);
-		Add<UILabel>(coins.coinLabel.gameObject);
-		Add<UILabel>(coins.rubyLabel.gameObject);
-		coins.coinAnim = Add<UISpriteAnim>(coins.coinLabel.gameObject);
-		coins.rubyAnim = Add<UISpriteAnim>(coins.rubyLabel.gameObject);
+		coins.coinLabel.gameObject.AddComponent<UILabel>();
+		coins.rubyLabel.gameObject.AddComponent<UILabel>();
+		coins.coinAnim = coins.coinLabel.gameObject.AddComponent<UISpriteAnim>();
+		coins.rubyAnim = coins.rubyLabel.gameObject.AddComponent<UISpriteAnim>();
 		return coins;
 	}
 
@@ -86,25 +86,25 @@ public static partial class Scenes
 		cell.image.spriteName = "icon_1";
 		cell.button = Child<UIButton>("Button", t);
 		Child<UILabel>("Label", cell.button.transform);
-		Add<UIButtonMessage>(cell.button.gameObject).method = Add<common.util.MethodCall>(cell.button.gameObject);
+		cell.button.gameObject.AddComponent<UIButtonMessage>().method = cell.button.gameObject.AddComponent<common.util.MethodCall>();
 		cell.eventTag = Child<UISprite>("EventTag", t);
 	}
 
 	// The tool bar (its "new" tags, menu toggle) and the mission and gift popups it opens
 	static ToolBar ToolBar(Transform popups)
 	{
-		ToolBar toolbar = Add<ToolBar>(Make("ToolBar", null));
+		ToolBar toolbar = Make("ToolBar", null).AddComponent<ToolBar>();
 		Transform t = toolbar.transform;
 		toolbar.missionNewTag = Make("MissionNew", t);
 		toolbar.missionNewCount = Child<UILabel>("Count", toolbar.missionNewTag.transform);
-		toolbar.missionAnim = Add<Animation>(toolbar.missionNewTag);
+		toolbar.missionAnim = toolbar.missionNewTag.AddComponent<Animation>();
 		toolbar.messageNewTag = Make("MessageNew", t);
 		toolbar.messageNewCount = Child<UILabel>("Count", toolbar.messageNewTag.transform);
 		toolbar.giftPointTag = Make("GiftPoint", t);
 		toolbar.giftPoint = Child<UILabel>("Point", toolbar.giftPointTag.transform);
 		toolbar.giftCountTag = Make("GiftCount", t);
 		toolbar.giftCount = Child<UILabel>("Count", toolbar.giftCountTag.transform);
-		toolbar.onOffSwitch = Add<GameObjectSwitch>(toolbar.gameObject);
+		toolbar.onOffSwitch = toolbar.gameObject.AddComponent<GameObjectSwitch>();
 		toolbar.onOffAnim = Child<iTweenPath>("Menu", t);
 		toolbar.onOffAnim.nodes = new Vector3[] { Vector3.zero, new Vector3(0f, -100f, 0f) };
 		toolbar.onOffAnim.target = toolbar.onOffAnim.gameObject;
@@ -112,7 +112,7 @@ public static partial class Scenes
 
 		MissionPopup missions = Panel<MissionPopup>("MissionPopup", popups);
 		missions.grid = Grid<MissionCell>("Grid", missions.transform, MissionCell);
-		Add<UIDraggablePanel>(missions.grid.gameObject);
+		missions.grid.gameObject.AddComponent<UIDraggablePanel>();
 		toolbar.missionPopup = missions;
 
 		GiftBoxPopup gift = Panel<GiftBoxPopup>("GiftBoxPopup", popups);
@@ -135,7 +135,7 @@ public static partial class Scenes
 		ranking.charStore = store;
 		ranking.toolbar = toolbar;
 		ranking.rankDraggablePanel = Child<UIDraggablePanel>("Ranks", t);
-		Add<UIPanel>(ranking.rankDraggablePanel.gameObject);
+		ranking.rankDraggablePanel.gameObject.AddComponent<UIPanel>();
 		ranking.userGrid = Grid<UserRankingCell>("Grid", ranking.rankDraggablePanel.transform, RankCell);
 		ranking.charThumbnail = Child<UITexture>("CharThumbnail", t);
 		ranking.charLevel = Child<UILabel>("CharLevel", t);
@@ -187,7 +187,7 @@ public static partial class Scenes
 		cell.reward = Child<UILabel>("Reward", t);
 		cell.receiveButton = Child<common.util.MethodCall>("Receive", t);
 		cell.missionComplete = Child<iTweenScale>("Complete", t);
-		cell.buttonSwitch = Add<GameObjectSwitch>(cell.gameObject);
+		cell.buttonSwitch = cell.gameObject.AddComponent<GameObjectSwitch>();
 		cell.newTag = Make("New", t);
 		cell.debugText = Child<UILabel>("Debug", t);
 	}
@@ -202,7 +202,7 @@ public static partial class Scenes
 		cell.userName = Child<UISysFontLabel>("Name", t);
 		cell.score = Child<UILabel>("Score", t);
 		cell.message = new UISysFontLabel[] { Child<UISysFontLabel>("Message", t) };
-		cell.mineSwitch = Add<GameObjectSwitch>(cell.gameObject);
+		cell.mineSwitch = cell.gameObject.AddComponent<GameObjectSwitch>();
 	}
 
 	static void DailyCell(DailyRewardCell cell)
@@ -227,18 +227,18 @@ public static partial class Scenes
 			cell.price = Child<UILabel>("Price", cell.transform);
 			cell.title = Child<UISysFontLabel>("Title", cell.transform);
 			cell.description = Child<UISysFontLabel>("Description", cell.transform);
-			cell.checkBox = Add<GameObjectSwitch>(cell.gameObject);
+			cell.checkBox = cell.gameObject.AddComponent<GameObjectSwitch>();
 			cell.button = Child<UIButtonCell>("Button", cell.transform);
 		});
 		ready.gameStartButton = Child<UIButton>("GameStart", t);
-		Add<BoxCollider>(ready.gameStartButton.gameObject);
+		ready.gameStartButton.gameObject.AddComponent<BoxCollider>();
 
 		LevelUpItemView view = Child<LevelUpItemView>("LevelUp", t);
 		view.grid = Grid<LevelUpItemCell>("Grid", view.transform, cell =>
 		{
 			cell.level = Child<UILabel>("Level", cell.transform);
 			cell.icon = Child<UISprite>("Icon", cell.transform);
-			cell.selected = Add<GameObjectSwitch>(cell.gameObject);
+			cell.selected = cell.gameObject.AddComponent<GameObjectSwitch>();
 			cell.button = Child<UIButtonCell>("Button", cell.transform);
 		});
 		view.icon = Child<UISprite>("Icon", view.transform);
@@ -250,7 +250,7 @@ public static partial class Scenes
 		view.maxVisible = new GameObject[0];
 		view.maxInvisible = new GameObject[0];
 		view.levelUpMethod = Child<common.util.MethodCall>("LevelUpButton", view.transform);
-		Add<UIButtonMessage>(view.levelUpMethod.gameObject);
+		view.levelUpMethod.gameObject.AddComponent<UIButtonMessage>();
 		ready.levelUpView = view;
 	}
 
@@ -262,7 +262,7 @@ public static partial class Scenes
 		if (popup != null)
 		{
 			popup.labelObj = Child<UISysFontLabel>("Label", panel.transform);
-			popup.popup = Add<Popup>(panel.gameObject);
+			popup.popup = panel.gameObject.AddComponent<Popup>();
 		}
 		panel.gameObject.SetActive(false);
 		return panel;
@@ -270,7 +270,7 @@ public static partial class Scenes
 
 	static T Child<T>(string name, Transform parent) where T : Component
 	{
-		return Add<T>(Make(name, parent));
+		return Make(name, parent).AddComponent<T>();
 	}
 
 	// A grid and its cell prefab: built once, inactive, with the cell's fields set by fill.
@@ -279,7 +279,7 @@ public static partial class Scenes
 		UIGridLayout grid = Child<UIGridLayout>(name, parent);
 		GameObject prefab = new GameObject(name + "Cell");
 		prefab.SetActive(false);
-		fill(Add<TCell>(prefab));
+		fill(prefab.AddComponent<TCell>());
 		grid.cellPrefab = prefab;
 		return grid;
 	}

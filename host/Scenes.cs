@@ -32,16 +32,16 @@ public static partial class Scenes
 
 	static void Splash(Scene next)
 	{
-		SplashScreen splash = Add<SplashScreen>(Make("Splash", null));
+		SplashScreen splash = Make("Splash", null).AddComponent<SplashScreen>();
 		splash.loadSceneTime = 1f;
 		splash.nextScene = next;
-		splash.logo = Add<UITexture>(Make("Logo", splash.transform));
+		splash.logo = Make("Logo", splash.transform).AddComponent<UITexture>();
 		Activate();
 	}
 
 	static void Booting()
 	{
-		BootStrapBehaviour boot = Add<BootStrapBehaviour>(Make("BootStrap", null));
+		BootStrapBehaviour boot = Make("BootStrap", null).AddComponent<BootStrapBehaviour>();
 		boot.offlineCheck = Offline;
 		boot.messageTable = Table("message_table");
 		boot.missionTable = Table("mission_table");
@@ -49,44 +49,39 @@ public static partial class Scenes
 		boot.bonusGameTable = Table("bonus_time_table");
 		boot.tutorialTable = Table("tutorial");
 		boot.fontChangers = new FontChanger[0];
-		boot.progressLabel = Add<UILabel>(Make("Progress", boot.transform));
+		boot.progressLabel = Make("Progress", boot.transform).AddComponent<UILabel>();
 
 		GameObject patch = Make("PatchManager", null);
-		Add<AsyncTextureLoader>(patch);
-		Add<PatchManager>(patch).patcher = Add<Patcher>(patch);
+		patch.AddComponent<AsyncTextureLoader>();
+		patch.AddComponent<PatchManager>().patcher = patch.AddComponent<Patcher>();
 		Network();
 		Message();
 		GameObject quit = Make("QuitPopup", null);
-		Add<QuitPopup>(quit).popup = Panel<PopupBehaviour>("Popup", quit.transform);
-		Add<BackBtnManager>(Make("BackBtnManager", null));
+		quit.AddComponent<QuitPopup>().popup = Panel<PopupBehaviour>("Popup", quit.transform);
+		Make("BackBtnManager", null).AddComponent<BackBtnManager>();
 		Activate();
 	}
 
 	static void Reconnect()
 	{
-		ReconnectSceneBehaviour reconnect = Add<ReconnectSceneBehaviour>(Make("Reconnect", null));
+		ReconnectSceneBehaviour reconnect = Make("Reconnect", null).AddComponent<ReconnectSceneBehaviour>();
 		reconnect.exitButton = Make("Exit", reconnect.transform);
 		Message();
 		Activate();
 	}
 
-	static void Lobby()
-	{
-		LobbyScene();
-	}
-
 	// The web packets' controller and the "communicating..." spinner, which each scene that sends requests holds.
 	static void Network()
 	{
-		Add<WebPacketController>(Make("WebPacketController", null));
-		NetworkPanelBehaviour network = Add<NetworkPanelBehaviour>(Make("NetworkPanel", null));
+		Make("WebPacketController", null).AddComponent<WebPacketController>();
+		NetworkPanelBehaviour network = Make("NetworkPanel", null).AddComponent<NetworkPanelBehaviour>();
 		network.spinner = Make("Spinner", network.transform);
 	}
 
 	static void Message()
 	{
 		GameObject message = Make("MessagePopup", null);
-		Add<MessagePopup>(message).popup = Panel<PopupBehaviour>("Popup", message.transform);
+		message.AddComponent<MessagePopup>().popup = Panel<PopupBehaviour>("Popup", message.transform);
 	}
 
 	static TextAsset Table(string name)
@@ -109,11 +104,6 @@ public static partial class Scenes
 		else
 			go.transform.parent = parent;
 		return go;
-	}
-
-	static T Add<T>(GameObject go) where T : Component
-	{
-		return go.AddComponent<T>();
 	}
 
 	static void Activate()

@@ -8,10 +8,9 @@ namespace Stubs
 	{
 		private void AddLobbyApi()
 		{
-			// the record keeps no LINE messages: none unread
-			On<ReqUnreadMessageCount, ResUnreadMessageCount>(WPBase.API_MESSAGE_COUNT, req => new ResUnreadMessageCount { unReadMessageCount = 0 });
+			On<ReqUnreadMessageCount, ResUnreadMessageCount>(WPBase.API_MESSAGE_COUNT, req => new ResUnreadMessageCount { unReadMessageCount = User.messages.Count });
 			On<ReqActivePointInfo, ResActivePointInfo>(WPBase.API_ACTIVE_POINT_INFO, req => new ResActivePointInfo { totalPoint = User.activePoint });
-			On<ReqPromotionList, ResPromotionList>(WPBase.API_PROMOTION_LIST, req => new ResPromotionList { promotionList = new List<Promotion>() });
+			On<ReqPromotionList, ResPromotionList>(WPBase.API_PROMOTION_LIST, req => new ResPromotionList { promotionList = User.promotions });
 			On<ReqWeeklyRanking, ResWeeklyRanking>(WPBase.API_WEEKLY_RANKING, WeeklyRanking);
 		}
 

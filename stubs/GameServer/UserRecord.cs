@@ -7,7 +7,7 @@ namespace Stubs
 	public class UserRecord
 	{
 		public long memberNo = 1001;
-		public string mid = "U0000test";
+		public string mid = "u_test";	// the LINE test user the LINE plugin stand-in signs in
 		public string name = "Tester";
 		public string sessionToken = Guid.NewGuid().ToString("N");
 
@@ -43,6 +43,10 @@ namespace Stubs
 		public List<HotItem> hotItems = new List<HotItem>();
 		public List<FreeExperienceItem> freeExperienceItems = new List<FreeExperienceItem>();
 		public List<SlotMachineEvent> slotMachineEvents = new List<SlotMachineEvent>();
+
+		// the gift and LINE messages not yet opened, and the promotions on show
+		public List<Message> messages = new List<Message>();
+		public List<Promotion> promotions = new List<Promotion>();
 
 		// friends shown in the ranking beside the user
 		public List<RankingData> friends = new List<RankingData>

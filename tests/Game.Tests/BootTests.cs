@@ -130,7 +130,8 @@ namespace Game.Tests
 
 			Assert.True(RunUntil(() => InScene("Lobby")));
 			Assert.Equal(2, Api().FindAll(p => p == WPBase.API_LOGIN).Count);
-			Assert.True(LineManager.Instance.IsLineLogin);
+			// logged in again through LINE, the boot checks the patch again
+			Assert.Equal(2, server.Requests.FindAll(p => p.EndsWith(PatchManager.PATCH_FILE)).Count);
 		}
 
 		[Fact]

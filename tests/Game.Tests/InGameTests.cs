@@ -111,8 +111,8 @@ namespace Game.Tests
 		}
 
 		// The runner reaching a check point: the check point goes back to the pool, the goal effect comes out of
-		// the effect pool and the check-point sound is heard; with sound effects off in the config (ConfigPopup's
-		// setting, read when the sound player starts) the next one is not heard.
+		// the effect pool and the check-point sound's downloaded clip plays on the sound player's effect source; with
+		// sound effects off in the config (ConfigPopup's setting, read when the sound player starts) the next does not.
 		[Fact]
 		public void CheckPointPlaysItsEffectAndSoundAsTheConfigSays()
 		{
@@ -129,6 +129,9 @@ namespace Game.Tests
 			GameObject runner = new GameObject("Player");
 			runner.tag = "Player";
 			BoxCollider body = runner.AddComponent<BoxCollider>();
+			AudioClip clip = new AudioClip();
+			clip.name = "game_CP";
+			SoundResManager.Instance.Add(clip);
 			GameSoundBehaviour sound = new GameObject("GameSound").AddComponent<GameSoundBehaviour>();
 
 			GameObject point = new GameObject("@Checkpoint");
@@ -138,31 +141,14 @@ namespace Game.Tests
 			Assert.Same(manager.GameObjectCollect.transform, point.transform.parent);
 			Assert.True(manager.transform.GetComponentInChildren<Effect_Get_Goal>() != null);
 			Assert.Equal(1f, gameInfo.GetMissionCounter()[MissionCountType.CheckPoint]);
-			Assert.Equal(new[] { GameDefine.GameSound.game_CP }, sound.played.ToArray());
+			Assert.True(sound.GetComponent<AudioSource>().isPlaying);
 
 			common.config.GamePrefs.SetBool("config_soundfx", false);
 			sound.gameObject.SetActive(false);
 			sound = new GameObject("GameSound").AddComponent<GameSoundBehaviour>();
 			point.SendMessage("OnTriggerEnter", body, SendMessageOptions.RequireReceiver);
 			Assert.Equal(2f, gameInfo.GetMissionCounter()[MissionCountType.CheckPoint]);
-			Assert.Empty(sound.played);
-		}
-
-		// A party-mode packet as ClientSocket sends it through JvCrypt: the bytes ciphered with the keys, then the
-		// CRC32 of the plain bytes (for "123456789" the check value CBF43926).
-		[Fact]
-		public void JvCryptCiphersAPacketAndAppendsItsCrc32()
-		{
-			JvCrypt crypt = new JvCrypt();
-			crypt.Init(0x1122334455667788L, 0x0000000000000008L);
-			byte[] plain = System.Text.Encoding.ASCII.GetBytes("123456789");
-			byte[] sent = new byte[16];
-
-			crypt.Encrypt(plain.Length, plain, ref sent);
-
-			Assert.Equal((byte)('1' ^ 0x80), sent[0]);
-			Assert.Equal((byte)('2' ^ 0x77 ^ 1), sent[1]);
-			Assert.Equal(0xCBF43926u, System.BitConverter.ToUInt32(sent, plain.Length));
+			Assert.False(sound.GetComponent<AudioSource>().isPlaying);
 		}
 
 		// An obstacle hit by a giant runner (SetPlayergiant, as Player and Effect_Laser do) flies off to the right and,

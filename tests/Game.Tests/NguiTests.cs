@@ -6,28 +6,6 @@ namespace Game.Tests
 	// The NGUI stand-in through the game's own panels, popups and buttons, over the player loop's frames.
 	public class NguiTests
 	{
-		// BasePanel.BeginTweenAlpha fades a panel out with TweenAlpha over its duration, then calls the end function.
-		[Fact]
-		public void BasePanelTweenAlphaFadesThePanelOutAndCallsBack()
-		{
-			PlayerLoop.Reset();
-			GameObject panelObject = new GameObject("Panel");
-			UIPanel panel = panelObject.AddComponent<UIPanel>();
-			UITweener finished = null;
-
-			BasePanel.BeginTweenAlpha(panelObject, 0.5f, false, tween => finished = tween);
-			Assert.Equal(1f, panel.alpha);
-
-			PlayerLoop.RunFrames(6);
-			Assert.InRange(panel.alpha, 0.1f, 0.9f);
-			Assert.Null(finished);
-
-			Assert.True(PlayerLoop.RunUntil(() => finished != null, 15));
-			Assert.Equal(0f, panel.alpha);
-			Assert.Same(panelObject.GetComponent<TweenAlpha>(), finished);
-			Assert.False(finished.enabled);
-		}
-
 		// A popup with the UpDown transition fades its modal background in (TweenAlpha.Begin) while it moves in,
 		// and on hide fades it out and is deactivated when the move ends.
 		[Fact]

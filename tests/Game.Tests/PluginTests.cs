@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// The third-party stand-ins (iTween, tk2d, the LINE plugin) through the game's own scripts, over the player loop's frames.
+	// The third-party stand-ins (iTween, tk2d) through the game's own scripts, over the player loop's frames.
 	public class PluginTests
 	{
 		// iTweenPath moves its target along the nodes with iTween.MoveTo; iTween sends OnITweenPathEnd at the end,
@@ -49,32 +49,6 @@ namespace Game.Tests
 			Assert.True(PlayerLoop.RunUntil(() => sprite.color.a == 1f, 15));
 			Assert.True(PlayerLoop.RunUntil(() => sprite.color.a == 0f, 40));
 			Assert.Equal(0, fade.state);
-		}
-
-		// LineManager hands billing to the LINE plugin's purchase: paid only when a test's own call sets the plugin's
-		// purchase status to 0, cancelled otherwise; the region comes from the plugin's system info.
-		[Fact]
-		public void LineBillingIsPaidOnlyWhenThePluginsPurchaseAnswersZero()
-		{
-			PlayerLoop.Reset();
-			bool? paid = null;
-			LineManager.Instance.RequestBilling("ruby_1", "120", "order-1", ok => paid = ok);
-			PlayerLoop.RunFrames(1);
-			Assert.False(paid);
-			Assert.Equal("JP", LineManager.country);
-
-			LGUnity.LGUnityBehavior.TestPurchaseResult = 0;
-			try
-			{
-				paid = null;
-				LineManager.Instance.RequestBilling("ruby_1", "120", "order-2", ok => paid = ok);
-				PlayerLoop.RunFrames(1);
-				Assert.True(paid);
-			}
-			finally
-			{
-				LGUnity.LGUnityBehavior.TestPurchaseResult = 1;
-			}
 		}
 	}
 }

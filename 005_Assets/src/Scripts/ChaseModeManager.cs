@@ -1,7 +1,8 @@
 using System.Collections.Generic;
 
 // The chase parameters of the maps that are chase maps, by map index (TileLoader's section order):
-// RaceManager asks Get(index) when a map comes in; null means no chase there.
+// RaceManager asks Get(index) when a map comes in; null means no chase there. The first commit holds no chase
+// table: the values below are made up, a few maps of rising difficulty.
 public class ChaseModeManager
 {
 	private static ChaseModeManager instance = null;

@@ -46,9 +46,7 @@ public class Popup : MonoBehaviour {
 	}
 
 	private void Press(Button button) {
-		PopupBehaviour panel = null;
-		for (Transform t = transform; t != null && panel == null; t = t.parent)
-			panel = t.GetComponent<PopupBehaviour>();
+		PopupBehaviour panel = common.util.TransformUtil.FindComponentUpward<PopupBehaviour>(transform);
 		if (panel != null)
 			panel.HidePanel();
 		else

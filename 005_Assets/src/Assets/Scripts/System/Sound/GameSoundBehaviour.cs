@@ -1,11 +1,11 @@
-using System.Collections.Generic;
 using UnityEngine;
 using GameDefine;
 
 // The game's sound player, keyed by GameDefine.GameSound: sound effects (PlaySound), effects that must be heard
 // (PlayPriorSound), the background music (PlayBGM/StopBGM) and one looping effect (PlayLoop/StopLoop).
-// Sound and music on/off are ConfigPopup's settings, read at start; SetMute silences all (debug menu).
-// There is no audio device here: it keeps what plays.
+// It plays through three AudioSources on its object (effects, music, loop), each sound the clip of its name in
+// SoundResManager (a sound not downloaded plays nothing). Sound and music on/off are ConfigPopup's settings,
+// read at start, which mute the effects and loop or the music; SetMute silences all (debug menu).
 public class GameSoundBehaviour : MonoBehaviour
 {
 	public static GameSoundBehaviour Instance
@@ -13,11 +13,9 @@ public class GameSoundBehaviour : MonoBehaviour
 		get { return common.util.Singleton<GameSoundBehaviour>.Instance; }
 	}
 
-	// The effects heard, in order.
-	public List<GameSound> played = new List<GameSound>();
-
-	private GameSound? bgm;
-	private GameSound? loop;
+	private AudioSource effects;
+	private AudioSource music;
+	private AudioSource loopSource;
 	private bool paused;
 	private bool mute;
 	private bool sfxMute;
@@ -25,8 +23,14 @@ public class GameSoundBehaviour : MonoBehaviour
 
 	void Awake()
 	{
+		effects = gameObject.AddComponent<AudioSource>();
+		music = gameObject.AddComponent<AudioSource>();
+		music.loop = true;
+		loopSource = gameObject.AddComponent<AudioSource>();
+		loopSource.loop = true;
 		sfxMute = !ConfigPopup.IsSfx();
 		bgmMute = !ConfigPopup.IsBgm();
+		UpdateMute();
 	}
 
 	void OnEnable()
@@ -39,16 +43,11 @@ public class GameSoundBehaviour : MonoBehaviour
 		common.util.Singleton<GameSoundBehaviour>.OnDisable(this);
 	}
 
-	// The music heard now, or null.
-	public GameSound? BGM
+	private void UpdateMute()
 	{
-		get { return (mute || bgmMute || paused) ? null : bgm; }
-	}
-
-	// The loop heard now, or null.
-	public GameSound? Loop
-	{
-		get { return (mute || sfxMute || paused) ? null : loop; }
+		effects.mute = mute || sfxMute;
+		loopSource.mute = mute || sfxMute;
+		music.mute = mute || bgmMute;
 	}
 
 	public void PlaySound(GameSound sound)
@@ -61,49 +60,58 @@ public class GameSoundBehaviour : MonoBehaviour
 		PlaySound(sound, volume, null);
 	}
 
-	// volume scales the effect; source is where it is heard from.
+	// volume scales the effect; source is where it is heard from (all is heard here).
 	public void PlaySound(GameSound sound, float volume, GameObject source)
 	{
-		if (mute || sfxMute || volume <= 0f)
+		if (effects.mute || volume <= 0f)
 			return;
 
-		played.Add(sound);
+		AudioClip clip = SoundResManager.Instance.Get(sound);
+		if (clip != null)
+			effects.PlayOneShot(clip, volume);
 	}
 
-	// On the priority channel (boost, reborn ...), heard over the effects.
+	// Heard at full volume over the effects.
 	public void PlayPriorSound(GameSound sound)
 	{
-		if (mute || sfxMute)
-			return;
-
-		played.Add(sound);
+		PlaySound(sound, 1f, null);
 	}
 
 	public void PlayBGM(GameSound sound)
 	{
-		bgm = sound;
+		music.clip = SoundResManager.Instance.Get(sound);
+		music.Play();
+		if (paused)
+			loopSource.Play();
 		paused = false;
 	}
 
 	public void StopBGM()
 	{
-		bgm = null;
+		music.Stop();
 	}
 
 	public void PlayLoop(GameSound sound)
 	{
-		loop = sound;
+		loopSource.clip = SoundResManager.Instance.Get(sound);
+		if (paused)
+			return;
+
+		loopSource.Play();
 	}
 
 	public void StopLoop()
 	{
-		loop = null;
+		loopSource.Stop();
+		loopSource.clip = null;
 	}
 
 	// Holds the music and the loop until the next PlayBGM.
 	public void PauseSound()
 	{
 		paused = true;
+		music.Pause();
+		loopSource.Pause();
 	}
 
 	public bool IsMute()
@@ -114,15 +122,18 @@ public class GameSoundBehaviour : MonoBehaviour
 	public void SetMute(bool mute)
 	{
 		this.mute = mute;
+		UpdateMute();
 	}
 
 	public void SetSfxMute(bool mute)
 	{
 		sfxMute = mute;
+		UpdateMute();
 	}
 
 	public void SetBgmMute(bool mute)
 	{
 		bgmMute = mute;
+		UpdateMute();
 	}
 }

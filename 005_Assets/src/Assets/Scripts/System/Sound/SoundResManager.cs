@@ -32,6 +32,14 @@ public class SoundResManager
 		clips.Clear();
 	}
 
+	// The clip of the sound, or null when it wasn't downloaded.
+	public AudioClip Get(GameSound sound)
+	{
+		AudioClip clip;
+		clips.TryGetValue(sound.ToString(), out clip);
+		return clip;
+	}
+
 	public void Play(GameSound sound)
 	{
 		if (!clips.ContainsKey(sound.ToString()) || GameSoundBehaviour.Instance == null)
