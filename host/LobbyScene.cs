@@ -13,6 +13,8 @@ public static partial class Scenes
 		Network();
 		Make("BackBtnManager", null).AddComponent<BackBtnManager>();
 		Message();
+		GameObject confirm = Make("ConfirmPopup", null);
+		confirm.AddComponent<ConfirmPopup>().popup = Panel<PopupBehaviour>("Popup", confirm.transform);
 		Transform popups = Make("Popups", null).transform;
 		ToolBar toolbar = ToolBar(popups);
 		Transform ui = Make("UiPanelManager", null).transform;
@@ -23,7 +25,8 @@ public static partial class Scenes
 		Ranking(ui, popups, toolbar, Panel<CharStorePopup>("StorePopup", ui));
 		Ready(ui);
 		Panel<LoadGameLevel>("LoadGameLevel", ui);
-		Child<UISysFontLabel>("Label", Panel<MessagePanel>("MessagePanel", ui).transform);
+		MessagePanel brief = Panel<MessagePanel>("MessagePanel", ui);
+		brief.label = Child<UISysFontLabel>("Label", brief.transform);
 		Panel<PopupBehaviour>("AlertGoldPopup", ui);
 		Panel<PopupBehaviour>("AlertRubyPopup", ui);
 		MessageBox box = Panel<MessageBox>("MessageBoxPopup", ui);
@@ -61,6 +64,12 @@ public static partial class Scenes
 		charge.goldTab = Grid<ChargeCell>("Grid", Make("GoldTab", t).transform, ChargeCell);
 		charge.energyTab = Grid<ChargeCell>("Grid", Make("EnergyTab", t).transform, ChargeCell);
 		charge.rubyTab.cellPrefab.GetComponent<ChargeCell>().cash = true;
+		foreach (UIGridLayout tab in new UIGridLayout[] { charge.rubyTab, charge.goldTab, charge.energyTab })
+		{
+			UIButtonMessage buy = tab.cellPrefab.GetComponent<ChargeCell>().button.GetComponent<UIButtonMessage>();
+			buy.target = charge.gameObject;
+			buy.functionName = tab == charge.rubyTab ? "OnClickBuyRuby" : "OnClickBuyWithRuby";
+		}
 		charge.storeCurrency = Coins(Child<CoinRuby>("Currency", t));
 		return charge;
 	}
@@ -112,6 +121,10 @@ public static partial class Scenes
 
 		MissionPopup missions = Panel<MissionPopup>("MissionPopup", popups);
 		missions.grid = Grid<MissionCell>("Grid", missions.transform, MissionCell);
+		UIButtonMessage receive = missions.grid.cellPrefab.GetComponent<MissionCell>().receiveButton.gameObject.AddComponent<UIButtonMessage>();
+		receive.target = missions.gameObject;
+		receive.functionName = "OnClickMissionReward";
+		receive.method = missions.grid.cellPrefab.GetComponent<MissionCell>().receiveButton;
 		missions.grid.gameObject.AddComponent<UIDraggablePanel>();
 		toolbar.missionPopup = missions;
 
@@ -229,6 +242,9 @@ public static partial class Scenes
 			cell.description = Child<UISysFontLabel>("Description", cell.transform);
 			cell.checkBox = cell.gameObject.AddComponent<GameObjectSwitch>();
 			cell.button = Child<UIButtonCell>("Button", cell.transform);
+			cell.button.toggle = cell.checkBox;
+			cell.button.target = ready.gameObject;
+			cell.button.functionName = "OnClickItem";
 		});
 		ready.gameStartButton = Child<UIButton>("GameStart", t);
 		ready.gameStartButton.gameObject.AddComponent<BoxCollider>();
@@ -240,6 +256,8 @@ public static partial class Scenes
 			cell.icon = Child<UISprite>("Icon", cell.transform);
 			cell.selected = cell.gameObject.AddComponent<GameObjectSwitch>();
 			cell.button = Child<UIButtonCell>("Button", cell.transform);
+			cell.button.target = view.gameObject;
+			cell.button.functionName = "SetItem";
 		});
 		view.icon = Child<UISprite>("Icon", view.transform);
 		view.level = Child<UILabel>("Level", view.transform);
@@ -250,7 +268,10 @@ public static partial class Scenes
 		view.maxVisible = new GameObject[0];
 		view.maxInvisible = new GameObject[0];
 		view.levelUpMethod = Child<common.util.MethodCall>("LevelUpButton", view.transform);
-		view.levelUpMethod.gameObject.AddComponent<UIButtonMessage>();
+		UIButtonMessage levelUp = view.levelUpMethod.gameObject.AddComponent<UIButtonMessage>();
+		levelUp.target = ready.gameObject;
+		levelUp.functionName = "OnLevelUp";
+		levelUp.method = view.levelUpMethod;
 		ready.levelUpView = view;
 	}
 

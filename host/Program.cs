@@ -1,6 +1,7 @@
 // The start: the Unity player's part. It starts the game-server stand-in on 127.0.0.1, points the game at it,
 // registers the builders of the scenes the code loads, loads the first scene and runs frames, printing the log.
-// Standard input: `send <GameObject path> <message> [arg]` (NGUI's button clicks), `key <KeyCode>`, `pause` and
+// Standard input: `send <GameObject path> <message> [arg]` (NGUI's button clicks; a path part `name#n` is the n-th
+// child of that name, e.g. a grid's cell; arg typed as the method takes it), `key <KeyCode>`, `pause` and
 // `resume` (the app to the background and back), `quit`, and
 // `wait <scene>` (the lines after it wait until that scene is loaded); a line a frame.
 //   dotnet run --project host [-- --offline] [--splash] [--data <folder>] [--frames <n>]
@@ -74,11 +75,11 @@ public static class Program
 		string[] w = line.Trim().Split(' ');
 		if (w[0] == "send" && w.Length >= 3)
 		{
-			GameObject go = GameObject.Find(w[1]);
+			GameObject go = Send.Find(w[1]);
 			if (go == null)
 				Console.WriteLine("no object " + w[1]);
 			else if (w.Length > 3)
-				go.SendMessage(w[2], w[3], SendMessageOptions.RequireReceiver);
+				go.SendMessage(w[2], Send.Arg(go, w[2], string.Join(" ", w, 3, w.Length - 3)), SendMessageOptions.RequireReceiver);
 			else
 				go.SendMessage(w[2]);
 		}

@@ -178,7 +178,7 @@ public class ChargePopup : PopupBehaviour {
 	}
 
 	void BuySuccess() {
-		UiPanelManager.ShowBriefMessage(MessagePool.Get("Buy item", iap.Name), null);
+		UiPanelManager.ShowBriefMessage(MessagePool.Get("Buy item", iap.Name));
         Refresh();
 	}
 
