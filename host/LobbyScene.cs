@@ -248,6 +248,12 @@ public static partial class Scenes
 		});
 		ready.gameStartButton = Child<UIButton>("GameStart", t);
 		ready.gameStartButton.gameObject.AddComponent<BoxCollider>();
+		ready.buyingItemFailPopup = Panel<PopupBehaviour>("BuyingItemFailPopup", t);
+		ready.randomPopup = Panel<PopupBehaviour>("RandomPopup", t);
+		ready.randomPopup.sprite = Child<UISprite>("Sprite", ready.randomPopup.transform);
+		ready.randomItemDesc = Child<UISysFontLabel>("Desc", ready.randomPopup.transform);
+		ready.levelUpEffect = Child<ParticleEffect>("LevelUpEffect", t);
+		ready.levelUpEffect.particleSystem = new ParticleSystem[0];
 
 		LevelUpItemView view = Child<LevelUpItemView>("LevelUp", t);
 		view.grid = Grid<LevelUpItemCell>("Grid", view.transform, cell =>

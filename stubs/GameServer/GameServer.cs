@@ -37,6 +37,7 @@ namespace Stubs
 		{
 			AddBootApi();
 			AddLobbyApi();
+			AddReadyApi();
 		}
 
 		public void Start()
