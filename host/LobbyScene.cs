@@ -149,7 +149,27 @@ public static partial class Scenes
 		ranking.toolbar = toolbar;
 		ranking.rankDraggablePanel = Child<UIDraggablePanel>("Ranks", t);
 		ranking.rankDraggablePanel.gameObject.AddComponent<UIPanel>();
-		ranking.userGrid = Grid<UserRankingCell>("Grid", ranking.rankDraggablePanel.transform, RankCell);
+		EnergySendPopup send = EnergySend(popups, ranking);
+		ranking.userGrid = Grid<UserRankingCell>("Grid", ranking.rankDraggablePanel.transform, cell =>
+		{
+			RankCell(cell);
+			Transform c = cell.transform;
+			cell.sendButton = Make("Send", c);
+			UIButtonMessage sendClick = cell.sendButton.AddComponent<UIButtonMessage>();
+			sendClick.target = cell.gameObject;
+			sendClick.functionName = "OnClickSendEnergy";
+			UIButtonMessage write = Child<UIButtonMessage>("Write", c);
+			write.target = cell.gameObject;
+			write.functionName = "OnClickWriteMessage";
+			cell.sendBlocked = Make("SendBlocked", c);
+			cell.sent = Make("Sent", c);
+			cell.sendPopup = send;
+			cell.messageInput = Child<UIInput>("MessageInput", c);
+			cell.messageInput.sysFontLabel = Child<UISysFontLabel>("Label", cell.messageInput.transform);
+			cell.defaultTex = new Texture2D(1, 1);
+		});
+		ranking.sendCompletePopup = Panel<PopupBehaviour>("SendCompletePopup", popups);
+		ranking.guestLoginPopup = toolbar.guestLoginPopup = Panel<GuestLoginPopup>("GuestLoginPopup", popups);
 		ranking.charThumbnail = Child<UITexture>("CharThumbnail", t);
 		ranking.charLevel = Child<UILabel>("CharLevel", t);
 		ranking.charClass = Child<UISprite>("CharClass", t);
@@ -187,6 +207,26 @@ public static partial class Scenes
 		tryChar.petThumbnail = Child<UITexture>("PetThumbnail", tryChar.transform);
 		tryChar.petName = Child<UISysFontLabel>("PetName", tryChar.transform);
 		ranking.tryCharacterPopup = tryChar;
+	}
+
+	// The popup asking to send energy to a friend: its OK button hides it and sends its parameter (the friend's
+	// row) to the ranking panel's SendEnergy.
+	static EnergySendPopup EnergySend(Transform popups, RankingPanel ranking)
+	{
+		EnergySendPopup send = Panel<EnergySendPopup>("EnergySendPopup", popups);
+		send.thumbnail = Child<UITexture>("Thumbnail", send.transform);
+		send.sendStatus = Child<UISysFontLabel>("Status", send.transform);
+		send.defaultTex = new Texture2D(1, 1);
+		common.util.MethodCall ok = Child<common.util.MethodCall>("Ok", send.transform);
+		UIButtonMessage close = ok.gameObject.AddComponent<UIButtonMessage>();
+		close.target = send.gameObject;
+		close.functionName = "OnClickOk";
+		UIButtonMessage call = ok.gameObject.AddComponent<UIButtonMessage>();
+		call.target = ranking.gameObject;
+		call.functionName = "SendEnergy";
+		call.method = ok;
+		send.popup.methodCall = new common.util.MethodCall[] { ok };
+		return send;
 	}
 
 	static void MissionCell(MissionCell cell)

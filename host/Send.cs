@@ -1,6 +1,7 @@
 // The typed `send` line's object and argument: a path whose parts may end in #n (the n-th active child of that
 // name, from 0, in the order the grid made its cells), and the argument converted to the type the receiving
-// method takes (bool, number, enum; an object parameter gets a number or bool when the text is one).
+// method takes (bool, number, enum; an object parameter gets a number or bool when the text is one; in a text, \n
+// is a line end, as typed into a UIInput).
 using System;
 using System.Globalization;
 using System.Reflection;
@@ -63,6 +64,6 @@ public static class Send
 			return int.TryParse(text, out i) ? i : bool.TryParse(text, out b) ? b : (object)text;
 		if (type.IsPrimitive)
 			return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
-		return text;
+		return text.Replace("\\n", "\n");
 	}
 }

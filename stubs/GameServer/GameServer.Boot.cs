@@ -43,6 +43,8 @@ namespace Stubs
 				User.loginDays = (last != null && last.Value.Date == now.Date.AddDays(-1)) ? User.loginDays + 1 : 1;
 				User.weekLoginCount = weekFirst ? 1 : User.weekLoginCount + 1;
 			}
+			if (weekFirst && last != null)
+				NewWeek();
 			User.lastLogin = now;
 			User.sessionToken = Guid.NewGuid().ToString("N");
 
@@ -60,32 +62,29 @@ namespace Stubs
 				userCooltimeItemList = new UserCooltimeItemResponse[0],
 				serverCurrentTime = now.ToString(DATE_FORMAT, CultureInfo.InvariantCulture),
 				weekLoginCount = User.weekLoginCount,
-				cooltimeSecond = User.energy < UserAccount.MAX_ENERGY ? UserAccount.ENERGY_COOL_TIME : 0,
+				cooltimeSecond = User.energy < UserAccount.MAX_ENERGY ? Math.Max(0, UserAccount.ENERGY_COOL_TIME - (int)(now - User.lastFreeItemTime).TotalSeconds) : 0,
 			};
 		}
 
-		// the reward of the n-th day in a row (gold, 100 a day, up to a week), once a day
+		// the week's login rewards (questId = day of the week's logins, 1..7); today's is given once a day
 		private ResLoginReward LoginReward(ReqLoginReward req)
 		{
-			ResLoginReward res = new ResLoginReward { questReward = new List<QuestReward>() };
 			DateTime today = DateTime.Now.Date;
-			if (User.lastLoginReward == today)
+			if (User.lastLoginReward != today)
 			{
-				return res;
+				User.lastLoginReward = today;
+				QuestReward reward = User.weekLoginRewards.Find(r => r.questId == User.weekLoginCount);
+				if (reward != null)
+					User.Add((ITEM_ID)reward.itemId, reward.amount);
 			}
-
-			User.lastLoginReward = today;
-			int day = Math.Max(1, Math.Min(User.loginDays, 7));
-			QuestReward reward = new QuestReward { itemId = (int)ITEM_ID.GAME_MONEY, amount = 100 * day, questId = day };
-			User.Add((ITEM_ID)reward.itemId, reward.amount);
-			res.questReward.Add(reward);
-			return res;
+			return new ResLoginReward { questReward = User.weekLoginRewards };
 		}
 
 		private ResGetGameDataNRanking GameDataAndRanking(ReqGetGameDataNRanking req)
 		{
 			List<RankingData> ranking = new List<RankingData>(User.friends);
 			ranking.Add(UserRecord.Ranker(User.memberNo, User.mid, User.name, User.level, User.weekBestScore));
+			RankingRows(ranking);
 			ranking.Sort((a, b) => b.maxPoint.CompareTo(a.maxPoint));
 			for (int i = 0; i < ranking.Count; i++)
 			{

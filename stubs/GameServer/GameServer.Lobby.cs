@@ -14,18 +14,28 @@ namespace Stubs
 			On<ReqWeeklyRanking, ResWeeklyRanking>(WPBase.API_WEEKLY_RANKING, WeeklyRanking);
 		}
 
-		// last week's result: the user's weekly best among the friends, 5 active points per friend beaten
+		// last week's result: the user's last week's best among the friends, 5 active points per friend beaten and
+		// coins by rank (1000, 500, 300 for the first three), given once
 		private ResWeeklyRanking WeeklyRanking(ReqWeeklyRanking req)
 		{
-			int beaten = User.friends.FindAll(f => f.maxPoint < User.weekBestScore).Count;
-			UserItem reward = new UserItem { itemId = ITEM_ID.ACTIVE_POINT, amount = beaten * 5, level = 1 };
-			User.Add(reward.itemId, reward.amount);
+			int beaten = User.friends.FindAll(f => f.maxPoint < User.prevWeekScore).Count;
+			int rank = User.friends.Count - beaten + 1;
+			List<UserItem> rewards = new List<UserItem>();
+			if (!User.prevWeekRewarded)
+			{
+				rewards.Add(new UserItem { itemId = ITEM_ID.ACTIVE_POINT, amount = beaten * 5, level = 1 });
+				rewards.Add(new UserItem { itemId = ITEM_ID.GAME_MONEY, amount = rank == 1 ? 1000 : rank == 2 ? 500 : rank == 3 ? 300 : 0, level = 1 });
+				foreach (UserItem reward in rewards)
+					User.Add(reward.itemId, reward.amount);
+				User.prevWeekRewarded = true;
+				Log("  last week's score " + User.prevWeekScore + ", rank " + rank + ": " + rewards[0].amount + " active points, " + rewards[1].amount + " coins");
+			}
 			return new ResWeeklyRanking
 			{
-				profile = UserRecord.Ranker(User.memberNo, User.mid, User.name, User.level, User.weekBestScore).profile,
-				bestScore = User.weekBestScore,
-				rewardItem = new List<UserItem> { reward },
-				ranking = User.friends.Count - beaten + 1,
+				profile = UserRecord.Ranker(User.memberNo, User.mid, User.name, User.level, User.prevWeekScore).profile,
+				bestScore = User.prevWeekScore,
+				rewardItem = rewards,
+				ranking = rank,
 				winFriendCount = beaten,
 			};
 		}

@@ -17,8 +17,10 @@ namespace Stubs
 		// characters and pets (1..10), by item id
 		private Dictionary<ITEM_ID, int[]> upgradePrices;
 
-		private void AddReadyApi()
+		// the lobby screen's paths: these and the ranking's (GameServer.Ranking.cs)
+		private void AddLobbyScreenApi()
 		{
+			AddRankingApi();
 			On<ReqItemLevelUp, ResItemLevelUp>(WPBase.API_ITEM_LEVEL_UP, ItemLevelUp);
 			On<ReqWearItem, ResWearItem>(WPBase.API_WEAR_ITEM, WearItem);
 		}

@@ -37,7 +37,7 @@ namespace Stubs
 		{
 			AddBootApi();
 			AddLobbyApi();
-			AddReadyApi();
+			AddLobbyScreenApi();
 		}
 
 		public void Start()

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Stubs
 {
-	public class UserRecord
+	public partial class UserRecord
 	{
 		public long memberNo = 1001;
 		public string mid = "u_test";	// the LINE test user the LINE plugin stand-in signs in
