@@ -75,7 +75,10 @@ namespace Stubs
 				User.lastLoginReward = today;
 				QuestReward reward = User.weekLoginRewards.Find(r => r.questId == User.weekLoginCount);
 				if (reward != null)
+				{
 					User.Add((ITEM_ID)reward.itemId, reward.amount);
+					Log("  login day " + reward.questId + " of the week: " + (ITEM_ID)reward.itemId + " x" + reward.amount);
+				}
 			}
 			return new ResLoginReward { questReward = User.weekLoginRewards };
 		}
