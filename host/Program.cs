@@ -4,6 +4,7 @@
 // `resume` (the app to the background and back), `quit`, and
 // `wait <scene>` (the lines after it wait until that scene is loaded); a line a frame.
 //   dotnet run --project host [-- --offline] [--splash] [--data <folder>] [--frames <n>]
+// Also `gui <button label>` (an OnGUI button, once); `--scene <name>` starts at that scene (the test scenes).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -17,6 +18,8 @@ public static class Program
 		List<string> a = new List<string>(args);
 		Scenes.Offline = a.Contains("--offline");
 		string first = a.Contains("--splash") ? Scene.SplashLine.ToString() : Scene.Booting.ToString();
+		if (a.Contains("--scene"))
+			first = a[a.IndexOf("--scene") + 1];
 		int frames = a.Contains("--frames") ? int.Parse(a[a.IndexOf("--frames") + 1]) : 3000;
 		if (a.Contains("--data"))
 			PlayerLoop.DataFolder = a[a.IndexOf("--data") + 1];
@@ -84,6 +87,8 @@ public static class Program
 		}
 		else if (w[0] == "key" && w.Length == 2)
 			Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
+		else if (w[0] == "gui" && w.Length >= 2)
+			GUI.Press(line.Trim().Substring(4));
 		else if (w[0] == "pause" || w[0] == "resume")
 			PlayerLoop.Pause(w[0] == "pause");
 		else if (w[0] == "quit")

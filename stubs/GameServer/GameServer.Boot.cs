@@ -29,9 +29,14 @@ namespace Stubs
 		private ResLogin Login(ReqLogin req)
 		{
 			// the LINE one-time notice (encrypted user info) must come with the login
-			if (string.IsNullOrEmpty(req.key))
+			if (string.IsNullOrEmpty(req.key) && req.memberNo == 0)
 			{
 				return new ResLogin { result = -20006 };	// LINE_PLATFORM_USER_VERIFY_FAIL
+			}
+			// the development login by member number (the cheat scene's): the record is that member's
+			if (string.IsNullOrEmpty(req.key))
+			{
+				User.memberNo = req.memberNo;
 			}
 
 			DateTime now = DateTime.Now;

@@ -37,6 +37,7 @@ namespace Stubs
 		{
 			AddBootApi();
 			AddLobbyApi();
+			AddToolsApi();
 		}
 
 		public void Start()

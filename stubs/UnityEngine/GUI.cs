@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: the immediate-mode GUI of the test menus (GUI, GUISkin, GUIStyle,
-// GUIStyleState, FontStyle, TextAnchor). Nothing is drawn and no button is ever clicked.
+// GUIStyleState, FontStyle, TextAnchor). Nothing is drawn; the host presses a button by its label (GUI.Press),
+// and that button returns true once, in the next frame's OnGUI.
 namespace UnityEngine
 {
 	public enum FontStyle
@@ -46,9 +47,42 @@ namespace UnityEngine
 		public static Color color = Color.white;
 		public static Color backgroundColor = Color.white;
 
+		// the label the host pressed, for the next frame's OnGUI; the labels drawn in this frame's
+		static string pressed;
+		static bool pressing;
+		static readonly System.Collections.Generic.List<string> drawn = new System.Collections.Generic.List<string>();
+
+		// For the host: the button with this label returns true once in the next frame's OnGUI.
+		public static void Press(string label)
+		{
+			pressed = label;
+		}
+
 		public static bool Button(Rect position, string text)
 		{
-			return false;
+			drawn.Add(text);
+			if (!pressing || text != pressed)
+				return false;
+			pressed = null;
+			Debug.Log("GUI button pressed: " + text);
+			return true;
+		}
+
+		// PlayerLoop: before and after the OnGUI calls of a frame; a press that found no button is told.
+		internal static void BeginFrame()
+		{
+			pressing = pressed != null;
+			drawn.Clear();
+		}
+
+		internal static void EndFrame()
+		{
+			if (pressing && pressed != null)
+			{
+				Debug.LogWarning("no GUI button '" + pressed + "'; buttons: " + string.Join(", ", drawn));
+				pressed = null;
+			}
+			pressing = false;
 		}
 
 		public static void Box(Rect position, string text)

@@ -92,6 +92,13 @@ namespace UnityEngine
 					if (EnsureStarted(mb))
 						mb.Call("LateUpdate", null, false);
 				}
+				GUI.BeginFrame();
+				foreach (MonoBehaviour mb in Behaviours())
+				{
+					if (EnsureStarted(mb))
+						mb.Call("OnGUI", null, false);
+				}
+				GUI.EndFrame();
 				RunCoroutines(true);
 				DestroyQueued();
 			}
