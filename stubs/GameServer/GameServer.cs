@@ -38,6 +38,7 @@ namespace Stubs
 			AddBootApi();
 			AddLobbyApi();
 			AddToolsApi();
+			AddReadyApi();
 		}
 
 		public void Start()
