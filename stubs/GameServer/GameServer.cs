@@ -38,6 +38,7 @@ namespace Stubs
 			AddBootApi();
 			AddLobbyApi();
 			AddLobbyScreenApi();
+			AddToolsApi();
 		}
 
 		public void Start()
