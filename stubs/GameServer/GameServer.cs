@@ -121,6 +121,8 @@ namespace Stubs
 				}
 				catch (Exception ex)
 				{
+					if (!listener.IsListening)
+						return;		// stopped while answering
 					Console.Error.WriteLine("GameServer: " + ex);
 					context.Response.StatusCode = 500;
 				}

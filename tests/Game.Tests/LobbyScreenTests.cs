@@ -1,0 +1,169 @@
+using System;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The Lobby's own screen, from the boot through the host's scenes and the server stand-in: the ranking rows,
+	// energy sent, the profile message, the energy timer, the login and weekly rewards, the ready panel.
+	public class LobbyScreenTests : IDisposable
+	{
+		Stubs.GameServer server;
+		const string Rows = "UiPanelManager/RankingPanel/Ranks/Grid/GridCell(Clone)#";
+
+		public LobbyScreenTests()
+		{
+			PlayerLoop.Reset();
+			PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "lobbyscreen-" + Guid.NewGuid().ToString("N"));
+			server = Scenes.Start();
+			// the popups' queue is static (kept over scene loads, as in the player): a new start of the player has it empty
+			((System.Collections.Generic.LinkedList<PopupBehaviour>)typeof(PopupBehaviour).GetField("popupQueue",
+				System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+		}
+
+		public void Dispose()
+		{
+			PlayerLoop.Reset();
+			server.Stop();
+		}
+
+		static bool RunUntil(Func<bool> done)
+		{
+			return PlayerLoop.RunUntil(() => { if (done()) return true; Thread.Sleep(2); return false; }, 3000);
+		}
+
+		void Boot()
+		{
+			Application.LoadLevel("Booting");
+			Assert.True(RunUntil(() => Application.loadedLevelName == "Lobby" && !Application.isLoadingLevel));
+			PlayerLoop.RunFrames(30);
+		}
+
+		static void Press(string path, string message = "OnClick")
+		{
+			GameObject go = Send.Find(path);
+			Assert.NotNull(go);
+			go.SendMessage(message);
+		}
+
+		static T Find<T>(string path) where T : Component
+		{
+			return GameObject.Find(path).GetComponent<T>();
+		}
+
+		[Fact]
+		public void EnergySentToAFriendShowsSentAndGoesToTheFriendsBox()
+		{
+			Boot();
+			Assert.Equal("Friend1", Send.Find(Rows + "0").GetComponent<UserRankingCell>().userName.text);
+			Press(Rows + "0/Send");
+			Assert.Equal("Send energy to Friend1?", Find<EnergySendPopup>("Popups/EnergySendPopup").labelObj.text);
+			Press("Popups/EnergySendPopup/Ok");
+
+			Assert.True(RunUntil(() => Send.Find(Rows + "0/Send") == null));
+			Assert.NotNull(Send.Find(Rows + "0/Sent"));
+			Assert.Equal(LineMessageType.SOCIAL_ITEM_SEND, server.User.friendMessages[2001][0].messageType);
+			Assert.NotNull(GameObject.Find("Popups/SendCompletePopup"));
+		}
+
+		[Fact]
+		public void ProfileMessageWrittenOnTheOwnRowIsStored()
+		{
+			Boot();
+			Press(Rows + "2/Write");
+			Send.Find(Rows + "2/MessageInput").SendMessage("OnInput", "Run with me\n", SendMessageOptions.RequireReceiver);
+
+			Assert.True(RunUntil(() => UserAccount.GetMyRanking().profile.msg == "Run with me"));
+			Assert.Equal("Run with me", server.User.profileMessage);
+		}
+
+		[Fact]
+		public void EnergyTimerRefillsOneEnergyWhenItsCoolTimeIsOver()
+		{
+			server.User.energy = 3;
+			server.User.lastFreeItemTime = DateTime.Now.AddSeconds(-UserAccount.ENERGY_COOL_TIME + 1);
+			Boot();
+			Assert.Equal(3, UserAccount.Energy);
+
+			Assert.True(RunUntil(() => UserAccount.Energy == 4));
+			Assert.Equal(4, server.User.energy);
+			Assert.Contains(":", Find<CurrencyPanel>("UiPanelManager/CurrencyPanel").energyTimer.text);
+		}
+
+		[Fact]
+		public void LoginRewardOfALaterDayOfTheWeekIsShownAndGivenOnce()
+		{
+			DateTime now = DateTime.Now;
+			server.User.lastLogin = now.AddDays(-1);
+			server.User.loginDays = 1;
+			server.User.weekLoginCount = 1;
+			int day = now.DayOfWeek == DayOfWeek.Monday ? 1 : 2;
+			int gold = server.User.gold;
+			Boot();
+
+			Assert.Equal(day, UserAccount.WeekLoginCount);
+			Assert.True(RunUntil(() => GameObject.Find("Popups/DailyRewardPopup") != null));
+			int amount = day == 1 ? 500 : 1000;
+			Assert.Equal("Day " + day + " login reward: Coins x" + amount, Find<DailyRewardPopup>("Popups/DailyRewardPopup").reward.text);
+			Assert.Equal(gold + amount, server.User.gold);
+			Assert.Equal(7, UserAccount.loginReward.Count);
+		}
+
+		[Fact]
+		public void LastWeeksScoreRewardIsShownAndGivenOnce()
+		{
+			server.User.lastLogin = DateTime.Now.AddDays(-7);
+			server.User.bestScore = 5000;
+			server.User.weekBestScore = 5000;
+			int gold = server.User.gold;
+			Boot();
+			Assert.True(RunUntil(() => server.User.prevWeekRewarded));
+
+			WeeklyRankingPopup weekly = UiPanelManager.GetPanel<RankingPanel>().weeklyRankingPopup;
+			Assert.True(RunUntil(() => weekly.rankCoinBonus.text == "500 Coins"));
+			Assert.Equal("1 friends", weekly.friendSurpassCount.text);
+			Assert.Equal(gold + 500 + 500, server.User.gold);	// the first day's login reward and the rank's coins
+			Assert.Equal(5, server.User.activePoint);
+			Assert.Equal(0, server.User.weekBestScore);
+		}
+
+		[Fact]
+		public void ReadyWithABoosterChosenAndAnUpgradeLevelledUp()
+		{
+			Boot();
+			Press("UiPanelManager/RankingPanel", "OnClickReady");
+			Assert.True(RunUntil(() => UiPanelManager.GetPanel<ReadyPanel>().IsVisible()));
+			ReadyPanel ready = UiPanelManager.GetPanel<ReadyPanel>();
+			BoosterItemCell first = ready.itemGrid.GetCellComponent<BoosterItemCell>(0, 0);
+			InGameItemData booster = ready.itemGrid.GetModel().GetValue(0, 0) as InGameItemData;
+
+			Press("UiPanelManager/ReadyPanel/Items/ItemsCell(Clone)#0/Button");
+			Assert.True(ready.itemGrid.GetCellComponent<BoosterItemCell>(0, 0).checkBox.IsOn());
+			Assert.True(common.config.GamePrefs.GetBool(booster.itemId.ToString(), false));
+
+			int gold = server.User.gold;
+			Press("UiPanelManager/ReadyPanel/LevelUp/LevelUpButton");
+			Assert.True(RunUntil(() => UserAccount.GetInGameItemData(ITEM_ID.UPGRADE_STAR).Level == 1));
+			Assert.Equal(gold - 500, server.User.gold);
+			Assert.Equal("Lv. 1", ready.levelUpView.level.text);
+		}
+
+		[Fact]
+		public void LevellingUpWithoutEnoughGoldShowsTheAlertAndSendsNothing()
+		{
+			server.User.gold = 100;
+			server.User.lastLoginReward = DateTime.Now.Date;	// today's login reward given already
+			Boot();
+			Press("UiPanelManager/RankingPanel", "OnClickReady");
+			Assert.True(RunUntil(() => UiPanelManager.GetPanel<ReadyPanel>().IsVisible()));
+
+			Press("UiPanelManager/ReadyPanel/LevelUp/LevelUpButton");
+			PlayerLoop.RunFrames(30);
+			Assert.NotNull(GameObject.Find("UiPanelManager/ReadyPanel/BuyingItemFailPopup"));
+			Assert.DoesNotContain(WPBase.API_ITEM_LEVEL_UP, server.Requests);
+			Assert.Equal(100, server.User.gold);
+		}
+	}
+}
