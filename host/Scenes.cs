@@ -42,6 +42,10 @@ public static partial class Scenes
 
 	static void Booting()
 	{
+		// the patch manager wakes first: the offline boot's Awake hands its contents on to it
+		GameObject patch = Make("PatchManager", null);
+		patch.AddComponent<AsyncTextureLoader>();
+		patch.AddComponent<PatchManager>().patcher = patch.AddComponent<Patcher>();
 		BootStrapBehaviour boot = Make("BootStrap", null).AddComponent<BootStrapBehaviour>();
 		boot.offlineCheck = Offline;
 		boot.messageTable = Table("message_table");
@@ -52,9 +56,6 @@ public static partial class Scenes
 		boot.fontChangers = new FontChanger[0];
 		boot.progressLabel = Make("Progress", boot.transform).AddComponent<UILabel>();
 
-		GameObject patch = Make("PatchManager", null);
-		patch.AddComponent<AsyncTextureLoader>();
-		patch.AddComponent<PatchManager>().patcher = patch.AddComponent<Patcher>();
 		Network();
 		Message();
 		GameObject quit = Make("QuitPopup", null);

@@ -249,10 +249,22 @@ namespace UnityEngine
 		static void LoadLevel0(string name, AsyncOperation operation)
 		{
 			Application.isLoadingLevel = true;
+			// the outgoing scene goes inactive as a whole, then its objects get OnDisable and are destroyed: no script
+			// of it sees another part of it still active (and calls on it) while it is torn down
+			List<GameObject> outgoing = new List<GameObject>();
 			foreach (GameObject go in objects.ToArray())
 			{
 				if (go.transform.parent == null && !go.keepOnLoad && !go.destroyed)
-					DestroyNow(go);
+					outgoing.Add(go);
+			}
+			List<GameObject> active = outgoing.FindAll(go => go.activeInHierarchy);
+			foreach (GameObject go in outgoing)
+				go.SetActiveSilently(false);
+			foreach (GameObject go in outgoing)
+			{
+				if (active.Contains(go) && !go.destroyed)
+					go.OnDeactivated();
+				DestroyNow(go);
 			}
 			int index = LevelIndex(name);
 			Application.loadedLevelName = name;

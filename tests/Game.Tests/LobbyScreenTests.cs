@@ -18,15 +18,21 @@ namespace Game.Tests
 			PlayerLoop.Reset();
 			PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "lobbyscreen-" + Guid.NewGuid().ToString("N"));
 			server = Scenes.Start();
-			// the popups' queue is static (kept over scene loads, as in the player): a new start of the player has it empty
-			((System.Collections.Generic.LinkedList<PopupBehaviour>)typeof(PopupBehaviour).GetField("popupQueue",
-				System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+			ClearPopupQueue();
 		}
 
 		public void Dispose()
 		{
 			PlayerLoop.Reset();
 			server.Stop();
+			ClearPopupQueue();
+		}
+
+		// the popups' queue is static (kept over scene loads, as in the player): a new start of the player has it empty
+		static void ClearPopupQueue()
+		{
+			((System.Collections.Generic.LinkedList<PopupBehaviour>)typeof(PopupBehaviour).GetField("popupQueue",
+				System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
 		}
 
 		static bool RunUntil(Func<bool> done)
@@ -164,6 +170,29 @@ namespace Game.Tests
 			Assert.NotNull(GameObject.Find("UiPanelManager/ReadyPanel/BuyingItemFailPopup"));
 			Assert.DoesNotContain(WPBase.API_ITEM_LEVEL_UP, server.Requests);
 			Assert.Equal(100, server.User.gold);
+		}
+
+		[Fact]
+		public void LeavingTheLobbyWithTheMissionPopupOpenSendsNothingOnTheWayOut()
+		{
+			Boot();
+			GameObject.Find("ToolBar").SendMessage("OnClickMission");
+			Assert.True(RunUntil(() => GameObject.Find("Popups/MissionPopup") != null));
+
+			StringWriter log = new StringWriter();
+			TextWriter console = Console.Out;
+			Console.SetOut(log);
+			try
+			{
+				Application.LoadLevel("Reconnect");
+				PlayerLoop.RunFrames(10);
+			}
+			finally
+			{
+				Console.SetOut(console);
+			}
+			Assert.Equal("Reconnect", Application.loadedLevelName);
+			Assert.DoesNotContain("Exception", log.ToString());
 		}
 	}
 }
