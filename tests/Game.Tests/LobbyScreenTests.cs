@@ -24,6 +24,7 @@ namespace Game.Tests
 		public void Dispose()
 		{
 			PlayerLoop.Reset();
+			Scenes.Offline = false;
 			server.Stop();
 			ClearPopupQueue();
 		}
@@ -193,6 +194,26 @@ namespace Game.Tests
 			}
 			Assert.Equal("Reconnect", Application.loadedLevelName);
 			Assert.DoesNotContain("Exception", log.ToString());
+		}
+
+		[Fact]
+		public void OfflineBootReachesTheLobbyWithoutAPatchOrAnError()
+		{
+			Scenes.Offline = true;
+			StringWriter log = new StringWriter();
+			TextWriter console = Console.Out;
+			Console.SetOut(log);
+			try
+			{
+				Boot();
+				PlayerLoop.RunFrames(100);
+			}
+			finally
+			{
+				Console.SetOut(console);
+			}
+			Assert.Empty(server.Requests);
+			Assert.DoesNotContain("Error", log.ToString());
 		}
 	}
 }
