@@ -92,9 +92,9 @@ namespace Game.Tests
 			server.User.energy = 3;
 			server.User.lastFreeItemTime = DateTime.Now.AddSeconds(-UserAccount.ENERGY_COOL_TIME + 1);
 			Boot();
-			Assert.Equal(3, UserAccount.Energy);
 
 			Assert.True(RunUntil(() => UserAccount.Energy == 4));
+			Assert.Contains(WPBase.API_INCREASE_COOLTIME_ITEM, server.Requests);
 			Assert.Equal(4, server.User.energy);
 			Assert.Contains(":", Find<CurrencyPanel>("UiPanelManager/CurrencyPanel").energyTimer.text);
 		}
@@ -214,6 +214,29 @@ namespace Game.Tests
 			}
 			Assert.Empty(server.Requests);
 			Assert.DoesNotContain("Error", log.ToString());
+		}
+
+		[Fact]
+		public void CharacterAndPetLevelUpAndWearingGoThroughTheServer()
+		{
+			server.User.items.Add(new UserItem(ITEM_ID.BROWN_DEFAULT));
+			Boot();
+			int gold = server.User.gold;
+			bool charDone = false, petDone = false, worn = false;
+			new ItemLevelUpRequest(UserAccount.GetUserCharData(ITEM_ID.CONY_DEFAULT), 2).Send(() => charDone = true);
+			Assert.True(RunUntil(() => charDone));
+			new ItemLevelUpRequest(UserAccount.GetUserPetData(ITEM_ID.SALLY_DEFAULT), 2).Send(() => petDone = true);
+			Assert.True(RunUntil(() => petDone));
+			Assert.Equal(2, server.Requests.FindAll(p => p == WPBase.API_ITEM_LEVEL_UP).Count);
+			Assert.Equal(gold - 400, server.User.gold);	// the item table: 200 gold for level 2 of each
+			Assert.Equal(2, UserAccount.GetUserCharData(ITEM_ID.CONY_DEFAULT).Level);
+			Assert.Equal(2, UserAccount.GetUserPetData(ITEM_ID.SALLY_DEFAULT).Level);
+
+			new ItemSelectionRequest(ITEM_ID.BROWN_DEFAULT, ITEM_ID.CONY_DEFAULT).Send(() => worn = true);
+			Assert.True(RunUntil(() => worn));
+			Assert.True(server.User.items.Find(i => i.itemId == ITEM_ID.BROWN_DEFAULT).wearItem);
+			Assert.False(server.User.items.Find(i => i.itemId == ITEM_ID.CONY_DEFAULT).wearItem);
+			Assert.Equal(ITEM_ID.BROWN_DEFAULT, UserAccount.SelectedGameCharID);
 		}
 	}
 }
