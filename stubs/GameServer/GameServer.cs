@@ -37,6 +37,7 @@ namespace Stubs
 		{
 			AddBootApi();
 			AddLobbyApi();
+			AddStoreApi();
 		}
 
 		public void Start()

@@ -13,6 +13,7 @@ namespace Stubs
 
 		public int gold = 10000;
 		public int ruby = 50;
+		public int paidRuby = 0;	// bought with cash
 		public int energy = UserAccount.MAX_ENERGY;
 		public int activePoint = 0;
 
@@ -70,6 +71,7 @@ namespace Stubs
 			{
 				new UserItem { itemId = ITEM_ID.GAME_MONEY, amount = gold, level = 1 },
 				new UserItem { itemId = ITEM_ID.FREE_RUBY, amount = ruby, level = 1 },
+				new UserItem { itemId = ITEM_ID.PAID_RUBY, amount = paidRuby, level = 1 },
 				new UserItem { itemId = ITEM_ID.ENERGY, amount = energy, level = 1 },
 				new UserItem { itemId = ITEM_ID.ACTIVE_POINT, amount = activePoint, level = 1 },
 			};

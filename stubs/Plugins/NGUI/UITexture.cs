@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UITexture : UIWidget
 {
-	Material mMaterial;
+	[SerializeField] Material mMaterial;
 
 	public Texture mainTexture;
 
