@@ -38,6 +38,7 @@ namespace Stubs
 			AddBootApi();
 			AddLobbyApi();
 			AddStoreApi();
+			AddReadyApi();
 		}
 
 		public void Start()
