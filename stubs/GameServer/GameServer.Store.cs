@@ -13,7 +13,6 @@ namespace Stubs
 	{
 		const int INSUFFICIENT_RUBY = -30000;		// ITEM_INSUFFICIENT_RUBY
 		const int PRODUCT_NOT_FOUND = -30006;		// ITEM_PRODUCT_CANNOT_FOUND
-		const int INSUFFICIENT_GAME_MONEY = -30007;	// ITEM_INSUFFICIENT_GAME_MONEY
 		const int INVALID_PURCHASE = -30009;		// ITEM_INVALID_PURCHASE_REQUEST
 		const int INSUFFICIENT_GACHA_ITEM = -60004;	// INSUFFICIENT_FREE_GACHA_ITEM
 		const int INVALID_SLOT_TYPE = -70002;		// EVENT_INVALIDATE_SLOT_TYPE
@@ -139,12 +138,16 @@ namespace Stubs
 				total += p.gold * data.amount;
 			}
 			if (User.gold < total)
+			{
+				Log("  " + total + " gold asked, the user has " + User.gold);
 				return new ResPurchaseByGameMoney { result = INSUFFICIENT_GAME_MONEY };
+			}
 			User.gold -= total;
 			foreach (ProductItemData data in req.productList)
 			{
 				Product p = FindProduct(data.productId);
 				Give(p.itemId, p.amount * data.amount);
+				Log("  " + p.itemId + " x" + p.amount * data.amount + " bought with gold, " + User.gold + " gold left");
 			}
 			return new ResPurchaseByGameMoney { itemList = User.GetItemList().ToArray() };
 		}
@@ -155,8 +158,12 @@ namespace Stubs
 			if (p == null || p.ruby <= 0)
 				return new ResPurchaseByRuby { result = PRODUCT_NOT_FOUND };
 			if (!SpendRuby(p.ruby))
+			{
+				Log("  " + p.ruby + " ruby asked, the user has " + (User.ruby + User.paidRuby));
 				return new ResPurchaseByRuby { result = INSUFFICIENT_RUBY };
+			}
 			Give(p.itemId, p.amount);
+			Log("  " + p.itemId + " x" + p.amount + " bought for " + p.ruby + " ruby, " + (User.ruby + User.paidRuby) + " ruby left");
 			return new ResPurchaseByRuby { itemList = User.GetItemList(), rubyCnt = User.ruby + User.paidRuby };
 		}
 
@@ -180,6 +187,7 @@ namespace Stubs
 				User.activePoint -= GameData.GIFT_POINT;
 			SlotMachineResultType result = Draw(slot == SlotMachineType.SLOT_CHASER_SOCIAL_ITEM ? "SLOT_CHASER_SOCIAL_ITEM_" : "SLOT_CHASER_GOLD_SALLY_");
 			GiveResult(result, 4000);
+			Log("  " + slot + " drew " + result + ", " + User.gold + " gold, " + User.activePoint + " active points left");
 			return new ResGachaRun { resultType = result, slotType = slot, itemList = User.GetItemList() };
 		}
 
@@ -193,6 +201,7 @@ namespace Stubs
 				return new ResRubyGachaRun { result = INSUFFICIENT_RUBY };
 			SlotMachineResultType result = Draw("SLOT_CHASER_RUBY_SALLY_");
 			GiveResult(result, 12000);
+			Log("  " + req.slotType + " drew " + result + ", " + (User.ruby + User.paidRuby) + " ruby left");
 			return new ResRubyGachaRun { resultType = result, slotType = req.slotType, itemList = User.GetItemList() };
 		}
 
@@ -231,6 +240,7 @@ namespace Stubs
 				return new ResPurchaseReserve { result = PRODUCT_NOT_FOUND };
 			string orderId = Guid.NewGuid().ToString("N");
 			orders[orderId] = req.productId;
+			Log("  order " + orderId + " for " + req.productId);
 			return new ResPurchaseReserve { orderId = orderId };
 		}
 
@@ -241,6 +251,7 @@ namespace Stubs
 				return new ResConfirm { result = INVALID_PURCHASE };
 			orders.Remove(req.orderId);
 			User.paidRuby += FindProduct(productId).amount;
+			Log("  order " + req.orderId + " paid: " + User.paidRuby + " paid ruby");
 			return new ResConfirm { status = "OK" };
 		}
 	}
