@@ -24,8 +24,11 @@ namespace Game.Tests
 			server = Scenes.Start();
 		}
 
+		// the popups left open are closed, so that none stays queued after the scene is gone
 		public void Dispose()
 		{
+			for (int i = 0; i < 20 && PopupBehaviour.Peek() != null; i++)
+				PopupBehaviour.Peek().HidePanel();
 			PlayerLoop.Reset();
 			LGUnity.LGUnityBehavior.TestPurchaseResult = 1;
 			server.Stop();
