@@ -56,7 +56,7 @@ namespace Stubs
 
 		// The products of the item table (as GameData reads it): the cash, gold and energy shop rows, the characters
 		// and pets by product id (also with the RUBY and GOLD endings the client adds), the summon prices.
-		private Product FindProduct(string productId)
+		private Dictionary<string, Product> Products()
 		{
 			if (products == null)
 			{
@@ -80,8 +80,13 @@ namespace Stubs
 				rubySummon = xls.getCellInt(2, 'C');
 				coinSummon = xls.getCellInt(3, 'C');
 			}
+			return products;
+		}
+
+		private Product FindProduct(string productId)
+		{
 			Product product;
-			return productId != null && products.TryGetValue(productId, out product) ? product : null;
+			return productId != null && Products().TryGetValue(productId, out product) ? product : null;
 		}
 
 		private void AddShopRows(MSExcel xls, int from, int to, ITEM_ID itemId, bool cash)
@@ -170,7 +175,7 @@ namespace Stubs
 		// The coin gacha (gold or a coin summon ticket) and the gift box's social slot (100 active points)
 		private ResGachaRun GachaRun(ReqGachaRun req)
 		{
-			FindProduct(null);
+			Products();	// the summon prices
 			SlotMachineType slot = req.slotType;
 			if (slot == SlotMachineType.SLOT_CHASER_GOLD && User.gold < coinSummon)
 				return new ResGachaRun { result = INSUFFICIENT_GAME_MONEY };
@@ -194,7 +199,7 @@ namespace Stubs
 		// The ruby gacha: a ruby summon ticket, else the ruby summon price
 		private ResRubyGachaRun RubyGachaRun(ReqRubyGachaRun req)
 		{
-			FindProduct(null);
+			Products();	// the summon prices
 			if (req.slotType != SlotMachineType.SLOT_CHASER_RUBY)
 				return new ResRubyGachaRun { result = INVALID_SLOT_TYPE };
 			if (!SpendItem(ITEM_ID.SLOT_RUBY_20) && !SpendRuby(rubySummon))
