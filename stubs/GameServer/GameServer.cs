@@ -38,7 +38,8 @@ namespace Stubs
 			AddBootApi();
 			AddLobbyApi();
 			AddStoreApi();
-			AddReadyApi();
+			AddLobbyScreenApi();
+			AddToolsApi();
 		}
 
 		public void Start()
