@@ -1,5 +1,5 @@
 // Stand-in for the game's servers: the API paths the boot calls (login, login reward, game data and ranking,
-// item list, event items, quest list), answered from the request and the user record.
+// item list, event items; the quest list is GameServer.Quest's), answered from the request and the user record.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -23,7 +23,6 @@ namespace Stubs
 				freeExperienceItemList = User.freeExperienceItems,
 				slotMachineEventList = User.slotMachineEvents,
 			});
-			On<ReqMissionList, ResMissionList>(WPBase.API_MISSION_LIST, MissionList);
 		}
 
 		private ResLogin Login(ReqLogin req)
@@ -105,24 +104,6 @@ namespace Stubs
 				rankingList = ranking.ToArray(),
 				rankingResetRemainTime = (int)(WeekStart(now).AddDays(7) - now).TotalHours,	// hours, as RankingPanel reads it
 			};
-		}
-
-		private ResMissionList MissionList(ReqMissionList req)
-		{
-			List<Quest> list = new List<Quest>();
-			foreach (UserQuest userQuest in User.quests)
-			{
-				list.Add(new Quest
-				{
-					questId = userQuest.questId,
-					slot = userQuest.slot,
-					point = userQuest.maxPoint,
-					completeQuest = userQuest.completeYn,
-					userQuest = userQuest,
-					rewardList = new List<QuestReward>(),
-				});
-			}
-			return new ResMissionList { questList = list };
 		}
 
 		// Monday 00:00 of the date's week

@@ -37,6 +37,7 @@ namespace Stubs
 		{
 			AddBootApi();
 			AddLobbyApi();
+			AddQuestApi();
 		}
 
 		public void Start()

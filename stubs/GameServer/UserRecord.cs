@@ -30,6 +30,7 @@ namespace Stubs
 
 		// quest progress; questId as in the mission table
 		public List<UserQuest> quests = new List<UserQuest>();
+		public Dictionary<int, DateTime> questStart = new Dictionary<int, DateTime>();
 
 		// logins: null = never logged in
 		public DateTime? lastLogin;
