@@ -33,7 +33,7 @@ public static partial class Scenes
 		box.grid = Child<UIGridLayout>("Grid", box.transform);
 		box.grid.gameObject.AddComponent<UIDraggablePanel>();
 		box.empty = Make("Empty", box.transform);
-		LobbyPopups(ui, popups);
+		LobbyPopups(ui, popups, toolbar);
 		Activate();
 	}
 

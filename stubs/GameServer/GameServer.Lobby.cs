@@ -1,5 +1,5 @@
 // Stand-in for the game's servers: the API paths the lobby calls when it comes up (unread message count, active
-// point info, promotion list, last week's ranking result), answered from the request and the user record.
+// point info, last week's ranking result), answered from the request and the user record.
 using System.Collections.Generic;
 
 namespace Stubs
@@ -10,7 +10,6 @@ namespace Stubs
 		{
 			On<ReqUnreadMessageCount, ResUnreadMessageCount>(WPBase.API_MESSAGE_COUNT, req => new ResUnreadMessageCount { unReadMessageCount = User.messages.Count });
 			On<ReqActivePointInfo, ResActivePointInfo>(WPBase.API_ACTIVE_POINT_INFO, req => new ResActivePointInfo { totalPoint = User.activePoint });
-			On<ReqPromotionList, ResPromotionList>(WPBase.API_PROMOTION_LIST, req => new ResPromotionList { promotionList = User.promotions });
 			On<ReqWeeklyRanking, ResWeeklyRanking>(WPBase.API_WEEKLY_RANKING, WeeklyRanking);
 		}
 

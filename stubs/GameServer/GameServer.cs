@@ -38,6 +38,7 @@ namespace Stubs
 			AddBootApi();
 			AddLobbyApi();
 			AddQuestApi();
+			AddPopupsApi();
 		}
 
 		public void Start()

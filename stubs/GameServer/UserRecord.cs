@@ -46,8 +46,27 @@ namespace Stubs
 		public List<SlotMachineEvent> slotMachineEvents = new List<SlotMachineEvent>();
 
 		// the gift and LINE messages not yet opened, and the promotions on show
-		public List<Message> messages = new List<Message>();
-		public List<Promotion> promotions = new List<Promotion>();
+		public List<Message> messages = new List<Message>
+		{
+			new Message { messageId = 1, messageType = LineMessageType.ADMIN_ITEM_SEND, name = "Chaser", senderId = 0, receiveTime = "2026-12-01 09:00:00", rewardItem = new UserItem(ITEM_ID.BOOSTER_MAGNET) { amount = 2 } },
+			new Message { messageId = 2, messageType = LineMessageType.SOCIAL_ITEM_SEND, name = "Friend1", senderId = 2001, receiveTime = "2026-12-01 10:00:00", rewardItem = new UserItem(ITEM_ID.ENERGY) { amount = 1 } },
+		};
+		public List<Promotion> promotions = new List<Promotion>
+		{
+			new Promotion
+			{
+				promotionId = 1, deviceType = "ALL", exposureIdx = 1, useYn = true,
+				content = new Dictionary<string, PromotionContent> { { "EN", new PromotionContent { promotionId = 1, locale = "EN", title = "Winter event", imageUrl = "promotion/event.png" } } },
+			},
+		};
+
+		// LINE friends who don't play yet, and the ones invited (mid, day)
+		public List<LineFriend> lineFriends = new List<LineFriend>
+		{
+			new LineFriend { id = 3001, mid = "U0000line1", name = "Line1", sendable = true },
+			new LineFriend { id = 3002, mid = "U0000line2", name = "Line2", sendable = true },
+		};
+		public Dictionary<string, DateTime> invited = new Dictionary<string, DateTime>();
 
 		// friends shown in the ranking beside the user
 		public List<RankingData> friends = new List<RankingData>
