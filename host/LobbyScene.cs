@@ -34,6 +34,7 @@ public static partial class Scenes
 		box.grid.gameObject.AddComponent<UIDraggablePanel>();
 		box.empty = Make("Empty", box.transform);
 		LobbyPopups(ui, popups, toolbar);
+		Stores(ui, popups);
 		Activate();
 	}
 

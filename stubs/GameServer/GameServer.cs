@@ -39,6 +39,7 @@ namespace Stubs
 			AddLobbyApi();
 			AddQuestApi();
 			AddPopupsApi();
+			AddStoreApi();
 		}
 
 		public void Start()
