@@ -23,8 +23,19 @@ namespace Game.Tests
 
 		public void Dispose()
 		{
+			ClosePopups();
 			PlayerLoop.Reset();
 			server.Stop();
+		}
+
+		// the popups left open or queued are closed, as the player would, before the scene goes
+		static void ClosePopups()
+		{
+			for (int i = 0; i < 50 && PopupBehaviour.Peek() != null; i++)
+			{
+				PopupBehaviour.Peek().ShowPanel();
+				PopupBehaviour.Peek().HidePanel();
+			}
 		}
 
 		static bool RunUntil(Func<bool> done)
@@ -71,6 +82,116 @@ namespace Game.Tests
 			Assert.True(RunUntil(() => MissionManager.Instance.IsOpen(1058)));
 			Assert.False(MissionManager.Instance.IsOpen(1057));
 			Assert.Equal(gold + 100, UserAccount.GetItemCount(ITEM_ID.GAME_MONEY));
+		}
+
+		[Fact]
+		public void MailboxListsTheMessagesAndAcceptsTheGiftAndTheFriendsEnergy()
+		{
+			Lobby();
+			int energy = server.User.energy;
+			GameObject.Find("ToolBar").SendMessage("OnClickMessage");
+			MessageBox box = UiPanelManager.GetPanel<MessageBox>();
+			Assert.True(RunUntil(() => box.gameObject.activeSelf && box.grid.components.Length == 2));
+			MessageBoxCell[] cells = box.grid.GetComponentsInChildren<MessageBoxCell>();
+
+			cells[0].buttonMethod.gameObject.SendMessage("OnClick");
+			Assert.True(RunUntil(() => server.User.messages.Count == 1));
+			Assert.Equal(2, server.User.items.Find(i => i.itemId == ITEM_ID.BOOSTER_MAGNET).amount);
+			Assert.True(RunUntil(() => !cells[0].buttonMethod.gameObject.activeSelf));
+
+			cells[1].buttonMethod.gameObject.SendMessage("OnClick");
+			Assert.True(box.acceptPopup.gameObject.activeSelf);
+			box.acceptPopup.transform.Find("No").gameObject.SendMessage("OnClick");
+			Assert.True(RunUntil(() => server.User.messages.Count == 0));
+			Assert.Equal(energy + 1, server.User.energy);
+			Assert.False(box.acceptPopup.gameObject.activeSelf);
+
+			box.gameObject.SendMessage("OnClickAcceptAll");
+			Assert.True(box.acceptAllPopup.gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void InvitingAFriendRewardsAndCountsIt()
+		{
+			Lobby();
+			int gold = server.User.gold;
+			UiPanelManager.GetPanel<RankingPanel>().gameObject.SendMessage("OnClickEvent");
+			GameObject.Find("MessagePopup/Popup").SendMessage("OnClickOk");
+			InviteFriendPopup invite = UiPanelManager.GetPanel<RankingPanel>().invitePopup;
+			Assert.True(RunUntil(() => invite.gameObject.activeSelf && invite.friendsGrid.components.Length == 2));
+
+			invite.friendsGrid.GetComponentsInChildren<InviteFriendCell>()[0].inviteButton.gameObject.SendMessage("OnClick");
+			invite.transform.Find("ConfirmInvite").gameObject.SendMessage("OnClickOk");
+			Assert.True(RunUntil(() => invite.inviteCount.text == "1"));
+			Assert.Equal(gold + 100, server.User.gold);
+			Assert.True(server.User.invited.ContainsKey("U0000line1"));
+			Assert.Equal(1, UserAccount.todayInviteCount);
+		}
+
+		[Fact]
+		public void GiftBoxSpendsHundredActivePointsOnTheSocialSlot()
+		{
+			server.User.activePoint = 100;
+			Lobby();
+			ToolBar toolbar = Find<ToolBar>("ToolBar");
+			toolbar.SendMessage("OnClickGift");
+			Assert.True(RunUntil(() => toolbar.giftBoxPopup.gameObject.activeSelf));
+			Assert.Equal("[53f028]0[ffffff]/100", toolbar.giftBoxPopup.gaugeLabel.text);
+
+			toolbar.giftBoxPopup.SendMessage("OnClickGet");
+			Assert.True(RunUntil(() => Asked(WPBase.API_GACHA_RUN) == 1 && UserAccount.ActivePoint == 0));
+			Assert.Equal(0, server.User.activePoint);
+		}
+
+		[Fact]
+		public void GiftBoxWithoutHundredPointsSaysSoAndAsksNothing()
+		{
+			Lobby();
+			ToolBar toolbar = Find<ToolBar>("ToolBar");
+			toolbar.SendMessage("OnClickGift");
+			Assert.True(RunUntil(() => toolbar.giftBoxPopup.gameObject.activeSelf));
+			toolbar.giftBoxPopup.SendMessage("OnClickGet");
+			PlayerLoop.RunFrames(5);
+			Assert.Equal(MessagePool.Get("FP_100"), Find<MessagePopup>("MessagePopup").popup.labelObj.text);
+			Assert.Equal(0, Asked(WPBase.API_GACHA_RUN));
+		}
+
+		[Fact]
+		public void SettingsSwitchesKeepTheirStateAndTellTheServer()
+		{
+			Lobby();
+			ConfigPopup config = Find<Transform>("Popups").Find("ConfigPopup").GetComponent<ConfigPopup>();
+			config.InsertIntoHead();
+			Assert.True(config.message.IsOn());
+
+			config.SendMessage("OnClickMessage");
+			Assert.True(RunUntil(() => Asked(WPBase.API_LINE_MESSAGE_RECEIVE) == 1));
+			Assert.False(server.User.lineMessageReceive);
+			config.SendMessage("OnClickBGM");
+			Assert.False(ConfigPopup.IsBgm());
+			Assert.False(ConfigPopup.IsMessage());
+		}
+
+		[Fact]
+		public void PromotionShowsOnceADay()
+		{
+			common.config.GamePrefs.SetBool(MissionManager.TUTORIAL_PREF, true);
+			Lobby();
+			PromotionPopup promotion = UiPanelManager.GetPanel<RankingPanel>().promotionPopup;
+			Assert.True(RunUntil(() => promotion.gameObject.activeSelf && promotion.promotionUrl.mainTexture != null));
+			promotion.gameObject.SendMessage("OnActivate", true, SendMessageOptions.RequireReceiver);
+			promotion.SendMessage("OnClickClose");
+			Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "p_r_s")));
+
+			// a later start the same day: the history keeps the promotion hidden
+			PlayerLoop.Reset();
+			server.Stop();
+			server = Scenes.Start();
+			PromotionPopup.showed = false;
+			Lobby();
+			PlayerLoop.RunFrames(30);
+			Assert.True(Asked(WPBase.API_PROMOTION_LIST) == 1);
+			Assert.False(UiPanelManager.GetPanel<RankingPanel>().promotionPopup.gameObject.activeSelf);
 		}
 	}
 }
