@@ -40,6 +40,8 @@ namespace Stubs
 			AddQuestApi();
 			AddPopupsApi();
 			AddStoreApi();
+			AddLobbyScreenApi();
+			AddToolsApi();
 		}
 
 		public void Start()
