@@ -49,6 +49,8 @@ namespace Stubs
 			}
 			if (weekFirst && last != null)
 				NewWeek();
+			if (last == null)
+				StartQuests();
 			User.lastLogin = now;
 			User.sessionToken = Guid.NewGuid().ToString("N");
 

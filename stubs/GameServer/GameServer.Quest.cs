@@ -84,12 +84,10 @@ namespace Stubs
 			return QuestDefs().Find(d => d.id == questId);
 		}
 
-		// a new user has no quests yet: the first of each kind of the quest sheet and the enabled achievements and
-		// hidden quests (the tutorial 30000 among them)
+		// a new user (the first login) starts with the first of each kind of the quest sheet and the enabled
+		// achievements and hidden quests (the tutorial 30000 among them)
 		private void StartQuests()
 		{
-			if (User.quests.Count > 0)
-				return;
 			foreach (QuestDef def in QuestDefs())
 			{
 				if (def.enabled && (def.hidden || def.order == 1))
@@ -117,7 +115,6 @@ namespace Stubs
 
 		private ResMissionList MissionList(ReqMissionList req)
 		{
-			StartQuests();
 			List<Quest> list = new List<Quest>();
 			foreach (UserQuest userQuest in User.quests)
 			{

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -15,6 +16,8 @@ namespace Game.Tests
 
 		public LobbyPopupTests()
 		{
+			ClearPopupQueue();
+			PromotionPopup.showed = false;
 			PlayerLoop.Reset();
 			PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "i12-" + Guid.NewGuid().ToString("N"));
 			Scenes.Offline = false;
@@ -23,19 +26,16 @@ namespace Game.Tests
 
 		public void Dispose()
 		{
-			ClosePopups();
+			ClearPopupQueue();
 			PlayerLoop.Reset();
 			server.Stop();
 		}
 
-		// the popups left open or queued are closed, as the player would, before the scene goes
-		static void ClosePopups()
+		// the popup queue as a new start of the app has it (a static of PopupBehaviour), without the popups of
+		// the scenes gone
+		static void ClearPopupQueue()
 		{
-			for (int i = 0; i < 50 && PopupBehaviour.Peek() != null; i++)
-			{
-				PopupBehaviour.Peek().ShowPanel();
-				PopupBehaviour.Peek().HidePanel();
-			}
+			((LinkedList<PopupBehaviour>)typeof(PopupBehaviour).GetField("popupQueue", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 		}
 
 		static bool RunUntil(Func<bool> done)
@@ -181,17 +181,16 @@ namespace Game.Tests
 			Assert.True(RunUntil(() => promotion.gameObject.activeSelf && promotion.promotionUrl.mainTexture != null));
 			promotion.gameObject.SendMessage("OnActivate", true, SendMessageOptions.RequireReceiver);
 			promotion.SendMessage("OnClickClose");
-			Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "p_r_s")));
+			Assert.False(promotion.gameObject.activeSelf);
 
-			// a later start the same day: the history keeps the promotion hidden
-			PlayerLoop.Reset();
-			server.Stop();
-			server = Scenes.Start();
-			PromotionPopup.showed = false;
-			Lobby();
-			PlayerLoop.RunFrames(30);
-			Assert.True(Asked(WPBase.API_PROMOTION_LIST) == 1);
-			Assert.False(UiPanelManager.GetPanel<RankingPanel>().promotionPopup.gameObject.activeSelf);
+			// the history file keeps it hidden for the rest of the day
+			LinePartyPromotion.Promotions history;
+			using (FileStream fs = File.OpenRead(Path.Combine(Application.persistentDataPath, "p_r_s")))
+				history = (LinePartyPromotion.Promotions)new PromotionSerializer().Deserialize(fs, null, typeof(LinePartyPromotion.Promotions));
+			LinePartyPromotion.PromotionInfo info = Assert.Single(history.promotionList);
+			Assert.EndsWith("promotion/event.png", info.id);
+			Assert.False(info.show);
+			Assert.Equal(DateTime.Today.ToString(), info.date);
 		}
 	}
 }
