@@ -19,7 +19,7 @@ public static partial class Scenes
 		promotion.toggle = Child<UIToggle>("DontShow", promotion.transform);
 		ranking.promotionPopup = promotion;
 
-		// the settings, opened by the tool bar menu's button
+		// the settings (no script opens them; a button message can't reach the hidden popup)
 		ConfigPopup config = Panel<ConfigPopup>("ConfigPopup", popups);
 		Transform t = config.transform;
 		config.sfx = Child<GameObjectSwitch>("Sfx", t);
@@ -29,7 +29,6 @@ public static partial class Scenes
 		config.highSpec = Child<GameObjectSwitch>("HighSpec", t);
 		config.purchaseInfoPopup = Child<Popup>("PurchaseInfo", t);
 		config.purchaseInfoPopup.gameObject.SetActive(false);
-		Button(Make("Config", toolbar.onOffAnim.transform), config.gameObject, "InsertIntoHead");
 
 		MemberInfoPopup member = Panel<MemberInfoPopup>("MemberInfoPopup", popups);
 		t = member.transform;

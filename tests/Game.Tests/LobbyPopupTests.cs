@@ -192,5 +192,19 @@ namespace Game.Tests
 			Assert.False(info.show);
 			Assert.Equal(DateTime.Today.ToString(), info.date);
 		}
+
+		[Fact]
+		public void CharacterOfALevelConditionIsUnlockedOnceTheUserHasThatLevel()
+		{
+			const string CELL = "UiPanelManager/StorePopup/CharTab/Grid/GridCell(Clone)#3";
+			server.User.level = 5;
+			Lobby();
+			UiPanelManager.GetPanel<RankingPanel>().gameObject.SendMessage("OnClickCharStore");
+			Assert.True(RunUntil(() => Send.Find(CELL) != null));
+			Transform cell = Send.Find(CELL).transform;
+			Assert.Equal(5, UserAccount.Level);
+			Assert.False(cell.Find("Locked").gameObject.activeSelf);
+			Assert.True(cell.Find("Unlocked").gameObject.activeSelf);
+		}
 	}
 }
