@@ -170,6 +170,13 @@ namespace Game.Tests
 			config.SendMessage("OnClickBGM");
 			Assert.False(ConfigPopup.IsBgm());
 			Assert.False(ConfigPopup.IsMessage());
+			config.SendMessage("OnClickPush");
+			Assert.False(ConfigPopup.IsPush());
+
+			// the tutorial again, through the loading scene
+			config.SendMessage("OnClickTutorial");
+			Assert.Equal("tutorial", PreloadedPool.Instance.sceneName);
+			Assert.True(RunUntil(() => Application.loadedLevelName == "LoadingMainGame"));
 		}
 
 		[Fact]
