@@ -122,6 +122,10 @@ namespace Stubs
 				{
 					Answer(context);
 				}
+				catch (HttpListenerException)
+				{
+					continue;	// the player went away (a new start) while it was answered
+				}
 				catch (Exception ex)
 				{
 					if (!listener.IsListening)
