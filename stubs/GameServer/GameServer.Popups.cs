@@ -23,14 +23,14 @@ namespace Stubs
 				User.lineMessageReceive = req.lineMessageReceive;
 				return new ResLineMessageReceive();
 			});
-			On<ReqPromotionList, ResPromotionList>(WPBase.API_PROMOTION_LIST, PromotionList);
+			On<ReqPromotionList, ResPromotionList>(WPBase.API_PROMOTION_LIST, req => new ResPromotionList { promotionList = User.promotions.FindAll(p => p.useYn) });
 			On<ReqBoastFriend, ResBoastFriend>(WPBase.API_BOAST_FRIEND, req =>
 			{
 				User.Add(ITEM_ID.ACTIVE_POINT, BOAST_POINT);
 				return new ResBoastFriend();
 			});
 			On<ReqPurchaseByActionPoint, ResPurchaseByActionPoint>(WPBase.API_PURCHASE_WITH_POINT, PurchaseByActivePoint);
-			Cdn["promotion/event.png"] = new UnityEngine.Texture2D(4, 2).EncodeToPNG();
+			Cdn["promotion/event.png"] = new UnityEngine.Texture2D(4, 2).EncodeToPNG();	// the promotion's banner
 		}
 
 		// a message of the mailbox taken out of it, its item added
@@ -104,32 +104,6 @@ namespace Stubs
 			foreach (UserItem item in rewards)
 				User.Add(item.itemId, item.amount);
 			return new ResInviteFriend { rewardList = rewards };
-		}
-
-		// the promotions on show, their banners at this server's CDN
-		private ResPromotionList PromotionList(ReqPromotionList req)
-		{
-			List<Promotion> list = new List<Promotion>();
-			foreach (Promotion promotion in User.promotions)
-			{
-				if (!promotion.useYn)
-					continue;
-				Promotion shown = new Promotion
-				{
-					promotionId = promotion.promotionId, deviceType = promotion.deviceType, exposureIdx = promotion.exposureIdx,
-					exposureType = promotion.exposureType, promotionType = promotion.promotionType, useYn = true,
-				};
-				foreach (KeyValuePair<string, PromotionContent> c in promotion.content)
-				{
-					shown.content[c.Key] = new PromotionContent
-					{
-						promotionId = c.Value.promotionId, locale = c.Value.locale, title = c.Value.title, content = c.Value.content,
-						imageUrl = Url + "cdn/" + c.Value.imageUrl,
-					};
-				}
-				list.Add(shown);
-			}
-			return new ResPromotionList { promotionList = list };
 		}
 
 		// social slot tickets for active points, 100 points each

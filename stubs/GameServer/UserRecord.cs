@@ -57,7 +57,7 @@ namespace Stubs
 			new Promotion
 			{
 				promotionId = 1, deviceType = "ALL", exposureIdx = 1, useYn = true,
-				content = new Dictionary<string, PromotionContent> { { "EN", new PromotionContent { promotionId = 1, locale = "EN", title = "Winter event", imageUrl = "promotion/event.png" } } },
+				content = new Dictionary<string, PromotionContent> { { "EN", new PromotionContent { promotionId = 1, locale = "EN", title = "Winter event", imageUrl = PatchManager.CDN_URL_ALPHA + "/promotion/event.png" } } },
 			},
 		};
 
