@@ -37,6 +37,8 @@ namespace Stubs
 		{
 			AddBootApi();
 			AddLobbyApi();
+			AddQuestApi();
+			AddPopupsApi();
 			AddStoreApi();
 			AddLobbyScreenApi();
 			AddToolsApi();
@@ -119,6 +121,10 @@ namespace Stubs
 				try
 				{
 					Answer(context);
+				}
+				catch (HttpListenerException)
+				{
+					continue;	// the player went away (a new start) while it was answered
 				}
 				catch (Exception ex)
 				{
