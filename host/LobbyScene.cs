@@ -9,7 +9,7 @@ public static partial class Scenes
 	static void Lobby()
 	{
 		Make("GameSound", null).AddComponent<GameSoundBehaviour>();
-		Make("PreloadedPool", null).AddComponent<PreloadedPool>();
+		Make("PreloadedPool", null).AddComponent<PreloadedPool>().tk2dScriptableObj = ObjectLinks;
 		Network();
 		Make("BackBtnManager", null).AddComponent<BackBtnManager>();
 		Message();

@@ -27,6 +27,9 @@ public static partial class Scenes
 		PlayerLoop.RegisterScene(Scene.Booting.ToString(), Booting);
 		PlayerLoop.RegisterScene(Scene.Reconnect.ToString(), Reconnect);
 		PlayerLoop.RegisterScene(Scene.Lobby.ToString(), Lobby);
+		PlayerLoop.RegisterScene(Scene.LoadingMainGame.ToString(), LoadingMainGame);
+		PlayerLoop.RegisterScene(Scene.LoadingLobby.ToString(), LoadingLobby);
+		ResourcePrefabs();
 		return server;
 	}
 

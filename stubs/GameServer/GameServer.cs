@@ -37,6 +37,7 @@ namespace Stubs
 		{
 			AddBootApi();
 			AddLobbyApi();
+			AddGameApi();
 		}
 
 		public void Start()

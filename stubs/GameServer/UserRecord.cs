@@ -38,6 +38,9 @@ namespace Stubs
 		public DateTime? lastLoginReward;
 		public DateTime lastFreeItemTime = DateTime.Now.AddDays(-1);
 		public bool lineMessageReceive = true;
+		// the game started last (/api/game/start), until its end; the in-game events on now
+		public string gameToken;
+		public List<InGameEvent> inGameEvents = new List<InGameEvent>();
 
 		// what /api/item/eventItemList lists
 		public List<HotItem> hotItems = new List<HotItem>();

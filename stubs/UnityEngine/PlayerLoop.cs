@@ -50,6 +50,21 @@ namespace UnityEngine
 		static bool inFrame;
 		static bool loading;
 
+		// A Resources asset the host makes at that path (e.g. "Prefabs1/Char/Cony41000"). A GameObject built for it
+		// (inactive, so that nothing of it awoke) is taken out of the scene and made active as a prefab: nothing of it
+		// runs; Instantiate makes the live copy.
+		public static void RegisterResource(string path, Object asset)
+		{
+			GameObject go = asset as GameObject;
+			if (go != null)
+			{
+				foreach (Transform t in go.GetComponentsInChildren<Transform>(true))
+					objects.Remove(t.gameObject);
+				go.SetActiveSilently(true);
+			}
+			Resources.registered[path] = asset;
+		}
+
 		// The host's builder of a scene's objects, called when that scene is loaded.
 		public static void RegisterScene(string name, Action build)
 		{

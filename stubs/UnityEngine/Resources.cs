@@ -1,6 +1,7 @@
-// Stand-in for the Unity engine: Resources, loading assets from PlayerLoop.ResourcesFolder. A file there is an
-// asset by its path without extension: text and data files give a TextAsset, images a blank Texture2D; what the
-// stand-in can't make (a prefab, a material) is missing, and a missing asset is null as in Unity.
+// Stand-in for the Unity engine: Resources, loading assets from PlayerLoop.ResourcesFolder and from those the host
+// registers (PlayerLoop.RegisterResource: prefabs). A file there is an asset by its path without extension: text
+// and data files give a TextAsset, images a blank Texture2D, a .prefab a prefab (see Prefab); what the stand-in
+// can't make (a material) is missing, and a missing asset is null as in Unity.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,6 +11,8 @@ namespace UnityEngine
 	public sealed class Resources
 	{
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+		// the host's assets by path, kept through PlayerLoop.Reset as the registered scenes are
+		internal static readonly Dictionary<string, Object> registered = new Dictionary<string, Object>();
 
 		public static Object Load(string path)
 		{
@@ -18,6 +21,9 @@ namespace UnityEngine
 
 		public static Object Load(string path, Type systemTypeInstance)
 		{
+			Object found;
+			if (registered.TryGetValue(path, out found) && systemTypeInstance.IsInstanceOfType(found))
+				return found;
 			if (PlayerLoop.ResourcesFolder == null)
 				return null;
 			string full = Path.Combine(PlayerLoop.ResourcesFolder, path);
@@ -38,6 +44,11 @@ namespace UnityEngine
 		public static Object[] LoadAll(string path, Type systemTypeInstance)
 		{
 			List<Object> list = new List<Object>();
+			foreach (KeyValuePair<string, Object> r in registered)
+			{
+				if (Path.GetDirectoryName(r.Key) == path && systemTypeInstance.IsInstanceOfType(r.Value))
+					list.Add(r.Value);
+			}
 			if (PlayerLoop.ResourcesFolder == null)
 				return list.ToArray();
 			string dir = Path.Combine(PlayerLoop.ResourcesFolder, path);
@@ -94,6 +105,8 @@ namespace UnityEngine
 					AudioClip clip = new AudioClip();
 					clip.name = name;
 					return clip;
+				case ".prefab":
+					return Prefab.FromJson(bytes);
 				default:
 					return null;
 			}

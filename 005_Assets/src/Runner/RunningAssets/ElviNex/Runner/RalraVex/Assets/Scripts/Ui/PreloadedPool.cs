@@ -272,6 +272,7 @@ public class PreloadedPool : MonoBehaviour,PatchListener
         foreach (UnityEngine.Object p in prefabs)
         {
             GameObject ob = p as GameObject;
+            CommonResource.GetInstance().InsertGameObj(ob.GetComponent<BaseObject>().GetType(), ob);
 			tk2dSprite Sprite = this.GetSprite (ob.transform);
 
 			if (Sprite == null) {
@@ -292,6 +293,7 @@ public class PreloadedPool : MonoBehaviour,PatchListener
 				} 
 			}
         }
+        CommonResource.GetInstance().InsertCollection(collectionPool);
     }
 
 	private tk2dSprite GetSprite(Transform trans)
