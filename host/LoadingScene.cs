@@ -37,6 +37,8 @@ public static partial class Scenes
 	// Registers the Resources prefabs (once, at the start).
 	static void ResourcePrefabs()
 	{
+		ObjectLinks.keyList.Clear();
+		ObjectLinks.valueList.Clear();
 		foreach (string name in CHAR_PREFABS)
 		{
 			GameObject go = Prefab(name);

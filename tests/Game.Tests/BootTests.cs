@@ -73,7 +73,7 @@ namespace Game.Tests
 				WPBase.API_GET_ITEM_LIST, WPBase.API_EVENT_ITEM_LIST, WPBase.API_MISSION_LIST }, Api());
 			Assert.Equal(server.User.memberNo, UserAccount.memberNo);
 			Assert.Equal(server.User.gold, UserAccount.GetItemCount(ITEM_ID.GAME_MONEY));
-			Assert.Equal(4, Downloads().Count);
+			Assert.Equal(5, Downloads().Count);
 			PatchHistory history;
 			using (FileStream fs = File.OpenRead(Path.Combine(Application.persistentDataPath, "__ptc__hst__")))
 				history = (PatchHistory)new PatchInfoSerializer().Deserialize(fs, null, typeof(PatchHistory));

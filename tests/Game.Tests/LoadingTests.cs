@@ -1,0 +1,86 @@
+using System;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// A game's start: the Ready panel's start button, the server's game start, LoadingMainGame's preload, MainGame.
+	public class LoadingTests : IDisposable
+	{
+		Stubs.GameServer server;
+
+		public LoadingTests()
+		{
+			PlayerLoop.Reset();
+			PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "loading-" + Guid.NewGuid().ToString("N"));
+			Scenes.Offline = false;
+			server = Scenes.Start();
+			Application.LoadLevel("Booting");
+			Assert.True(RunUntil(() => InScene("Lobby")));
+		}
+
+		public void Dispose()
+		{
+			PlayerLoop.Reset();
+			server.Stop();
+		}
+
+		static bool RunUntil(Func<bool> done)
+		{
+			return PlayerLoop.RunUntil(() => { if (done()) return true; Thread.Sleep(2); return false; }, 3000);
+		}
+
+		static bool InScene(string name)
+		{
+			return Application.loadedLevelName == name && !Application.isLoadingLevel;
+		}
+
+		// Ready with the start-dash booster chosen, then the start button
+		void Start()
+		{
+			common.config.GamePrefs.SetBool(ITEM_ID.BOOSTER_START_DASH.ToString(), true);
+			PlayerLoop.RunFrames(1);
+			GameObject.Find("UiPanelManager/RankingPanel").SendMessage("OnClickReady");
+			Assert.True(RunUntil(() => GameObject.Find("UiPanelManager/ReadyPanel") != null));
+			GameObject.Find("UiPanelManager/ReadyPanel").SendMessage("OnClick_GameStart");
+		}
+
+		[Fact]
+		public void GameStartSpendsEnergyBuysTheBoosterPreloadsAndLoadsTheMainGame()
+		{
+			int gold = server.User.gold;
+			int energy = server.User.energy;
+			Start();
+
+			Assert.True(RunUntil(() => InScene("LoadingMainGame")));
+			Assert.Equal(energy - 1, server.User.energy);
+			Assert.Equal(gold - GameData.GetInGameItemInfo(ITEM_ID.BOOSTER_START_DASH).Gold, server.User.gold);
+			Assert.Equal(1, server.User.items.Find(i => i.itemId == ITEM_ID.BOOSTER_START_DASH).amount);
+			Assert.Equal(server.User.gameToken, UserAccount.gameToken);
+
+			Assert.True(RunUntil(() => InScene("MainGame")));
+			Assert.NotNull(PreloadedPool.Instance.CharacterPool["Cony41000"].GetComponent<SmoothMoves.BoneAnimation>());
+			Assert.NotNull(PreloadedPool.Instance.CharacterPool["Pet44000"].renderer.sharedMaterial);
+			Assert.Equal("Candy", CommonResource.GetInstance().GetGameObj((int)BaseObject.Obj_Type.OT_Candy).name);
+			tk2dSpriteCollectionData items = (tk2dSpriteCollectionData)CommonResource.GetInstance().GetCollection("InGameobject1_coin,star,fever");
+			Assert.True(items.GetSpriteIdByName("GoldCoin", -1) >= 0);
+		}
+
+		[Fact]
+		public void TooLittleGoldOnTheServerShowsTheErrorAndStartsNoGame()
+		{
+			server.User.gold = 0;
+			int energy = server.User.energy;
+			Start();
+
+			Assert.True(RunUntil(() => GameObject.Find("MessagePopup/Popup") != null));
+			PlayerLoop.RunFrames(30);
+			Assert.Equal("Lobby", Application.loadedLevelName);
+			Assert.Equal(MessagePool.Get("Network unstable", -30007), GameObject.Find("MessagePopup/Popup/Label").GetComponent<UISysFontLabel>().text);
+			Assert.Equal(energy, server.User.energy);
+			Assert.Null(server.User.gameToken);
+		}
+	}
+}
