@@ -50,15 +50,24 @@ public static partial class Scenes
 			PlayerLoop.RegisterResource("Prefabs1/Char/" + name, go);
 		}
 
+		// The map's objects, named as the map's tiles (TileLoader.prefabNameMap keys), each linked to its sprite (the
+		// first VariousData gives it, Map_Single1)
 		const string ITEMS = "InGameobject1_coin,star,fever";
-		ObjectPrefab<Floor>("Floor", "FloorCollectionS1", "block_s1_1", (floor, sprite) => { });
+		ObjectPrefab<Floor>("Floor", "FloorCollectionS1", "block_s1_3", (floor, sprite) => { });
 		ObjectPrefab<Candy>("Candy", ITEMS, "Candy_Lv1", (candy, sprite) =>
 		{
 			candy.Ani2d = sprite;
 			candy.anim = sprite.AddComponent<Animation>();
 		});
-		ObjectPrefab<GoldCoin>("GoldCoin", ITEMS, "GoldCoin", (coin, sprite) => coin.Ani2d = sprite);
-		ObjectPrefab<BronzeCoin>("BronzeCoin", ITEMS, "BronzeCoin", (coin, sprite) => coin.Ani2d = sprite);
+		ObjectPrefab<GoldCoin>("@GoldCoin", ITEMS, "GoldCoin", (coin, sprite) => coin.Ani2d = sprite);
+		ObjectPrefab<BronzeCoin>("@BronzeCoin", ITEMS, "GoldCoin", (coin, sprite) => coin.Ani2d = sprite);
+		ObjectPrefab<Checkpoint>("@Checkpoint", ITEMS, "Checkpoint", (checkpoint, sprite) => { });
+		ObjectPrefab<FEVER_0F>("@FEVER_0F", ITEMS, "Bonus_B", (fever, sprite) => { });
+		ObjectPrefab<FEVER_1E>("@FEVER_1E", ITEMS, "Bonus_O_blue", (fever, sprite) => { });
+		ObjectPrefab<FEVER_2V>("@FEVER_2V", ITEMS, "Bonus_N", (fever, sprite) => { });
+		ObjectPrefab<FEVER_3E>("@FEVER_3E", ITEMS, "Bonus_U_gold", (fever, sprite) => { });
+		ObjectPrefab<FEVER_4R>("@FEVER_4R", ITEMS, "Bonus_S", (fever, sprite) => { });
+		ObjectPrefab<Fireplug>("@FireplugObstacle", "ObstacleS1Collection", "obstacle_s1_4", (fireplug, sprite) => fireplug.aniID = sprite);
 	}
 
 	static GameObject Prefab(string name)
@@ -68,12 +77,13 @@ public static partial class Scenes
 		return go;
 	}
 
-	// A map object's prefab: its script and the tk2d sprite it shows (on a child "Sprite" unless fill takes the
-	// root's), linked to a sprite of a downloaded collection.
+	// A map object's prefab: its script, a box collider, and the tk2d sprite it shows (an Earth's on itself, else on
+	// a child "Sprite"), linked to a sprite of a downloaded collection.
 	static void ObjectPrefab<T>(string name, string collection, string sprite, Action<T, GameObject> fill) where T : BaseObject
 	{
 		GameObject go = Prefab(name);
 		T obj = go.AddComponent<T>();
+		go.AddComponent<BoxCollider>();
 		GameObject holder = typeof(Earth).IsAssignableFrom(typeof(T)) ? go : Make("Sprite", go.transform);
 		holder.AddComponent<tk2dSprite>();
 		fill(obj, holder);

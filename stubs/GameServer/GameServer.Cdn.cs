@@ -100,6 +100,9 @@ namespace Stubs
 					}
 				}
 			}
+			// and the candies Candy shows by the star upgrade's level
+			for (int level = 1; level <= LevelUpItemInfo.MAX_LEVEL; level++)
+				collections["InGameobject1_coin,star,fever"].Add("Candy_Lv" + level);
 			return collections;
 		}
 

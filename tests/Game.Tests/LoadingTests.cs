@@ -65,7 +65,9 @@ namespace Game.Tests
 			Assert.NotNull(PreloadedPool.Instance.CharacterPool["Pet44000"].renderer.sharedMaterial);
 			Assert.Equal("Candy", CommonResource.GetInstance().GetGameObj((int)BaseObject.Obj_Type.OT_Candy).name);
 			tk2dSpriteCollectionData items = (tk2dSpriteCollectionData)CommonResource.GetInstance().GetCollection("InGameobject1_coin,star,fever");
-			Assert.True(items.GetSpriteIdByName("GoldCoin", -1) >= 0);
+			tk2dSprite coin = CommonResource.GetInstance().GetGameObj((int)BaseObject.Obj_Type.OT_GoldCoin).GetComponentInChildren<tk2dSprite>();
+			Assert.Same(items, coin.Collection);
+			Assert.Equal("GoldCoin", coin.GetCurrentSpriteDef().name);
 		}
 
 		[Fact]

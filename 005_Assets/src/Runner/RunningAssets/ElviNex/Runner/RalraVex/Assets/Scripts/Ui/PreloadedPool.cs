@@ -272,7 +272,10 @@ public class PreloadedPool : MonoBehaviour,PatchListener
         foreach (UnityEngine.Object p in prefabs)
         {
             GameObject ob = p as GameObject;
-            CommonResource.GetInstance().InsertGameObj(ob.GetComponent<BaseObject>().GetType(), ob);
+            BaseObject.Obj_Type type;
+            if (!TileLoader.prefabNameMap.TryGetValue(ob.name, out type))
+                type = (BaseObject.Obj_Type)Enum.Parse(typeof(BaseObject.Obj_Type), ob.name);
+            CommonResource.GetInstance().InsertGameObj((int)type, ob);
 			tk2dSprite Sprite = this.GetSprite (ob.transform);
 
 			if (Sprite == null) {
