@@ -30,6 +30,7 @@ public static partial class Scenes
 		PlayerLoop.RegisterScene(Scene.LoadingMainGame.ToString(), LoadingMainGame);
 		PlayerLoop.RegisterScene(Scene.LoadingLobby.ToString(), LoadingLobby);
 		ResourcePrefabs();
+		ToolScenes(server);
 		return server;
 	}
 
