@@ -14,7 +14,7 @@ namespace Stubs
 		const int ITEM_INSUFFICIENT_GAME_MONEY = -30007;
 		const int VALIDATE_GAME_TOKEN_FAIL = -60016;
 
-		// what the random-item slot can give
+		// what the random-item slot can give (the boosters BoosterSlot.RANDOM_BOOSTERS names)
 		static readonly SlotMachineResultType[] RANDOM_EFFECTS =
 		{
 			SlotMachineResultType.SLOT_CHASER_RANDOM_EFFECT_DOUBLE_GOLD,
@@ -39,6 +39,7 @@ namespace Stubs
 		{
 			if (User.energy <= 0)
 			{
+				Log("  game start refused: no energy");
 				return new ResGameStart { result = ITEM_HEART_COUNT_IS_EMPTY };
 			}
 
@@ -69,6 +70,7 @@ namespace Stubs
 			}
 			if (User.gold < cost)
 			{
+				Log("  game start refused: " + cost + " gold asked, " + User.gold + " held");
 				return new ResGameStart { result = ITEM_INSUFFICIENT_GAME_MONEY };
 			}
 
@@ -85,10 +87,14 @@ namespace Stubs
 				{
 					User.Add(ITEM_ID.RANDOM_ITEM_TICKET, -1);
 				}
-				slot = RANDOM_EFFECTS[slotRandom.Next(RANDOM_EFFECTS.Length)];
+				// among the prizes whose items the item table lists
+				SlotMachineResultType[] prizes = Array.FindAll(RANDOM_EFFECTS, r => GameData.GetItemInfo(r.ToItemId()) != null);
+				slot = prizes[slotRandom.Next(prizes.Length)];
 				User.Add(slot.ToItemId(), 1);
 			}
 			User.gameToken = Guid.NewGuid().ToString("N");
+			Log("  game start: energy " + User.energy + " left, " + cost + " gold spent (" + string.Join(", ", bought) + "), "
+				+ User.gold + " left" + (slot != SlotMachineResultType.NULL ? ", random item " + slot.ToItemId() : ""));
 
 			return new ResGameStart
 			{
@@ -116,6 +122,7 @@ namespace Stubs
 			foreach (UserItemReq item in used)
 			{
 				User.Add((ITEM_ID)item.itemId, -item.amount);
+				Log("  item used: " + (ITEM_ID)item.itemId + " x" + item.amount);
 			}
 			return new ResEnableItem { enabledItemList = User.items };
 		}
