@@ -74,6 +74,10 @@ namespace Stubs
 				return new ResGameStart { result = ITEM_INSUFFICIENT_GAME_MONEY };
 			}
 
+			if (User.energy >= UserAccount.MAX_ENERGY)
+			{
+				User.lastFreeItemTime = DateTime.Now;	// the energy's cool time starts, as the client's UseEnergy starts it
+			}
 			User.energy--;
 			User.gold -= cost;
 			foreach (ITEM_ID itemId in bought)
