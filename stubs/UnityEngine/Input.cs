@@ -36,7 +36,7 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public TouchPhase phase { get; }
+		public TouchPhase phase { get; set; }
 	}
 
 	public sealed class Input

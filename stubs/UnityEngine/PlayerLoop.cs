@@ -79,6 +79,7 @@ namespace UnityEngine
 							mb.Call("FixedUpdate", null, false);
 					}
 					Time.inFixedStep = false;
+					Physics.Step();
 				}
 				foreach (MonoBehaviour mb in Behaviours())
 				{
@@ -169,6 +170,7 @@ namespace UnityEngine
 			Application.isLoadingLevel = false;
 			Time.Reset();
 			Input.Reset();
+			Physics.Reset();
 			PlayerPrefs.Clear();
 			Resources.Clear();
 		}

@@ -186,7 +186,7 @@ namespace UnityEngine
 				value.children.Add(this);
 		}
 
-		Vector3 LossyScale()
+		internal Vector3 LossyScale()
 		{
 			Vector3 s = parentTransform == null ? Vector3.one : parentTransform.LossyScale();
 			return Vector3.Scale(s, localScl);

@@ -271,7 +271,7 @@ public class GameInfo
     #endregion
     #region 점수 관련 값
     float[] objValue = new float[System.Enum.GetValues(typeof(BaseObject.Obj_Type)).Length];
-    public float[] SoundPalyCheck = new float[136];
+    public float[] SoundPalyCheck = new float[System.Enum.GetValues(typeof(BaseObject.Obj_Type)).Length];
     float charBonusScore;
     public float CharBonusScore
     {
@@ -574,6 +574,7 @@ public class GameInfo
 	public void Init()
 	{
         RankingList.Clear();
+        VariousData.GetInstance().InitObjTypeImageChange();
 
 		time = 0;
         BonusTime.Reset();

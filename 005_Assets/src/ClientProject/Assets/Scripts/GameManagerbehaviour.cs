@@ -275,7 +275,7 @@ public class GameManagerbehaviour : BaseGameManager
 		StartCoroutine(InitDraw());
 		GameSoundBehaviour.Instance.PlaySound(GameDefine.GameSound.game_start_emb);
 
-		for (int i = 0; i < 136; i++)
+		for (int i = 0; i < gameInfo.SoundPalyCheck.Length; i++)
 		{
 			gameInfo.SoundPalyCheck[i] = 0;
 		}
@@ -515,7 +515,7 @@ public class GameManagerbehaviour : BaseGameManager
 			gameInfo.Mini_Hit_Sound_Delay -= Time.deltaTime;
 		}
 
-		for (int i = 0; i < 136; i++)
+		for (int i = 0; i < gameInfo.SoundPalyCheck.Length; i++)
 		{
 			gameInfo.SoundPalyCheck[i] -= Time.deltaTime;
 		}

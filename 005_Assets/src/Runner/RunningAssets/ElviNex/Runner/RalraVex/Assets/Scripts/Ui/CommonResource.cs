@@ -16,7 +16,7 @@ public class CommonResource
     /// </summary>
     public CommonResource()
 	{
-		this.Obj = new GameObject[136];
+		this.Obj = new GameObject[Enum.GetValues(typeof(BaseObject.Obj_Type)).Length];
         CollectionList = new Dictionary<string, GameObject>();
     }
 
