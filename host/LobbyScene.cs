@@ -13,6 +13,8 @@ public static partial class Scenes
 		Network();
 		Make("BackBtnManager", null).AddComponent<BackBtnManager>();
 		Message();
+		GameObject confirm = Make("ConfirmPopup", null);
+		confirm.AddComponent<ConfirmPopup>().popup = Panel<PopupBehaviour>("Popup", confirm.transform);
 		Transform popups = Make("Popups", null).transform;
 		ToolBar toolbar = ToolBar(popups);
 		Transform ui = Make("UiPanelManager", null).transform;
@@ -23,7 +25,8 @@ public static partial class Scenes
 		Ranking(ui, popups, toolbar, Panel<CharStorePopup>("StorePopup", ui));
 		Ready(ui);
 		Panel<LoadGameLevel>("LoadGameLevel", ui);
-		Child<UISysFontLabel>("Label", Panel<MessagePanel>("MessagePanel", ui).transform);
+		MessagePanel brief = Panel<MessagePanel>("MessagePanel", ui);
+		brief.label = Child<UISysFontLabel>("Label", brief.transform);
 		Panel<PopupBehaviour>("AlertGoldPopup", ui);
 		Panel<PopupBehaviour>("AlertRubyPopup", ui);
 		MessageBox box = Panel<MessageBox>("MessageBoxPopup", ui);
@@ -61,6 +64,12 @@ public static partial class Scenes
 		charge.goldTab = Grid<ChargeCell>("Grid", Make("GoldTab", t).transform, ChargeCell);
 		charge.energyTab = Grid<ChargeCell>("Grid", Make("EnergyTab", t).transform, ChargeCell);
 		charge.rubyTab.cellPrefab.GetComponent<ChargeCell>().cash = true;
+		foreach (UIGridLayout tab in new UIGridLayout[] { charge.rubyTab, charge.goldTab, charge.energyTab })
+		{
+			UIButtonMessage buy = tab.cellPrefab.GetComponent<ChargeCell>().button.GetComponent<UIButtonMessage>();
+			buy.target = charge.gameObject;
+			buy.functionName = tab == charge.rubyTab ? "OnClickBuyRuby" : "OnClickBuyWithRuby";
+		}
 		charge.storeCurrency = Coins(Child<CoinRuby>("Currency", t));
 		return charge;
 	}
@@ -112,6 +121,10 @@ public static partial class Scenes
 
 		MissionPopup missions = Panel<MissionPopup>("MissionPopup", popups);
 		missions.grid = Grid<MissionCell>("Grid", missions.transform, MissionCell);
+		UIButtonMessage receive = missions.grid.cellPrefab.GetComponent<MissionCell>().receiveButton.gameObject.AddComponent<UIButtonMessage>();
+		receive.target = missions.gameObject;
+		receive.functionName = "OnClickMissionReward";
+		receive.method = missions.grid.cellPrefab.GetComponent<MissionCell>().receiveButton;
 		missions.grid.gameObject.AddComponent<UIDraggablePanel>();
 		toolbar.missionPopup = missions;
 
@@ -136,7 +149,27 @@ public static partial class Scenes
 		ranking.toolbar = toolbar;
 		ranking.rankDraggablePanel = Child<UIDraggablePanel>("Ranks", t);
 		ranking.rankDraggablePanel.gameObject.AddComponent<UIPanel>();
-		ranking.userGrid = Grid<UserRankingCell>("Grid", ranking.rankDraggablePanel.transform, RankCell);
+		EnergySendPopup send = EnergySend(popups, ranking);
+		ranking.userGrid = Grid<UserRankingCell>("Grid", ranking.rankDraggablePanel.transform, cell =>
+		{
+			RankCell(cell);
+			Transform c = cell.transform;
+			cell.sendButton = Make("Send", c);
+			UIButtonMessage sendClick = cell.sendButton.AddComponent<UIButtonMessage>();
+			sendClick.target = cell.gameObject;
+			sendClick.functionName = "OnClickSendEnergy";
+			UIButtonMessage write = Child<UIButtonMessage>("Write", c);
+			write.target = cell.gameObject;
+			write.functionName = "OnClickWriteMessage";
+			cell.sendBlocked = Make("SendBlocked", c);
+			cell.sent = Make("Sent", c);
+			cell.sendPopup = send;
+			cell.messageInput = Child<UIInput>("MessageInput", c);
+			cell.messageInput.sysFontLabel = Child<UISysFontLabel>("Label", cell.messageInput.transform);
+			cell.defaultTex = new Texture2D(1, 1);
+		});
+		ranking.sendCompletePopup = Panel<PopupBehaviour>("SendCompletePopup", popups);
+		ranking.guestLoginPopup = toolbar.guestLoginPopup = Panel<GuestLoginPopup>("GuestLoginPopup", popups);
 		ranking.charThumbnail = Child<UITexture>("CharThumbnail", t);
 		ranking.charLevel = Child<UILabel>("CharLevel", t);
 		ranking.charClass = Child<UISprite>("CharClass", t);
@@ -174,6 +207,26 @@ public static partial class Scenes
 		tryChar.petThumbnail = Child<UITexture>("PetThumbnail", tryChar.transform);
 		tryChar.petName = Child<UISysFontLabel>("PetName", tryChar.transform);
 		ranking.tryCharacterPopup = tryChar;
+	}
+
+	// The popup asking to send energy to a friend: its OK button hides it and sends its parameter (the friend's
+	// row) to the ranking panel's SendEnergy.
+	static EnergySendPopup EnergySend(Transform popups, RankingPanel ranking)
+	{
+		EnergySendPopup send = Panel<EnergySendPopup>("EnergySendPopup", popups);
+		send.thumbnail = Child<UITexture>("Thumbnail", send.transform);
+		send.sendStatus = Child<UISysFontLabel>("Status", send.transform);
+		send.defaultTex = new Texture2D(1, 1);
+		common.util.MethodCall ok = Child<common.util.MethodCall>("Ok", send.transform);
+		UIButtonMessage close = ok.gameObject.AddComponent<UIButtonMessage>();
+		close.target = send.gameObject;
+		close.functionName = "OnClickOk";
+		UIButtonMessage call = ok.gameObject.AddComponent<UIButtonMessage>();
+		call.target = ranking.gameObject;
+		call.functionName = "SendEnergy";
+		call.method = ok;
+		send.popup.methodCall = new common.util.MethodCall[] { ok };
+		return send;
 	}
 
 	static void MissionCell(MissionCell cell)
@@ -229,9 +282,18 @@ public static partial class Scenes
 			cell.description = Child<UISysFontLabel>("Description", cell.transform);
 			cell.checkBox = cell.gameObject.AddComponent<GameObjectSwitch>();
 			cell.button = Child<UIButtonCell>("Button", cell.transform);
+			cell.button.toggle = cell.checkBox;
+			cell.button.target = ready.gameObject;
+			cell.button.functionName = "OnClickItem";
 		});
 		ready.gameStartButton = Child<UIButton>("GameStart", t);
 		ready.gameStartButton.gameObject.AddComponent<BoxCollider>();
+		ready.buyingItemFailPopup = Panel<PopupBehaviour>("BuyingItemFailPopup", t);
+		ready.randomPopup = Panel<PopupBehaviour>("RandomPopup", t);
+		ready.randomPopup.sprite = Child<UISprite>("Sprite", ready.randomPopup.transform);
+		ready.randomItemDesc = Child<UISysFontLabel>("Desc", ready.randomPopup.transform);
+		ready.levelUpEffect = Child<ParticleEffect>("LevelUpEffect", t);
+		ready.levelUpEffect.particleSystem = new ParticleSystem[0];
 
 		LevelUpItemView view = Child<LevelUpItemView>("LevelUp", t);
 		view.grid = Grid<LevelUpItemCell>("Grid", view.transform, cell =>
@@ -240,6 +302,8 @@ public static partial class Scenes
 			cell.icon = Child<UISprite>("Icon", cell.transform);
 			cell.selected = cell.gameObject.AddComponent<GameObjectSwitch>();
 			cell.button = Child<UIButtonCell>("Button", cell.transform);
+			cell.button.target = view.gameObject;
+			cell.button.functionName = "SetItem";
 		});
 		view.icon = Child<UISprite>("Icon", view.transform);
 		view.level = Child<UILabel>("Level", view.transform);
@@ -250,7 +314,10 @@ public static partial class Scenes
 		view.maxVisible = new GameObject[0];
 		view.maxInvisible = new GameObject[0];
 		view.levelUpMethod = Child<common.util.MethodCall>("LevelUpButton", view.transform);
-		view.levelUpMethod.gameObject.AddComponent<UIButtonMessage>();
+		UIButtonMessage levelUp = view.levelUpMethod.gameObject.AddComponent<UIButtonMessage>();
+		levelUp.target = ready.gameObject;
+		levelUp.functionName = "OnLevelUp";
+		levelUp.method = view.levelUpMethod;
 		ready.levelUpView = view;
 	}
 

@@ -38,6 +38,8 @@ namespace Stubs
 			AddBootApi();
 			AddLobbyApi();
 			AddGameApi();
+			AddLobbyScreenApi();
+			AddToolsApi();
 		}
 
 		public void Start()
