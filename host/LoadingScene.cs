@@ -5,6 +5,7 @@
 // collections and hands on to CommonResource (Prefabs1/Object), and the link table between the two.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 public static partial class Scenes
@@ -50,24 +51,52 @@ public static partial class Scenes
 			PlayerLoop.RegisterResource("Prefabs1/Char/" + name, go);
 		}
 
-		// The map's objects, named as the map's tiles (TileLoader.prefabNameMap keys), each linked to its sprite (the
-		// first VariousData gives it, Map_Single1)
-		const string ITEMS = "InGameobject1_coin,star,fever";
-		ObjectPrefab<Floor>("Floor", "FloorCollectionS1", "block_s1_3", (floor, sprite) => { });
-		ObjectPrefab<Candy>("Candy", ITEMS, "Candy_Lv1", (candy, sprite) =>
+		// The map's objects, one for each Obj_Type, named after it: the class named after the type (OT_GoldCoin:
+		// GoldCoin; else BaseObject), a tk2d sprite and an animation (its art fields, Ani2d, aniID ..., the object
+		// itself), a box: floors solid on the floor layer, obstacles tagged, the rest triggers. Each is linked to the
+		// sprite VariousData gives it on the first map (a sprite collection's; not an "...Anim" animation library's).
+		VariousData images = new VariousData();
+		images.InitObjTypeImageChange();
+		foreach (BaseObject.Obj_Type type in Enum.GetValues(typeof(BaseObject.Obj_Type)))
 		{
-			candy.Ani2d = sprite;
-			candy.anim = sprite.AddComponent<Animation>();
-		});
-		ObjectPrefab<GoldCoin>("@GoldCoin", ITEMS, "GoldCoin", (coin, sprite) => coin.Ani2d = sprite);
-		ObjectPrefab<BronzeCoin>("@BronzeCoin", ITEMS, "GoldCoin", (coin, sprite) => coin.Ani2d = sprite);
-		ObjectPrefab<Checkpoint>("@Checkpoint", ITEMS, "Checkpoint", (checkpoint, sprite) => { });
-		ObjectPrefab<FEVER_0F>("@FEVER_0F", ITEMS, "Bonus_B", (fever, sprite) => { });
-		ObjectPrefab<FEVER_1E>("@FEVER_1E", ITEMS, "Bonus_O_blue", (fever, sprite) => { });
-		ObjectPrefab<FEVER_2V>("@FEVER_2V", ITEMS, "Bonus_N", (fever, sprite) => { });
-		ObjectPrefab<FEVER_3E>("@FEVER_3E", ITEMS, "Bonus_U_gold", (fever, sprite) => { });
-		ObjectPrefab<FEVER_4R>("@FEVER_4R", ITEMS, "Bonus_S", (fever, sprite) => { });
-		ObjectPrefab<Fireplug>("@FireplugObstacle", "ObstacleS1Collection", "obstacle_s1_4", (fireplug, sprite) => fireplug.aniID = sprite);
+			if (type == BaseObject.Obj_Type.None)
+				continue;
+			GameObject go = Prefab(type.ToString());
+			Type script = typeof(BaseObject).Assembly.GetType(type.ToString().Substring(3));
+			if (script == null || !typeof(BaseObject).IsAssignableFrom(script))
+				script = typeof(BaseObject);
+			Component obj = go.AddComponent(script);
+			go.AddComponent<tk2dSprite>();
+			Animation anim = go.AddComponent<Animation>();
+			foreach (FieldInfo field in script.GetFields())
+			{
+				if (field.FieldType == typeof(GameObject) && field.GetValue(obj) == null)
+					field.SetValue(obj, go);
+				else if (field.FieldType == typeof(Animation))
+					field.SetValue(obj, anim);
+			}
+			BoxCollider box = go.AddComponent<BoxCollider>();
+			if (typeof(Earth).IsAssignableFrom(script) && !typeof(obstacle).IsAssignableFrom(script))
+			{
+				go.layer = FloorLayer;
+				box.size = new Vector3(100f, 100f, 100f);
+			}
+			else
+			{
+				box.isTrigger = true;
+				box.size = new Vector3(60f, 60f, 100f);
+			}
+			if (typeof(obstacle).IsAssignableFrom(script))
+				go.tag = "Obstacle";
+			common.util.MultiSortedDictionary<VariousData.Map_Mode, string> byMap;
+			if (images.ObjTypeImageChangeDataList.TryGetValue(type, out byMap) && byMap[VariousData.Map_Mode.Map_Single1] != null
+				&& !byMap[VariousData.Map_Mode.Map_Single1][0].EndsWith("Anim"))
+			{
+				ObjectLinks.keyList.Add(byMap[VariousData.Map_Mode.Map_Single1][0]);
+				ObjectLinks.valueList.Add(new tk2dLinkData(byMap[VariousData.Map_Mode.Map_Single1][1], go.name));
+			}
+			PlayerLoop.RegisterResource("Prefabs1/Object/" + go.name, go);
+		}
 	}
 
 	static GameObject Prefab(string name)
@@ -75,20 +104,5 @@ public static partial class Scenes
 		GameObject go = new GameObject(name);
 		go.SetActive(false);
 		return go;
-	}
-
-	// A map object's prefab: its script, a box collider, and the tk2d sprite it shows (an Earth's on itself, else on
-	// a child "Sprite"), linked to a sprite of a downloaded collection.
-	static void ObjectPrefab<T>(string name, string collection, string sprite, Action<T, GameObject> fill) where T : BaseObject
-	{
-		GameObject go = Prefab(name);
-		T obj = go.AddComponent<T>();
-		go.AddComponent<BoxCollider>();
-		GameObject holder = typeof(Earth).IsAssignableFrom(typeof(T)) ? go : Make("Sprite", go.transform);
-		holder.AddComponent<tk2dSprite>();
-		fill(obj, holder);
-		ObjectLinks.keyList.Add(collection);
-		ObjectLinks.valueList.Add(new tk2dLinkData(sprite, name));
-		PlayerLoop.RegisterResource("Prefabs1/Object/" + name, go);
 	}
 }

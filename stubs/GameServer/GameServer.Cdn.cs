@@ -100,9 +100,11 @@ namespace Stubs
 					}
 				}
 			}
-			// and the candies Candy shows by the star upgrade's level
-			for (int level = 1; level <= LevelUpItemInfo.MAX_LEVEL; level++)
-				collections["InGameobject1_coin,star,fever"].Add("Candy_Lv" + level);
+			// and the items' sprites Candy and Jewel set by name: the candy of each star upgrade level, the special ones
+			List<string> items = collections["InGameobject1_coin,star,fever"];
+			for (int level = 0; level <= LevelUpItemInfo.MAX_LEVEL; level++)
+				items.Add("Candy_Lv" + level);
+			items.AddRange(new[] { "BronzeCoin", "Candy_Special_01", "Candy_Special_02", "omamori" });
 			return collections;
 		}
 

@@ -63,7 +63,7 @@ namespace Game.Tests
 			Assert.True(RunUntil(() => InScene("MainGame")));
 			Assert.NotNull(PreloadedPool.Instance.CharacterPool["Cony41000"].GetComponent<SmoothMoves.BoneAnimation>());
 			Assert.NotNull(PreloadedPool.Instance.CharacterPool["Pet44000"].renderer.sharedMaterial);
-			Assert.Equal("Candy", CommonResource.GetInstance().GetGameObj((int)BaseObject.Obj_Type.OT_Candy).name);
+			Assert.Equal("OT_Candy", CommonResource.GetInstance().GetGameObj((int)BaseObject.Obj_Type.OT_Candy).name);
 			tk2dSpriteCollectionData items = (tk2dSpriteCollectionData)CommonResource.GetInstance().GetCollection("InGameobject1_coin,star,fever");
 			tk2dSprite coin = CommonResource.GetInstance().GetGameObj((int)BaseObject.Obj_Type.OT_GoldCoin).GetComponentInChildren<tk2dSprite>();
 			Assert.Same(items, coin.Collection);
