@@ -19,6 +19,8 @@ public static partial class Scenes
 		Make("GameCamera", null).AddComponent<GameCameraBehaviour>();
 		Make("FadeInOut", null).AddComponent<tk2dSprite>().gameObject.AddComponent<FadeInOut>();
 		Make("InputPlayer", null).AddComponent<InputPlayer>();
+		ItemAction items = Make("ItemAction", null).AddComponent<ItemAction>();
+		items.hp_up = Make("HpUp", items.transform);
 		CharFontEffectPool fonts = Make("CharFontEffectPool", null).AddComponent<CharFontEffectPool>();
 		for (int i = 0; i < fonts.Effect.Length; i++)
 			fonts.Effect[i] = CharFont(fonts.transform, i);
@@ -45,7 +47,9 @@ public static partial class Scenes
 	{
 		GameManagerbehaviour manager = Make("GameManager", null).AddComponent<GameManagerbehaviour>();
 		Transform t = manager.transform;
-		manager.GameObjectCollect = Make("GameObjectCollect", null);
+		// the map objects given back wait here, out of the game
+		manager.GameObjectCollect = Make("GameObjectCollect", t);
+		manager.GameObjectCollect.SetActive(false);
 		for (int i = 1; i <= 2; i++)
 		{
 			Child<ObjectsMove>("ObjectsMove" + i, t);
@@ -61,6 +65,7 @@ public static partial class Scenes
 		body.center = new Vector3(0f, 50f, 0f);
 		body.size = new Vector3(60f, 100f, 40f);
 		player.bonusTime = hud.bonusTime.gameObject;
+		player.hpBar = hud.ingameHp;
 		player.hpUp = Make("HpUp", player.transform);
 		player.hpDown = Make("HpDown", player.transform);
 		player.hpUpCup = Make("HpUpCup", player.transform);
@@ -80,6 +85,7 @@ public static partial class Scenes
 			manager.objectPool.prefabs[i] = Effect((BaseObject.Obj_Type)i);
 
 		TileLoader loader = Child<TileLoader>("TileLoader", t);
+		loader.randomSectionEnd = 2;
 		manager.tileLoader = loader;
 		Transform maps = Make("Maps", t).transform;
 		maps.gameObject.SetActive(false);
@@ -109,17 +115,35 @@ public static partial class Scenes
 		return info;
 	}
 
-	// The effect prefab of a type: the effect class named after it (OT_Effect_Warning: Effect_Warning), else a
-	// plain BaseEffect; inactive, as the pool instantiates it.
+	// The effect prefab of a type: the particle, sprite or animation effect class named after it (OT_Effect_Dash:
+	// Effect_Dash) with the art it plays, the score text, else a plain BaseEffect; inactive, as the pool
+	// instantiates it.
 	static GameObject Effect(BaseObject.Obj_Type type)
 	{
 		string name = type.ToString().Substring(3);
 		GameObject prefab = new GameObject(name);
 		prefab.SetActive(false);
-		Type effect = typeof(BaseEffect).Assembly.GetType(name);
-		if (effect == null || !typeof(BaseEffect).IsAssignableFrom(effect))
+		Type effect = typeof(BaseEffect).Assembly.GetType(name, false, true);
+		if (effect == null || !(typeof(BaseParticle).IsAssignableFrom(effect) || typeof(Basetk2d).IsAssignableFrom(effect)
+			|| typeof(BaseUnityAni).IsAssignableFrom(effect) || effect == typeof(Effect_MiniScore)))
 			effect = typeof(BaseEffect);
-		prefab.AddComponent(effect);
+		Component c = prefab.AddComponent(effect);
+		Basetk2d sprite = c as Basetk2d;
+		if (sprite != null)
+		{
+			sprite.Tk2Sprite = prefab.AddComponent<tk2dSprite>();
+			prefab.AddComponent<tk2dSpriteAnimator>();
+		}
+		BaseUnityAni ani = c as BaseUnityAni;
+		if (ani != null)
+			ani.AniObj = Clip(prefab, name, 0.5f).gameObject;
+		Effect_MiniScore score = c as Effect_MiniScore;
+		if (score != null)
+		{
+			score.AnimationHandle = Clip(Make("AnimationHandle", prefab.transform), "DamegeEffect", 0.5f).gameObject;
+			Child<tk2dTextMesh>("TextMesh1", score.AnimationHandle.transform);
+			Child<tk2dTextMesh>("TextMesh2", score.AnimationHandle.transform);
+		}
 		return prefab;
 	}
 

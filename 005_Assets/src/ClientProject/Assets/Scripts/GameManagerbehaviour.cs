@@ -690,6 +690,7 @@ public class GameManagerbehaviour : BaseGameManager
 				gameInfo.GameState = GameInfo.GS_State.GS_NORMAL;
 
 				gameInfo.player.OnFeverEnd();
+				gameInfo.FeverEnd();
 
 				SwitchTransporter(false);
 			
