@@ -63,6 +63,7 @@ namespace Game.Tests
 		[Fact]
 		public void TransporterGoesRoundWithTheNextSection()
 		{
+			GameInfo.GetInstance().Init();
 			GameManagerbehaviour manager = Manager();
 			TileLoader loader = manager.gameObject.AddComponent<TileLoader>();
 			manager.tileLoader = loader;
