@@ -37,10 +37,10 @@ namespace Game.Tests
 			return Application.loadedLevelName == name && !Application.isLoadingLevel;
 		}
 
-		// Ready with the start-dash booster chosen, then the start button
-		void Start()
+		// Ready with a booster chosen, then the start button
+		void Start(ITEM_ID booster = ITEM_ID.BOOSTER_START_DASH)
 		{
-			common.config.GamePrefs.SetBool(ITEM_ID.BOOSTER_START_DASH.ToString(), true);
+			common.config.GamePrefs.SetBool(booster.ToString(), true);
 			PlayerLoop.RunFrames(1);
 			GameObject.Find("UiPanelManager/RankingPanel").SendMessage("OnClickReady");
 			Assert.True(RunUntil(() => GameObject.Find("UiPanelManager/ReadyPanel") != null));
@@ -83,6 +83,23 @@ namespace Game.Tests
 			Assert.Equal(MessagePool.Get("Network unstable", -30007), GameObject.Find("MessagePopup/Popup/Label").GetComponent<UISysFontLabel>().text);
 			Assert.Equal(energy, server.User.energy);
 			Assert.Null(server.User.gameToken);
+		}
+
+		// The random item: the slot run on the server, its item shown, the game begins on OK
+		[Fact]
+		public void RandomItemTicketRunsTheSlotShowsItsBoosterThenLoads()
+		{
+			int gold = server.User.gold;
+			Start(ITEM_ID.RANDOM_ITEM_TICKET);
+
+			Assert.True(RunUntil(() => GameObject.Find("UiPanelManager/ReadyPanel/RandomPopup") != null));
+			Assert.Equal(gold - GameData.GetInGameItemInfo(ITEM_ID.RANDOM_ITEM_TICKET).Gold, server.User.gold);
+			ITEM_ID won = server.User.items.Find(i => Array.IndexOf(BoosterSlot.RANDOM_BOOSTERS, i.itemId) >= 0).itemId;
+			Assert.Equal(GameData.GetInGameItemInfo(won).Name, GameObject.Find("UiPanelManager/ReadyPanel/RandomPopup/Label").GetComponent<UISysFontLabel>().text);
+			Assert.True(UserAccount.usedItemList.ContainsKey(won));
+
+			GameObject.Find("UiPanelManager/ReadyPanel/RandomPopup").SendMessage("OnClickOk");
+			Assert.True(RunUntil(() => InScene("LoadingMainGame")));
 		}
 	}
 }
