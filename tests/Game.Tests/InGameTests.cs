@@ -63,7 +63,8 @@ namespace Game.Tests
 		[Fact]
 		public void TransporterGoesRoundWithTheNextSection()
 		{
-			GameInfo.GetInstance().Init();
+			GameInfo.GetInstance().SetCheckPoint(0f);	// from the start, as a new game's (a MainGame another test ran leaves its own)
+			GameInfo.GetInstance().SetCheckPoint(0f);
 			GameManagerbehaviour manager = Manager();
 			TileLoader loader = manager.gameObject.AddComponent<TileLoader>();
 			manager.tileLoader = loader;
