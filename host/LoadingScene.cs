@@ -10,8 +10,9 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	// The character prefabs under Prefabs1/Char: the AI rivals' (AI_BROWN ... AI_JAMES) and the tutorial's runner and pet
-	static readonly string[] CHAR_PREFABS = { "Brown40000", "Cony41000", "Moon42000", "James43000", "Pet44014" };
+	// The character prefabs under Prefabs1/Char: the AI rivals' (AI_BROWN ... AI_JAMES), the tutorial's runner (the item
+	// table's characters) and pet
+	static readonly string[] CHAR_PREFABS = { "Brown40000", "Cony41000", "Cony41003", "Moon42000", "James43000", "Pet44014" };
 
 	// PreloadedPool's link table (its inspector reference): collection name and (sprite, prefab) of each object prefab
 	public static readonly tk2dLinkScriptableObj ObjectLinks = new tk2dLinkScriptableObj();
