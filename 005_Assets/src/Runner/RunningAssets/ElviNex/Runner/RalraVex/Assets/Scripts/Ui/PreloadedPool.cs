@@ -272,10 +272,7 @@ public class PreloadedPool : MonoBehaviour,PatchListener
         foreach (UnityEngine.Object p in prefabs)
         {
             GameObject ob = p as GameObject;
-            BaseObject.Obj_Type type;
-            if (!TileLoader.prefabNameMap.TryGetValue(ob.name, out type))
-                type = (BaseObject.Obj_Type)Enum.Parse(typeof(BaseObject.Obj_Type), ob.name);
-            CommonResource.GetInstance().InsertGameObj((int)type, ob);
+            CommonResource.GetInstance().InsertGameObj((int)Enum.Parse(typeof(BaseObject.Obj_Type), ob.name), ob);
 			tk2dSprite Sprite = this.GetSprite (ob.transform);
 
 			if (Sprite == null) {
