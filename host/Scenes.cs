@@ -27,6 +27,10 @@ public static partial class Scenes
 		PlayerLoop.RegisterScene(Scene.Booting.ToString(), Booting);
 		PlayerLoop.RegisterScene(Scene.Reconnect.ToString(), Reconnect);
 		PlayerLoop.RegisterScene(Scene.Lobby.ToString(), Lobby);
+		PlayerLoop.RegisterScene(Scene.MainGame.ToString(), MainGame);
+		PlayerLoop.RegisterScene(Scene.LoadingMainGame.ToString(), LoadingMainGame);
+		PlayerLoop.RegisterScene(Scene.LoadingLobby.ToString(), LoadingLobby);
+		ResourcePrefabs();
 		ToolScenes(server);
 		return server;
 	}

@@ -40,6 +40,7 @@ namespace Stubs
 			AddQuestApi();
 			AddPopupsApi();
 			AddStoreApi();
+			AddGameApi();
 			AddLobbyScreenApi();
 			AddToolsApi();
 		}

@@ -1,0 +1,109 @@
+// The loading scenes' objects (LoadingMainGame: the progress bar PreloadedPool fills while it preloads the
+// character bundles and the sprite collections; LoadingLobby: the lobby's level loader) and the project's Resources
+// prefabs the code loads, as blank placeholders with the components their loaders read: the characters the AI
+// rivals and the tutorial load (Prefabs1/Char), the map's objects PreloadedPool re-links to the downloaded sprite
+// collections and hands on to CommonResource (Prefabs1/Object), and the link table between the two.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	// The character prefabs under Prefabs1/Char: the AI rivals' (AI_BROWN ... AI_JAMES), the tutorial's runner (the item
+	// table's characters) and pet
+	static readonly string[] CHAR_PREFABS = { "Brown40000", "Cony41000", "Cony41003", "Moon42000", "James43000", "Pet44014" };
+
+	// PreloadedPool's link table (its inspector reference): collection name and (sprite, prefab) of each object prefab
+	public static readonly tk2dLinkScriptableObj ObjectLinks = new tk2dLinkScriptableObj();
+
+	static void LoadingMainGame()
+	{
+		LoadingMainaGame loading = Make("LoadingMainGame", null).AddComponent<LoadingMainaGame>();
+		loading.slider = Child<UISlider>("Slider", loading.transform);
+		loading.countLabel = Child<UILabel>("Count", loading.transform);
+		Activate();
+	}
+
+	static void LoadingLobby()
+	{
+		Make("GameSound", null).AddComponent<GameSoundBehaviour>();
+		GameObject go = Make("LoadingLobby", null);
+		LoadGameLevel level = go.AddComponent<LoadGameLevel>();
+		level.sceneName = Scene.Lobby.ToString();
+		level.labelTip = Child<UISysFontLabel>("Tip", go.transform);
+		go.AddComponent<LoadingLobby>();
+		Activate();
+	}
+
+	// Registers the Resources prefabs (once, at the start).
+	static void ResourcePrefabs()
+	{
+		ObjectLinks.keyList.Clear();
+		ObjectLinks.valueList.Clear();
+		foreach (string name in CHAR_PREFABS)
+		{
+			GameObject go = Prefab(name);
+			SmoothMoves.BoneAnimation anim = go.AddComponent<SmoothMoves.BoneAnimation>();
+			Material material = new Material { name = name };
+			anim.animationData = new SmoothMoves.BoneAnimationData { name = name };
+			anim.textureAtlases = new SmoothMoves.TextureAtlas[] { new SmoothMoves.TextureAtlas { name = name, material = material } };
+			go.AddComponent<MeshRenderer>().sharedMaterial = material;
+			PlayerLoop.RegisterResource("Prefabs1/Char/" + name, go);
+		}
+
+		// The map's objects, one for each Obj_Type, named after it: the class named after the type (OT_GoldCoin:
+		// GoldCoin; else BaseObject), a tk2d sprite and an animation (its art fields, Ani2d, aniID ..., the object
+		// itself), a box: floors solid on the floor layer, obstacles tagged, the rest triggers. Each is linked to the
+		// sprite VariousData gives it on the first map (a sprite collection's; not an "...Anim" animation library's).
+		VariousData images = new VariousData();
+		images.InitObjTypeImageChange();
+		foreach (BaseObject.Obj_Type type in Enum.GetValues(typeof(BaseObject.Obj_Type)))
+		{
+			if (type == BaseObject.Obj_Type.None)
+				continue;
+			GameObject go = Prefab(type.ToString());
+			Type script = typeof(BaseObject).Assembly.GetType(type.ToString().Substring(3));
+			if (script == null || !typeof(BaseObject).IsAssignableFrom(script))
+				script = typeof(BaseObject);
+			Component obj = go.AddComponent(script);
+			go.AddComponent<tk2dSprite>();
+			Animation anim = go.AddComponent<Animation>();
+			foreach (FieldInfo field in script.GetFields())
+			{
+				if (field.FieldType == typeof(GameObject) && field.GetValue(obj) == null)
+					field.SetValue(obj, go);
+				else if (field.FieldType == typeof(Animation))
+					field.SetValue(obj, anim);
+			}
+			BoxCollider box = go.AddComponent<BoxCollider>();
+			if (typeof(Earth).IsAssignableFrom(script) && !typeof(obstacle).IsAssignableFrom(script))
+			{
+				go.layer = FloorLayer;
+				box.size = new Vector3(100f, 100f, 100f);
+			}
+			else
+			{
+				box.isTrigger = true;
+				box.size = new Vector3(60f, 60f, 100f);
+			}
+			if (typeof(obstacle).IsAssignableFrom(script))
+				go.tag = "Obstacle";
+			common.util.MultiSortedDictionary<VariousData.Map_Mode, string> byMap;
+			if (images.ObjTypeImageChangeDataList.TryGetValue(type, out byMap) && byMap[VariousData.Map_Mode.Map_Single1] != null
+				&& !byMap[VariousData.Map_Mode.Map_Single1][0].EndsWith("Anim"))
+			{
+				ObjectLinks.keyList.Add(byMap[VariousData.Map_Mode.Map_Single1][0]);
+				ObjectLinks.valueList.Add(new tk2dLinkData(byMap[VariousData.Map_Mode.Map_Single1][1], go.name));
+			}
+			PlayerLoop.RegisterResource("Prefabs1/Object/" + go.name, go);
+		}
+	}
+
+	static GameObject Prefab(string name)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		return go;
+	}
+}
