@@ -65,6 +65,8 @@ public static class Program
 	static bool Waits(string line)
 	{
 		string[] w = line.Trim().Split(' ');
+		if (w[0] == "party")
+			return Party.Waits(w);
 		return w[0] == "wait" && w.Length == 2 && (w[1] != Application.loadedLevelName || Application.isLoadingLevel);
 	}
 
@@ -88,6 +90,8 @@ public static class Program
 			PlayerLoop.Pause(w[0] == "pause");
 		else if (w[0] == "quit")
 			PlayerLoop.Quit();
+		else if (w[0] == "party")
+			Party.Command(w);
 		else if (w[0].Length > 0 && w[0] != "wait")
 			Console.WriteLine("send <GameObject path> <message> [arg] | key <KeyCode> | wait <scene> | pause | resume | quit");
 	}

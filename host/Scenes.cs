@@ -22,6 +22,7 @@ public static partial class Scenes
 		GameConfig.SERVER = server.Url.TrimEnd('/');
 		Uri cdn = new Uri(PatchManager.CDN_URL_ALPHA);
 		WWW.HostRedirects[cdn.Host] = GameConfig.SERVER;
+		PartyClient(server.Party);
 		PlayerLoop.RegisterScene(Scene.SplashLine.ToString(), () => Splash(Scene.SplashToast));
 		PlayerLoop.RegisterScene(Scene.SplashToast.ToString(), () => Splash(Scene.Booting));
 		PlayerLoop.RegisterScene(Scene.Booting.ToString(), Booting);

@@ -52,12 +52,14 @@ namespace Stubs
 			listener.Start();
 			thread = new Thread(Serve) { IsBackground = true, Name = "GameServer" };
 			thread.Start();
+			Party.Start(line => Log(line));
 		}
 
 		public void Stop()
 		{
 			listener.Close();
 			thread.Join();
+			Party.Stop();
 		}
 
 		// test hook: the next answer on this path is an error result with this code (e.g. ErrorMsg.FAIL)

@@ -420,7 +420,7 @@ public class TCPPacketController : MonoBehaviour {
         Ask.nPet = (int)UserAccount.SelectedGamePetID;
 		
 		Array.Copy(memberNoCode, Ask.szUDID, 33);
-		PacketConverter.StringToByte(UserAccount.profileURL, ref Ask.profile_url);
+		PacketConverter.StringToByte(UserAccount.profileURL ?? string.Empty, ref Ask.profile_url);
 		PacketConverter.StringToByte(UserAccount.nickName, ref Ask.szNick);
 		
 		ClientSocket.instance.SendPacket(Ask, Ask.byCode);
