@@ -140,6 +140,7 @@ namespace Stubs
 				{
 					return;		// stopped
 				}
+				client.NoDelay = true;	// each answer goes out as it is written
 				Connection c = new Connection { server = server, client = client, stream = client.GetStream() };
 				lock (connections)
 				{
