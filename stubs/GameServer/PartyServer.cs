@@ -89,7 +89,6 @@ namespace Stubs
 		private TcpListener channel;
 		private TcpListener game;
 		private readonly List<Connection> connections = new List<Connection>();
-		private readonly Random random = new Random();
 		private int nextRoom = 1;
 
 		public PartyServer()
@@ -155,8 +154,8 @@ namespace Stubs
 		{
 			try
 			{
-				long publicKey = random.NextInt64(1, long.MaxValue);
-				long privateKey = random.NextInt64(1, long.MaxValue);
+				long publicKey = Random.Shared.NextInt64(1, long.MaxValue);
+				long privateKey = Random.Shared.NextInt64(1, long.MaxValue);
 				c.crypt.SetPublicKey(publicKey);
 				c.crypt.SetPrivateKey(privateKey);
 				if (c.server == "channel")
@@ -208,6 +207,11 @@ namespace Stubs
 			lock (this)
 			{
 				Leave(c.member);
+				c.member = null;
+			}
+			lock (connections)
+			{
+				connections.Remove(c);
 			}
 			c.client.Close();
 		}
@@ -235,7 +239,7 @@ namespace Stubs
 			c.crypt.JvEncryptionWithCRC32(n, body, ref plain);
 			c.crypt.JvEncryptionWithCRC32(n, plain, ref check);
 			ushort sequence = BitConverter.ToUInt16(plain, 0);
-			if (n < 7 || !check.AsSpan().SequenceEqual(body) || sequence > c.sequence + JvCrypt.COUNTER_SCOPE)
+			if (!check.AsSpan().SequenceEqual(body) || sequence > c.sequence + JvCrypt.COUNTER_SCOPE)
 			{
 				log("party " + c.server + ": dropped a packet, bad CRC or sequence " + sequence);
 				return null;
