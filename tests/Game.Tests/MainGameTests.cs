@@ -13,6 +13,7 @@ namespace Game.Tests
 	public class MainGameTests : IDisposable
 	{
 		Stubs.GameServer server;
+		GameInfo gameInfo;
 
 		public MainGameTests()
 		{
@@ -22,8 +23,14 @@ namespace Game.Tests
 			server = Scenes.Start();
 			Application.LoadLevel("Booting");
 			Assert.True(RunUntil(() => InScene("Lobby")));
+			PlayerLoop.RunFrames(1);
+			GameObject.Find("UiPanelManager/RankingPanel").SendMessage("OnClickReady");
+			Assert.True(RunUntil(() => GameObject.Find("UiPanelManager/ReadyPanel") != null));
+			GameObject.Find("UiPanelManager/ReadyPanel").SendMessage("OnClick_GameStart");
+			Assert.True(RunUntil(() => Application.loadedLevelName == "MainGame"));
 			Loaded();
-			Application.LoadLevel("MainGame");
+			gameInfo = GameInfo.GetInstance();
+
 		}
 
 		public void Dispose()
@@ -42,18 +49,10 @@ namespace Game.Tests
 			return Application.loadedLevelName == name && !Application.isLoadingLevel;
 		}
 
-		// What LoadingMainGame leaves: the user's character and pet, a prefab of each map object, the collections.
+		// The map objects as this test's map needs them (boxes on the floor layer, triggers), in place of the loading's
+		// blank ones, and the sprite collections it lacks: filled before MainGame's first frame.
 		static void Loaded()
 		{
-			foreach (ITEM_ID id in new[] { UserAccount.SelectedGameCharID, UserAccount.SelectedGamePetID })
-			{
-				GameObject character = new GameObject(GameData.GetCharFileName(id));
-				character.AddComponent<SmoothMoves.BoneAnimation>();
-				character.AddComponent<MeshRenderer>().sharedMaterial = new Material();
-				character.SetActive(false);
-				Object.DontDestroyOnLoad(character);
-				PreloadedPool.Instance.CharacterPool[character.name] = character;
-			}
 			CommonResource resource = CommonResource.GetInstance();
 			foreach (BaseObject.Obj_Type type in Enum.GetValues(typeof(BaseObject.Obj_Type)))
 			{
@@ -71,10 +70,11 @@ namespace Game.Tests
 						Sprite(sprites, list[i], list[i + 1]);
 				}
 			}
-			Sprite(sprites, "InGameobject1_coin,star,fever", "Candy_Lv" + UserAccount.GetInGameItemData(ITEM_ID.UPGRADE_STAR).Level);
-			Dictionary<string, GameObject> collections = new Dictionary<string, GameObject>();
+			Dictionary<string, GameObject> collections = new Dictionary<string, GameObject>(PreloadedPool.Instance.Pool);
 			foreach (KeyValuePair<string, List<tk2dSpriteDefinition>> each in sprites)
 			{
+				if (collections.ContainsKey(each.Key))
+					continue;
 				GameObject go = new GameObject(each.Key);
 				go.AddComponent<tk2dSpriteCollectionData>().spriteDefinitions = each.Value.ToArray();
 				Object.DontDestroyOnLoad(go);
@@ -98,18 +98,23 @@ namespace Game.Tests
 			string name = type.ToString().Substring(3);
 			GameObject prefab = new GameObject(name);
 			prefab.SetActive(false);
-			Object.DontDestroyOnLoad(prefab);
 			Type script = typeof(BaseObject).Assembly.GetType(name);
 			if (script == null || !typeof(BaseObject).IsAssignableFrom(script))
 				script = typeof(BaseObject);
 			Component obj = prefab.AddComponent(script);
-			prefab.AddComponent<tk2dSprite>();
-			Animation anim = prefab.AddComponent<Animation>();
-			// its art: the object itself (Ani2d, aniID ...), its animation
+			// its art: an Earth's sprite on itself, else on a child (Ani2d, aniID ...); its animation
+			GameObject art = prefab;
+			if (!typeof(Earth).IsAssignableFrom(script))
+			{
+				art = new GameObject("Sprite");
+				art.transform.parent = prefab.transform;
+			}
+			art.AddComponent<tk2dSprite>();
+			Animation anim = art.AddComponent<Animation>();
 			foreach (System.Reflection.FieldInfo field in script.GetFields())
 			{
 				if (field.FieldType == typeof(GameObject) && field.GetValue(obj) == null)
-					field.SetValue(obj, prefab);
+					field.SetValue(obj, art);
 				else if (field.FieldType == typeof(Animation))
 					field.SetValue(obj, anim);
 			}
@@ -126,16 +131,54 @@ namespace Game.Tests
 			}
 			if (typeof(obstacle).IsAssignableFrom(script))
 				prefab.tag = "Obstacle";
+			PlayerLoop.RegisterResource("MainGameTests/" + name, prefab);
 			return prefab;
 		}
 
-		[Fact]
-		public void RunnerCountsDownAndRuns()
+		static void Press(bool press)
 		{
-			PlayerLoop.RunFrames(300);
+			GameObject.Find("InputPlayer").SendMessage("OnPress", press, SendMessageOptions.RequireReceiver);
+		}
+
+		static string Label(MonoBehaviour counter)
+		{
+			return counter.GetComponent<UILabel>().text;
+		}
+
+		// The count down, then the run on the floor as the map streams by: candies and coins counted on the labels,
+		// the rivals off, a jump and a double jump on taps, back on the floor.
+		[Fact]
+		public void RunnerCountsDownRunsJumpsAndCollects()
+		{
+			InGameUiController hud = InGameUiController.Instance;
+			Transform countdown = hud.transform.FindChild("CountDownGroup");
+			PlayerLoop.RunFrames(1);
 			Player player = Player.Instance;
-			Assert.NotNull(player);
-			Console.WriteLine("player at " + player.transform.position + " state " + player.State_vaule + " distance " + GameInfo.GetInstance().GameDistance);
+			Assert.True(countdown.FindChild("#3").gameObject.activeSelf);
+			Assert.True(RunUntil(() => countdown.FindChild("#2").gameObject.activeSelf));
+			Assert.Equal(BaseObject.Obj_State.OS_NONE, player.State_vaule);
+			Assert.Equal(0f, gameInfo.GameDistance);
+			Assert.True(RunUntil(() => player.State_vaule == BaseObject.Obj_State.OS_MOVE));
+			Assert.False(countdown.gameObject.activeSelf);
+			Assert.True(hud.currencyObj.activeSelf);
+
+			Assert.True(RunUntil(() => Label(hud.starLabel) != "" && Label(hud.coinLabel) != ""));
+			Assert.Equal(((int)gameInfo.CurCandyScoreCache).ToString(), Label(hud.starLabel));
+			Assert.True(RaceManager.Instance.ai_Runner[0].transform.position.x > 320f);
+
+			Press(true);
+			PlayerLoop.RunFrames(5);
+			Assert.Equal(BaseObject.Obj_State.OS_JUMP, player.State_vaule);
+			Press(false);
+			Press(true);
+			PlayerLoop.RunFrames(5);
+			Assert.Equal(BaseObject.Obj_State.OS_JUMP1, player.State_vaule);
+			Press(false);
+			Assert.True(RunUntil(() => player.State_vaule == BaseObject.Obj_State.OS_MOVEEND));
+			Assert.Equal(149f, player.transform.position.y);
+			Assert.True(RunUntil(() => gameInfo.GameDistance > 3 * gameInfo.MapDistance));
+			Assert.InRange(player.transform.position.y, 149f, 155f);
+			Assert.False(gameInfo.IsCurDie(player.State_vaule));
 		}
 	}
 }
