@@ -85,26 +85,32 @@ public static partial class Scenes
 			manager.objectPool.prefabs[i] = Effect((BaseObject.Obj_Type)i);
 
 		TileLoader loader = Child<TileLoader>("TileLoader", t);
-		loader.randomSectionEnd = 2;
 		manager.tileLoader = loader;
 		Transform maps = Make("Maps", t).transform;
 		maps.gameObject.SetActive(false);
-		loader.mapList.Add(Section(maps, "road1", 1300f, "Candy", "@BronzeCoin", "@FireplugObstacle"));
-		loader.mapList.Add(Section(maps, "road2_fever", 1300f, "@FEVER_0F", "@FEVER_1E", "@FEVER_2V", "@FEVER_3E", "@FEVER_4R"));
-		loader.mapList.Add(Section(maps, "checkpoint1", 1300f, "@GoldCoin", "@Checkpoint", "Candy"));
-		loader.feverMapList.Add(Section(maps, "fever1", 1300f, "Candy", "@SilverCoin", "Candy"));
-		loader.feverEndMap = Section(maps, "feverEnd", 1300f).maps[0];
+		loader.mapList.Add(Section(maps, "road1", 0f, "Candy", "@BronzeCoin", "@FireplugObstacle"));
+		loader.mapList.Add(Section(maps, "road2_fever", 0f, "@FEVER_0F", "@FEVER_1E", "@FEVER_2V", "@FEVER_3E", "@FEVER_4R"));
+		loader.mapList.Add(Section(maps, "checkpoint1", 0f, "@GoldCoin", "@Checkpoint", "Candy"));
+		loader.mapList.Add(Section(maps, "road3_hole", 500f, "Candy", "@GoldCoin"));
+		loader.randomSectionEnd = loader.mapList.Count - 1;
+		loader.feverMapList.Add(Section(maps, "fever1", 0f, "Candy", "@SilverCoin", "Candy"));
+		loader.feverEndMap = Section(maps, "feverEnd", 0f).maps[0];
 		return manager;
 	}
 
-	// A map section: floor tiles over its width and the named objects spread along it above the floor.
-	static TileMapInfo Section(Transform maps, string id, float width, params string[] objects)
+	// A map section 1300 wide: floor tiles over it, but for a hole of the given width in its middle, and the named
+	// objects spread along it above the floor.
+	static TileMapInfo Section(Transform maps, string id, float hole, params string[] objects)
 	{
+		const float width = 1300f;
 		TileGroup group = Child<TileGroup>(id, maps);
 		group.tileID = id;
 		group.width = width;
 		for (float x = 0f; x < width; x += 100f)
-			Child<TileInfo>("floor", group.transform).transform.localPosition = new Vector3(x, 97f, 0f);
+		{
+			if (Mathf.Abs(x - width / 2f) >= hole / 2f)
+				Child<TileInfo>("floor", group.transform).transform.localPosition = new Vector3(x, 97f, 0f);
+		}
 		for (int i = 0; i < objects.Length; i++)
 		{
 			float y = objects[i].Contains("Obstacle") || objects[i] == "@Checkpoint" ? 150f : 200f;

@@ -180,5 +180,50 @@ namespace Game.Tests
 			Assert.InRange(player.transform.position.y, 149f, 155f);
 			Assert.False(gameInfo.IsCurDie(player.State_vaule));
 		}
+
+		// The obstacle takes stamina off, the check point gives some back.
+		[Fact]
+		public void ObstacleHitTakesStaminaAndTheCheckPointGivesItBack()
+		{
+			Assert.True(RunUntil(() => Player.Instance != null && Player.Instance.State_vaule == BaseObject.Obj_State.OS_MOVE));
+			float last = gameInfo.Stamina;
+			Assert.True(RunUntil(() => { bool hit = gameInfo.Stamina < last - 3f; last = gameInfo.Stamina; return hit; }));
+			Assert.True(RunUntil(() => { bool up = gameInfo.Stamina > last + 3f; last = gameInfo.Stamina; return up; }));
+			Assert.Equal(1f, gameInfo.GetMissionCounter()[MissionCountType.CheckPoint]);
+		}
+
+		// The five FEVER letters start the bonus time (the HUD's bonus group, the boss); at its end the map comes back
+		// and the letters are cleared.
+		[Fact]
+		public void FeverLettersStartTheBonusTime()
+		{
+			Assert.True(RunUntil(() => gameInfo.GameState == GameInfo.GS_State.GS_FEVER));
+			Assert.All(gameInfo.feverUI, letter => Assert.True(letter.FeverCk));
+			Assert.True(InGameUiController.Instance.bonusTime.gameObject.activeSelf);
+			Assert.True(RunUntil(() => gameInfo.GameState == GameInfo.GS_State.GS_NORMAL));
+			Assert.All(gameInfo.feverUI, letter => Assert.False(letter.FeverCk));
+			Assert.False(InGameUiController.Instance.bonusTime.gameObject.activeSelf);
+		}
+
+		// Stamina running out ends the game.
+		[Fact]
+		public void GameOverWhenStaminaRunsOut()
+		{
+			Assert.True(RunUntil(() => Player.Instance != null && Player.Instance.State_vaule == BaseObject.Obj_State.OS_MOVE));
+			gameInfo.Stamina = 0.5f;
+			Assert.True(RunUntil(() => gameInfo.GameState == GameInfo.GS_State.GS_GAMEOVER));
+			Assert.True(gameInfo.IsCurDie(Player.Instance.State_vaule));
+		}
+
+		// A runner that doesn't jump the hole falls (the pet's rescue used up) and the game ends.
+		[Fact]
+		public void GameOverWhenTheRunnerFalls()
+		{
+			Assert.True(RunUntil(() => Player.Instance != null && Player.Instance.State_vaule == BaseObject.Obj_State.OS_MOVE));
+			Player.Instance.SalvagedPetCnt = 0;
+			Assert.True(RunUntil(() => gameInfo.GameState == GameInfo.GS_State.GS_GAMEOVER));
+			Assert.True(Player.Instance.transform.position.y < -30f);
+			Assert.Equal(0f, gameInfo.Stamina);
+		}
 	}
 }
