@@ -6,6 +6,7 @@
 // `wait <scene>` (the lines after it wait until that scene is loaded); a line a frame.
 //   dotnet run --project host [-- --offline] [--splash] [--data <folder>] [--frames <n>]
 // Also `gui <button label>` (an OnGUI button, once); `--scene <name>` starts at that scene (the test scenes).
+// In MainGame: `touch` (a tap ending, a frame long: Input.touches), `label <path>` (prints that UILabel's text).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -53,6 +54,7 @@ public static class Program
 					Command(input.Dequeue());
 			}
 			PlayerLoop.Frame();
+			Input.touches = new Touch[0];
 			if (level != Application.loadedLevelName)
 			{
 				level = Application.loadedLevelName;
@@ -90,6 +92,10 @@ public static class Program
 			Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
 		else if (w[0] == "gui" && w.Length >= 2)
 			GUI.Press(line.Trim().Substring(4));
+		else if (w[0] == "touch")
+			Input.touches = new Touch[] { new Touch { phase = TouchPhase.Ended } };
+		else if (w[0] == "label" && w.Length == 2)
+			Console.WriteLine(w[1] + ": " + (Send.Find(w[1]) == null ? "no object" : Send.Find(w[1]).GetComponent<UILabel>().text));
 		else if (w[0] == "pause" || w[0] == "resume")
 			PlayerLoop.Pause(w[0] == "pause");
 		else if (w[0] == "quit")

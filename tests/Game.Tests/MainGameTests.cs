@@ -200,6 +200,11 @@ namespace Game.Tests
 			Assert.True(RunUntil(() => gameInfo.GameState == GameInfo.GS_State.GS_FEVER));
 			Assert.All(gameInfo.feverUI, letter => Assert.True(letter.FeverCk));
 			Assert.True(InGameUiController.Instance.bonusTime.gameObject.activeSelf);
+			Assert.True(RunUntil(() => Player.Instance.State_vaule == BaseObject.Obj_State.OS_MOVE));
+			Input.touches = new Touch[] { new Touch { phase = TouchPhase.Ended } };
+			PlayerLoop.RunFrames(1);
+			Input.touches = new Touch[0];
+			Assert.Equal(1, gameInfo.MiniGameCnt);
 			Assert.True(RunUntil(() => gameInfo.GameState == GameInfo.GS_State.GS_NORMAL));
 			Assert.All(gameInfo.feverUI, letter => Assert.False(letter.FeverCk));
 			Assert.False(InGameUiController.Instance.bonusTime.gameObject.activeSelf);

@@ -227,7 +227,7 @@ public class BaseObject : MonoBehaviour
 		OT_Total,
 
 		// Pool ids that only GameManagerbehaviour, TutorialGameManager and the James hero collision ask for
-		// (CommonResource's 136 slots hold no prefab for them). Kept in runs: random items OT_Star..OT_SpCandy2,
+		// (CommonResource.Obj and GameInfo.SoundPalyCheck have a slot for each id). Kept in runs: random items OT_Star..OT_SpCandy2,
 		// random bonuses OT_MoreCandy..OT_Frog, effects drawn once at start OT_Cliff_Revival..OT_Dot3.
 		OT_Star,
 		OT_WingItem,
