@@ -38,9 +38,10 @@ public static partial class Scenes
 		background.map_Start = Make("MapStart", background.transform);
 		for (int i = 0; i < 4; i++)
 			Child<tk2dSprite>("Backgroud" + i, background.transform);
+		// both stay inactive (no Awake) until InitGame's Start
+		built.Remove(manager.gameObject);
+		built.Remove(race.gameObject);
 		Activate();
-		manager.gameObject.SetActive(false);
-		race.gameObject.SetActive(false);
 	}
 
 	static GameManagerbehaviour GameManager(InGameUiController hud)
@@ -79,10 +80,12 @@ public static partial class Scenes
 		manager.pet = pet;
 
 		manager.objectPool = Child<ObjectPool>("ObjectPool", t);
-		int types = Enum.GetValues(typeof(BaseObject.Obj_Type)).Length;
-		manager.objectPool.prefabs = new GameObject[types];
-		for (int i = 0; i < types - 1; i++)
-			manager.objectPool.prefabs[i] = Effect((BaseObject.Obj_Type)i);
+		manager.objectPool.prefabs = new GameObject[Enum.GetValues(typeof(BaseObject.Obj_Type)).Length];
+		foreach (BaseObject.Obj_Type type in Enum.GetValues(typeof(BaseObject.Obj_Type)))
+		{
+			if (type != BaseObject.Obj_Type.None)
+				manager.objectPool.prefabs[(int)type] = Effect(type);
+		}
 
 		TileLoader loader = Child<TileLoader>("TileLoader", t);
 		manager.tileLoader = loader;
