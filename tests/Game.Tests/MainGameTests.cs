@@ -1,15 +1,13 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using UnityEngine;
-using Object = UnityEngine.Object;
 using Xunit;
 
 namespace Game.Tests
 {
-	// The runner: the host's MainGame scene, after a boot to the Lobby, with what the loading hands on (the
-	// character and pet prefabs in PreloadedPool, the map objects and sprite collections in CommonResource).
+	// The runner: the host's MainGame scene, started from the Lobby's Ready panel through LoadingMainGame (the
+	// character bundles, the map objects' prefabs and the sprite collections it hands on).
 	public class MainGameTests : IDisposable
 	{
 		Stubs.GameServer server;
@@ -30,7 +28,6 @@ namespace Game.Tests
 			Assert.True(RunUntil(() => Application.loadedLevelName == "MainGame"));
 			Loaded();
 			gameInfo = GameInfo.GetInstance();
-
 		}
 
 		public void Dispose()
@@ -49,90 +46,22 @@ namespace Game.Tests
 			return Application.loadedLevelName == name && !Application.isLoadingLevel;
 		}
 
-		// The map objects as this test's map needs them (boxes on the floor layer, triggers), in place of the loading's
-		// blank ones, and the sprite collections it lacks: filled before MainGame's first frame.
+		// The candy's prefab with its sprite on a child, as Candy.ReStart, which puts the sprite at the candy's place,
+		// needs it (the loading's has it on the candy itself), before MainGame's first frame.
 		static void Loaded()
 		{
-			CommonResource resource = CommonResource.GetInstance();
-			foreach (BaseObject.Obj_Type type in Enum.GetValues(typeof(BaseObject.Obj_Type)))
-			{
-				if (type != BaseObject.Obj_Type.None)
-					resource.InsertGameObj((int)type, Prefab(type));
-			}
-			Dictionary<string, List<tk2dSpriteDefinition>> sprites = new Dictionary<string, List<tk2dSpriteDefinition>>();
-			VariousData.GetInstance().InitObjTypeImageChange();
-			foreach (var byMode in VariousData.GetInstance().ObjTypeImageChangeDataList.Values)
-			{
-				foreach (VariousData.Map_Mode mode in Enum.GetValues(typeof(VariousData.Map_Mode)))
-				{
-					List<string> list = byMode[mode];
-					for (int i = 0; list != null && i < list.Count; i += 2)
-						Sprite(sprites, list[i], list[i + 1]);
-				}
-			}
-			Dictionary<string, GameObject> collections = new Dictionary<string, GameObject>(PreloadedPool.Instance.Pool);
-			foreach (KeyValuePair<string, List<tk2dSpriteDefinition>> each in sprites)
-			{
-				if (collections.ContainsKey(each.Key))
-					continue;
-				GameObject go = new GameObject(each.Key);
-				go.AddComponent<tk2dSpriteCollectionData>().spriteDefinitions = each.Value.ToArray();
-				Object.DontDestroyOnLoad(go);
-				collections[each.Key] = go;
-			}
-			resource.InsertCollection(collections);
-		}
-
-		static void Sprite(Dictionary<string, List<tk2dSpriteDefinition>> sprites, string collection, string name)
-		{
-			if (!sprites.ContainsKey(collection))
-				sprites[collection] = new List<tk2dSpriteDefinition>();
-			if (!sprites[collection].Exists(d => d.name == name))
-				sprites[collection].Add(new tk2dSpriteDefinition { name = name });
-		}
-
-		// A map object's prefab: the class named after its type (OT_GoldCoin: GoldCoin), a box; floors solid on the
-		// floor layer, the rest triggers.
-		static GameObject Prefab(BaseObject.Obj_Type type)
-		{
-			string name = type.ToString().Substring(3);
-			GameObject prefab = new GameObject(name);
+			GameObject prefab = new GameObject("Candy");
 			prefab.SetActive(false);
-			Type script = typeof(BaseObject).Assembly.GetType(name);
-			if (script == null || !typeof(BaseObject).IsAssignableFrom(script))
-				script = typeof(BaseObject);
-			Component obj = prefab.AddComponent(script);
-			// its art: an Earth's sprite on itself, else on a child (Ani2d, aniID ...); its animation
-			GameObject art = prefab;
-			if (!typeof(Earth).IsAssignableFrom(script))
-			{
-				art = new GameObject("Sprite");
-				art.transform.parent = prefab.transform;
-			}
-			art.AddComponent<tk2dSprite>();
-			Animation anim = art.AddComponent<Animation>();
-			foreach (System.Reflection.FieldInfo field in script.GetFields())
-			{
-				if (field.FieldType == typeof(GameObject) && field.GetValue(obj) == null)
-					field.SetValue(obj, art);
-				else if (field.FieldType == typeof(Animation))
-					field.SetValue(obj, anim);
-			}
+			Candy candy = prefab.AddComponent<Candy>();
+			candy.Ani2d = new GameObject("Sprite");
+			candy.Ani2d.transform.parent = prefab.transform;
+			candy.Ani2d.AddComponent<tk2dSprite>();
+			candy.anim = candy.Ani2d.AddComponent<Animation>();
 			BoxCollider box = prefab.AddComponent<BoxCollider>();
-			if (typeof(Earth).IsAssignableFrom(script) && !typeof(obstacle).IsAssignableFrom(script))
-			{
-				prefab.layer = Scenes.FloorLayer;
-				box.size = new Vector3(100f, 100f, 100f);
-			}
-			else
-			{
-				box.isTrigger = true;
-				box.size = new Vector3(60f, 60f, 100f);
-			}
-			if (typeof(obstacle).IsAssignableFrom(script))
-				prefab.tag = "Obstacle";
-			PlayerLoop.RegisterResource("MainGameTests/" + name, prefab);
-			return prefab;
+			box.isTrigger = true;
+			box.size = new Vector3(60f, 60f, 100f);
+			PlayerLoop.RegisterResource("MainGameTests/Candy", prefab);
+			CommonResource.GetInstance().InsertGameObj((int)BaseObject.Obj_Type.OT_Candy, prefab);
 		}
 
 		static void Press(bool press)
