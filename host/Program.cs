@@ -5,7 +5,8 @@
 // `resume` (the app to the background and back), `quit`, and
 // `wait <scene>` (the lines after it wait until that scene is loaded); a line a frame.
 //   dotnet run --project host [-- --offline] [--splash] [--data <folder>] [--frames <n>]
-// Also `gui <button label>` (an OnGUI button, once); `--scene <name>` starts at that scene (the test scenes).
+// Also `gui <button label>` (an OnGUI button, once); `--scene <name>` starts at that scene (the test scenes);
+// `--tile-editor` runs the tile editor's example instead.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -24,6 +25,8 @@ public static class Program
 		int frames = a.Contains("--frames") ? int.Parse(a[a.IndexOf("--frames") + 1]) : 3000;
 		if (a.Contains("--data"))
 			PlayerLoop.DataFolder = a[a.IndexOf("--data") + 1];
+		if (a.Contains("--tile-editor"))
+			return TileEditor.Run();
 
 		Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
 		Stubs.GameServer server = Scenes.Start();
