@@ -28,6 +28,9 @@ public static partial class Scenes
 		PlayerLoop.RegisterScene(Scene.Reconnect.ToString(), Reconnect);
 		PlayerLoop.RegisterScene(Scene.Lobby.ToString(), Lobby);
 		ToolScenes(server);
+		PlayerLoop.RegisterScene(Scene.LoadingMainGame.ToString(), LoadingMainGame);
+		PlayerLoop.RegisterScene(Scene.LoadingLobby.ToString(), LoadingLobby);
+		ResourcePrefabs();
 		return server;
 	}
 

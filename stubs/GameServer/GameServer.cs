@@ -39,6 +39,7 @@ namespace Stubs
 			AddLobbyApi();
 			AddToolsApi();
 			AddReadyApi();
+			AddGameApi();
 		}
 
 		public void Start()
