@@ -27,10 +27,11 @@ public static partial class Scenes
 		PlayerLoop.RegisterScene(Scene.Booting.ToString(), Booting);
 		PlayerLoop.RegisterScene(Scene.Reconnect.ToString(), Reconnect);
 		PlayerLoop.RegisterScene(Scene.Lobby.ToString(), Lobby);
-		ToolScenes(server);
+		PlayerLoop.RegisterScene(Scene.MainGame.ToString(), MainGame);
 		PlayerLoop.RegisterScene(Scene.LoadingMainGame.ToString(), LoadingMainGame);
 		PlayerLoop.RegisterScene(Scene.LoadingLobby.ToString(), LoadingLobby);
 		ResourcePrefabs();
+		ToolScenes(server);
 		return server;
 	}
 

@@ -37,9 +37,9 @@ namespace Stubs
 		{
 			AddBootApi();
 			AddLobbyApi();
-			AddToolsApi();
-			AddReadyApi();
 			AddGameApi();
+			AddLobbyScreenApi();
+			AddToolsApi();
 		}
 
 		public void Start()

@@ -109,7 +109,7 @@ namespace Game.Tests
 			panel.SendMessage("OnClickOk");
 			Assert.True(reset);
 			Assert.False(panel.activeSelf);
-			Assert.Null(PopupBehaviour.Peek());
+			Assert.True(PopupBehaviour.Peek() == null);
 		}
 
 		[Fact]
