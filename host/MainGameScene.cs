@@ -38,6 +38,7 @@ public static partial class Scenes
 		background.map_Start = Make("MapStart", background.transform);
 		for (int i = 0; i < 4; i++)
 			Child<tk2dSprite>("Backgroud" + i, background.transform);
+		DebugTools(race, background);
 		Activate();
 		manager.gameObject.SetActive(false);
 		race.gameObject.SetActive(false);

@@ -43,7 +43,7 @@ namespace Game.Tests
 		}
 
 		// What LoadingMainGame leaves: the user's character and pet, a prefab of each map object, the collections.
-		static void Loaded()
+		internal static void Loaded()
 		{
 			foreach (ITEM_ID id in new[] { UserAccount.SelectedGameCharID, UserAccount.SelectedGamePetID })
 			{
