@@ -66,7 +66,6 @@ public static partial class Scenes
 	{
 		GameData.Init(Table("item_table").bytes);
 		Make("Dummy", null).AddComponent<DummyDontDestroyBehaviour>();
-		Make("TCPPacketController", null).AddComponent<TCPPacketController>();
 		Network();
 		Message();
 		Currency(null, null);
