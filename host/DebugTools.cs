@@ -1,7 +1,7 @@
 // MainGame's developer tools (a development build, as Debug.isDebugBuild says): the DebugMenu with its ui (hidden
 // by its Start), its button grid (each cell a UIButtonCell with its label and the UIToggle that OnVSync reads), the
 // background it switches and the MissionDebugger whose list it shows; InputKey's key cheats; SmoothMoverAniTester
-// on the boss's bone animation. The map test's scenes (what TestLoadMap's buttons load) are MainGame's objects
+// playing the boss's bone animation. The map test's scenes (what TestLoadMap's buttons load) are MainGame's objects
 // with MapTestInitGame in place of InitGame.
 using UnityEngine;
 
@@ -26,6 +26,6 @@ public static partial class Scenes
 		menu.mission.grid = Grid<UIButtonCell>("Grid", menu.mission.ui.transform, cell => cell.label = Child<UILabel>("Label", cell.transform));
 
 		Make("InputKey", null).AddComponent<InputKey>();
-		race.ai_boss.gameObject.AddComponent<SmoothMoverAniTester>().TargetAnimation = race.ai_boss._boneAnimation;
+		Make("SmoothMoverAniTester", null).AddComponent<SmoothMoverAniTester>().TargetAnimation = race.ai_boss._boneAnimation;
 	}
 }

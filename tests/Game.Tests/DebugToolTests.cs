@@ -40,34 +40,60 @@ namespace Game.Tests
 			return Application.loadedLevelName == name && !Application.isLoadingLevel;
 		}
 
-		[Fact]
-		public void ProbeKeys()
+		static GameObject Cell(int n)
 		{
-			PlayerLoop.RunFrames(150);
-			GameInfo info = GameInfo.GetInstance();
-			foreach (KeyCode key in new[] { KeyCode.Tab, KeyCode.R, KeyCode.Q, KeyCode.W, KeyCode.E, KeyCode.T, KeyCode.Y, KeyCode.S, KeyCode.D, KeyCode.A, KeyCode.Space, KeyCode.F, KeyCode.Alpha1, KeyCode.Alpha1, KeyCode.Alpha0 })
-			{
-				Console.WriteLine("KEY " + key + " stamina " + info.Stamina + " state " + info.GameState + " player " + Player.Instance.State_vaule);
-				Input.PressKey(key);
-				PlayerLoop.RunFrames(3);
-			}
-			Console.WriteLine("KEY end stamina " + info.Stamina + " state " + info.GameState + " player " + Player.Instance.State_vaule);
+			return Send.Find("DebugMenu/UI/Grid/GridCell(Clone)#" + n);
 		}
 
 		[Fact]
-		public void Probe()
+		public void DebugMenuShowsItsButtonsWhoseCheatsRun()
 		{
+			Assert.Null(GameObject.Find("DebugMenu/UI"));
 			GameObject.Find("DebugMenu").SendMessage("ToggleUI");
-			Console.WriteLine("ui " + GameObject.Find("DebugMenu/UI"));
-			GameObject grid = GameObject.Find("DebugMenu/UI/Grid");
-			foreach (Transform c in grid.transform)
-				Console.WriteLine("cell " + c.name + " " + c.gameObject.activeInHierarchy + " " + c.GetComponentInChildren<UILabel>().text);
-			GameObject cell = Send.Find("DebugMenu/UI/Grid/GridCell(Clone)#0");
-			cell.SendMessage("OnClick");
-			Console.WriteLine("cell " + cell.GetComponentInChildren<UILabel>().text + " " + cell.GetComponent<UIToggle>().isChecked + " " + QualitySettings.vSyncCount);
-			Send.Find("DebugMenu/UI/Grid/GridCell(Clone)#3").SendMessage("OnClick");
-			foreach (Transform c in GameObject.Find("DebugMenu/UI/Missions/Grid").transform)
-				Console.WriteLine("mission " + c.name + " " + c.gameObject.activeInHierarchy + " " + c.GetComponentInChildren<UILabel>().text);
+			Assert.Equal("Stamina", Cell(9).GetComponentInChildren<UILabel>().text);
+
+			QualitySettings.vSyncCount = 1;
+			Cell(0).SendMessage("OnClick");
+			Assert.Equal("VSync 2", Cell(0).GetComponentInChildren<UILabel>().text);
+			Assert.True(Cell(0).GetComponent<UIToggle>().isChecked);
+			float stamina = GameInfo.GetInstance().Stamina;
+			Cell(9).SendMessage("OnClick");
+			Assert.True(GameInfo.GetInstance().Stamina >= stamina + 999f);
+			Cell(3).SendMessage("OnClick");
+			Assert.NotNull(GameObject.Find("DebugMenu/UI/Missions"));
+		}
+
+		[Fact]
+		public void KeyCheatsActOnTheRunner()
+		{
+			PlayerLoop.RunFrames(150);
+			GameInfo info = GameInfo.GetInstance();
+			Input.PressKey(KeyCode.Tab);
+			PlayerLoop.RunFrames(1);
+			Assert.InRange(info.Stamina, 9f, 10f);
+			Input.PressKey(KeyCode.Q);
+			PlayerLoop.RunFrames(2);
+			Assert.Equal(GameInfo.GS_State.GS_RunFast, info.GameState);
+		}
+
+		[Fact]
+		public void NumberKeysSortThePartyUsersAndPlayTheBossClips()
+		{
+			PlayerLoop.RunFrames(150);
+			TCPPacketController tcp = TCPPacketController.Instance;
+			tcp.m_JoinUserInfoList.Clear();
+			foreach (int count in new[] { 5, 1, 3 })
+				tcp.m_JoinUserInfoList.Add(new PTROOMJOINUSERINFO { mission1_current_count = count });
+			SmoothMoves.BoneAnimation boss = GameObject.Find("SmoothMoverAniTester").GetComponent<SmoothMoverAniTester>().TargetAnimation;
+
+			Input.PressKey(KeyCode.Alpha0);
+			Input.PressKey(KeyCode.Alpha1);
+			PlayerLoop.RunFrames(1);
+			Assert.Equal(new[] { 1, 3, 5 }, tcp.m_JoinUserInfoList.ConvertAll(u => u.mission1_current_count));
+			Assert.True(boss.IsPlaying(0));
+			Input.PressKey(KeyCode.Alpha1);
+			PlayerLoop.RunFrames(2);
+			Assert.True(boss.IsPlaying(1));
 		}
 	}
 }
