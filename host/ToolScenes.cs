@@ -29,6 +29,8 @@ public static partial class Scenes
 		PlayerLoop.RegisterScene("TestParticleEffects", TestParticleEffects);
 		PlayerLoop.RegisterScene("TestMenu", () => { Make("TestMenu", null).AddComponent<TestMenu>().MenuSkin = new GUISkin(); Activate(); });
 		PlayerLoop.RegisterScene("Cheat", Cheat);
+		foreach (string map in MapTests)
+			PlayerLoop.RegisterScene(map, MainGame);
 	}
 
 	// TestParticleEffects' movie (its address is a literal in DownloadMovieFile)
