@@ -19,8 +19,11 @@ namespace Game.Tests
 			server = Scenes.Start();
 			Application.LoadLevel("Booting");
 			Assert.True(RunUntil(() => InScene("Lobby")));
-			MainGameTests.Loaded();
-			Application.LoadLevel("MainGame");
+			PlayerLoop.RunFrames(1);
+			GameObject.Find("UiPanelManager/RankingPanel").SendMessage("OnClickReady");
+			Assert.True(RunUntil(() => GameObject.Find("UiPanelManager/ReadyPanel") != null));
+			GameObject.Find("UiPanelManager/ReadyPanel").SendMessage("OnClick_GameStart");
+			Assert.True(RunUntil(() => InScene("MainGame")));
 			PlayerLoop.RunFrames(5);
 		}
 
