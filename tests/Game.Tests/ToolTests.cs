@@ -19,10 +19,14 @@ namespace Game.Tests
 			server = Scenes.Start();
 		}
 
+		// the map test (test0..2) plays offline from Resources, as its MapTestInitGame sets for the whole player
 		public void Dispose()
 		{
 			PlayerLoop.Reset();
 			server.Stop();
+			GameConfig.DOWNLOAD_ASSET = true;
+			BootStrapBehaviour.isOffLineMode = false;
+			UiGamePanelController.isOffLineMode = false;
 		}
 
 		static bool RunUntil(Func<bool> done)
@@ -133,10 +137,7 @@ namespace Game.Tests
 			server.User.energy = 2;
 			server.User.lastFreeItemTime = DateTime.Now.AddSeconds(-UserAccount.ENERGY_COOL_TIME * 2 - 30);
 			Application.LoadLevel("Cheat");
-			Assert.True(RunUntil(() => server.Requests.Contains(WPBase.API_GET_ITEM_LIST) && UserAccount.Energy == 2));
-			PlayerLoop.Pause(true);
-			PlayerLoop.Pause(false);	// back from the background, the panel asks again
-
+			// the login tells no cool time left: the panel asks as soon as the item list shows energy short
 			Assert.True(RunUntil(() => server.User.energy == 4 && UserAccount.Energy == 4));
 			Assert.True(GameObject.Find("CurrencyPanel/Energy3").GetComponent<EnergySlot>().IsOn());
 			Assert.False(GameObject.Find("CurrencyPanel/Energy4").GetComponent<EnergySlot>().IsOn());
