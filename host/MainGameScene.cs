@@ -41,6 +41,7 @@ public static partial class Scenes
 		// both stay inactive (no Awake) until InitGame's Start
 		built.Remove(manager.gameObject);
 		built.Remove(race.gameObject);
+		DebugTools(race, background);
 		Activate();
 	}
 

@@ -5,7 +5,8 @@
 // `resume` (the app to the background and back), `quit`, and
 // `wait <scene>` (the lines after it wait until that scene is loaded); a line a frame.
 //   dotnet run --project host [-- --offline] [--splash] [--data <folder>] [--frames <n>]
-// Also `gui <button label>` (an OnGUI button, once); `--scene <name>` starts at that scene (the test scenes).
+// Also `gui <button label>` (an OnGUI button, once); `--scene <name>` starts at that scene (the test scenes);
+// `--tile-editor` runs the tile editor's example instead.
 // In MainGame: `touch` (a tap ending, a frame long: Input.touches), `label <path>` (prints that UILabel's text).
 using System;
 using System.Collections.Generic;
@@ -25,6 +26,8 @@ public static class Program
 		int frames = a.Contains("--frames") ? int.Parse(a[a.IndexOf("--frames") + 1]) : 3000;
 		if (a.Contains("--data"))
 			PlayerLoop.DataFolder = a[a.IndexOf("--data") + 1];
+		if (a.Contains("--tile-editor"))
+			return TileEditor.Run();
 
 		Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
 		Stubs.GameServer server = Scenes.Start();

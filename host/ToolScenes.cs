@@ -29,6 +29,8 @@ public static partial class Scenes
 		PlayerLoop.RegisterScene("TestParticleEffects", TestParticleEffects);
 		PlayerLoop.RegisterScene("TestMenu", () => { Make("TestMenu", null).AddComponent<TestMenu>().MenuSkin = new GUISkin(); Activate(); });
 		PlayerLoop.RegisterScene("Cheat", Cheat);
+		foreach (string map in MapTests)
+			PlayerLoop.RegisterScene(map, MainGame);
 	}
 
 	// TestParticleEffects' movie (its address is a literal in DownloadMovieFile)
@@ -66,7 +68,6 @@ public static partial class Scenes
 	{
 		GameData.Init(Table("item_table").bytes);
 		Make("Dummy", null).AddComponent<DummyDontDestroyBehaviour>();
-		Make("TCPPacketController", null).AddComponent<TCPPacketController>();
 		Network();
 		Message();
 		Currency(null, null);
