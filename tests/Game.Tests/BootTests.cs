@@ -17,8 +17,7 @@ namespace Game.Tests
 
 		public BootTests()
 		{
-			PlayerLoop.Reset();
-			PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "boot-" + Guid.NewGuid().ToString("N"));
+			NewPlayer.Start("boot");
 			Scenes.Offline = false;
 		}
 

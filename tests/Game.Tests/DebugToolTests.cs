@@ -13,8 +13,7 @@ namespace Game.Tests
 
 		public DebugToolTests()
 		{
-			PlayerLoop.Reset();
-			PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "i16-debug-" + Guid.NewGuid().ToString("N"));
+			NewPlayer.Start("i16-debug");
 			Scenes.Offline = false;
 			server = Scenes.Start();
 			Application.LoadLevel("Booting");

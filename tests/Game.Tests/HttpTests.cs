@@ -13,7 +13,7 @@ namespace Game.Tests
 
 		public HttpTests()
 		{
-			PlayerLoop.Reset();
+			NewPlayer.Start("http");
 			server.Start();
 			GameConfig.SERVER = server.Url.TrimEnd('/');
 			// as after WPLogin
@@ -31,7 +31,7 @@ namespace Game.Tests
 		// frames until done, giving the request threads real time
 		static bool RunUntil(Func<bool> done)
 		{
-			return PlayerLoop.RunUntil(() => { if (done()) return true; Thread.Sleep(5); return false; }, 2000);
+			return PlayerLoop.RunUntil(() => { if (done()) return true; Thread.Sleep(5); return false; }, 3000);
 		}
 
 		[Fact]

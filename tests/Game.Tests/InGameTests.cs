@@ -9,7 +9,7 @@ namespace Game.Tests
 		// The scene root, as GameManagerbehaviour stands in the in-game scene, with its pools' holders.
 		static GameManagerbehaviour Manager()
 		{
-			PlayerLoop.Reset();
+			NewPlayer.Start("ingame");
 			GameObject root = new GameObject("GameManager");
 			GameManagerbehaviour manager = root.AddComponent<GameManagerbehaviour>();
 			manager.GameObjectCollect = new GameObject("GameObjectCollect");

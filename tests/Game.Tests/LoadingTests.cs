@@ -13,8 +13,7 @@ namespace Game.Tests
 
 		public LoadingTests()
 		{
-			PlayerLoop.Reset();
-			PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "loading-" + Guid.NewGuid().ToString("N"));
+			NewPlayer.Start("loading");
 			Scenes.Offline = false;
 			server = Scenes.Start();
 			Application.LoadLevel("Booting");
@@ -82,6 +81,7 @@ namespace Game.Tests
 			Assert.Equal("Lobby", Application.loadedLevelName);
 			Assert.Equal(MessagePool.Get("Network unstable", -30007), GameObject.Find("MessagePopup/Popup/Label").GetComponent<UISysFontLabel>().text);
 			Assert.Equal(energy, server.User.energy);
+			Assert.Equal(energy, UserAccount.Energy);	// counted back once, on the retry's final answer
 			Assert.Null(server.User.gameToken);
 		}
 

@@ -16,26 +16,15 @@ namespace Game.Tests
 
 		public LobbyPopupTests()
 		{
-			ClearPopupQueue();
-			PromotionPopup.showed = false;
-			PlayerLoop.Reset();
-			PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "i12-" + Guid.NewGuid().ToString("N"));
+			NewPlayer.Start("i12");
 			Scenes.Offline = false;
 			server = Scenes.Start();
 		}
 
 		public void Dispose()
 		{
-			ClearPopupQueue();
 			PlayerLoop.Reset();
 			server.Stop();
-		}
-
-		// the popup queue as a new start of the app has it (a static of PopupBehaviour), without the popups of
-		// the scenes gone
-		static void ClearPopupQueue()
-		{
-			((LinkedList<PopupBehaviour>)typeof(PopupBehaviour).GetField("popupQueue", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 		}
 
 		static bool RunUntil(Func<bool> done)
@@ -65,6 +54,7 @@ namespace Game.Tests
 		[Fact]
 		public void MissionListShowsProgressAndAClaimedRewardOpensTheNextQuest()
 		{
+			common.config.GamePrefs.SetBool(MissionManager.TUTORIAL_PREF, false);
 			Lobby();
 			// a new user: the quest sheet's first quest of each kind, the hidden tutorial quest open
 			Assert.True(MissionManager.Instance.IsInGameTutorialOpen());

@@ -15,10 +15,8 @@ namespace Game.Tests
 
 		public LobbyScreenTests()
 		{
-			PlayerLoop.Reset();
-			PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "lobbyscreen-" + Guid.NewGuid().ToString("N"));
+			NewPlayer.Start("lobbyscreen");
 			server = Scenes.Start();
-			ClearPopupQueue();
 		}
 
 		public void Dispose()
@@ -26,14 +24,6 @@ namespace Game.Tests
 			PlayerLoop.Reset();
 			Scenes.Offline = false;
 			server.Stop();
-			ClearPopupQueue();
-		}
-
-		// the popups' queue is static (kept over scene loads, as in the player): a new start of the player has it empty
-		static void ClearPopupQueue()
-		{
-			((System.Collections.Generic.LinkedList<PopupBehaviour>)typeof(PopupBehaviour).GetField("popupQueue",
-				System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
 		}
 
 		static bool RunUntil(Func<bool> done)

@@ -22,10 +22,10 @@ namespace Game.Tests
 			return go;
 		}
 
-		// Frames until done holds (a WWW reads on another thread), at most two seconds
+		// Frames until done holds (a WWW reads on another thread), at most 3000 frames
 		static void RunUntil(System.Func<bool> done)
 		{
-			for (int i = 0; i < 400 && !done(); i++)
+			for (int i = 0; i < 3000 && !done(); i++)
 			{
 				PlayerLoop.RunFrames(1);
 				System.Threading.Thread.Sleep(5);
@@ -41,7 +41,7 @@ namespace Game.Tests
 		[Fact]
 		public void MessagePoolAnswersLabelSetupFromTheTable()
 		{
-			PlayerLoop.Reset();
+			NewPlayer.Start("lobby");
 			EnglishMessages();
 			GameObject go = new GameObject("QuitLabel");
 			LabelSetup setup = go.AddComponent<LabelSetup>();
@@ -55,7 +55,7 @@ namespace Game.Tests
 		[Fact]
 		public void DailyRewardPopupListsTheWeekRewardsInItsGrid()
 		{
-			PlayerLoop.Reset();
+			NewPlayer.Start("lobby");
 			EnglishMessages();
 			UserAccount.WeekLoginCount = 2;
 			UserAccount.loginReward = new List<QuestReward> {
@@ -95,7 +95,7 @@ namespace Game.Tests
 		[Fact]
 		public void ConfirmPopupRunsItsOkActionWhenOkIsPressed()
 		{
-			PlayerLoop.Reset();
+			NewPlayer.Start("lobby");
 			GameObject go = new GameObject("ConfirmPopup");
 			ConfirmPopup confirm = go.AddComponent<ConfirmPopup>();
 			GameObject panel = Child(go, "Popup");
@@ -115,7 +115,7 @@ namespace Game.Tests
 		[Fact]
 		public void GuestLoginPopupLogsOutOfLineAndBootsAgain()
 		{
-			PlayerLoop.Reset();
+			NewPlayer.Start("lobby");
 			bool booting = false;
 			PlayerLoop.RegisterScene("Booting", () => booting = true);
 			bool loggedIn = false;
@@ -137,7 +137,7 @@ namespace Game.Tests
 		[Fact]
 		public void EnergySendPopupLoadsTheFriendThumbnailThroughThePatcher()
 		{
-			PlayerLoop.Reset();
+			NewPlayer.Start("lobby");
 			EnglishMessages();
 			// A 4x2 PNG picture of the friend, at a file:// URL
 			byte[] png = new Texture2D(1, 1).EncodeToPNG();

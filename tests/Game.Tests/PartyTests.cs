@@ -15,8 +15,7 @@ namespace Game.Tests
 
 		public PartyTests()
 		{
-			PlayerLoop.Reset();
-			PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "party-" + Guid.NewGuid().ToString("N"));
+			NewPlayer.Start("party");
 			server = Scenes.Start();
 			Application.LoadLevel("Booting");
 			Assert.True(RunUntil(() => Application.loadedLevelName == "Lobby" && !Application.isLoadingLevel));

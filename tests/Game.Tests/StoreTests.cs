@@ -19,16 +19,12 @@ namespace Game.Tests
 
 		public StoreTests()
 		{
-			PlayerLoop.Reset();
-			PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "store-" + Guid.NewGuid().ToString("N"));
+			NewPlayer.Start("store");
 			server = Scenes.Start();
 		}
 
-		// the popups left open are closed, so that none stays queued after the scene is gone
 		public void Dispose()
 		{
-			for (int i = 0; i < 20 && PopupBehaviour.Peek() != null; i++)
-				PopupBehaviour.Peek().HidePanel();
 			PlayerLoop.Reset();
 			LGUnity.LGUnityBehavior.TestPurchaseResult = 1;
 			server.Stop();
