@@ -56,6 +56,14 @@ namespace DaldaRo
 
 		public override void Complete()
 		{
+			// an error answer while the tag holds its retry is asked again (HttpClient.Excute counts it): only the final answer
+			// reaches OnComplete; not the LINE verify fail, which the login's callback handles before its PreCheck
+			if (Tag != null && Tag.retry >= 0 && (ExceptionTypeValue != ExceptionType.NONE || res == null || (res.result != ErrorMsg.SUCCESS
+				&& ErrorMsg.GetErrorIndex(res.result) != ErrorIndex.LINE_PLATFORM_USER_VERIFY_FAIL)))
+			{
+				WebPacketController.Instance.Client.Excute(this, Tag);
+				return;
+			}
 			if (OnComplete != null)
 			{
 				OnComplete(this);
