@@ -19,8 +19,9 @@ public static partial class Scenes
 		promotion.toggle = Child<UIToggle>("DontShow", promotion.transform);
 		ranking.promotionPopup = promotion;
 
-		// the settings (no script opens them; a button message can't reach the hidden popup)
+		// the settings, opened by the tool bar's button as NGUI's UIButtonActivate (no script opens them)
 		ConfigPopup config = Panel<ConfigPopup>("ConfigPopup", popups);
+		Make("Settings", toolbar.transform).AddComponent<UIButtonActivate>().target = config.gameObject;
 		Transform t = config.transform;
 		config.sfx = Child<GameObjectSwitch>("Sfx", t);
 		config.bgm = Child<GameObjectSwitch>("Bgm", t);

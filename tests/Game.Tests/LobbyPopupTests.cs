@@ -150,8 +150,9 @@ namespace Game.Tests
 		public void SettingsSwitchesKeepTheirStateAndTellTheServer()
 		{
 			Lobby();
-			ConfigPopup config = Find<Transform>("Popups").Find("ConfigPopup").GetComponent<ConfigPopup>();
-			config.InsertIntoHead();
+			GameObject.Find("ToolBar/Settings").SendMessage("OnClick");
+			PlayerLoop.RunFrames(1);
+			ConfigPopup config = Find<ConfigPopup>("Popups/ConfigPopup");
 			Assert.True(config.message.IsOn());
 
 			config.SendMessage("OnClickMessage");
