@@ -101,6 +101,9 @@ namespace Game.Tests
 			Boot();
 
 			Assert.Equal(day, UserAccount.WeekLoginCount);
+			// the day's promotion comes first
+			Assert.True(RunUntil(() => GameObject.Find("Popups/PromotionPopup") != null));
+			Press("Popups/PromotionPopup", "OnClickClose");
 			Assert.True(RunUntil(() => GameObject.Find("Popups/DailyRewardPopup") != null));
 			int amount = day == 1 ? 500 : 1000;
 			Assert.Equal("Day " + day + " login reward: Coins x" + amount, Find<DailyRewardPopup>("Popups/DailyRewardPopup").reward.text);
