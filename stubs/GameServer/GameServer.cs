@@ -129,6 +129,10 @@ namespace Stubs
 				{
 					continue;	// the player went away (a new start) while it was answered
 				}
+				catch (ObjectDisposedException)
+				{
+					return;		// stopped while answering (Close disposes the responses before IsListening turns false)
+				}
 				catch (Exception ex)
 				{
 					if (!listener.IsListening)
