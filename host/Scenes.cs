@@ -27,6 +27,7 @@ public static partial class Scenes
 		PlayerLoop.RegisterScene(Scene.Booting.ToString(), Booting);
 		PlayerLoop.RegisterScene(Scene.Reconnect.ToString(), Reconnect);
 		PlayerLoop.RegisterScene(Scene.Lobby.ToString(), Lobby);
+		PlayerLoop.RegisterScene(Scene.MainGame_Result.ToString(), MainGameResult);
 		return server;
 	}
 

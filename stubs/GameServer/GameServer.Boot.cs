@@ -9,7 +9,6 @@ namespace Stubs
 	public partial class GameServer
 	{
 		const string DATE_FORMAT = "yyyy-MM-dd HH:mm:ss";
-		const int EXP_PER_LEVEL = 1000;
 
 		private void AddBootApi()
 		{
@@ -100,8 +99,8 @@ namespace Stubs
 				weekBestScore = User.weekBestScore,
 				maxPoint = User.bestScore,
 				prizeList = new PrizeData[0],
-				nextLevelExp = User.level * EXP_PER_LEVEL,
-				prevLevelExp = (User.level - 1) * EXP_PER_LEVEL,
+				nextLevelExp = LevelExp()[Math.Min(User.level, LevelExp().Length) - 1],
+				prevLevelExp = User.level > 1 ? LevelExp()[Math.Min(User.level, LevelExp().Length) - 2] : 0,
 				rankingList = ranking.ToArray(),
 				rankingResetRemainTime = (int)(WeekStart(now).AddDays(7) - now).TotalHours,	// hours, as RankingPanel reads it
 			};

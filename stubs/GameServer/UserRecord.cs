@@ -21,6 +21,9 @@ namespace Stubs
 		public int bestScore = 0;
 		public int weekBestScore = 0;
 
+		// the game token of the run under way (/api/game/start), null when none
+		public string gameToken;
+
 		// characters, pets and boosters (currencies are the fields above)
 		public List<UserItem> items = new List<UserItem>
 		{
