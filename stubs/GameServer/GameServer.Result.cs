@@ -28,7 +28,7 @@ namespace Stubs
 		{
 			if (string.IsNullOrEmpty(req.gameToken) || req.gameToken != User.gameToken)
 			{
-				return new ResGameDataUpdate { result = -60016 };	// VALIDATE_GAME_TOKEN_FAIL
+				return new ResGameDataUpdate { result = VALIDATE_GAME_TOKEN_FAIL };
 			}
 			User.gameToken = null;
 

@@ -38,6 +38,7 @@ namespace Stubs
 			AddBootApi();
 			AddLobbyApi();
 			AddResultApi();
+			AddGameApi();
 		}
 
 		public void Start()

@@ -21,9 +21,6 @@ namespace Stubs
 		public int bestScore = 0;
 		public int weekBestScore = 0;
 
-		// the game token of the run under way (/api/game/start), null when none
-		public string gameToken;
-
 		// characters, pets and boosters (currencies are the fields above)
 		public List<UserItem> items = new List<UserItem>
 		{
@@ -41,6 +38,9 @@ namespace Stubs
 		public DateTime? lastLoginReward;
 		public DateTime lastFreeItemTime = DateTime.Now.AddDays(-1);
 		public bool lineMessageReceive = true;
+		// the game started last (/api/game/start), until its end; the in-game events on now
+		public string gameToken;
+		public List<InGameEvent> inGameEvents = new List<InGameEvent>();
 
 		// what /api/item/eventItemList lists
 		public List<HotItem> hotItems = new List<HotItem>();
