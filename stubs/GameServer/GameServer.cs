@@ -39,6 +39,7 @@ namespace Stubs
 			AddLobbyApi();
 			AddResultApi();
 			AddGameApi();
+			AddLobbyScreenApi();
 		}
 
 		public void Start()
