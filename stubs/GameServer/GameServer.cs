@@ -40,6 +40,8 @@ namespace Stubs
 			AddResultApi();
 			AddGameApi();
 			AddLobbyScreenApi();
+			AddQuestApi();
+			AddPopupsApi();
 		}
 
 		public void Start()
