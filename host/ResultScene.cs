@@ -1,6 +1,6 @@
 // The MainGame_Result scene's objects: GameResultPanel with its number counters and labels, the result popup (its
 // OK hides it), the rank, level-up, timeline, show-off, guest login and level-7 reward popups (hidden until queued),
-// the animations it plays, and the LoadGameLevel that goes on to LoadingLobby; the scene's sound, web packets,
+// the animations it plays, and the LoadGameLevel (beside it, shown as it hides) that goes on to LoadingLobby; the scene's sound, web packets,
 // network spinner and message popup. Missing art stays blank.
 using UnityEngine;
 
@@ -65,7 +65,7 @@ public static partial class Scenes
 		result.showOffPopup = Panel<PopupBehaviour>("ShowOffPopup", t);
 		result.guestLoginPopup = Panel<GuestLoginPopup>("GuestLoginPopup", t);
 
-		LoadGameLevel load = Panel<LoadGameLevel>("LoadGameLevel", t);
+		LoadGameLevel load = Panel<LoadGameLevel>("LoadGameLevel", Make("Loading", null).transform);
 		load.sceneName = Scene.LoadingLobby.ToString();
 		load.loadingGroup = Make("LoadingGroup", load.transform);
 		load.tip = Make("Tip", load.transform);

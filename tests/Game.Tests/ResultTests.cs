@@ -90,7 +90,9 @@ namespace Game.Tests
 			Assert.Null(PopupBehaviour.Peek());
 			result.SendMessage("OnClickOk");
 			Assert.False(result.gameObject.activeSelf);
-			Assert.True(result.loadGameLevel.activeSelf);
+			Assert.True(RunUntil(() => InScene("Lobby")));
+			CurrencyPanel currency = GameObject.Find("UiPanelManager/CurrencyPanel").GetComponent<CurrencyPanel>();
+			Assert.True(RunUntil(() => currency.coinLabel.GetComponent<UILabel>().text == (gold + 300).ToString("N0")));
 		}
 
 		[Fact]
