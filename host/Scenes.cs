@@ -31,6 +31,7 @@ public static partial class Scenes
 		PlayerLoop.RegisterScene(Scene.LoadingMainGame.ToString(), LoadingMainGame);
 		PlayerLoop.RegisterScene(Scene.LoadingLobby.ToString(), LoadingLobby);
 		ResourcePrefabs();
+		PlayerLoop.RegisterScene(Scene.MainGame.ToString(), MainGame);
 		return server;
 	}
 
