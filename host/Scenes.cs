@@ -28,10 +28,12 @@ public static partial class Scenes
 		PlayerLoop.RegisterScene(Scene.Reconnect.ToString(), Reconnect);
 		PlayerLoop.RegisterScene(Scene.Lobby.ToString(), Lobby);
 		PlayerLoop.RegisterScene(Scene.MainGame_Result.ToString(), MainGameResult);
+		PlayerLoop.RegisterScene(Scene.tutorial.ToString(), Tutorial);
 		PlayerLoop.RegisterScene(Scene.LoadingMainGame.ToString(), LoadingMainGame);
 		PlayerLoop.RegisterScene(Scene.LoadingLobby.ToString(), LoadingLobby);
 		ResourcePrefabs();
 		PlayerLoop.RegisterScene(Scene.MainGame.ToString(), MainGame);
+		PlayerLoop.RegisterScene(Scene.MainGame.ToString(), () => { MainGame(); MainGameEnd(); });
 		return server;
 	}
 
