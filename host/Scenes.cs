@@ -29,11 +29,12 @@ public static partial class Scenes
 		PlayerLoop.RegisterScene(Scene.Lobby.ToString(), Lobby);
 		PlayerLoop.RegisterScene(Scene.MainGame_Result.ToString(), MainGameResult);
 		PlayerLoop.RegisterScene(Scene.tutorial.ToString(), Tutorial);
+		PlayerLoop.RegisterScene(Scene.MainGame.ToString(), MainGame);
+		PlayerLoop.RegisterScene(Scene.MainGame.ToString(), () => { MainGame(); MainGameEnd(); });
 		PlayerLoop.RegisterScene(Scene.LoadingMainGame.ToString(), LoadingMainGame);
 		PlayerLoop.RegisterScene(Scene.LoadingLobby.ToString(), LoadingLobby);
 		ResourcePrefabs();
-		PlayerLoop.RegisterScene(Scene.MainGame.ToString(), MainGame);
-		PlayerLoop.RegisterScene(Scene.MainGame.ToString(), () => { MainGame(); MainGameEnd(); });
+		ToolScenes(server);
 		return server;
 	}
 

@@ -42,6 +42,7 @@ namespace Stubs
 			AddLobbyScreenApi();
 			AddQuestApi();
 			AddPopupsApi();
+			AddToolsApi();
 		}
 
 		public void Start()
