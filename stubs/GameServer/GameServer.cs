@@ -42,6 +42,7 @@ namespace Stubs
 			AddLobbyScreenApi();
 			AddQuestApi();
 			AddPopupsApi();
+			AddStoreApi();
 			AddToolsApi();
 		}
 
@@ -125,6 +126,8 @@ namespace Stubs
 				}
 				catch (Exception ex)
 				{
+					if (!listener.IsListening)
+						return;		// stopped while answering
 					Console.Error.WriteLine("GameServer: " + ex);
 					context.Response.StatusCode = 500;
 				}
