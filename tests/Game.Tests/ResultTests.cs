@@ -67,6 +67,56 @@ namespace Game.Tests
 			UiGamePanelController.Instance.SetGameOver();
 		}
 
+		// Ready, start, and the run under way after its countdown (the tutorial done before)
+		void Run()
+		{
+			common.config.GamePrefs.SetBool(MissionManager.TUTORIAL_PREF, true);
+			Assert.True(RunUntil(() => GameObject.Find("UiPanelManager/RankingPanel") != null));
+			GameObject.Find("UiPanelManager/RankingPanel").SendMessage("OnClickReady");
+			Assert.True(RunUntil(() => GameObject.Find("UiPanelManager/ReadyPanel") != null));
+			GameObject.Find("UiPanelManager/ReadyPanel").SendMessage("OnClick_GameStart");
+			Assert.True(RunUntil(() => InScene("MainGame")));
+			Assert.True(RunUntil(() => GameObject.Find("UiGamePanelController/InGameUi/CountDownGroup") == null));
+		}
+
+		// Continue counts 3 (seconds of real time) and lets the run go on
+		void Continue(PausePanelBehaviour pause)
+		{
+			pause.SendMessage("OnClick_Continue");
+			Assert.True(pause.countdownObject.gameObject.activeSelf);
+			Assert.True(RunUntil(() => Time.timeScale == 1f));
+			Assert.False(pause.gameObject.activeSelf);
+			Assert.False(GameInfo.GetInstance().Game_Pause);
+		}
+
+		[Fact]
+		public void PauseButtonBackKeyAndBackgroundStopTheRunContinueGoesOnExitGivesUp()
+		{
+			Run();
+			PausePanelBehaviour pause = UiGamePanelController.GetPanel<PausePanelBehaviour>();
+			GameObject.Find("UiGamePanelController/InGameUi").SendMessage("OnClickPause");
+			Assert.True(pause.gameObject.activeSelf);
+			Assert.Equal(0f, Time.timeScale);
+			float distance = GameInfo.GetInstance().GameDistance;
+			PlayerLoop.RunFrames(10);
+			Assert.Equal(distance, GameInfo.GetInstance().GameDistance);
+			Continue(pause);
+			Assert.True(RunUntil(() => GameInfo.GetInstance().GameDistance > distance));
+
+			Input.PressKey(KeyCode.Escape);
+			PlayerLoop.RunFrames(1);
+			Assert.True(pause.gameObject.activeSelf);
+			Continue(pause);
+
+			PlayerLoop.Pause(true);
+			Assert.True(pause.gameObject.activeSelf);
+			Assert.Equal(0f, Time.timeScale);
+			PlayerLoop.Pause(false);
+			pause.SendMessage("OnClick_Exit");
+			Assert.True(RunUntil(() => InScene("MainGame_Result")));
+			Assert.Null(server.User.gameToken);
+		}
+
 		[Fact]
 		public void GameOverSendsTheRunAndTheResultCountsItUpThenGoesToTheLobby()
 		{
