@@ -15,6 +15,7 @@ namespace Game.Tests
 		{
 			PlayerLoop.Reset();
 			PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "result-" + Guid.NewGuid().ToString("N"));
+			common.config.GamePrefs.SetBool(MissionManager.TUTORIAL_PREF, true);
 			server = Scenes.Start();
 			Application.LoadLevel("Booting");
 			Assert.True(RunUntil(() => InScene("Lobby")));
@@ -36,42 +37,29 @@ namespace Game.Tests
 			return Application.loadedLevelName == name && !Application.isLoadingLevel;
 		}
 
-		// A run as /api/game/start leaves it (its token on both sides) and as the runner ends it: candies, coins, time.
-		void EndOfRun(float candies, float coins, float seconds)
+		// The run ends: it lasted this long (the stamina runs out) with these candies and coins
+		static void EndOfRun(float candies, float coins, float seconds)
 		{
-			server.User.gameToken = UserAccount.gameToken = "run-1";
 			GameInfo info = GameInfo.GetInstance();
-			info.Init();
-			GameObject player = new GameObject("Player");
-			player.SetActive(false);
-			info.player = player.AddComponent<Player>();
 			info.CurCandyScore = candies;
 			info.CurCoinScore = coins;
-			info.Stamina = 1000f;
+			info.Stamina = seconds;
 			info.Update(seconds);
 		}
 
-		void GameOver()
-		{
-			GameObject panel = new GameObject("UiGamePanelController");
-			panel.AddComponent<UiGamePanelController>().gameOverObj = new GameObject("GameOver");
-			foreach (string name in new[] { "PausePanel", "InGameUi" })
-			{
-				GameObject child = new GameObject(name);
-				child.SetActive(false);
-				child.transform.parent = panel.transform;
-			}
-			panel.transform.FindChild("PausePanel").gameObject.AddComponent<PausePanelBehaviour>();
-			panel.transform.FindChild("InGameUi").gameObject.AddComponent<InGameUiController>();
-			UiGamePanelController.Instance.Init();
-			UiGamePanelController.Instance.SetGameOver();
-		}
-
-		// Ready, start, and the run under way after its countdown (the tutorial done before)
+		// The Lobby's popups closed, Ready, start, and the run under way after its countdown (the tutorial done before)
 		void Run()
 		{
-			common.config.GamePrefs.SetBool(MissionManager.TUTORIAL_PREF, true);
 			Assert.True(RunUntil(() => GameObject.Find("UiPanelManager/RankingPanel") != null));
+			int quiet = 0;
+			Assert.True(RunUntil(() =>
+			{
+				if (PopupBehaviour.Peek() == null)
+					return ++quiet > 60;
+				quiet = 0;
+				PopupBehaviour.Peek().SendMessage("OnClickClose");
+				return false;
+			}));
 			GameObject.Find("UiPanelManager/RankingPanel").SendMessage("OnClickReady");
 			Assert.True(RunUntil(() => GameObject.Find("UiPanelManager/ReadyPanel") != null));
 			GameObject.Find("UiPanelManager/ReadyPanel").SendMessage("OnClick_GameStart");
@@ -120,11 +108,11 @@ namespace Game.Tests
 		[Fact]
 		public void GameOverSendsTheRunAndTheResultCountsItUpThenGoesToTheLobby()
 		{
+			Run();
 			int gold = server.User.gold;
 			EndOfRun(2000f, 300f, 50f);
 			int score = GameInfo.GetInstance().ScoreResult;
 			int exp = GameInfo.GetInstance().ExpResult;
-			GameOver();
 
 			Assert.True(RunUntil(() => InScene("MainGame_Result")));
 			Assert.Equal(gold + 300, server.User.gold);
@@ -133,9 +121,9 @@ namespace Game.Tests
 			Assert.Null(server.User.gameToken);
 			GameResultPanel result = GameObject.Find("GameResultPanel").GetComponent<GameResultPanel>();
 			Assert.True(RunUntil(() => result.score.GetComponent<UILabel>().text == score.ToString("N0")));
-			Assert.True(result.newRecord.activeSelf);
+			Assert.Equal((300).ToString("N0"), result.coin.GetComponent<UILabel>().text);
 
-			// OK on the result card, then the panel's OK goes on to LoadingLobby
+			// OK on the result card, then the panel's OK goes on to LoadingLobby and the Lobby
 			GameObject.Find("GameResultPanel/ResultPopup").SendMessage("OnClickOk");
 			Assert.Null(PopupBehaviour.Peek());
 			result.SendMessage("OnClickOk");
@@ -146,15 +134,16 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ABetterRunShowsTheRankItGainedAndTheLevelUpWithItsReward()
+		public void ANewRecordShowsTheRankItGainedAndTheLevelUpWithItsReward()
 		{
+			Run();
 			int ruby = server.User.ruby;
 			EndOfRun(20000f, 0f, 250f);
-			GameOver();
 
-			Assert.True(RunUntil(() => PopupBehaviour.Peek() != null));
+			Assert.True(RunUntil(() => InScene("MainGame_Result") && PopupBehaviour.Peek() != null));
 			Assert.Equal(2, server.User.level);
 			Assert.Equal(ruby + 1, server.User.ruby);
+			Assert.True(GameObject.Find("GameResultPanel/NewRecord").activeSelf);
 			GameObject.Find("GameResultPanel/ResultPopup").SendMessage("OnClickOk");
 			Assert.True(RunUntil(() => PopupBehaviour.Peek() is RankPopup));
 			RankPopup rank = (RankPopup)PopupBehaviour.Peek();
@@ -164,6 +153,43 @@ namespace Game.Tests
 			Assert.True(RunUntil(() => PopupBehaviour.Peek() is AccountLevelUpPopup));
 			AccountLevelUpPopup levelUp = (AccountLevelUpPopup)PopupBehaviour.Peek();
 			Assert.Equal("2", levelUp.level.text);
+			levelUp.SendMessage("OnClickOk");
+
+			// the new best score shared on the timeline
+			GameObject.Find("GameResultPanel").SendMessage("OnClickShareBestScore");
+			GameObject.Find("GameResultPanel/TimelinePopup").SendMessage("OnClickOk");
+			Assert.True(RunUntil(() => server.Timeline.Count == 1));
+			Assert.Equal(GameInfo.GetInstance().ScoreResult, server.Timeline[0].obj);
+			Assert.True(RunUntil(() => GameObject.Find("MessagePopup/Popup") != null));
+			Assert.Equal(MessagePool.Get("Timeline send complete"), GameObject.Find("MessagePopup/Popup").GetComponent<PopupBehaviour>().labelObj.text);
+		}
+
+		[Fact]
+		public void RetryGoesBackToTheLobbysReadyPanel()
+		{
+			Run();
+			EndOfRun(2000f, 0f, 10f);
+			int score = GameInfo.GetInstance().ScoreResult;
+			Assert.True(RunUntil(() => InScene("MainGame_Result") && PopupBehaviour.Peek() != null));
+			GameResultPanel result = GameObject.Find("GameResultPanel").GetComponent<GameResultPanel>();
+			Assert.True(RunUntil(() => result.score.GetComponent<UILabel>().text == score.ToString("N0")));
+			result.SendMessage("OnClickRetry");
+			Assert.True(RunUntil(() => InScene("Lobby")));
+			Assert.True(RunUntil(() => GameObject.Find("UiPanelManager/ReadyPanel") != null));
+		}
+
+		[Fact]
+		public void AnUnknownGameTokenAsksAgainAndGivesUpToTheLobby()
+		{
+			Run();
+			server.User.gameToken = "another-game";
+			EndOfRun(2000f, 300f, 10f);
+			Assert.True(RunUntil(() => GameObject.Find("ConfirmPopup/Popup") != null));
+			PopupBehaviour confirm = GameObject.Find("ConfirmPopup/Popup").GetComponent<PopupBehaviour>();
+			Assert.True(RunUntil(() => confirm.labelObj.text == MessagePool.Get("Network unstable", -60016)));
+			GameObject.Find("ConfirmPopup/Popup").SendMessage("OnClickCancel");
+			Assert.True(RunUntil(() => InScene("Lobby")));
+			Assert.Equal(0, server.User.bestScore);
 		}
 	}
 }

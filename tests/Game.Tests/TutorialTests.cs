@@ -40,7 +40,7 @@ namespace Game.Tests
 		// The Lobby's offer, accepted: through LoadingMainGame to the tutorial
 		void AcceptTheOffer()
 		{
-			Assert.True(RunUntil(() => PopupBehaviour.Peek() is MessagePopup || GameObject.Find("MessagePopup/Popup") != null));
+			Assert.True(RunUntil(() => GameObject.Find("MessagePopup/Popup") != null));
 			Assert.Equal(MessagePool.Get("tuto_open"), GameObject.Find("MessagePopup/Popup").GetComponent<PopupBehaviour>().labelObj.text);
 			GameObject.Find("MessagePopup/Popup").SendMessage("OnClickOk");
 			Assert.True(RunUntil(() => InScene("tutorial")));
