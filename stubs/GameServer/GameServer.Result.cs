@@ -28,6 +28,7 @@ namespace Stubs
 		{
 			if (string.IsNullOrEmpty(req.gameToken) || req.gameToken != User.gameToken)
 			{
+				Log("  game data update refused: game token " + req.gameToken + " is not the game's");
 				return new ResGameDataUpdate { result = VALIDATE_GAME_TOKEN_FAIL };
 			}
 			User.gameToken = null;
@@ -54,6 +55,9 @@ namespace Stubs
 				rewards.Add(reward);
 			}
 
+			int postRanking = Ranking(User.weekBestScore);
+			Log("  game data update: score " + req.score + " (best " + User.bestScore + "), exp +" + req.exp + " (level " + User.level
+				+ "), gold " + User.gold + ", rank " + preRanking + " -> " + postRanking);
 			return new ResGameDataUpdate
 			{
 				exp = User.exp,
@@ -65,7 +69,7 @@ namespace Stubs
 				levelUpCharacterItem = new UserItem[0],
 				levelRewardList = rewards.ToArray(),
 				preRanking = preRanking,
-				postRanking = Ranking(User.weekBestScore),
+				postRanking = postRanking,
 			};
 		}
 
@@ -107,6 +111,7 @@ namespace Stubs
 		private ResSendTimeline SendTimeline(ReqSendTimeline req)
 		{
 			Timeline.Add(req);
+			Log("  timeline: template " + req.templateId + ", " + req.obj);
 			return new ResSendTimeline
 			{
 				timestamp = DateTimeOffset.Now.ToUnixTimeMilliseconds().ToString(),
