@@ -13,8 +13,7 @@ public static partial class Scenes
 		Network();
 		Make("BackBtnManager", null).AddComponent<BackBtnManager>();
 		Message();
-		GameObject confirm = Make("ConfirmPopup", null);
-		confirm.AddComponent<ConfirmPopup>().popup = Panel<PopupBehaviour>("Popup", confirm.transform);
+		Confirm();
 		Transform popups = Make("Popups", null).transform;
 		ToolBar toolbar = ToolBar(popups);
 		Transform ui = Make("UiPanelManager", null).transform;

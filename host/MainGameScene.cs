@@ -1,8 +1,9 @@
 // The MainGame scene's objects: InitGame with the GameManager (runner, pet, tile loader with a few made-up map
 // sections, effect pool, the transporters it finds by name) and the RaceManager (AI rivals and the boss), both
 // inactive until InitGame starts them; the background, the fade, the camera, the touch receiver (InputPlayer),
-// and the HUD: UiGamePanelController with its InGameUi (InGameUiController) and PausePanel (inactive). The map's
-// objects and the characters come from the loading (CommonResource, PreloadedPool). Blank art.
+// the HUD: UiGamePanelController with its InGameUi (InGameUiController) and PausePanel (inactive), the back key's
+// manager and the confirm popup. The map's objects and the characters come from the loading (CommonResource,
+// PreloadedPool). Blank art.
 using System;
 using UnityEngine;
 
@@ -42,6 +43,9 @@ public static partial class Scenes
 		built.Remove(manager.gameObject);
 		built.Remove(race.gameObject);
 		DebugTools(race, background);
+		// the back key pauses; a failed game data update asks again
+		Make("BackBtnManager", null).AddComponent<BackBtnManager>();
+		Confirm();
 		Activate();
 	}
 

@@ -31,7 +31,6 @@ public static partial class Scenes
 		PlayerLoop.RegisterScene(Scene.MainGame_Result.ToString(), MainGameResult);
 		PlayerLoop.RegisterScene(Scene.tutorial.ToString(), Tutorial);
 		PlayerLoop.RegisterScene(Scene.MainGame.ToString(), MainGame);
-		PlayerLoop.RegisterScene(Scene.MainGame.ToString(), () => { MainGame(); MainGameEnd(); });
 		PlayerLoop.RegisterScene(Scene.LoadingMainGame.ToString(), LoadingMainGame);
 		PlayerLoop.RegisterScene(Scene.LoadingLobby.ToString(), LoadingLobby);
 		ResourcePrefabs();
@@ -92,6 +91,13 @@ public static partial class Scenes
 	{
 		GameObject message = Make("MessagePopup", null);
 		message.AddComponent<MessagePopup>().popup = Panel<PopupBehaviour>("Popup", message.transform);
+	}
+
+	// The popup that asks OK or Cancel (a retry, a purchase), in the scenes that ask.
+	static void Confirm()
+	{
+		GameObject confirm = Make("ConfirmPopup", null);
+		confirm.AddComponent<ConfirmPopup>().popup = Panel<PopupBehaviour>("Popup", confirm.transform);
 	}
 
 	static TextAsset Table(string name)
