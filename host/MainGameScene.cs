@@ -63,6 +63,27 @@ public static partial class Scenes
 			Child<FrontBackground>("FrontBackgroud" + i, t);
 		}
 
+		RunnerAndPool(manager, hud);
+		manager.player.hpBar = hud.ingameHp;
+
+		TileLoader loader = Child<TileLoader>("TileLoader", t);
+		manager.tileLoader = loader;
+		Transform maps = Make("Maps", t).transform;
+		maps.gameObject.SetActive(false);
+		loader.mapList.Add(Section(maps, "road1", 0f, "Candy", "@BronzeCoin", "@FireplugObstacle"));
+		loader.mapList.Add(Section(maps, "road2_fever", 0f, "@FEVER_0F", "@FEVER_1E", "@FEVER_2V", "@FEVER_3E", "@FEVER_4R"));
+		loader.mapList.Add(Section(maps, "checkpoint1", 0f, "@GoldCoin", "@Checkpoint", "Candy"));
+		loader.mapList.Add(Section(maps, "road3_hole", 500f, "Candy", "@GoldCoin"));
+		loader.randomSectionEnd = loader.mapList.Count - 1;
+		loader.feverMapList.Add(Section(maps, "fever1", 0f, "Candy", "@SilverCoin", "Candy"));
+		loader.feverEndMap = Section(maps, "feverEnd", 0f).maps[0];
+		return manager;
+	}
+
+	// The runner (tag Player, its body on the floor's layer), the pet and the effect pool: MainGame's and the tutorial's
+	static void RunnerAndPool(BaseGameManager manager, InGameUiController hud)
+	{
+		Transform t = manager.transform;
 		Player player = Child<Player>("Player", t);
 		player.gameObject.tag = "Player";
 		player.collisionLayer = 1 << FloorLayer;
@@ -71,7 +92,6 @@ public static partial class Scenes
 		body.center = new Vector3(0f, 50f, 0f);
 		body.size = new Vector3(60f, 100f, 40f);
 		player.bonusTime = hud.bonusTime.gameObject;
-		player.hpBar = hud.ingameHp;
 		player.hpUp = Make("HpUp", player.transform);
 		player.hpDown = Make("HpDown", player.transform);
 		player.hpUpCup = Make("HpUpCup", player.transform);
@@ -91,19 +111,6 @@ public static partial class Scenes
 			if (type != BaseObject.Obj_Type.None)
 				manager.objectPool.prefabs[(int)type] = Effect(type);
 		}
-
-		TileLoader loader = Child<TileLoader>("TileLoader", t);
-		manager.tileLoader = loader;
-		Transform maps = Make("Maps", t).transform;
-		maps.gameObject.SetActive(false);
-		loader.mapList.Add(Section(maps, "road1", 0f, "Candy", "@BronzeCoin", "@FireplugObstacle"));
-		loader.mapList.Add(Section(maps, "road2_fever", 0f, "@FEVER_0F", "@FEVER_1E", "@FEVER_2V", "@FEVER_3E", "@FEVER_4R"));
-		loader.mapList.Add(Section(maps, "checkpoint1", 0f, "@GoldCoin", "@Checkpoint", "Candy"));
-		loader.mapList.Add(Section(maps, "road3_hole", 500f, "Candy", "@GoldCoin"));
-		loader.randomSectionEnd = loader.mapList.Count - 1;
-		loader.feverMapList.Add(Section(maps, "fever1", 0f, "Candy", "@SilverCoin", "Candy"));
-		loader.feverEndMap = Section(maps, "feverEnd", 0f).maps[0];
-		return manager;
 	}
 
 	// A map section 1300 wide: floor tiles over it, but for a hole of the given width in its middle, and the named

@@ -47,32 +47,8 @@ public static partial class Scenes
 			Child<FrontBackground>("FrontBackgroud" + i, t);
 		}
 
-		Player player = Child<Player>("Player", t);
-		player.gameObject.tag = "Player";
-		player.collisionLayer = 1 << FloorLayer;
-		player.gameObject.AddComponent<Rigidbody>();
-		BoxCollider body = player.gameObject.AddComponent<BoxCollider>();
-		body.center = new Vector3(0f, 50f, 0f);
-		body.size = new Vector3(60f, 100f, 40f);
-		player.bonusTime = hud.bonusTime.gameObject;
-		player.hpUp = Make("HpUp", player.transform);
-		player.hpDown = Make("HpDown", player.transform);
-		player.hpUpCup = Make("HpUpCup", player.transform);
-		manager.player = player;
-		Pet pet = Child<Pet>("Pet", t);
-		pet.isTutorial = true;
-		pet.Trail_S = Make("Trail_S", pet.transform);
-		pet.Trail_A = Make("Trail_A", pet.transform);
-		pet.Trail_B = Make("Trail_B", pet.transform);
-		pet.Trail_C = Make("Trail_C", pet.transform);
-		pet.Trail_Special = Make("Trail_Special", pet.transform);
-		manager.pet = pet;
-
-		manager.objectPool = Child<ObjectPool>("ObjectPool", t);
-		int types = Enum.GetValues(typeof(BaseObject.Obj_Type)).Length;
-		manager.objectPool.prefabs = new GameObject[types];
-		for (int i = 0; i < types - 1; i++)
-			manager.objectPool.prefabs[i] = Effect((BaseObject.Obj_Type)i);
+		RunnerAndPool(manager, hud);
+		manager.pet.isTutorial = true;
 
 		TileLoader loader = Child<TileLoader>("TileLoader", t);
 		manager.tileLoader = loader;
