@@ -42,6 +42,7 @@ namespace Stubs
 			AddStoreApi();
 			AddGameApi();
 			AddLobbyScreenApi();
+			AddResultApi();
 			AddToolsApi();
 		}
 
