@@ -173,7 +173,6 @@ namespace Game.Tests
 		[Fact]
 		public void PromotionShowsOnceADay()
 		{
-			common.config.GamePrefs.SetBool(MissionManager.TUTORIAL_PREF, true);
 			Lobby();
 			PromotionPopup promotion = UiPanelManager.GetPanel<RankingPanel>().promotionPopup;
 			Assert.True(RunUntil(() => promotion.gameObject.activeSelf && promotion.promotionUrl.mainTexture != null));

@@ -13,9 +13,7 @@ namespace Game.Tests
 
 		public ResultTests()
 		{
-			PlayerLoop.Reset();
-			PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "result-" + Guid.NewGuid().ToString("N"));
-			common.config.GamePrefs.SetBool(MissionManager.TUTORIAL_PREF, true);
+			NewPlayer.Start("result");
 			server = Scenes.Start();
 			Application.LoadLevel("Booting");
 			Assert.True(RunUntil(() => InScene("Lobby")));

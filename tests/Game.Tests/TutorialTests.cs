@@ -13,8 +13,8 @@ namespace Game.Tests
 
 		public TutorialTests()
 		{
-			PlayerLoop.Reset();
-			PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "tutorial-" + Guid.NewGuid().ToString("N"));
+			NewPlayer.Start("tutorial");
+			common.config.GamePrefs.SetBool(MissionManager.TUTORIAL_PREF, false);	// a user whom the Lobby offers the tutorial
 			server = Scenes.Start();
 			Application.LoadLevel("Booting");
 			Assert.True(RunUntil(() => InScene("Lobby")));
