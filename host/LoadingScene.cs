@@ -53,9 +53,10 @@ public static partial class Scenes
 		}
 
 		// The map's objects, one for each Obj_Type, named after it: the class named after the type (OT_GoldCoin:
-		// GoldCoin; else BaseObject), a tk2d sprite and an animation (its art fields, Ani2d, aniID ..., the object
-		// itself), a box: floors solid on the floor layer, obstacles tagged, the rest triggers. Each is linked to the
-		// sprite VariousData gives it on the first map (a sprite collection's; not an "...Anim" animation library's).
+		// GoldCoin; else BaseObject), a tk2d sprite and an animation (on a child "Sprite" that its art fields, Ani2d,
+		// aniID ..., point at where it has them, else on the object itself), a box: floors solid on the floor layer,
+		// obstacles tagged, the rest triggers. Each is linked to the sprite VariousData gives it on the first map (a
+		// sprite collection's; not an "...Anim" animation library's).
 		VariousData images = new VariousData();
 		images.InitObjTypeImageChange();
 		foreach (BaseObject.Obj_Type type in Enum.GetValues(typeof(BaseObject.Obj_Type)))
@@ -67,12 +68,13 @@ public static partial class Scenes
 			if (script == null || !typeof(BaseObject).IsAssignableFrom(script))
 				script = typeof(BaseObject);
 			Component obj = go.AddComponent(script);
-			go.AddComponent<tk2dSprite>();
-			Animation anim = go.AddComponent<Animation>();
+			GameObject art = Array.Exists(script.GetFields(), f => f.FieldType == typeof(GameObject)) ? Make("Sprite", go.transform) : go;
+			art.AddComponent<tk2dSprite>();
+			Animation anim = art.AddComponent<Animation>();
 			foreach (FieldInfo field in script.GetFields())
 			{
 				if (field.FieldType == typeof(GameObject) && field.GetValue(obj) == null)
-					field.SetValue(obj, go);
+					field.SetValue(obj, art);
 				else if (field.FieldType == typeof(Animation))
 					field.SetValue(obj, anim);
 			}

@@ -17,6 +17,8 @@ namespace Game.Tests
 		{
 			PlayerLoop.Reset();
 			PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "i13-main-" + Guid.NewGuid().ToString("N"));
+			// a user past the in-game tutorial (a new one's Ready starts the tutorial scene)
+			common.config.GamePrefs.SetBool(MissionManager.TUTORIAL_PREF, true);
 			Scenes.Offline = false;
 			server = Scenes.Start();
 			Application.LoadLevel("Booting");
@@ -26,7 +28,6 @@ namespace Game.Tests
 			Assert.True(RunUntil(() => GameObject.Find("UiPanelManager/ReadyPanel") != null));
 			GameObject.Find("UiPanelManager/ReadyPanel").SendMessage("OnClick_GameStart");
 			Assert.True(RunUntil(() => Application.loadedLevelName == "MainGame"));
-			Loaded();
 			gameInfo = GameInfo.GetInstance();
 		}
 
@@ -44,24 +45,6 @@ namespace Game.Tests
 		static bool InScene(string name)
 		{
 			return Application.loadedLevelName == name && !Application.isLoadingLevel;
-		}
-
-		// The candy's prefab with its sprite on a child, as Candy.ReStart, which puts the sprite at the candy's place,
-		// needs it (the loading's has it on the candy itself), before MainGame's first frame.
-		static void Loaded()
-		{
-			GameObject prefab = new GameObject("Candy");
-			prefab.SetActive(false);
-			Candy candy = prefab.AddComponent<Candy>();
-			candy.Ani2d = new GameObject("Sprite");
-			candy.Ani2d.transform.parent = prefab.transform;
-			candy.Ani2d.AddComponent<tk2dSprite>();
-			candy.anim = candy.Ani2d.AddComponent<Animation>();
-			BoxCollider box = prefab.AddComponent<BoxCollider>();
-			box.isTrigger = true;
-			box.size = new Vector3(60f, 60f, 100f);
-			PlayerLoop.RegisterResource("MainGameTests/Candy", prefab);
-			CommonResource.GetInstance().InsertGameObj((int)BaseObject.Obj_Type.OT_Candy, prefab);
 		}
 
 		static void Press(bool press)
@@ -108,6 +91,7 @@ namespace Game.Tests
 			Assert.True(RunUntil(() => gameInfo.GameDistance > 3 * gameInfo.MapDistance));
 			Assert.InRange(player.transform.position.y, 149f, 155f);
 			Assert.False(gameInfo.IsCurDie(player.State_vaule));
+			Assert.InRange(gameInfo.CurCandyScoreCache, 150f, 1000f);
 		}
 
 		// The obstacle takes stamina off, the check point gives some back.
