@@ -126,14 +126,15 @@ public static partial class Scenes
 	}
 
 	// The effect prefab of a type: the particle, sprite or animation effect class named after it (OT_Effect_Dash:
-	// Effect_Dash) with the art it plays, the score text, else a plain BaseEffect; inactive, as the pool
-	// instantiates it.
+	// Effect_Dash; OT_Effect_RunFast_Char: Effect_RunFast_Charactor, which Player reads) with the art it plays, the
+	// score text, else a plain BaseEffect; inactive, as the pool instantiates it.
 	static GameObject Effect(BaseObject.Obj_Type type)
 	{
 		string name = type.ToString().Substring(3);
 		GameObject prefab = new GameObject(name);
 		prefab.SetActive(false);
-		Type effect = typeof(BaseEffect).Assembly.GetType(name, false, true);
+		Type effect = type == BaseObject.Obj_Type.OT_Effect_RunFast_Char ? typeof(Effect_RunFast_Charactor)
+			: typeof(BaseEffect).Assembly.GetType(name, false, true);
 		if (effect == null || !(typeof(BaseParticle).IsAssignableFrom(effect) || typeof(Basetk2d).IsAssignableFrom(effect)
 			|| typeof(BaseUnityAni).IsAssignableFrom(effect) || effect == typeof(Effect_MiniScore)))
 			effect = typeof(BaseEffect);

@@ -15,6 +15,8 @@ namespace Game.Tests
 		{
 			PlayerLoop.Reset();
 			PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "i16-debug-" + Guid.NewGuid().ToString("N"));
+			// a user past the in-game tutorial (a new one's Ready starts the tutorial scene)
+			common.config.GamePrefs.SetBool(MissionManager.TUTORIAL_PREF, true);
 			Scenes.Offline = false;
 			server = Scenes.Start();
 			Application.LoadLevel("Booting");
@@ -77,6 +79,10 @@ namespace Game.Tests
 			Input.PressKey(KeyCode.Q);
 			PlayerLoop.RunFrames(2);
 			Assert.Equal(GameInfo.GS_State.GS_RunFast, info.GameState);
+			// the fever ends the run fast (its effect's Effect_RunFast_Charactor put away)
+			Input.PressKey(KeyCode.F);
+			PlayerLoop.RunFrames(2);
+			Assert.Equal(GameInfo.GS_State.GS_FEVER, info.GameState);
 		}
 
 		[Fact]
