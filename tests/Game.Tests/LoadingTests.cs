@@ -15,6 +15,8 @@ namespace Game.Tests
 		{
 			PlayerLoop.Reset();
 			PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "loading-" + Guid.NewGuid().ToString("N"));
+			// a user past the in-game tutorial (a new one's Ready starts the tutorial scene)
+			common.config.GamePrefs.SetBool(MissionManager.TUTORIAL_PREF, true);
 			Scenes.Offline = false;
 			server = Scenes.Start();
 			Application.LoadLevel("Booting");
