@@ -91,9 +91,7 @@ namespace Stubs
 				{
 					User.Add(ITEM_ID.RANDOM_ITEM_TICKET, -1);
 				}
-				// among the prizes whose items the item table lists
-				SlotMachineResultType[] prizes = Array.FindAll(RANDOM_EFFECTS, r => GameData.GetItemInfo(r.ToItemId()) != null);
-				slot = prizes[slotRandom.Next(prizes.Length)];
+				slot = RANDOM_EFFECTS[slotRandom.Next(RANDOM_EFFECTS.Length)];
 				User.Add(slot.ToItemId(), 1);
 			}
 			User.gameToken = Guid.NewGuid().ToString("N");

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using UnityEngine;
@@ -102,6 +103,24 @@ namespace Game.Tests
 
 			GameObject.Find("UiPanelManager/ReadyPanel/RandomPopup").SendMessage("OnClickOk");
 			Assert.True(RunUntil(() => InScene("LoadingMainGame")));
+		}
+
+		// The slot gives each of the six random boosters the game lists, each with its item table row
+		[Fact]
+		public void RandomItemSlotGivesEveryRandomBoosterOfTheTable()
+		{
+			server.User.energy = 200;
+			server.User.gold = 1000000;
+			HashSet<ITEM_ID> won = new HashSet<ITEM_ID>();
+			for (int i = 0; i < 120; i++)
+			{
+				ResGameStart res = null;
+				WPGameStart.Request(new List<ProductItemData>(), SlotMachineType.SLOT_CHASER_RANDOM_ITEM, cmd => res = cmd.res);
+				Assert.True(RunUntil(() => res != null));
+				won.Add(res.slotResultType.ToItemId());
+			}
+			Assert.True(won.SetEquals(BoosterSlot.RANDOM_BOOSTERS));
+			Assert.All(won, item => Assert.NotEmpty(GameData.GetInGameItemInfo(item).Skill));
 		}
 	}
 }
