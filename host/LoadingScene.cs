@@ -100,6 +100,18 @@ public static partial class Scenes
 			}
 			PlayerLoop.RegisterResource("Prefabs1/Object/" + go.name, go);
 		}
+
+		// The sprite collections and animation libraries under Prefabs1/Collection, the CDN's (CommonResource loads
+		// them where nothing is downloaded: the map test)
+		foreach (KeyValuePair<string, List<string>> c in Stubs.GameServer.Collections())
+		{
+			GameObject go = Prefab(c.Key);
+			if (c.Key.EndsWith("Anim"))
+				go.AddComponent<tk2dSpriteAnimation>().clips = c.Value.ConvertAll(s => new tk2dSpriteAnimationClip { name = s + "1", frames = new int[] { 0 } }).ToArray();
+			else
+				go.AddComponent<tk2dSpriteCollectionData>().spriteDefinitions = c.Value.ConvertAll(s => new tk2dSpriteDefinition { name = s }).ToArray();
+			PlayerLoop.RegisterResource("Prefabs1/Collection/" + c.Key, go);
+		}
 	}
 
 	static GameObject Prefab(string name)

@@ -81,7 +81,7 @@ namespace Stubs
 		}
 
 		// The collections VariousData names, each with the sprites named with it (in pairs: collection, sprite).
-		private static SortedDictionary<string, List<string>> Collections()
+		public static SortedDictionary<string, List<string>> Collections()
 		{
 			SortedDictionary<string, List<string>> collections = new SortedDictionary<string, List<string>>();
 			VariousData data = new VariousData();

@@ -56,14 +56,19 @@ namespace Game.Tests
 			return output.ToString();
 		}
 
+		// The map loader's button loads a map test, whose runner (MapTestInitGame's James the hero) runs on the map
+		// with its objects and sprite collections from Resources, collecting candies.
 		[Fact]
-		public void MapLoaderButtonLoadsItsMapScene()
+		public void MapTestRunsTheRunnerOnTheMapFromResources()
 		{
 			Application.LoadLevel("TestLoadMap");
 			PlayerLoop.Frame();
-			GUI.Press("Scene1");
+			GUI.Press("Scene2");
 			PlayerLoop.Frame();
-			Assert.True(RunUntil(() => InScene("test2")));
+			Assert.True(RunUntil(() => InScene("test0")));
+			Assert.True(RunUntil(() => Player.Instance != null && Player.Instance.State_vaule == BaseObject.Obj_State.OS_MOVE));
+			Assert.Equal(ITEM_ID.JAMES_HERO, UserAccount.SelectedGameCharID);
+			Assert.True(RunUntil(() => GameInfo.GetInstance().CurCandyScoreCache > 100f));
 		}
 
 		[Fact]

@@ -52,6 +52,8 @@ public class CommonResource
     /// <param name="Index">Index.</param>
     public GameObject GetGameObj(int Index)
 	{
+		if (this.Obj[Index] == null)
+			InsertGameObj(Index, (GameObject)UnityEngine.Resources.Load("Prefabs1/Object/" + (BaseObject.Obj_Type)Index, typeof(GameObject)));
 		return this.Obj[Index];
 	}
     
@@ -94,6 +96,7 @@ public class CommonResource
     /// <param name="collection">Collection.</param>
     public MonoBehaviour GetCollection(string collection)
     {
+        InsertCollection(collection);
         return CollectionList[collection].GetComponent<MonoBehaviour>();
     }
 
