@@ -52,11 +52,23 @@ public static partial class Scenes
 			PlayerLoop.RegisterResource("Prefabs1/Char/" + name, go);
 		}
 
+		// The sprite collections and animation libraries under Prefabs1/Collection, the CDN's (CommonResource loads
+		// them where nothing is downloaded: the map test)
+		foreach (KeyValuePair<string, List<string>> c in Stubs.GameServer.Collections())
+		{
+			GameObject go = Prefab(c.Key);
+			if (c.Key.EndsWith("Anim"))
+				go.AddComponent<tk2dSpriteAnimation>().clips = c.Value.ConvertAll(s => new tk2dSpriteAnimationClip { name = s + "1", frames = new int[] { 0 } }).ToArray();
+			else
+				go.AddComponent<tk2dSpriteCollectionData>().spriteDefinitions = c.Value.ConvertAll(s => new tk2dSpriteDefinition { name = s }).ToArray();
+			PlayerLoop.RegisterResource("Prefabs1/Collection/" + c.Key, go);
+		}
+
 		// The map's objects, one for each Obj_Type, named after it: the class named after the type (OT_GoldCoin:
 		// GoldCoin; else BaseObject), a tk2d sprite and an animation (on a child "Sprite" that its art fields, Ani2d,
 		// aniID ..., point at where it has them, else on the object itself), a box: floors solid on the floor layer,
-		// obstacles tagged, the rest triggers. Each is linked to the sprite VariousData gives it on the first map (a
-		// sprite collection's; not an "...Anim" animation library's).
+		// obstacles tagged, the rest triggers. Each shows the sprite VariousData gives it on the first map (a sprite
+		// collection's; not an "...Anim" animation library's), linked for PreloadedPool.
 		VariousData images = new VariousData();
 		images.InitObjTypeImageChange();
 		foreach (BaseObject.Obj_Type type in Enum.GetValues(typeof(BaseObject.Obj_Type)))
@@ -97,20 +109,10 @@ public static partial class Scenes
 			{
 				ObjectLinks.keyList.Add(byMap[VariousData.Map_Mode.Map_Single1][0]);
 				ObjectLinks.valueList.Add(new tk2dLinkData(byMap[VariousData.Map_Mode.Map_Single1][1], go.name));
+				GameObject collection = (GameObject)Resources.Load("Prefabs1/Collection/" + byMap[VariousData.Map_Mode.Map_Single1][0]);
+				art.GetComponent<tk2dSprite>().SetSprite(collection.GetComponent<tk2dSpriteCollectionData>(), byMap[VariousData.Map_Mode.Map_Single1][1]);
 			}
 			PlayerLoop.RegisterResource("Prefabs1/Object/" + go.name, go);
-		}
-
-		// The sprite collections and animation libraries under Prefabs1/Collection, the CDN's (CommonResource loads
-		// them where nothing is downloaded: the map test)
-		foreach (KeyValuePair<string, List<string>> c in Stubs.GameServer.Collections())
-		{
-			GameObject go = Prefab(c.Key);
-			if (c.Key.EndsWith("Anim"))
-				go.AddComponent<tk2dSpriteAnimation>().clips = c.Value.ConvertAll(s => new tk2dSpriteAnimationClip { name = s + "1", frames = new int[] { 0 } }).ToArray();
-			else
-				go.AddComponent<tk2dSpriteCollectionData>().spriteDefinitions = c.Value.ConvertAll(s => new tk2dSpriteDefinition { name = s }).ToArray();
-			PlayerLoop.RegisterResource("Prefabs1/Collection/" + c.Key, go);
 		}
 	}
 
