@@ -17,6 +17,8 @@ namespace Game.Tests
 		{
 			PlayerLoop.Reset();
 			PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "party-" + Guid.NewGuid().ToString("N"));
+			// a user past the in-game tutorial (a new one's lobby asks to start it first)
+			common.config.GamePrefs.SetBool(MissionManager.TUTORIAL_PREF, true);
 			server = Scenes.Start();
 			Application.LoadLevel("Booting");
 			Assert.True(RunUntil(() => Application.loadedLevelName == "Lobby" && !Application.isLoadingLevel));
