@@ -71,7 +71,7 @@ namespace Game.Tests
 			Lobby();
 			Press("UiPanelManager/RankingPanel", "OnClickCharStore");
 
-			Assert.Equal(5, At<CharStorePopup>("UiPanelManager/StorePopup").charGrid.components.Length);
+			Assert.Equal(6, At<CharStorePopup>("UiPanelManager/StorePopup").charGrid.components.Length);
 			Assert.Equal("Reach level 5", At<CharStoreCell>(CHARS + "#3").unlockCondition.text);
 			Assert.True(Send.Find(CHARS + "#3/Ruby").activeSelf);
 			Assert.Equal("3,000", At<UILabel>(CHARS + "#0/Gold/Label").text);
