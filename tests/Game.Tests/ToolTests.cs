@@ -61,6 +61,9 @@ namespace Game.Tests
 		[Fact]
 		public void MapTestRunsTheRunnerOnTheMapFromResources()
 		{
+			// what an earlier test's game left (its downloads, its boosters), which a new player wouldn't hold
+			CommonResource.GetInstance().Clear();
+			UserAccount.usedItemList.Clear();
 			Application.LoadLevel("TestLoadMap");
 			PlayerLoop.Frame();
 			GUI.Press("Scene2");
