@@ -7,6 +7,7 @@ using System.Threading;
 using RalraVex;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.NewPlayer;
 
 namespace Game.Tests
 {
@@ -40,16 +41,6 @@ namespace Game.Tests
 			PlayerLoop.Reset();
 			server.Stop();
 			server = Scenes.Start();
-		}
-
-		static bool RunUntil(Func<bool> done)
-		{
-			return PlayerLoop.RunUntil(() => { if (done()) return true; Thread.Sleep(2); return false; }, 3000);
-		}
-
-		static bool InScene(string name)
-		{
-			return Application.loadedLevelName == name && !Application.isLoadingLevel;
 		}
 
 		List<string> Api()

@@ -3,6 +3,7 @@ using System.IO;
 using System.Threading;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.NewPlayer;
 
 namespace Game.Tests
 {
@@ -30,16 +31,6 @@ namespace Game.Tests
 		{
 			PlayerLoop.Reset();
 			server.Stop();
-		}
-
-		static bool RunUntil(Func<bool> done)
-		{
-			return PlayerLoop.RunUntil(() => { if (done()) return true; Thread.Sleep(2); return false; }, 3000);
-		}
-
-		static bool InScene(string name)
-		{
-			return Application.loadedLevelName == name && !Application.isLoadingLevel;
 		}
 
 		static GameObject Cell(int n)
@@ -76,6 +67,10 @@ namespace Game.Tests
 			Input.PressKey(KeyCode.Q);
 			PlayerLoop.RunFrames(2);
 			Assert.Equal(GameInfo.GS_State.GS_RunFast, info.GameState);
+			// the fever ends the run fast (its effect's Effect_RunFast_Charactor put away)
+			Input.PressKey(KeyCode.F);
+			PlayerLoop.RunFrames(2);
+			Assert.Equal(GameInfo.GS_State.GS_FEVER, info.GameState);
 		}
 
 		[Fact]

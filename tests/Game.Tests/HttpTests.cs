@@ -3,6 +3,7 @@ using System.Threading;
 using DaldaRo;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.NewPlayer;
 
 namespace Game.Tests
 {
@@ -29,11 +30,6 @@ namespace Game.Tests
 		}
 
 		// frames until done, giving the request threads real time
-		static bool RunUntil(Func<bool> done)
-		{
-			return PlayerLoop.RunUntil(() => { if (done()) return true; Thread.Sleep(5); return false; }, 3000);
-		}
-
 		[Fact]
 		public void ItemListRequestReachesServerAndCallback()
 		{

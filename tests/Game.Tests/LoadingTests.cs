@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.NewPlayer;
 
 namespace Game.Tests
 {
@@ -24,16 +26,6 @@ namespace Game.Tests
 		{
 			PlayerLoop.Reset();
 			server.Stop();
-		}
-
-		static bool RunUntil(Func<bool> done)
-		{
-			return PlayerLoop.RunUntil(() => { if (done()) return true; Thread.Sleep(2); return false; }, 3000);
-		}
-
-		static bool InScene(string name)
-		{
-			return Application.loadedLevelName == name && !Application.isLoadingLevel;
 		}
 
 		// Ready with a booster chosen, then the start button
@@ -100,6 +92,24 @@ namespace Game.Tests
 
 			GameObject.Find("UiPanelManager/ReadyPanel/RandomPopup").SendMessage("OnClickOk");
 			Assert.True(RunUntil(() => InScene("LoadingMainGame")));
+		}
+
+		// The slot gives each of the six random boosters the game lists, each with its item table row
+		[Fact]
+		public void RandomItemSlotGivesEveryRandomBoosterOfTheTable()
+		{
+			server.User.energy = 200;
+			server.User.gold = 1000000;
+			HashSet<ITEM_ID> won = new HashSet<ITEM_ID>();
+			for (int i = 0; i < 120; i++)
+			{
+				ResGameStart res = null;
+				WPGameStart.Request(new List<ProductItemData>(), SlotMachineType.SLOT_CHASER_RANDOM_ITEM, cmd => res = cmd.res);
+				Assert.True(RunUntil(() => res != null));
+				won.Add(res.slotResultType.ToItemId());
+			}
+			Assert.True(won.SetEquals(BoosterSlot.RANDOM_BOOSTERS));
+			Assert.All(won, item => Assert.NotEmpty(GameData.GetInGameItemInfo(item).Skill));
 		}
 	}
 }

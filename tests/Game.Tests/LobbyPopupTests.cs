@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.NewPlayer;
 
 namespace Game.Tests
 {
@@ -25,11 +26,6 @@ namespace Game.Tests
 		{
 			PlayerLoop.Reset();
 			server.Stop();
-		}
-
-		static bool RunUntil(Func<bool> done)
-		{
-			return PlayerLoop.RunUntil(() => { if (done()) return true; Thread.Sleep(2); return false; }, 3000);
 		}
 
 		// the Lobby reached from the boot, its entry popups left to come up

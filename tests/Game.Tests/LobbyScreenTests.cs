@@ -3,6 +3,7 @@ using System.IO;
 using System.Threading;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.NewPlayer;
 
 namespace Game.Tests
 {
@@ -24,11 +25,6 @@ namespace Game.Tests
 			PlayerLoop.Reset();
 			Scenes.Offline = false;
 			server.Stop();
-		}
-
-		static bool RunUntil(Func<bool> done)
-		{
-			return PlayerLoop.RunUntil(() => { if (done()) return true; Thread.Sleep(2); return false; }, 3000);
 		}
 
 		void Boot()

@@ -3,6 +3,7 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.NewPlayer;
 
 namespace Game.Tests
 {

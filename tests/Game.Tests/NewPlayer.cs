@@ -18,5 +18,16 @@ namespace Game.Tests
 			PromotionPopup.showed = false;
 			common.config.GamePrefs.SetBool(MissionManager.TUTORIAL_PREF, true);
 		}
+
+		// Frames until done holds (answers come on other threads), at most that many
+		public static bool RunUntil(System.Func<bool> done, int frames = 3000)
+		{
+			return PlayerLoop.RunUntil(() => { if (done()) return true; System.Threading.Thread.Sleep(2); return false; }, frames);
+		}
+
+		public static bool InScene(string name)
+		{
+			return Application.loadedLevelName == name && !Application.isLoadingLevel;
+		}
 	}
 }

@@ -3,6 +3,7 @@ using System.IO;
 using System.Threading;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.NewPlayer;
 
 namespace Game.Tests
 {
@@ -23,16 +24,6 @@ namespace Game.Tests
 		{
 			PlayerLoop.Reset();
 			server.Stop();
-		}
-
-		static bool RunUntil(Func<bool> done)
-		{
-			return PlayerLoop.RunUntil(() => { if (done()) return true; Thread.Sleep(2); return false; }, 3000);
-		}
-
-		static bool InScene(string name)
-		{
-			return Application.loadedLevelName == name && !Application.isLoadingLevel;
 		}
 
 		// The run ends: it lasted this long (the stamina runs out) with these candies and coins

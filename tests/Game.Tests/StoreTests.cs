@@ -4,6 +4,7 @@ using System.IO;
 using System.Threading;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.NewPlayer;
 
 namespace Game.Tests
 {
@@ -28,11 +29,6 @@ namespace Game.Tests
 			PlayerLoop.Reset();
 			LGUnity.LGUnityBehavior.TestPurchaseResult = 1;
 			server.Stop();
-		}
-
-		static bool RunUntil(Func<bool> done)
-		{
-			return PlayerLoop.RunUntil(() => { if (done()) return true; Thread.Sleep(2); return false; }, 3000);
 		}
 
 		void Lobby()
@@ -67,7 +63,7 @@ namespace Game.Tests
 			Lobby();
 			Press("UiPanelManager/RankingPanel", "OnClickCharStore");
 
-			Assert.Equal(5, At<CharStorePopup>("UiPanelManager/StorePopup").charGrid.components.Length);
+			Assert.Equal(6, At<CharStorePopup>("UiPanelManager/StorePopup").charGrid.components.Length);
 			Assert.Equal("Reach level 5", At<CharStoreCell>(CHARS + "#3").unlockCondition.text);
 			Assert.True(Send.Find(CHARS + "#3/Ruby").activeSelf);
 			Assert.Equal("3,000", At<UILabel>(CHARS + "#0/Gold/Label").text);

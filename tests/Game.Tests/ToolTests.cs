@@ -3,6 +3,7 @@ using System.IO;
 using System.Threading;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.NewPlayer;
 
 namespace Game.Tests
 {
@@ -14,8 +15,7 @@ namespace Game.Tests
 
 		public ToolTests()
 		{
-			PlayerLoop.Reset();
-			PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "tools-" + Guid.NewGuid().ToString("N"));
+			NewPlayer.Start("tools");
 			server = Scenes.Start();
 		}
 
@@ -27,16 +27,6 @@ namespace Game.Tests
 			GameConfig.DOWNLOAD_ASSET = true;
 			BootStrapBehaviour.isOffLineMode = false;
 			UiGamePanelController.isOffLineMode = false;
-		}
-
-		static bool RunUntil(Func<bool> done)
-		{
-			return PlayerLoop.RunUntil(() => { if (done()) return true; Thread.Sleep(2); return false; }, 3000);
-		}
-
-		static bool InScene(string name)
-		{
-			return Application.loadedLevelName == name && !Application.isLoadingLevel;
 		}
 
 		// what the game prints while f runs
@@ -56,14 +46,22 @@ namespace Game.Tests
 			return output.ToString();
 		}
 
+		// The map loader's button loads a map test, whose runner (MapTestInitGame's James the hero) runs on the map
+		// with its objects and sprite collections from Resources, collecting candies.
 		[Fact]
-		public void MapLoaderButtonLoadsItsMapScene()
+		public void MapTestRunsTheRunnerOnTheMapFromResources()
 		{
+			// what an earlier test's game left (its downloads, its boosters), which a new player wouldn't hold
+			CommonResource.GetInstance().Clear();
+			UserAccount.usedItemList.Clear();
 			Application.LoadLevel("TestLoadMap");
 			PlayerLoop.Frame();
-			GUI.Press("Scene1");
+			GUI.Press("Scene2");
 			PlayerLoop.Frame();
-			Assert.True(RunUntil(() => InScene("test2")));
+			Assert.True(RunUntil(() => InScene("test0")));
+			Assert.True(RunUntil(() => Player.Instance != null && Player.Instance.State_vaule == BaseObject.Obj_State.OS_MOVE));
+			Assert.Equal(ITEM_ID.JAMES_HERO, UserAccount.SelectedGameCharID);
+			Assert.True(RunUntil(() => GameInfo.GetInstance().CurCandyScoreCache > 100f));
 		}
 
 		[Fact]

@@ -3,6 +3,7 @@ using System.IO;
 using System.Threading;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.NewPlayer;
 
 namespace Game.Tests
 {
@@ -25,16 +26,6 @@ namespace Game.Tests
 			Time.timeScale = 1f;
 			PlayerLoop.Reset();
 			server.Stop();
-		}
-
-		static bool RunUntil(Func<bool> done, int frames = 3000)
-		{
-			return PlayerLoop.RunUntil(() => { if (done()) return true; Thread.Sleep(1); return false; }, frames);
-		}
-
-		static bool InScene(string name)
-		{
-			return Application.loadedLevelName == name && !Application.isLoadingLevel;
 		}
 
 		// The Lobby's offer, accepted: through LoadingMainGame to the tutorial
