@@ -14,16 +14,8 @@ namespace Game.Tests
 
 		public DebugToolTests()
 		{
-			NewPlayer.Start("i16-debug");
-			Scenes.Offline = false;
-			server = Scenes.Start();
-			Application.LoadLevel("Booting");
-			Assert.True(RunUntil(() => InScene("Lobby")));
-			PlayerLoop.RunFrames(1);
-			GameObject.Find("UiPanelManager/RankingPanel").SendMessage("OnClickReady");
-			Assert.True(RunUntil(() => GameObject.Find("UiPanelManager/ReadyPanel") != null));
-			GameObject.Find("UiPanelManager/ReadyPanel").SendMessage("OnClick_GameStart");
-			Assert.True(RunUntil(() => InScene("MainGame")));
+			server = InLobby("debugtools");
+			StartRun();
 			PlayerLoop.RunFrames(5);
 		}
 

@@ -15,11 +15,7 @@ namespace Game.Tests
 
 		public LoadingTests()
 		{
-			NewPlayer.Start("loading");
-			Scenes.Offline = false;
-			server = Scenes.Start();
-			Application.LoadLevel("Booting");
-			Assert.True(RunUntil(() => InScene("Lobby")));
+			server = InLobby("loading");
 		}
 
 		public void Dispose()

@@ -16,16 +16,8 @@ namespace Game.Tests
 
 		public MainGameTests()
 		{
-			NewPlayer.Start("maingame");
-			Scenes.Offline = false;
-			server = Scenes.Start();
-			Application.LoadLevel("Booting");
-			Assert.True(RunUntil(() => InScene("Lobby")));
-			PlayerLoop.RunFrames(1);
-			GameObject.Find("UiPanelManager/RankingPanel").SendMessage("OnClickReady");
-			Assert.True(RunUntil(() => GameObject.Find("UiPanelManager/ReadyPanel") != null));
-			GameObject.Find("UiPanelManager/ReadyPanel").SendMessage("OnClick_GameStart");
-			Assert.True(RunUntil(() => Application.loadedLevelName == "MainGame"));
+			server = InLobby("maingame");
+			StartRun();
 			gameInfo = GameInfo.GetInstance();
 		}
 

@@ -19,6 +19,27 @@ namespace Game.Tests
 			common.config.GamePrefs.SetBool(MissionManager.TUTORIAL_PREF, true);
 		}
 
+		// A new player's boot to the Lobby against a new server stand-in
+		public static Stubs.GameServer InLobby(string name)
+		{
+			Start(name);
+			Scenes.Offline = false;
+			Stubs.GameServer server = Scenes.Start();
+			Application.LoadLevel("Booting");
+			Xunit.Assert.True(RunUntil(() => InScene("Lobby")));
+			return server;
+		}
+
+		// From the Lobby: the Ready panel, its start button, then MainGame
+		public static void StartRun()
+		{
+			PlayerLoop.RunFrames(1);
+			GameObject.Find("UiPanelManager/RankingPanel").SendMessage("OnClickReady");
+			Xunit.Assert.True(RunUntil(() => GameObject.Find("UiPanelManager/ReadyPanel") != null));
+			GameObject.Find("UiPanelManager/ReadyPanel").SendMessage("OnClick_GameStart");
+			Xunit.Assert.True(RunUntil(() => InScene("MainGame")));
+		}
+
 		// Frames until done holds (answers come on other threads), at most that many
 		public static bool RunUntil(System.Func<bool> done, int frames = 3000)
 		{

@@ -16,10 +16,7 @@ namespace Game.Tests
 
 		public PartyTests()
 		{
-			NewPlayer.Start("party");
-			server = Scenes.Start();
-			Application.LoadLevel("Booting");
-			Assert.True(RunUntil(() => Application.loadedLevelName == "Lobby" && !Application.isLoadingLevel));
+			server = InLobby("party");
 			tcp = TCPPacketController.Instance;
 			tcp.Init();
 			tcp.ConnectChannelServer();

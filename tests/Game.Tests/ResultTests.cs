@@ -14,10 +14,7 @@ namespace Game.Tests
 
 		public ResultTests()
 		{
-			NewPlayer.Start("result");
-			server = Scenes.Start();
-			Application.LoadLevel("Booting");
-			Assert.True(RunUntil(() => InScene("Lobby")));
+			server = InLobby("result");
 		}
 
 		public void Dispose()
@@ -49,10 +46,7 @@ namespace Game.Tests
 				PopupBehaviour.Peek().SendMessage("OnClickClose");
 				return false;
 			}));
-			GameObject.Find("UiPanelManager/RankingPanel").SendMessage("OnClickReady");
-			Assert.True(RunUntil(() => GameObject.Find("UiPanelManager/ReadyPanel") != null));
-			GameObject.Find("UiPanelManager/ReadyPanel").SendMessage("OnClick_GameStart");
-			Assert.True(RunUntil(() => InScene("MainGame")));
+			StartRun();
 			Assert.True(RunUntil(() => GameObject.Find("UiGamePanelController/InGameUi/CountDownGroup") == null));
 		}
 
