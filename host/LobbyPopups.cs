@@ -120,25 +120,25 @@ public static partial class Scenes
 		return invite;
 	}
 
-	// The popups a reward is shown in (ruby, coin, pet, booster, coin summon ticket)
+	// The popups a reward is shown in (ruby, coin, pet, booster, coin summon ticket): the missions', the gift box's,
+	// the pet store's and the tutorial's
 	static RewardPopup Reward(Transform parent)
 	{
 		RewardPopup reward = Child<RewardPopup>("RewardPopup", parent);
 		Transform t = reward.transform;
-		reward.rubyRewardPopup = Panel<PopupBehaviour>("Ruby", t);
-		reward.coinRewardPopup = Panel<PopupBehaviour>("Coin", t);
-		reward.boosterPopup = Panel<PopupBehaviour>("Booster", t);
-		reward.boosterPopup.sprite = Child<UISprite>("Sprite", reward.boosterPopup.transform);
-		reward.coinSummonPopup = Panel<PopupBehaviour>("CoinSummon", t);
-		GachaPetPopup pet = Panel<GachaPetPopup>("Pet", t);
+		reward.rubyRewardPopup = Panel<PopupBehaviour>("RubyReward", t);
+		reward.coinRewardPopup = Panel<PopupBehaviour>("CoinReward", t);
+		reward.boosterPopup = Panel<PopupBehaviour>("BoosterReward", t);
+		reward.boosterPopup.sprite = Child<UISprite>("Icon", reward.boosterPopup.transform);
+		reward.coinSummonPopup = Panel<PopupBehaviour>("CoinSummonReward", t);
+		GachaPetPopup pet = Panel<GachaPetPopup>("GachaPetPopup", t);
 		pet.thumbnail = Child<UITexture>("Thumbnail", pet.transform);
 		pet.grade = Child<UISprite>("Grade", pet.transform);
 		pet.petName = Child<UISysFontLabel>("Name", pet.transform);
 		pet.petSkill = Child<UISysFontLabel>("Skill", pet.transform);
 		pet.petLevel = Child<UILabel>("Level", pet.transform);
-		pet.newTag = Child<UISprite>("New", pet.transform);
-		pet.bgParticle = Child<ParticleEffect>("Particle", pet.transform);
-		pet.bgParticle.particleSystem = new ParticleSystem[0];
+		pet.newTag = Child<UISprite>("NewTag", pet.transform);
+		pet.bgParticle = Effect("BgParticle", pet.transform, false);
 		reward.gachaPetPopup = pet;
 		return reward;
 	}

@@ -183,19 +183,7 @@ public static partial class Scenes
 		pets.alertRubyPopup = ui.Find("AlertRubyPopup").GetComponent<PopupBehaviour>();
 		pets.coinRuby = store.coinRuby;
 
-		RewardPopup reward = Child<RewardPopup>("RewardPopup", t);
-		reward.rubyRewardPopup = Panel<PopupBehaviour>("RubyReward", reward.transform);
-		reward.coinRewardPopup = Panel<PopupBehaviour>("CoinReward", reward.transform);
-		GachaPetPopup gacha = Panel<GachaPetPopup>("GachaPetPopup", reward.transform);
-		gacha.thumbnail = Child<UITexture>("Thumbnail", gacha.transform);
-		gacha.grade = Child<UISprite>("Grade", gacha.transform);
-		gacha.petName = Child<UISysFontLabel>("Name", gacha.transform);
-		gacha.petSkill = Child<UISysFontLabel>("Skill", gacha.transform);
-		gacha.petLevel = Child<UILabel>("Level", gacha.transform);
-		gacha.newTag = Child<UISprite>("NewTag", gacha.transform);
-		gacha.bgParticle = Effect("BgParticle", gacha.transform, false);
-		reward.gachaPetPopup = gacha;
-		pets.rewardPopup = reward;
+		pets.rewardPopup = Reward(t);
 		return pets;
 	}
 

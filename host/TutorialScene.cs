@@ -72,13 +72,7 @@ public static partial class Scenes
 		manager.BonusTimeEffect = hud.bonusTime.gameObject;
 
 		Tutorial_Button_Skip skip = Child<Tutorial_Button_Skip>("SkipButton", t);
-		RewardPopup reward = Child<RewardPopup>("RewardPopup", skip.transform);
-		reward.rubyRewardPopup = Panel<PopupBehaviour>("RubyReward", reward.transform);
-		reward.coinRewardPopup = Panel<PopupBehaviour>("CoinReward", reward.transform);
-		reward.boosterPopup = Panel<PopupBehaviour>("BoosterReward", reward.transform);
-		reward.boosterPopup.sprite = Child<UISprite>("Icon", reward.boosterPopup.transform);
-		reward.coinSummonPopup = Panel<PopupBehaviour>("CoinSummonReward", reward.transform);
-		skip.popup = reward;
+		skip.popup = Reward(skip.transform);
 		manager.skipButton = skip;
 
 		AI_BOSS boss = Child<AI_BOSS>("AI_Boss", t);
