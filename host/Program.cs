@@ -7,7 +7,8 @@
 //   dotnet run --project host [-- --offline] [--splash] [--data <folder>] [--frames <n>]
 // Also `gui <button label>` (an OnGUI button, once); `--scene <name>` starts at that scene (the test scenes);
 // `--tile-editor` runs the tile editor's example instead.
-// In MainGame: `touch` (a tap ending, a frame long: Input.touches), `label <path>` (prints that UILabel's text).
+// In MainGame: `touch` (a tap ending, a frame long: Input.touches), `label <path>` (prints that UILabel's or
+// UISysFontLabel's text). Frames run at PlayerLoop.FrameTime of wall clock.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -49,6 +50,7 @@ public static class Program
 
 		Application.LoadLevel(first);
 		string level = null;
+		System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
 		for (int i = 0; i < frames && !PlayerLoop.QuitRequested; i++)
 		{
 			lock (input)
@@ -63,7 +65,10 @@ public static class Program
 				level = Application.loadedLevelName;
 				Console.WriteLine("scene loaded: " + level);
 			}
-			Thread.Sleep(5);
+			// each frame at PlayerLoop's frame time of wall clock, as a Unity player runs
+			int ahead = (int)((i + 1) * PlayerLoop.FrameTime * 1000 - clock.ElapsedMilliseconds);
+			if (ahead > 0)
+				Thread.Sleep(ahead);
 		}
 		Console.WriteLine(PlayerLoop.QuitRequested ? "quit" : "stopped after " + frames + " frames in " + Application.loadedLevelName);
 		server.Stop();
@@ -77,6 +82,16 @@ public static class Program
 		if (w[0] == "party")
 			return Party.Waits(w);
 		return w[0] == "wait" && w.Length == 2 && (w[1] != Application.loadedLevelName || Application.isLoadingLevel);
+	}
+
+	// The text of the NGUI label the object holds, of either kind
+	static string Label(GameObject go)
+	{
+		if (go == null)
+			return "no object";
+		if (go.GetComponent<UILabel>() != null)
+			return go.GetComponent<UILabel>().text;
+		return go.GetComponent<UISysFontLabel>() != null ? go.GetComponent<UISysFontLabel>().text : "no label";
 	}
 
 	// One line of typed input: a touch on a button (NGUI sends it as a message) or a key.
@@ -100,7 +115,7 @@ public static class Program
 		else if (w[0] == "touch")
 			Input.touches = new Touch[] { new Touch { phase = TouchPhase.Ended } };
 		else if (w[0] == "label" && w.Length == 2)
-			Console.WriteLine(w[1] + ": " + (Send.Find(w[1]) == null ? "no object" : Send.Find(w[1]).GetComponent<UILabel>().text));
+			Console.WriteLine(w[1] + ": " + Label(Send.Find(w[1])));
 		else if (w[0] == "pause" || w[0] == "resume")
 			PlayerLoop.Pause(w[0] == "pause");
 		else if (w[0] == "quit")
