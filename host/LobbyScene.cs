@@ -155,19 +155,23 @@ public static partial class Scenes
 		{
 			RankCell(cell);
 			Transform c = cell.transform;
-			cell.sendButton = Make("Send", c);
+			// a friend's row: the energy's send, blocked and sent marks; my row: the profile message's write and input
+			GameObject energy = Make("Energy", c);
+			cell.sendButton = Make("Send", energy.transform);
 			UIButtonMessage sendClick = cell.sendButton.AddComponent<UIButtonMessage>();
 			sendClick.target = cell.gameObject;
 			sendClick.functionName = "OnClickSendEnergy";
 			UIButtonMessage write = Child<UIButtonMessage>("Write", c);
 			write.target = cell.gameObject;
 			write.functionName = "OnClickWriteMessage";
-			cell.sendBlocked = Make("SendBlocked", c);
-			cell.sent = Make("Sent", c);
+			cell.sendBlocked = Make("SendBlocked", energy.transform);
+			cell.sent = Make("Sent", energy.transform);
 			cell.sendPopup = send;
 			cell.messageInput = Child<UIInput>("MessageInput", c);
 			cell.messageInput.sysFontLabel = Child<UISysFontLabel>("Label", cell.messageInput.transform);
 			cell.defaultTex = new Texture2D(1, 1);
+			cell.mineSwitch.on = new GameObject[] { write.gameObject, cell.messageInput.gameObject };
+			cell.mineSwitch.off = new GameObject[] { energy };
 		});
 		ranking.sendCompletePopup = Panel<PopupBehaviour>("SendCompletePopup", popups);
 		ranking.guestLoginPopup = toolbar.guestLoginPopup = Panel<GuestLoginPopup>("GuestLoginPopup", popups);
@@ -242,6 +246,7 @@ public static partial class Scenes
 		cell.receiveButton = Child<common.util.MethodCall>("Receive", t);
 		cell.missionComplete = Child<iTweenScale>("Complete", t);
 		cell.buttonSwitch = cell.gameObject.AddComponent<GameObjectSwitch>();
+		cell.buttonSwitch.on = new GameObject[] { cell.receiveButton.gameObject };
 		cell.newTag = Make("New", t);
 		cell.debugText = Child<UILabel>("Debug", t);
 	}

@@ -51,12 +51,12 @@ namespace Game.Tests
 		{
 			Boot();
 			Assert.Equal("Friend1", Send.Find(Rows + "0").GetComponent<UserRankingCell>().userName.text);
-			Press(Rows + "0/Send");
+			Press(Rows + "0/Energy/Send");
 			Assert.Equal("Send energy to Friend1?", Find<EnergySendPopup>("Popups/EnergySendPopup").labelObj.text);
 			Press("Popups/EnergySendPopup/Ok");
 
-			Assert.True(RunUntil(() => Send.Find(Rows + "0/Send") == null));
-			Assert.NotNull(Send.Find(Rows + "0/Sent"));
+			Assert.True(RunUntil(() => Send.Find(Rows + "0/Energy/Send") == null));
+			Assert.NotNull(Send.Find(Rows + "0/Energy/Sent"));
 			Assert.Equal(LineMessageType.SOCIAL_ITEM_SEND, server.User.friendMessages[2001][0].messageType);
 			Assert.NotNull(GameObject.Find("Popups/SendCompletePopup"));
 		}
@@ -226,6 +226,17 @@ namespace Game.Tests
 			Assert.True(server.User.items.Find(i => i.itemId == ITEM_ID.BROWN_DEFAULT).wearItem);
 			Assert.False(server.User.items.Find(i => i.itemId == ITEM_ID.CONY_DEFAULT).wearItem);
 			Assert.Equal(ITEM_ID.BROWN_DEFAULT, UserAccount.SelectedGameCharID);
+		}
+
+		[Fact]
+		public void RankingRowsShowTheWriteOnMineAndTheSendOnFriends()
+		{
+			Boot();
+			Assert.NotNull(Send.Find(Rows + "0/Energy/Send"));
+			Assert.Null(Send.Find(Rows + "0/Write"));
+			Assert.Null(Send.Find(Rows + "0/MessageInput"));
+			Assert.NotNull(Send.Find(Rows + "2/Write"));
+			Assert.Null(Send.Find(Rows + "2/Energy"));
 		}
 	}
 }
