@@ -21,7 +21,7 @@ public static partial class Scenes
 		menu.buttonGrid = Grid<UIButtonCell>("Grid", menu.ui.transform, cell =>
 		{
 			cell.label = Child<UILabel>("Label", cell.transform);
-			cell.gameObject.AddComponent<UIToggle>();
+			cell.gameObject.AddComponent<UIToggle>().enabled = false;	// OnVSync's check: set by it, not flipped by the click
 		});
 		menu.background = new GameObject[background.transform.childCount];
 		for (int i = 0; i < menu.background.Length; i++)

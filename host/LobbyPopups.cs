@@ -17,6 +17,7 @@ public static partial class Scenes
 		promotion.promotionUrl = Child<UITexture>("Banner", promotion.transform);
 		promotion.body = Make("Body", promotion.transform);
 		promotion.toggle = Child<UIToggle>("DontShow", promotion.transform);
+		promotion.toggle.eventReceiver = promotion.gameObject;
 		ranking.promotionPopup = promotion;
 
 		// the settings, opened by the tool bar's button as NGUI's UIButtonActivate (no script opens them)

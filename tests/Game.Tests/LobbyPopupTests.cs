@@ -199,5 +199,20 @@ namespace Game.Tests
 			Assert.False(cell.Find("Locked").gameObject.activeSelf);
 			Assert.True(cell.Find("Unlocked").gameObject.activeSelf);
 		}
+
+		[Fact]
+		public void PromotionsDontShowCheckboxReachesTheHistory()
+		{
+			Lobby();
+			PromotionPopup promotion = UiPanelManager.GetPanel<RankingPanel>().promotionPopup;
+			Assert.True(RunUntil(() => promotion.gameObject.activeSelf));
+			Send.Find("Popups/PromotionPopup/DontShow").SendMessage("OnClick");
+			promotion.SendMessage("OnClickClose");
+
+			LinePartyPromotion.Promotions history;
+			using (FileStream fs = File.OpenRead(Path.Combine(Application.persistentDataPath, "p_r_s")))
+				history = (LinePartyPromotion.Promotions)new PromotionSerializer().Deserialize(fs, null, typeof(LinePartyPromotion.Promotions));
+			Assert.False(Assert.Single(history.promotionList).show);
+		}
 	}
 }
