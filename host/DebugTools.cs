@@ -1,16 +1,16 @@
 // MainGame's developer tools (a development build, as Debug.isDebugBuild says): the DebugMenu with its ui (hidden
 // by its Start), its button grid (each cell a UIButtonCell with its label and the UIToggle that OnVSync reads), the
 // background it switches and the MissionDebugger whose list it shows; InputKey's key cheats; SmoothMoverAniTester
-// playing the boss's bone animation. The map test's scenes (what TestLoadMap's buttons load) are MainGame's objects
-// with MapTestInitGame in place of InitGame.
+// playing the boss's bone animation. The map test's scenes (what TestLoadMap's buttons load, and Map_Run that its
+// run's end loads offline) are MainGame's objects with MapTestInitGame in place of InitGame.
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
 public static partial class Scenes
 {
-	// The scenes TestLoadMap's buttons load: the map test
-	static readonly string[] MapTests = { "test0", "test1", "test2" };
+	// The map test: the scenes TestLoadMap's buttons load, and Map_Run, which a map test's run's end loads (offline)
+	static readonly string[] MapTests = { "test0", "test1", "test2", "Map_Run" };
 
 	static void DebugTools(RaceManager race, Background background)
 	{

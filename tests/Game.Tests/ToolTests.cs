@@ -170,5 +170,20 @@ namespace Game.Tests
 			Assert.Contains("floor0 Floor at (128.0, 64.0, 0.0) width 64: tile0 x=32, tile1 x=96, tile2 x=160", printed);
 			Assert.Equal(2, Directory.GetFiles(Path.Combine(PlayerLoop.DataFolder, "Assets", "MapPrefabs")).Length);
 		}
+
+		// A map test's run ends offline in Map_Run, the map test's run again
+		[Fact]
+		public void MapTestRunEndsInANewRun()
+		{
+			CommonResource.GetInstance().Clear();
+			UserAccount.usedItemList.Clear();
+			Application.LoadLevel("TestLoadMap");
+			PlayerLoop.Frame();
+			GUI.Press("Scene0");
+			PlayerLoop.Frame();
+			Assert.True(RunUntil(() => InScene("test1")));
+			Assert.True(RunUntil(() => InScene("Map_Run")));
+			Assert.True(RunUntil(() => Player.Instance != null && Player.Instance.State_vaule == BaseObject.Obj_State.OS_MOVE));
+		}
 	}
 }
