@@ -8,8 +8,8 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	// Registers the test scenes; the files that the test patcher's download list names, and the particle test's
-	// movie, are served by the CDN stand-in.
+	// Registers the test scenes; the files that the test patcher's download list names, its sprite patch's bundle
+	// and the particle test's movie are served by the CDN stand-in.
 	static void ToolScenes(Stubs.GameServer server)
 	{
 		if (PlayerLoop.ResourcesFolder == null)
@@ -23,6 +23,7 @@ public static partial class Scenes
 		Uri movie = new Uri(MovieUrl);
 		WWW.HostRedirects[movie.Host] = GameConfig.SERVER;
 		server.Cdn[Path.GetFileName(movie.AbsolutePath)] = new byte[] { 0, 0, 0, 8, 0x66, 0x74, 0x79, 0x70 };	// an empty "ftyp" box
+		WWW.HostRedirects["c:"] = GameConfig.SERVER;	// TestPatcher's sprite patch: a literal in SpritePatch, file://c:/svn/bg.asset
 
 		PlayerLoop.RegisterScene("TestLoadMap", () => { Make("TestLoadMap", null).AddComponent<TestLoadMap>(); Activate(); });
 		PlayerLoop.RegisterScene("TestPatcher", TestPatcher);

@@ -1,7 +1,9 @@
 // Stand-in for the game's servers: the paths the developer tools call: the development server's /admin/initUser
 // (the Lobby's reset button), which starts the user's record over as a new user's, the same member; and the
-// energy's cool time (the currency panel asks while energy is short), answered from the user record.
+// energy's cool time (the currency panel asks while energy is short), answered from the user record. And the test
+// patcher's sprite patch, a file on its developer's drive (c:/svn/bg.asset): a bundle of the sprite collection bg.
 using System;
+using System.Collections.Generic;
 
 namespace Stubs
 {
@@ -20,6 +22,7 @@ namespace Stubs
 				return new ResInitUser();
 			});
 			On<ReqIncreaseCooltimeItem, ResIncreaseCooltimeItem>(WPBase.API_INCREASE_COOLTIME_ITEM, IncreaseCooltimeItem);
+			Cdn["svn/bg.asset"] = Zip(new Dictionary<string, byte[]> { { "bg.prefab", CollectionPrefab("bg", new List<string> { "bg_s" }) } });
 		}
 
 		// one energy for each full cool time since the last free one, up to the maximum; the seconds left to the next

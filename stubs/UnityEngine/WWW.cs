@@ -18,8 +18,8 @@ namespace UnityEngine
 
 	public class WWW : IDisposable
 	{
-		// Host name -> base address ("http://127.0.0.1:5123"): a url on that host goes to the base instead
-		// (the CDN addresses are readonly fields in the code).
+		// Host name (or a file's drive, "c:") -> base address ("http://127.0.0.1:5123"): a url on that host goes to
+		// the base instead (the CDN addresses are readonly fields in the code).
 		public static Dictionary<string, string> HostRedirects = new Dictionary<string, string>();
 
 		static readonly HttpClient client = new HttpClient();
@@ -109,6 +109,9 @@ namespace UnityEngine
 			string target;
 			if (Uri.TryCreate(url, UriKind.Absolute, out uri) && !uri.IsFile && HostRedirects.TryGetValue(uri.Host, out target))
 				return target.TrimEnd('/') + uri.PathAndQuery;
+			// a file on a drive ("file://c:/svn/bg.asset"): the drive is its host
+			if (uri != null && uri.IsFile && uri.AbsolutePath.IndexOf(':') == 1 && HostRedirects.TryGetValue(uri.AbsolutePath.Substring(0, 2), out target))
+				return target.TrimEnd('/') + uri.AbsolutePath.Substring(2);
 			return url;
 		}
 

@@ -185,5 +185,19 @@ namespace Game.Tests
 			Assert.True(RunUntil(() => InScene("Map_Run")));
 			Assert.True(RunUntil(() => Player.Instance != null && Player.Instance.State_vaule == BaseObject.Obj_State.OS_MOVE));
 		}
+
+		// The sprite patch's bundle (a file on its developer's drive) comes from the CDN stand-in: the sprite shows bg_s
+		[Fact]
+		public void TestPatcherSpritePatchShowsBgFromTheCdn()
+		{
+			Application.LoadLevel("TestPatcher");
+			PlayerLoop.Frame();
+			TestPatcher test = GameObject.Find("TestPatcher").GetComponent<TestPatcher>();
+			GUI.Press("sprite patch");
+
+			Assert.True(RunUntil(() => test.sprite.Collection != null));
+			Assert.Equal("bg_s", test.sprite.GetCurrentSpriteDef().name);
+			Assert.Contains("/svn/bg.asset", server.Requests);
+		}
 	}
 }
