@@ -1,6 +1,6 @@
 // The scenes' objects, as the Unity player would build them from the scene files: for each scene the code loads,
 // its scripts and the serialized references their fields hold, nothing more. Also what the player's settings hold:
-// the game server and CDN addresses pointed at the local stand-in.
+// the game server and CDN addresses pointed at the local stand-in, and its user's record kept in the data folder.
 using System;
 using System.IO;
 using UnityEngine;
@@ -17,6 +17,7 @@ public static partial class Scenes
 	public static Stubs.GameServer Start()
 	{
 		Stubs.GameServer server = new Stubs.GameServer();
+		server.UserFile = Path.Combine(PlayerLoop.DataFolder, "GameServerUser.json");	// the same folder, the same user
 		server.Start();
 		server.AddPatch(Tables, RuntimePlatform.Android.ToString());
 		GameConfig.SERVER = server.Url.TrimEnd('/');

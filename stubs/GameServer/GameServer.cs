@@ -7,6 +7,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using DaldaRo;
+using Newtonsoft.Json;
 
 namespace Stubs
 {
@@ -14,6 +15,11 @@ namespace Stubs
 	{
 		// the user the API answers for
 		public UserRecord User = new UserRecord();
+
+		// the file the record is kept in (plain JSON; the host's is in the player's data folder): read at Start, written
+		// after each API request; null keeps it in memory
+		public string UserFile;
+		private static readonly JsonSerializerSettings userJson = new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace, Formatting = Formatting.Indented };
 
 		// the CDN's files by relative path (e.g. "1_0_4/Android/download_list.xml"); a GET of /cdn/<path>, or of any
 		// path ending in /<path> (the CDN's own path, when the engine stand-in sends the CDN host here), answers it
@@ -48,6 +54,8 @@ namespace Stubs
 
 		public void Start()
 		{
+			if (UserFile != null && File.Exists(UserFile))
+				User = JsonConvert.DeserializeObject<UserRecord>(File.ReadAllText(UserFile), userJson);
 			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
 			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -186,6 +194,8 @@ namespace Stubs
 				Requests.Add(path);
 				Bodies.Add(body);
 				answer = HttpPacket.Encode(route(body), WPBase.GetPacketKey());
+				if (UserFile != null)
+					File.WriteAllText(UserFile, JsonConvert.SerializeObject(User, userJson));
 			}
 			byte[] bytes = Encoding.UTF8.GetBytes(answer);
 			context.Response.ContentType = "application/json; charset=utf-8";

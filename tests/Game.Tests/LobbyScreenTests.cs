@@ -227,5 +227,17 @@ namespace Game.Tests
 			Assert.False(server.User.items.Find(i => i.itemId == ITEM_ID.CONY_DEFAULT).wearItem);
 			Assert.Equal(ITEM_ID.BROWN_DEFAULT, UserAccount.SelectedGameCharID);
 		}
+
+		[Fact]
+		public void ANewStartOnTheSameDataFolderIsTheSameUser()
+		{
+			server.User.gold = 1000;
+			Boot();
+			server.Stop();
+			PlayerLoop.Reset();
+			server = Scenes.Start();
+			Boot();
+			Assert.Equal(1500, UserAccount.Gold);	// the record read back: the first day's login reward given once
+		}
 	}
 }
