@@ -238,5 +238,17 @@ namespace Game.Tests
 			Assert.NotNull(Send.Find(Rows + "2/Write"));
 			Assert.Null(Send.Find(Rows + "2/Energy"));
 		}
+
+		[Fact]
+		public void ANewStartOnTheSameDataFolderIsTheSameUser()
+		{
+			server.User.gold = 1000;
+			Boot();
+			server.Stop();
+			PlayerLoop.Reset();
+			server = Scenes.Start();
+			Boot();
+			Assert.Equal(1500, UserAccount.Gold);	// the record read back: the first day's login reward given once
+		}
 	}
 }
