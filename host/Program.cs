@@ -8,7 +8,7 @@
 // Also `gui <button label>` (an OnGUI button, once); `--scene <name>` starts at that scene (the test scenes);
 // `--tile-editor` runs the tile editor's example instead.
 // In MainGame: `touch` (a tap ending, a frame long: Input.touches), `label <path>` (prints that UILabel's or
-// UISysFontLabel's text). Frames run at PlayerLoop.FrameTime of wall clock.
+// UISysFontLabel's text, or the sprite a tk2dSprite shows). Frames run at PlayerLoop.FrameTime of wall clock.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -91,7 +91,12 @@ public static class Program
 			return "no object";
 		if (go.GetComponent<UILabel>() != null)
 			return go.GetComponent<UILabel>().text;
-		return go.GetComponent<UISysFontLabel>() != null ? go.GetComponent<UISysFontLabel>().text : "no label";
+		if (go.GetComponent<UISysFontLabel>() != null)
+			return go.GetComponent<UISysFontLabel>().text;
+		// a 2D Toolkit sprite: the sprite it shows
+		if (go.GetComponent<tk2dSprite>() != null && go.GetComponent<tk2dSprite>().GetCurrentSpriteDef() != null)
+			return "sprite " + go.GetComponent<tk2dSprite>().GetCurrentSpriteDef().name;
+		return "no label";
 	}
 
 	// One line of typed input: a touch on a button (NGUI sends it as a message) or a key.
