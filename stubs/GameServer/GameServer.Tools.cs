@@ -40,6 +40,8 @@ namespace Stubs
 				added++;
 				User.lastFreeItemTime = User.lastFreeItemTime.AddSeconds(UserAccount.ENERGY_COOL_TIME);
 			}
+			if (added > 0)
+				Log("  energy +" + added + " after the cool time, " + User.energy + " held");
 			int left = User.energy < UserAccount.MAX_ENERGY ? UserAccount.ENERGY_COOL_TIME - (int)(now - User.lastFreeItemTime).TotalSeconds : 0;
 			return new ResIncreaseCooltimeItem { itemList = User.GetItemList().ToArray(), changeAmount = added, cooltimeSecond = left };
 		}
