@@ -65,10 +65,11 @@ public static partial class Scenes
 		}
 
 		// The map's objects, one for each Obj_Type, named after it: the class named after the type (OT_GoldCoin:
-		// GoldCoin; else BaseObject), a tk2d sprite and an animation (on a child "Sprite" that its art fields, Ani2d,
-		// aniID ..., point at where it has them, else on the object itself), a box: floors solid on the floor layer,
-		// obstacles tagged, the rest triggers. Each shows the sprite VariousData gives it on the first map (a sprite
-		// collection's; not an "...Anim" animation library's), linked for PreloadedPool.
+		// GoldCoin; OT_BallCtrl: Ball; else BaseObject), a tk2d sprite and an animation (on a child "Sprite" that its art
+		// fields, Ani2d, aniID ..., point at where it has them, else on the object itself), a box: floors solid on the
+		// floor layer, obstacles tagged, the rest triggers (the ball's on its BallCtrl child, which flies by its clips).
+		// Each shows the sprite VariousData gives it on the first map (a sprite collection's; not an "...Anim" animation
+		// library's), linked for PreloadedPool.
 		VariousData images = new VariousData();
 		images.InitObjTypeImageChange();
 		foreach (BaseObject.Obj_Type type in Enum.GetValues(typeof(BaseObject.Obj_Type)))
@@ -76,7 +77,7 @@ public static partial class Scenes
 			if (type == BaseObject.Obj_Type.None)
 				continue;
 			GameObject go = Prefab(type.ToString());
-			Type script = typeof(BaseObject).Assembly.GetType(type.ToString().Substring(3));
+			Type script = type == BaseObject.Obj_Type.OT_BallCtrl ? typeof(Ball) : typeof(BaseObject).Assembly.GetType(type.ToString().Substring(3));
 			if (script == null || !typeof(BaseObject).IsAssignableFrom(script))
 				script = typeof(BaseObject);
 			Component obj = go.AddComponent(script);
@@ -90,7 +91,7 @@ public static partial class Scenes
 				else if (field.FieldType == typeof(Animation))
 					field.SetValue(obj, anim);
 			}
-			BoxCollider box = go.AddComponent<BoxCollider>();
+			BoxCollider box = (script == typeof(Ball) ? art : go).AddComponent<BoxCollider>();
 			if (typeof(Earth).IsAssignableFrom(script) && !typeof(obstacle).IsAssignableFrom(script))
 			{
 				go.layer = FloorLayer;
@@ -103,6 +104,13 @@ public static partial class Scenes
 			}
 			if (typeof(obstacle).IsAssignableFrom(script))
 				go.tag = "Obstacle";
+			if (script == typeof(Ball))
+			{
+				art.AddComponent<BallCtrl>();
+				art.AddComponent<Rigidbody>();
+				for (int i = 1; i <= 4; i++)
+					anim.AddClip(Throw(i), "Minigame_throw0" + i);
+			}
 			common.util.MultiSortedDictionary<VariousData.Map_Mode, string> byMap;
 			if (images.ObjTypeImageChangeDataList.TryGetValue(type, out byMap) && byMap[VariousData.Map_Mode.Map_Single1] != null
 				&& !byMap[VariousData.Map_Mode.Map_Single1][0].EndsWith("Anim"))
@@ -114,6 +122,18 @@ public static partial class Scenes
 			}
 			PlayerLoop.RegisterResource("Prefabs1/Object/" + go.name, go);
 		}
+	}
+
+	// A flight of the ball (the clip's art is missing: a made-up move), from where Player.ThrowBall puts it to the
+	// middle of the boss's box where AI_BOSS.FeverStart puts it, over an arc of the clip's height; at its end
+	// BallCtrl hides the ball.
+	static AnimationClip Throw(int i)
+	{
+		AnimationClip clip = NewClip("Minigame_throw0" + i, 0.5f);
+		clip.SetCurve("", typeof(Transform), "localPosition.x", new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(0.5f, 760f - 244f)));
+		clip.SetCurve("", typeof(Transform), "localPosition.y", new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(0.25f, 40f * i), new Keyframe(0.5f, 225f - 238f)));
+		clip.AddEvent(new AnimationEvent { time = 0.5f, functionName = "Hide" });
+		return clip;
 	}
 
 	static GameObject Prefab(string name)

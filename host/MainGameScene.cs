@@ -189,6 +189,12 @@ public static partial class Scenes
 		Transform t = race.transform;
 		race.ai_Runner = new AI_Runner[] { Runner<AI_BROWN>("AI_Brown", t), Runner<AI_CONY>("AI_Cony", t), Runner<AI_MOON>("AI_Moon", t), Runner<AI_JAMES>("AI_James", t) };
 		race.ai_boss = Child<AI_BOSS>("AI_Boss", t);
+		// the balls thrown in the bonus time hit it (BallCtrl)
+		race.ai_boss.gameObject.tag = "Boss";
+		BoxCollider boss = race.ai_boss.gameObject.AddComponent<BoxCollider>();
+		boss.isTrigger = true;
+		boss.center = new Vector3(0f, 75f, 0f);
+		boss.size = new Vector3(150f, 150f, 40f);
 		race.ai_boss._boneAnimation = race.ai_boss.gameObject.AddComponent<SmoothMoves.BoneAnimation>();
 		race.ai_boss.Effect_RunFast_Char = Make("RunFast", race.ai_boss.transform);
 		race.ai_boss.treasureBox = Child<TreasureBox>("TreasureBox", race.ai_boss.transform);

@@ -72,7 +72,7 @@ namespace UnityEngine
 			LevelIndex(name);
 		}
 
-		// One frame: time, Start, FixedUpdate, Update, coroutines and Invoke, LateUpdate, end of frame, destroys, level load.
+		// One frame: time, Start, FixedUpdate, Update, coroutines and Invoke, animations, LateUpdate, end of frame, destroys, level load.
 		public static void Frame()
 		{
 			inFrame = true;
@@ -103,6 +103,13 @@ namespace UnityEngine
 				}
 				RunCoroutines(false);
 				RunInvokes();
+				// the legacy animations: their clips' keyed positions and events
+				foreach (GameObject go in objects.ToArray())
+				{
+					Animation anim = go.activeInHierarchy ? go.GetComponent<Animation>() : null;
+					if (anim != null && anim.enabled)
+						anim.Step();
+				}
 				foreach (MonoBehaviour mb in Behaviours())
 				{
 					if (EnsureStarted(mb))

@@ -123,5 +123,21 @@ namespace Game.Tests
 			Assert.True(Player.Instance.transform.position.y < -30f);
 			Assert.Equal(0f, gameInfo.Stamina);
 		}
+
+		// A throw in the bonus time flies to the boss and hits it: the boss's HP (and its bar) down, a hit score; then
+		// the bonus time ends (GameInfo's state outlives the test).
+		[Fact]
+		public void ThrowInTheBonusTimeHitsTheBoss()
+		{
+			Assert.True(RunUntil(() => gameInfo.GameState == GameInfo.GS_State.GS_FEVER && Player.Instance.State_vaule == BaseObject.Obj_State.OS_MOVE));
+			float hp = BonusTime.GetStamina();
+			Input.touches = new Touch[] { new Touch { phase = TouchPhase.Ended } };
+			PlayerLoop.RunFrames(1);
+			Input.touches = new Touch[0];
+			Assert.True(RunUntil(() => gameInfo.HitScore > 0f, 30));
+			Assert.True(BonusTime.GetStamina() < hp);
+			Assert.True(InGameUiController.Instance.bonusTime.bossHp.sliderValue < 1f);
+			Assert.True(RunUntil(() => gameInfo.GameState == GameInfo.GS_State.GS_NORMAL));
+		}
 	}
 }
