@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Text.RegularExpressions;
 using common.asset;
 
 namespace Stubs
@@ -48,7 +49,7 @@ namespace Stubs
 				if (id == 0)
 					continue;
 				QuestDef def = new QuestDef { id = id, order = xls.getCellInt(row, 'C'), kind = xls.getCellString(row, 'E'), enabled = true };
-				def.threshold = def.order;
+				def.threshold = int.Parse(Regex.Match(xls.getCellString(row, 'L'), @"\d+").Value);
 				def.reward = new QuestReward { questId = id, itemId = xls.getCellInt(row, 'F'), amount = xls.getCellInt(row, 'H') };
 				QuestDef before;
 				if (last.TryGetValue(def.kind, out before))
@@ -111,6 +112,16 @@ namespace Stubs
 			else if (quest.category == "pet")
 				quest.point = Math.Min(User.items.FindAll(i => i.itemId.IsPet()).Count, quest.maxPoint);
 			quest.completeYn = quest.point >= quest.maxPoint;
+		}
+
+		// a run's count added to the open quests of that kind, up to their threshold
+		private void QuestAdd(string kind, int count)
+		{
+			foreach (UserQuest quest in User.quests.FindAll(q => q.category == kind && !q.receiveRewardYn))
+			{
+				quest.point = Math.Min(quest.point + count, quest.maxPoint);
+				quest.completeYn = quest.point >= quest.maxPoint;
+			}
 		}
 
 		private ResMissionList MissionList(ReqMissionList req)

@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: the API paths of a run's end (the game data update with the run's score, exp
-// and gold, checked against the run's game token) and the LINE timeline share, answered from the request and the
-// user record.
+// and gold, checked against the run's game token, its counts added to the quests) and the LINE timeline share,
+// answered from the request and the user record.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,7 +23,8 @@ namespace Stubs
 		}
 
 		// the run's record: a token of /api/game/start used once; score, exp and gold added; level from exp; the
-		// friends' ranking of the week's best before and after; 1 ruby for each level reached
+		// friends' ranking of the week's best before and after; 1 ruby for each level reached; the run's counts and one
+		// play added to the open quests of their kind
 		private ResGameDataUpdate GameDataUpdate(ReqGameDataUpdate req)
 		{
 			if (string.IsNullOrEmpty(req.gameToken) || req.gameToken != User.gameToken)
@@ -46,6 +47,12 @@ namespace Stubs
 					User.Add((ITEM_ID)item.itemId, item.amount);
 				}
 			}
+
+			QuestAdd("play", 1);
+			QuestAdd("jump", req.oneJumpCount + req.twoJumpCount);
+			QuestAdd("stomp", req.hitCount);
+			QuestAdd("checkpoint", req.checkPointCount);
+			QuestAdd("bonus", req.bonusTimeBoxCount);
 
 			List<LevelReward> rewards = new List<LevelReward>();
 			for (int level = oldLevel + 1; level <= User.level; level++)

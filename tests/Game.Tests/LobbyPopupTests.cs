@@ -51,6 +51,7 @@ namespace Game.Tests
 		public void MissionListShowsProgressAndAClaimedRewardOpensTheNextQuest()
 		{
 			common.config.GamePrefs.SetBool(MissionManager.TUTORIAL_PREF, false);
+			server.User.level = 10;
 			Lobby();
 			// a new user: the quest sheet's first quest of each kind, the hidden tutorial quest open
 			Assert.True(MissionManager.Instance.IsInGameTutorialOpen());
@@ -61,7 +62,7 @@ namespace Game.Tests
 			Assert.True(RunUntil(() => popup.gameObject.activeSelf && popup.grid.components.Length > 0));
 			Assert.Equal(8, popup.grid.components.Length);
 			MissionCell level = Array.Find(popup.grid.GetComponentsInChildren<MissionCell>(), c => c.mission.text == "level x10");
-			Assert.Equal("[53F028]1[FFFFFF]/1", level.progressText.text);
+			Assert.Equal("[53F028]10[FFFFFF]/10", level.progressText.text);
 
 			level.receiveButton.gameObject.SendMessage("OnClick");
 			Assert.True(RunUntil(() => server.User.gold == gold + 100));

@@ -174,5 +174,18 @@ namespace Game.Tests
 			Assert.True(RunUntil(() => InScene("Lobby")));
 			Assert.Equal(0, server.User.bestScore);
 		}
+
+		[Fact]
+		public void TheRunsJumpsAndOnePlayGoToTheOpenQuestsOfTheirKindUpToTheirThreshold()
+		{
+			Run();
+			for (int i = 0; i < 12; i++)
+				GameInfo.GetInstance().IncrementMissionCnt(MissionCountType.Jump);
+			EndOfRun(2000f, 0f, 10f);
+			Assert.True(RunUntil(() => InScene("MainGame_Result")));
+			Assert.Equal(1, server.User.quests.Find(q => q.questId == 1001).point);
+			Assert.Equal(10, server.User.quests.Find(q => q.questId == 1009).point);
+			Assert.True(server.User.quests.Find(q => q.questId == 1009).completeYn);
+		}
 	}
 }
