@@ -1,7 +1,8 @@
 // Stand-in for the game's servers: the quests (missions) of the user. The quests are the mission table's, read as
-// the game reads it: the quest sheet (the n-th quest of a kind asks n and opens when the one before it is rewarded)
-// and the achievement and hidden sheets (each enabled one open from the start, the threshold its own). A new user
-// starts with the open ones; the list, the progress the client reports and the rewards are kept in the user record.
+// the game reads it: the quest sheet (a quest asks the number its text asks, "jump x10", and opens when the one
+// before it of its kind is rewarded) and the achievement and hidden sheets (each enabled one open from the start, the
+// threshold its own). A new user starts with the open ones; the list, the progress the client reports and the runs
+// bring and the rewards are kept in the user record.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
