@@ -1,11 +1,13 @@
 // Stand-in for the game's servers: the quests (missions) of the user. The quests are the mission table's, read as
-// the game reads it: the quest sheet (the n-th quest of a kind asks n and opens when the one before it is rewarded)
-// and the achievement and hidden sheets (each enabled one open from the start, the threshold its own). A new user
-// starts with the open ones; the list, the progress the client reports and the rewards are kept in the user record.
+// the game reads it: the quest sheet (a quest asks the number its text asks, "jump x10", and opens when the one
+// before it of its kind is rewarded) and the achievement and hidden sheets (each enabled one open from the start, the
+// threshold its own). A new user starts with the open ones; the list, the progress the client reports and the runs
+// bring and the rewards are kept in the user record.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Text.RegularExpressions;
 using common.asset;
 
 namespace Stubs
@@ -48,7 +50,7 @@ namespace Stubs
 				if (id == 0)
 					continue;
 				QuestDef def = new QuestDef { id = id, order = xls.getCellInt(row, 'C'), kind = xls.getCellString(row, 'E'), enabled = true };
-				def.threshold = def.order;
+				def.threshold = int.Parse(Regex.Match(xls.getCellString(row, 'L'), @"\d+").Value);
 				def.reward = new QuestReward { questId = id, itemId = xls.getCellInt(row, 'F'), amount = xls.getCellInt(row, 'H') };
 				QuestDef before;
 				if (last.TryGetValue(def.kind, out before))
@@ -111,6 +113,16 @@ namespace Stubs
 			else if (quest.category == "pet")
 				quest.point = Math.Min(User.items.FindAll(i => i.itemId.IsPet()).Count, quest.maxPoint);
 			quest.completeYn = quest.point >= quest.maxPoint;
+		}
+
+		// a run's count added to the open quests of that kind, up to their threshold
+		private void QuestAdd(string kind, int count)
+		{
+			foreach (UserQuest quest in User.quests.FindAll(q => q.category == kind && !q.receiveRewardYn))
+			{
+				quest.point = Math.Min(quest.point + count, quest.maxPoint);
+				quest.completeYn = quest.point >= quest.maxPoint;
+			}
 		}
 
 		private ResMissionList MissionList(ReqMissionList req)
