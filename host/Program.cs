@@ -8,7 +8,7 @@
 // Also `gui <button label>` (an OnGUI button, once); `--scene <name>` starts at that scene (the test scenes);
 // `--tile-editor` runs the tile editor's example instead.
 // In MainGame: `touch` (a tap ending, a frame long: Input.touches), `label <path>` (prints that UILabel's or
-// UISysFontLabel's text, or the sprite a tk2dSprite shows). Frames run at PlayerLoop.FrameTime of wall clock.
+// UISysFontLabel's text, a UISlider's fill, or the sprite a tk2dSprite shows). Frames run at PlayerLoop.FrameTime of wall clock.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -84,7 +84,7 @@ public static class Program
 		return w[0] == "wait" && w.Length == 2 && (w[1] != Application.loadedLevelName || Application.isLoadingLevel);
 	}
 
-	// The text of the NGUI label the object holds, of either kind
+	// What the object shows: the text of the NGUI label it holds, of either kind, a bar or a sprite
 	static string Label(GameObject go)
 	{
 		if (go == null)
@@ -93,7 +93,9 @@ public static class Program
 			return go.GetComponent<UILabel>().text;
 		if (go.GetComponent<UISysFontLabel>() != null)
 			return go.GetComponent<UISysFontLabel>().text;
-		// a 2D Toolkit sprite: the sprite it shows
+		// a bar (NGUI's slider, e.g. the boss's HP): how full it is; a 2D Toolkit sprite: the sprite it shows
+		if (go.GetComponent<UISlider>() != null)
+			return "bar " + go.GetComponent<UISlider>().sliderValue.ToString("0.00");
 		if (go.GetComponent<tk2dSprite>() != null && go.GetComponent<tk2dSprite>().GetCurrentSpriteDef() != null)
 			return "sprite " + go.GetComponent<tk2dSprite>().GetCurrentSpriteDef().name;
 		return "no label";
