@@ -46,18 +46,24 @@ namespace Game.Tests
 			return output.ToString();
 		}
 
+		// The map loader's button, without what an earlier test's game left (its downloads, its boosters), which a new
+		// player wouldn't hold
+		static void PressMapTest(string button)
+		{
+			CommonResource.GetInstance().Clear();
+			UserAccount.usedItemList.Clear();
+			Application.LoadLevel("TestLoadMap");
+			PlayerLoop.Frame();
+			GUI.Press(button);
+			PlayerLoop.Frame();
+		}
+
 		// The map loader's button loads a map test, whose runner (MapTestInitGame's James the hero) runs on the map
 		// with its objects and sprite collections from Resources, collecting candies.
 		[Fact]
 		public void MapTestRunsTheRunnerOnTheMapFromResources()
 		{
-			// what an earlier test's game left (its downloads, its boosters), which a new player wouldn't hold
-			CommonResource.GetInstance().Clear();
-			UserAccount.usedItemList.Clear();
-			Application.LoadLevel("TestLoadMap");
-			PlayerLoop.Frame();
-			GUI.Press("Scene2");
-			PlayerLoop.Frame();
+			PressMapTest("Scene2");
 			Assert.True(RunUntil(() => InScene("test0")));
 			Assert.True(RunUntil(() => Player.Instance != null && Player.Instance.State_vaule == BaseObject.Obj_State.OS_MOVE));
 			Assert.Equal(ITEM_ID.JAMES_HERO, UserAccount.SelectedGameCharID);
@@ -175,12 +181,7 @@ namespace Game.Tests
 		[Fact]
 		public void MapTestRunEndsInANewRun()
 		{
-			CommonResource.GetInstance().Clear();
-			UserAccount.usedItemList.Clear();
-			Application.LoadLevel("TestLoadMap");
-			PlayerLoop.Frame();
-			GUI.Press("Scene0");
-			PlayerLoop.Frame();
+			PressMapTest("Scene0");
 			Assert.True(RunUntil(() => InScene("test1")));
 			Assert.True(RunUntil(() => InScene("Map_Run")));
 			Assert.True(RunUntil(() => Player.Instance != null && Player.Instance.State_vaule == BaseObject.Obj_State.OS_MOVE));
