@@ -53,8 +53,13 @@ public static partial class Scenes
 		}
 
 		// The sprite collections and animation libraries under Prefabs1/Collection, the CDN's (CommonResource loads
-		// them where nothing is downloaded: the map test)
-		foreach (KeyValuePair<string, List<string>> c in Stubs.GameServer.Collections())
+		// them where nothing is downloaded: the map test), and the ball's Weapon: the sprites BallCtrl sets by name, the
+		// weapon of each bonus time upgrade level and its impact
+		SortedDictionary<string, List<string>> collections = Stubs.GameServer.Collections();
+		collections["Weapon"] = new List<string>();
+		for (int level = 0; level <= LevelUpItemInfo.MAX_LEVEL; level++)
+			collections["Weapon"].AddRange(new[] { "Weapon_" + level, "Weapon_" + level + "_impact" });
+		foreach (KeyValuePair<string, List<string>> c in collections)
 		{
 			GameObject go = Prefab(c.Key);
 			if (c.Key.EndsWith("Anim"))
@@ -110,14 +115,7 @@ public static partial class Scenes
 				art.AddComponent<Rigidbody>();
 				for (int i = 1; i <= 4; i++)
 					anim.AddClip(Throw(i), "Minigame_throw0" + i);
-				// the sprites BallCtrl sets by name: the weapon of each bonus time upgrade level and its impact
-				List<string> weapons = new List<string>();
-				for (int level = 0; level <= LevelUpItemInfo.MAX_LEVEL; level++)
-					weapons.AddRange(new[] { "Weapon_" + level, "Weapon_" + level + "_impact" });
-				GameObject collection = Prefab("Weapon");
-				collection.AddComponent<tk2dSpriteCollectionData>().spriteDefinitions = weapons.ConvertAll(s => new tk2dSpriteDefinition { name = s }).ToArray();
-				PlayerLoop.RegisterResource("Prefabs1/Collection/Weapon", collection);
-				art.GetComponent<tk2dSprite>().Collection = collection.GetComponent<tk2dSpriteCollectionData>();
+				art.GetComponent<tk2dSprite>().Collection = ((GameObject)Resources.Load("Prefabs1/Collection/Weapon")).GetComponent<tk2dSpriteCollectionData>();
 			}
 			common.util.MultiSortedDictionary<VariousData.Map_Mode, string> byMap;
 			if (images.ObjTypeImageChangeDataList.TryGetValue(type, out byMap) && byMap[VariousData.Map_Mode.Map_Single1] != null
