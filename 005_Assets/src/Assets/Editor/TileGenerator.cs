@@ -68,9 +68,11 @@ public class TileToolGroupInfo {
 			float halfWidth = cacheInfo.width/2;
             toalPos += halfWidth;
             
-            Vector3 _t = cacheInfo.worldObj.transform.position;
-            _t.x = toalPos;
-            cacheInfo.worldObj.transform.position = _t;
+            if (cacheInfo.worldObj != null) {
+                Vector3 _t = cacheInfo.worldObj.transform.position;
+                _t.x = toalPos;
+                cacheInfo.worldObj.transform.position = _t;
+            }
 
 			toalPos += halfWidth;
         }
