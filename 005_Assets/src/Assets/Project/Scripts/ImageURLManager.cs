@@ -56,7 +56,7 @@ public class ImageURLManager : MonoBehaviour
             {
                 yield return false;
             }
-            foreach (KeyValuePair<string, UrlData> Pair in UrlDataDic)
+            foreach (KeyValuePair<string, UrlData> Pair in new List<KeyValuePair<string, UrlData>>(UrlDataDic))
             {
                 UrlData urlData = Pair.Value;
                 WWW www = null;
@@ -83,6 +83,10 @@ public class ImageURLManager : MonoBehaviour
                         www = new WWW(urlData.imageURL);
                         yield return www;
                         log.Debug("Download Image = {0}", urlData.imageURL);
+                        if (!string.IsNullOrEmpty(www.error))
+                        {
+                            continue;
+                        }
                         SaveTextureToFile(www.texture, filename);
                     }
                     www.texture.filterMode = FilterMode.Bilinear;
@@ -92,7 +96,7 @@ public class ImageURLManager : MonoBehaviour
                     Material ma = tempMaterial.Instantiate();
 					ma.mainTexture = www.texture;
 					
-					MaterialDic.Add(urlData.id, ma);
+					MaterialDic[urlData.id] = ma;
 					
                 }
             }
