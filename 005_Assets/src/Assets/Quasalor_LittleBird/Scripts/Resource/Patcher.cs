@@ -390,7 +390,8 @@ public class Patcher : MonoBehaviour
 	private IEnumerator BeginPatch ()
 	{
 		lock (queue) {
-			tempQueue = new Queue<PatchQueueEntry>(queue);
+			foreach (PatchQueueEntry e in queue)
+				tempQueue.Enqueue (e);
 			queue.Clear ();
 		}
 
