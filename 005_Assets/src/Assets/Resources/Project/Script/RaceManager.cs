@@ -527,12 +527,6 @@ public class RaceManager : MonoBehaviour
 				gameInfo.RankingEventList.Add(gameInfo.RankingList[(Charactor_TYPE)i]);
 			}
 		}
-
-		for(int i = 0; i < 4; ++i)
-		{
-			gameInfo.RankingEventList.Add(i);
-			gameInfo.RankingEventList.Add(gameInfo.RankingList[(Charactor_TYPE)i]);
-		}	
 	}
 
 }
