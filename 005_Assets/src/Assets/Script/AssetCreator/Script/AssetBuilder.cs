@@ -63,7 +63,11 @@ public class AssetBuilder : MonoBehaviour
         {
             keyList.Add(key);
             valueList.Add(new AssetBuilderValue());
+            index = keyList.IndexOf(key);
         }
+
+        foreach (UnityEngine.Object each in list)
+            valueList[index].valueList.Add(new AssetBuilderData(each));
     }
 
     public AssetBuilderValue Get(string key)
