@@ -74,6 +74,24 @@ namespace Game.Tests
 			Assert.InRange(gameInfo.CurCandyScoreCache, 150f, 1000f);
 		}
 
+		// Candy groups eaten whole one after another: each is a perfect that adds to the combo, which the next group's
+		// first candy keeps.
+		[Fact]
+		public void WholeCandyGroupsInARowAddUpTheCombo()
+		{
+			Assert.True(RunUntil(() => UnityEngine.Object.FindObjectOfType(typeof(Candy)) != null));
+			Candy candy = (Candy)UnityEngine.Object.FindObjectOfType(typeof(Candy));
+			Candy.ComboCnt = 0;
+			candy.groupTotalCnt = 2;
+			for (int group = 1; group <= 3; group++)
+			{
+				candy.groupID = 1000 + group;
+				Assert.Equal(0, candy.TriggerAction());
+				Assert.Equal(1, candy.TriggerAction());
+			}
+			Assert.Equal(3, Candy.ComboCnt);
+		}
+
 		// The obstacle takes stamina off, the check point gives some back.
 		[Fact]
 		public void ObstacleHitTakesStaminaAndTheCheckPointGivesItBack()

@@ -39,6 +39,7 @@ public class Candy : BaseCandy {
 	{
 		ChangeCoin = false;
 		Upgrade = false;
+		BigUpgrade = false;
 		eatCk = false;
 		color = Sprite.color;
 		color.a = 1.0f;
@@ -150,7 +151,7 @@ public class Candy : BaseCandy {
             EatGroupCnt++;
         else
         {
-            if (PostGroupTotalCnt != EatGroupCnt)
+            if (PostGroupTotalCnt - 1 != EatGroupCnt)
                 ComboCnt = 0;
             EatGroupCnt = 0;
         }
