@@ -1013,10 +1013,16 @@ public class Player : Character
         }
     }
 
+    private int unbeatableGen = 0;
     private IEnumerator UnbeatableStopTime(float time)
     {
+        int gen = ++unbeatableGen;
         while (true)
         {
+            if (gen != unbeatableGen)
+            {
+                yield break;
+            }
             time -= Time.deltaTime;
             if (time < 0f)
             {
@@ -1050,11 +1056,17 @@ public class Player : Character
         }
     }
 
+    private int evasionGen = 0;
     //무적 루틴
     private IEnumerator EvasionStopTime(float time)
     {
+        int gen = ++evasionGen;
         while (true)
         {
+            if (gen != evasionGen)
+            {
+                yield break;
+            }
             time -= Time.deltaTime;
             if (time < 0f)
             {
@@ -2133,7 +2145,7 @@ public class Player : Character
             Effect_Magnet = null;
             Effect_Magnet_Big = gameManagerbehaviour.OnGameEffect(90);
         }
-        else if (gameInfo.randomItem == GameInfo.RandomItem.RI_Magnet)
+        else if (gameInfo.randomItem == GameInfo.RandomItem.RI_Magnet && Effect_Magnet_Item != null)
         {
 
             Effect_Magnet_Item.GetComponent<Effect_Magnet_Item>().ActiveFalse();
