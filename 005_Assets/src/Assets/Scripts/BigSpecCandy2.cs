@@ -76,7 +76,6 @@ public class BigSpecCandy2 : BaseCandy
 			gameInfo.CurCandyScore += value2;
 			gameInfo.CharBonusScore += value2;
 		}
-		gameInfo.CurCandyScore += SPECCANDY;
 		CharFontEffectPool.Instance.StartEffect( "txt_lollipop", SPECCANDY + value2 );
 		if( ConfigPopup.IsHighSpec() && Effect_MiniGameGetCoin.MiniGameGetCoinCnt < 3 )
 		{
