@@ -40,7 +40,7 @@ public static class GameConfig
             return SystemLanguage.Korean;
         if (country == Country.TW.ToString())
             return SystemLanguage.Chinese;
-        if (country == Country.zh_CN.ToString())
+        if (country == Country.zh_CN.ToString() || country == "CN")
             return SystemLanguage.Chinese;
         if (country == Country.TH.ToString())
             return SystemLanguage.Thai;
