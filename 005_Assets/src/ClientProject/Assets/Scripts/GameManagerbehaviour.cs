@@ -1017,6 +1017,7 @@ public class GameManagerbehaviour : BaseGameManager
 			}
 			break;
 			
+		case ABILITYTYPE.AT_SEC_CHARATEROBSTACLE:
 		case ABILITYTYPE.AT_SEC_CHARATERATT:
 			return raceManager.GetPetTargetObj();
 		}

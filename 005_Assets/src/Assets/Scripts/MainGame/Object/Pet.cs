@@ -746,7 +746,7 @@ public class Pet : Character
 	
 	protected override void CharaterObstacle_Sec ()
 	{
-		TargetObj = gaemManager.GetPetTargetObj(ABILITYTYPE.AT_SEC_STARPOWERUP);
+		TargetObj = gaemManager.GetPetTargetObj(ABILITYTYPE.AT_SEC_CHARATEROBSTACLE);
 		
 		if(TargetObj != null)
 		{
