@@ -391,6 +391,7 @@ public class PatchManager : MonoBehaviour, PatchListener
             folderMap.Clear();
             donwloadMap.Clear();
             versionMap.Clear();
+            downloadUrlList.Clear();
 
             System.IO.StringReader str = new System.IO.StringReader(text);
             XmlReader xml = new XmlTextReader(str);
@@ -655,6 +656,8 @@ public class PatchManager : MonoBehaviour, PatchListener
                 if (string.IsNullOrEmpty(www.error)) {
                     //ダウンロードを完了す！
                     DownloadComplete(p, www);
+                } else {
+                    HandlingException(www.error);
                 }
             } else {
                 Debug.LogWarning("loaded file is null.");
