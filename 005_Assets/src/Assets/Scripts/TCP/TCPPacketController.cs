@@ -307,7 +307,7 @@ public class TCPPacketController : MonoBehaviour {
 			break;
 		case (uint)PTGLOBALDEFINE.PTERROR_CHANGE_SERVER:
             ClientSocket.instance.ConnectGameServer(gameObject, m_strGameServerIP, m_nGameServerPort);
-			break;
+			return;
 		case (uint)PTGLOBALDEFINE.PTERROR_NO_ENOUGH_MONEY:
 			
 			break;
