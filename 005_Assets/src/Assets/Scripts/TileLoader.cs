@@ -175,9 +175,9 @@ public class TileLoader : MonoBehaviour, DisposeListener {
 	
 	private void InitMap0(List<TileMapInfo> list, List<GameObject> queue) {
 		queue.Clear();
+		System.Random random = new System.Random();
 		foreach (TileMapInfo info in list) {
 			
-			System.Random random = new System.Random();
 			int randomValue = random.Next(info.maps.Count);
 			queue.Add(info.maps[randomValue]);
 		}
@@ -312,6 +312,9 @@ public class TileLoader : MonoBehaviour, DisposeListener {
 	
 	private void CreateCannonBall(InstanceInfo instanceInfo, Vector3 curPosition, float mapFlowSpeed) {
 		GameObject instanceObject = Set(instanceInfo.tileType, 0, 1, instanceInfo.localPos, instanceInfo.scale, instanceInfo.rotation, instanceInfo.parent);
+		if (instanceObject == null) {
+			return;
+		}
 		float flyx = instanceObject.GetComponent<BulletObstacle>().flyx;
 		Transform instanceTransform = instanceObject.transform;
 		float offset = instanceTransform.position.x - curPosition.x;
