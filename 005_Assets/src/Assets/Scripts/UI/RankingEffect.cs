@@ -88,6 +88,7 @@ public class RankingEffect : MonoBehaviour {
 		tempPos.y += 200f;
 		
 		rankingObj[(int)type].transform.position = tempPos;
+		rankingObj[(int)type].SetActive(true);
 	}
 	
 }
