@@ -116,6 +116,8 @@ public abstract class Mission : IComparable<Mission>, IMission {
 		if (curCount != initial && curCount <= GetThreshold()) {
 			if (initial < curCount) {
 				new MissionPerformRequest(this, false).Send(callback);
+			} else if (callback != null) {
+				callback();
 			}
 		} else {
 			if (callback != null) {
