@@ -123,11 +123,11 @@ public class Defines
 		char chKor1		= '가';
 		char chKor2		= '힣';
 		
-		char chJap1		= '\uA1A1';
-		char chJap2		= '\uFEFE';
+		char chJap1		= '\u3000';
+		char chJap2		= '\u30FF';
 		
-		char chChn1		= '\u8EA1';
-		char chChn2		= '\u8EFE';
+		char chChn1		= '\u4E00';
+		char chChn2		= '\u9FFF';
 		
 		string strPattern = @"^[a-zA-Z0-9" + chKor1 + "-" + chKor2 + chJap1 + "-" + chJap2 + chChn1 + "-" + chChn2 + "]*$";
 		
@@ -257,7 +257,7 @@ public class Defines
 		
 		DateTime dt			= Defines.Get_Data_Time(time);
 		
-		nDay				= dt.Day		- DateTime.Now.Day;
+		nDay				= (dt.Date		- DateTime.Now.Date).Days;
 		nHour				= dt.Hour		- DateTime.Now.Hour;
 		
 		if(nHour < 0)
@@ -306,7 +306,7 @@ public class Defines
 		
 		DateTime dt			= Defines.Get_Data_Time(time);
 		
-		nDay				= DateTime.Now.Day		- dt.Day;
+		nDay				= (DateTime.Now.Date	- dt.Date).Days;
 		nHour				= DateTime.Now.Hour		- dt.Hour;
 		
 		if(nHour < 0)
