@@ -629,7 +629,7 @@ public class AI_Runner : Character
                 if (AI_State == RunnerAi.STT_DIEACTION)
                 {
                     if (_scd.speed > 0)
-                        _scd.speed = _scd.speed * -1.0f;
+                        _scd = new ScenarioData(_scd.Scenario, _scd.speed * -1.0f, _scd.time);
                 }
 
                 if (_scd.speed > 0)
