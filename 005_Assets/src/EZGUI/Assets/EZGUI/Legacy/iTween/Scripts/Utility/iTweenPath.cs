@@ -141,6 +141,8 @@ public class iTweenPath : MonoBehaviour
 	private void OnEnable()
 	{
 		option.Clear();
+		if(target == null)
+			target = gameObject;
 		option["path"] = GetPaths();
 		option["movetopath"] = false;
 		option["time"] = time;
