@@ -4,7 +4,12 @@ using System.IO;
 
 public class DownLoadLancher : MonoBehaviour
 {
-    string SAVE_BASE_URL = Application.persistentDataPath + "/";
+    string SAVE_BASE_URL;
+
+    void Awake()
+    {
+        SAVE_BASE_URL = Application.persistentDataPath + "/";
+    }
 
     void Start()
     {
