@@ -19,9 +19,9 @@ public static class WebCheck
 
     public static WebResult PreCheck(SyncHttpCommand cmd, ResBase res)
     {
-        if (NullCheck(cmd.URL, cmd) || NullCheck(cmd.URL, res))
+        if (cmd == null || NullCheck(cmd.URL, cmd) || NullCheck(cmd.URL, res))
         {
-			WebResult result = new WebResult(cmd.URL, cmd);
+			WebResult result = new WebResult(cmd != null ? cmd.URL : null, cmd);
 			ProccessError(result);
             return result;
         }
