@@ -116,6 +116,7 @@ public class UserRankingCell : UIGridCell
 			if (cellData.profile != null && cellData.profile.sendPossible)
 			{
 				sendButton.SetActive(cellData.canHeart);
+				sendBlocked.SetActive(false);
 				sent.SetActive(!cellData.canHeart);
 			}
 			else
