@@ -130,6 +130,7 @@ public class CoverFlow : MonoBehaviour {
 		}
 		info.flowEffect.z = step;
 		info.flowEffect.y = 0;
+		info.selected = false;
 		se.Scale();
 	}
 	
