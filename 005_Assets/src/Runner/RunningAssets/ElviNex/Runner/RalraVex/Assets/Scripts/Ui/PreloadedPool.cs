@@ -453,6 +453,8 @@ public class PreloadedPool : MonoBehaviour,PatchListener
 		else
         {
             log.Debug("asset error : " + www.error);
+            PatchManager.GetInstance().patcher.GetFile(p.fileName, string.Empty, this);
+            return;
         }
 
         preLoadList.Remove(p.fileName);
@@ -481,7 +483,7 @@ public class PreloadedPool : MonoBehaviour,PatchListener
     /// <param name="www"></param>
     public void OnPatchProgress(string url, string localPath, WWW www)
     {
-        progressMap.Add(localPath, www);
+        progressMap[localPath] = www;
     }
 
 	/// <summary>
