@@ -135,7 +135,7 @@ public class MissionCounter
 
 	public void Set(ITEM_ID id, ITEM_ID_CHAR c, float value)
 	{
-		objCount[(int)id, ITEM_ID_CHAR_Method.Code(c)] = value;
+		itemCount[ITEM_ID_Method.Ordinal(id), ITEM_ID_CHAR_Method.Code(c)] = (int)value;
 	}
 
     #endregion
