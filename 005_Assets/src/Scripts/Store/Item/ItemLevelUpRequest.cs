@@ -28,7 +28,7 @@ public class ItemLevelUpRequest {
       gold = data.GetUpgradePrice();
       level = data.Level;
       maxLevel = data.IsMaxLevel();
-      if (BootStrapBehaviour.isOffLineMode) {
+      if (BootStrapBehaviour.isOffLineMode && UserAccount.Gold >= gold && maxLevel == false) {
         data.Level = data.Level + 1;
       }
 
@@ -37,7 +37,7 @@ public class ItemLevelUpRequest {
       gold = data.GetUpgradePrice();
       level = data.Level;
       maxLevel = data.IsMaxLevel();
-      if (BootStrapBehaviour.isOffLineMode) {
+      if (BootStrapBehaviour.isOffLineMode && UserAccount.Gold >= gold && maxLevel == false) {
         data.Level = data.Level + 1;
       }
 
@@ -46,7 +46,7 @@ public class ItemLevelUpRequest {
       gold = data.GetUpgradePrice();
       level = data.Level;
       maxLevel = data.IsMaxLevel();
-      if (BootStrapBehaviour.isOffLineMode) {
+      if (BootStrapBehaviour.isOffLineMode && UserAccount.Gold >= gold && maxLevel == false) {
         data.Level = data.Level + 1;
       }
 
