@@ -783,7 +783,7 @@ public class TestMenu : MonoBehaviour
 		///////////////////////////////////		profile
 		if(GUI.Button(new Rect(mX, getHeight(ref aRowNum), mContentWidth, mContentHeight), "Get My Profile")){
 			Action<string> aCallback = (string aParam) => {
-				callback(aParam);
+				getMyProfileCallback(aParam);
 			};
 
 			LGUnityRequestDataModel aRequestModel = new LGUnityRequestDataModel();
