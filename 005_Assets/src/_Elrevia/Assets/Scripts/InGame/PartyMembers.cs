@@ -42,8 +42,8 @@ public class PartyMembers : MonoBehaviour
                 no = UserAccount.memberNo.ToString();
 				if(manager.MaterialDic.ContainsKey(no))
 				{
-					partyMembers[0].GetComponent<Renderer>().material = manager.MaterialDic[no] as Material;
-					partyMembers[0].GetComponent<Renderer>().material.shader = shader1;
+					partyMembers[i].GetComponent<Renderer>().material = manager.MaterialDic[no] as Material;
+					partyMembers[i].GetComponent<Renderer>().material.shader = shader1;
 				}
 			}
 		}
