@@ -8,7 +8,7 @@ public static class DateTimeExtensions {
     public static DateTime StartOfNextWeek(this DateTime dt, DayOfWeek startOfWeek) {
         int diff = dt.DayOfWeek - startOfWeek;
         if (diff < 0) {
-            diff += 7;
+            diff = -diff;
         } else {
             diff = 7 - diff;
         }
