@@ -34,11 +34,13 @@ public class FileDownLoadBehaviour : MonoBehaviour {
 			StartCoroutine( Test( "https://files.example/Android/BackgroudPacking.unity3d", "BackgroudPacking.unity3d" ) );
 			StartCoroutine( Test( "https://files.example/Android/MiddlegroudPacking.unity3d", "MiddlegroudPacking.unity3d" ) );
 
-			StartCoroutine( Test( "https://files.example/Iphone/char/Brown0", "Brown0" ) );
-			StartCoroutine( Test( "https://files.example/Iphone/char/Brown4", "Brown4" ) );
-			StartCoroutine( Test( "https://files.example/Iphone/char/Cony1", "Cony1" ) );
-			StartCoroutine( Test( "https://files.example/Iphone/char/James2", "James2" ) );
-			StartCoroutine( Test( "https://files.example/Iphone/char/Moon3", "Moon3" ) );
+			StartCoroutine( Test( "https://files.example/Android/char/Brown0", "Brown0" ) );
+			StartCoroutine( Test( "https://files.example/Android/char/Brown4", "Brown4" ) );
+			StartCoroutine( Test( "https://files.example/Android/char/Cony1", "Cony1" ) );
+			StartCoroutine( Test( "https://files.example/Android/char/James2", "James2" ) );
+			StartCoroutine( Test( "https://files.example/Android/char/Moon3", "Moon3" ) );
+
+			StartCoroutine( Test( "https://files.example/Android/pet/Pet0", "Pet0" ) );
 		}
 		else if (Application.platform == RuntimePlatform.IPhonePlayer) {
 			StartCoroutine( Test( "https://files.example/Iphone/BackgroudPacking.unity3d", "BackgroudPacking.unity3d" ) );
