@@ -105,6 +105,21 @@ namespace Game.Tests
 			Assert.Equal("2", At<UILabel>("UiPanelManager/StorePopup/LevelUpPopup/Level").text);
 		}
 
+		// A free play with a pet the user owns: the run has the pet at the free play's level, and the user's own pet
+		// comes back when the free play is cleared (the Ready panel).
+		[Fact]
+		public void FreePlayWithAnOwnedPetGivesTheUsersOwnPetBack()
+		{
+			server.User.items.Find(i => i.itemId == ITEM_ID.SALLY_DEFAULT).level = 3;
+			Lobby();
+			TryCharacterPopup tryChar = GameObject.Find("Popups").transform.Find("TryCharacterPopup").GetComponent<TryCharacterPopup>();
+			tryChar.Set(ITEM_ID.CONY_ALBA, ITEM_ID.SALLY_DEFAULT);
+			tryChar.OnClickRun();
+			Assert.Equal(8, UserAccount.GetUserPetData(ITEM_ID.SALLY_DEFAULT).Level);
+			UserAccount.ClearFreePlayCharacter();
+			Assert.Equal(3, UserAccount.GetUserPetData(ITEM_ID.SALLY_DEFAULT).Level);
+		}
+
 		[Fact]
 		public void PetGachaWithCoinsAndWithRubyShowsThePetAndOwnsIt()
 		{

@@ -157,6 +157,7 @@ public static class UserAccount
 		AddItem (new UserItem(charId) {level = 8});
 		if (petId != ITEM_ID.NONE) {
 			petDataBackup = petCollection.Get (petId);
+			petCollection.Remove (petId);
 			AddItem (new UserItem(petId) {level = 8});
 		}
 	}
