@@ -45,8 +45,11 @@ public class RankPopup : PopupBehaviour
 			downRanker.gameObject.SetActive(false);
 		}
 		
-		int diff = downData.rank - upData.rank;
-		message.text = MessagePool.Get("1066", diff, diff);
+		if (upData != null && downData != null)
+		{
+			int diff = downData.rank - upData.rank;
+			message.text = MessagePool.Get("1066", diff, diff);
+		}
 
 		upRanker.animation.PlayEx();
 		downRanker.animation.PlayEx();
