@@ -116,7 +116,13 @@ public static class Program
 				go.SendMessage(w[2]);
 		}
 		else if (w[0] == "key" && w.Length == 2)
-			Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
+		{
+			KeyCode key;
+			if (Enum.TryParse(w[1], out key))
+				Input.PressKey(key);
+			else
+				Console.WriteLine("no key " + w[1]);
+		}
 		else if (w[0] == "gui" && w.Length >= 2)
 			GUI.Press(line.Trim().Substring(4));
 		else if (w[0] == "touch")
