@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using LGUnity;
 using UnityEngine;
-using UnityJson = LitJson;
 
 public class TestMenu : MonoBehaviour
 {
@@ -1259,7 +1258,7 @@ public class TestMenu : MonoBehaviour
 		if(model.status == (int)LGUnityLoginType.LGUnityLineLogin)
 		{
 			Debug.Log("LINE LOGIN RstMsg:" + model.RstMsg);
-			LGUnityLoginResult aLoginResult = UnityJson.JsonMapper.ToObject<LGUnityLoginResult>(model.RstMsg);
+			LGUnityLoginResult aLoginResult = LitJson.JsonMapper.ToObject<LGUnityLoginResult>(model.RstMsg);
 			Debug.Log("encryptedInfo:" + aLoginResult.encryptedInfo);
 
 			mTestCallback = mTestCallback + "RstMsg:" + model.RstMsg + "\n";
@@ -1268,7 +1267,7 @@ public class TestMenu : MonoBehaviour
 		else if(model.status == (int)LGUnityLoginType.LGUnityGuestLogin)
 		{
 			Debug.Log("GUEST LOGIN RstMsg:" + model.RstMsg);
-			LGUnityLoginResult aLoginResult = UnityJson.JsonMapper.ToObject<LGUnityLoginResult>(model.RstMsg);
+			LGUnityLoginResult aLoginResult = LitJson.JsonMapper.ToObject<LGUnityLoginResult>(model.RstMsg);
 			Debug.Log("encryptedInfo:" + aLoginResult.encryptedInfo);
 
 			mTestCallback = mTestCallback + "RstMsg:" + model.RstMsg + "\n";
@@ -1288,7 +1287,7 @@ public class TestMenu : MonoBehaviour
 		if(model.status == (int)LGUnityLoginType.LGUnityLineLogin 
 			|| model.status == (int)LGUnityLoginType.LGUnityGuestLogin)
 		{
-			LGUnityLoginVerificationModel aLoginVerification = UnityJson.JsonMapper.ToObject<LGUnityLoginVerificationModel>(model.RstMsg);
+			LGUnityLoginVerificationModel aLoginVerification = LitJson.JsonMapper.ToObject<LGUnityLoginVerificationModel>(model.RstMsg);
 			Debug.Log("gameToken:" + aLoginVerification.gameToken);
 
 			mTestCallback = mTestCallback + "RstMsg:" + model.RstMsg + "\n";
@@ -1306,7 +1305,7 @@ public class TestMenu : MonoBehaviour
 		if(model.status == 0)
 		{
 			Debug.Log("RstMsg:" + model.RstMsg);
-			LGUnityLANAppInfoModel aLANInfoData = UnityJson.JsonMapper.ToObject<LGUnityLANAppInfoModel>(model.RstMsg);
+			LGUnityLANAppInfoModel aLANInfoData = LitJson.JsonMapper.ToObject<LGUnityLANAppInfoModel>(model.RstMsg);
 			Debug.Log("version:" + aLANInfoData.version);
 			Debug.Log("versionCode:" + aLANInfoData.versionCode);
 			Debug.Log("marketBrowserLink:" + aLANInfoData.marketBrowserLink);
@@ -1330,7 +1329,7 @@ public class TestMenu : MonoBehaviour
 		if(model.status == 0)
 		{
 			Debug.Log("RstMsg:" + model.RstMsg);
-			LGUnityBoardNewCountModel aBoardNewCount = UnityJson.JsonMapper.ToObject<LGUnityBoardNewCountModel>(model.RstMsg);
+			LGUnityBoardNewCountModel aBoardNewCount = LitJson.JsonMapper.ToObject<LGUnityBoardNewCountModel>(model.RstMsg);
 			Debug.Log("newCount:" + aBoardNewCount.newCount);
 
 			mTestCallback = mTestCallback + "RstMsg:" + model.RstMsg + "\n";
@@ -1346,7 +1345,7 @@ public class TestMenu : MonoBehaviour
 		if(model.status == 0)
 		{
 			Debug.Log("RstMsg:" + model.RstMsg);
-			LGUnitySystemInfoModel aSystemInfo = UnityJson.JsonMapper.ToObject<LGUnitySystemInfoModel>(model.RstMsg);
+			LGUnitySystemInfoModel aSystemInfo = LitJson.JsonMapper.ToObject<LGUnitySystemInfoModel>(model.RstMsg);
 			Debug.Log("language:" + aSystemInfo.language);
 			Debug.Log("country:" + aSystemInfo.country);
 
@@ -1359,7 +1358,7 @@ public class TestMenu : MonoBehaviour
 	}
 
 	private LGUnityResponseModel getResponseModel(string aParam){
-		LGUnityResponseModel model = UnityJson.JsonMapper.ToObject<LGUnityResponseModel>(aParam);
+		LGUnityResponseModel model = LitJson.JsonMapper.ToObject<LGUnityResponseModel>(aParam);
 		Debug.Log("status:" + model.status);
 		Debug.Log("transactionID:" + model.transactionID);
 		Debug.Log("serviceID:" + model.serviceID);
@@ -1378,7 +1377,7 @@ public class TestMenu : MonoBehaviour
 		if(model.status == 0)
 		{
 			Debug.Log("RstMsg:" + model.RstMsg);
-			myProfile = UnityJson.JsonMapper.ToObject<LGUnityProfileModel>(model.RstMsg);
+			myProfile = LitJson.JsonMapper.ToObject<LGUnityProfileModel>(model.RstMsg);
 			Debug.Log("displayName:" + myProfile.displayName);
 			Debug.Log("mid:" + myProfile.mid);
 			
