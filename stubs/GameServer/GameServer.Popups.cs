@@ -59,7 +59,7 @@ namespace Stubs
 		{
 			Message message = User.messages.Find(m => m.messageId == req.msgNo && m.senderId == req.sender);
 			if (message == null || !message.messageType.IsSocial())
-				return new ResReceiveSocialItem { result = -30020 };	// ITEM_SOCIAL_ITEM_NOT_FOUND
+				return new ResReceiveSocialItem { result = SOCIAL_ITEM_NOT_FOUND };
 			TakeMessage(req.msgNo);
 			if (req.represent)
 				Log("energy sent back to " + message.name);
@@ -93,7 +93,7 @@ namespace Stubs
 			if (friend == null || User.invited.ContainsKey(req.friendMid))
 				return new ResInviteFriend { result = -40009 };	// MESSAGE_NOT_FOUND_RECEIVER
 			if (InvitedToday() >= INVITE_LIMIT)
-				return new ResInviteFriend { result = -40000 };	// MESSAGE_COOL_TIME_INVALID
+				return new ResInviteFriend { result = MESSAGE_COOL_TIME_INVALID };
 
 			User.invited[req.friendMid] = DateTime.Today;
 			List<UserItem> rewards = new List<UserItem>
@@ -113,11 +113,11 @@ namespace Stubs
 			foreach (PurchaseItemRequestBean product in req.productList ?? new List<PurchaseItemRequestBean>())
 			{
 				if (product.productId != "SOCIAL_SLOT_TICKET_ACTIVE_POINT_100")
-					return new ResPurchaseByActionPoint { result = -30006 };	// ITEM_PRODUCT_CANNOT_FOUND
+					return new ResPurchaseByActionPoint { result = ITEM_PRODUCT_CANNOT_FOUND };
 				tickets += product.amount;
 			}
 			if (User.activePoint < tickets * ACTIVE_POINT_TICKET)
-				return new ResPurchaseByActionPoint { result = -30001 };	// ITEM_INSUFFICIENT_ITEM
+				return new ResPurchaseByActionPoint { result = ITEM_INSUFFICIENT_ITEM };
 			User.Add(ITEM_ID.ACTIVE_POINT, -tickets * ACTIVE_POINT_TICKET);
 			User.Add(ITEM_ID.SOCIAL_SLOT_TICKET, tickets);
 			return new ResPurchaseByActionPoint { itemList = User.GetItemList().ToArray() };

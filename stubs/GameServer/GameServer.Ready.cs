@@ -9,7 +9,6 @@ namespace Stubs
 {
 	public partial class GameServer
 	{
-		const int INSUFFICIENT_GAME_MONEY = -30007;		// ErrorIndex.ITEM_INSUFFICIENT_GAME_MONEY
 		const int LEVEL_UP_INVALID = -30011;		// ErrorIndex.ITEM_LEVEL_UP_INVAILD
 		const int WEAR_FAIL = -30012;		// ErrorIndex.ITEM_WEAR_FAIL
 
@@ -42,7 +41,7 @@ namespace Stubs
 			if (User.gold < price)
 			{
 				Log("  " + id + " level " + (level + 1) + " costs " + price + ", the user has " + User.gold);
-				return new ResItemLevelUp { result = INSUFFICIENT_GAME_MONEY };
+				return new ResItemLevelUp { result = ITEM_INSUFFICIENT_GAME_MONEY };
 			}
 			User.gold -= price;
 			if (item == null)

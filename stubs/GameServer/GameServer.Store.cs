@@ -12,7 +12,6 @@ namespace Stubs
 	public partial class GameServer
 	{
 		const int INSUFFICIENT_RUBY = -30000;		// ITEM_INSUFFICIENT_RUBY
-		const int PRODUCT_NOT_FOUND = -30006;		// ITEM_PRODUCT_CANNOT_FOUND
 		const int INVALID_PURCHASE = -30009;		// ITEM_INVALID_PURCHASE_REQUEST
 		const int INSUFFICIENT_GACHA_ITEM = -60004;	// INSUFFICIENT_FREE_GACHA_ITEM
 		const int INVALID_SLOT_TYPE = -70002;		// EVENT_INVALIDATE_SLOT_TYPE
@@ -139,13 +138,13 @@ namespace Stubs
 			{
 				Product p = FindProduct(data.productId);
 				if (p == null || !(p.itemId.IsChar() || p.itemId.IsPet()))
-					return new ResPurchaseByGameMoney { result = PRODUCT_NOT_FOUND };
+					return new ResPurchaseByGameMoney { result = ITEM_PRODUCT_CANNOT_FOUND };
 				total += p.gold * data.amount;
 			}
 			if (User.gold < total)
 			{
 				Log("  " + total + " gold asked, the user has " + User.gold);
-				return new ResPurchaseByGameMoney { result = INSUFFICIENT_GAME_MONEY };
+				return new ResPurchaseByGameMoney { result = ITEM_INSUFFICIENT_GAME_MONEY };
 			}
 			User.gold -= total;
 			foreach (ProductItemData data in req.productList)
@@ -161,7 +160,7 @@ namespace Stubs
 		{
 			Product p = FindProduct(req.productNo);
 			if (p == null || p.ruby <= 0)
-				return new ResPurchaseByRuby { result = PRODUCT_NOT_FOUND };
+				return new ResPurchaseByRuby { result = ITEM_PRODUCT_CANNOT_FOUND };
 			if (!SpendRuby(p.ruby))
 			{
 				Log("  " + p.ruby + " ruby asked, the user has " + (User.ruby + User.paidRuby));
@@ -178,7 +177,7 @@ namespace Stubs
 			Products();	// the summon prices
 			SlotMachineType slot = req.slotType;
 			if (slot == SlotMachineType.SLOT_CHASER_GOLD && User.gold < coinSummon)
-				return new ResGachaRun { result = INSUFFICIENT_GAME_MONEY };
+				return new ResGachaRun { result = ITEM_INSUFFICIENT_GAME_MONEY };
 			if (slot == SlotMachineType.SLOT_CHASER_GOLD_BY_TICKET && !SpendItem(ITEM_ID.GAME_MONEY_SLOT_TICKET))
 				return new ResGachaRun { result = INSUFFICIENT_GACHA_ITEM };
 			if (slot == SlotMachineType.SLOT_CHASER_SOCIAL_ITEM && User.activePoint < GameData.GIFT_POINT)
@@ -242,7 +241,7 @@ namespace Stubs
 		{
 			Product p = FindProduct(req.productId);
 			if (p == null || p.cash <= 0)
-				return new ResPurchaseReserve { result = PRODUCT_NOT_FOUND };
+				return new ResPurchaseReserve { result = ITEM_PRODUCT_CANNOT_FOUND };
 			string orderId = Guid.NewGuid().ToString("N");
 			orders[orderId] = req.productId;
 			Log("  order " + orderId + " for " + req.productId);
