@@ -46,8 +46,8 @@ public static partial class Scenes
 		currency.expSlider = Child<UISlider>("Exp", currency.transform);
 		currency.energyTimer = Child<UILabel>("EnergyTimer", currency.transform);
 		currency.energyCount = Child<UILabel>("EnergyCount", currency.transform);
-		currency.energySlot = new EnergySlot[5];
-		for (int i = 0; i < 5; i++)
+		currency.energySlot = new EnergySlot[UserAccount.MAX_ENERGY];
+		for (int i = 0; i < UserAccount.MAX_ENERGY; i++)
 		{
 			currency.energySlot[i] = Child<EnergySlot>("Energy" + i, currency.transform);
 			ParticleEffect fill = currency.energySlot[i].gameObject.AddComponent<ParticleEffect>();

@@ -172,22 +172,22 @@ namespace Stubs
 						Told(c, "quiet");
 						continue;
 					}
-					byte[] frame = Read(c, 4);
+					byte[] frame = Read(c, NetDefine.KEY_SIZE);
 					if (frame == null)
 						break;
 					uint main = BitConverter.ToUInt32(frame, 0);
 					if (NetDefine.KEY_GETKEY(main) != KeyMain)
 						throw new IOException("main key " + main.ToString("X8"));
 					frame = Read(c, (int)NetDefine.KEY_GETLENGTH(main));
-					for (int at = 0; frame != null && at + 4 <= frame.Length; )
+					for (int at = 0; frame != null && at + NetDefine.KEY_SIZE <= frame.Length; )
 					{
 						uint part = BitConverter.ToUInt32(frame, at);
 						int length = (int)NetDefine.KEY_GETLENGTH(part);
-						if (NetDefine.KEY_GETKEY(part) != KeyPart || at + 4 + length > frame.Length)
+						if (NetDefine.KEY_GETKEY(part) != KeyPart || at + NetDefine.KEY_SIZE + length > frame.Length)
 							throw new IOException("part key " + part.ToString("X8"));
 						byte[] body = new byte[length];
-						Buffer.BlockCopy(frame, at + 4, body, 0, length);
-						at += 4 + length;
+						Buffer.BlockCopy(frame, at + NetDefine.KEY_SIZE, body, 0, length);
+						at += NetDefine.KEY_SIZE + length;
 						byte[] packet = Open(c, body);
 						if (packet == null)
 							continue;
@@ -245,18 +245,18 @@ namespace Stubs
 				return null;
 			}
 			c.sequence = sequence + 1;
-			byte[] packet = new byte[n - 6];
-			Buffer.BlockCopy(plain, 2, packet, 0, packet.Length);
+			byte[] packet = new byte[n - NetDefine.ENCRYP_ADDSIZE];
+			Buffer.BlockCopy(plain, NetDefine.SEQUENCE_SIZE, packet, 0, packet.Length);
 			return packet;
 		}
 
 		private void Send(Connection c, object packet)
 		{
 			byte[] body = PacketConverter.GetByteFromObject(packet);
-			byte[] frame = new byte[8 + body.Length];
-			BitConverter.GetBytes(NetDefine.KEY_MAKEKEY(KeyMain, (uint)(4 + body.Length))).CopyTo(frame, 0);
-			BitConverter.GetBytes(NetDefine.KEY_MAKEKEY(KeyPart, (uint)body.Length)).CopyTo(frame, 4);
-			body.CopyTo(frame, 8);
+			byte[] frame = new byte[2 * NetDefine.KEY_SIZE + body.Length];
+			BitConverter.GetBytes(NetDefine.KEY_MAKEKEY(KeyMain, (uint)(NetDefine.KEY_SIZE + body.Length))).CopyTo(frame, 0);
+			BitConverter.GetBytes(NetDefine.KEY_MAKEKEY(KeyPart, (uint)body.Length)).CopyTo(frame, NetDefine.KEY_SIZE);
+			body.CopyTo(frame, 2 * NetDefine.KEY_SIZE);
 			lock (c)
 			{
 				c.stream.Write(frame, 0, frame.Length);
