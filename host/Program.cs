@@ -19,15 +19,15 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
-		List<string> a = new List<string>(args);
-		Scenes.Offline = a.Contains("--offline");
-		string first = a.Contains("--splash") ? Scene.SplashLine.ToString() : Scene.Booting.ToString();
-		if (a.Contains("--scene"))
-			first = a[a.IndexOf("--scene") + 1];
-		int frames = a.Contains("--frames") ? int.Parse(a[a.IndexOf("--frames") + 1]) : 3000;
-		if (a.Contains("--data"))
-			PlayerLoop.DataFolder = a[a.IndexOf("--data") + 1];
-		if (a.Contains("--tile-editor"))
+		List<string> options = new List<string>(args);
+		Scenes.Offline = options.Contains("--offline");
+		string first = options.Contains("--splash") ? Scene.SplashLine.ToString() : Scene.Booting.ToString();
+		if (options.Contains("--scene"))
+			first = options[options.IndexOf("--scene") + 1];
+		int frames = options.Contains("--frames") ? int.Parse(options[options.IndexOf("--frames") + 1]) : 3000;
+		if (options.Contains("--data"))
+			PlayerLoop.DataFolder = options[options.IndexOf("--data") + 1];
+		if (options.Contains("--tile-editor"))
 			return TileEditor.Run();
 
 		Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
@@ -65,7 +65,7 @@ public static class Program
 				level = Application.loadedLevelName;
 				Console.WriteLine("scene loaded: " + level);
 			}
-			// each frame at PlayerLoop's frame time of wall clock, as a Unity player runs
+			// each frame at PlayerLoop's frame time of wall clock, as options Unity player runs
 			int ahead = (int)((i + 1) * PlayerLoop.FrameTime * 1000 - clock.ElapsedMilliseconds);
 			if (ahead > 0)
 				Thread.Sleep(ahead);

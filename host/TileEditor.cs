@@ -1,5 +1,5 @@
 // The tile editor's example (`--tile-editor`): the Unity Editor drove TileGenerator, GridSelectionInspector,
-// TileEditorData, LinkMatchedPrefab and MapExporter through a custom inspector that is not in the first commit.
+// TileEditorData, LinkMatchedPrefab and MapExporter through a custom inspector that the scripts lack.
 // This does that inspector's part once: a grid laid out, a click selecting a cell, a floor of tiles and a gap
 // laid from it, an obstruction at grid coordinates, the floors saved to the TileEditorData and loaded back
 // against the scene, and the map written at MapExporter's unique path; it prints what came back.

@@ -18,7 +18,7 @@ namespace UnityEngine
 
 		static string dataFolder;
 
-		// The folder under which Application.persistentDataPath, dataPath and temporaryCachePath lie (and PlayerPrefs).
+		// The folder under which Application.persistentDataPath and dataPath lie (and PlayerPrefs).
 		public static string DataFolder
 		{
 			get

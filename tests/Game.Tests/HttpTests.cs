@@ -29,7 +29,6 @@ namespace Game.Tests
 			server.Stop();
 		}
 
-		// frames until done, giving the request threads real time
 		[Fact]
 		public void ItemListRequestReachesServerAndCallback()
 		{

@@ -17,7 +17,7 @@ namespace Game.Tests
 
 		public LobbyPopupTests()
 		{
-			NewPlayer.Start("i12");
+			NewPlayer.Start("lobbypopups");
 			Scenes.Offline = false;
 			server = Scenes.Start();
 		}
