@@ -27,9 +27,9 @@ public static class GameConfig
     public static readonly common.log.Logger log = common.log.LogManager.GetLogger (typeof(GameConfig));
 
     public static string GetCountry () {
-        AndroidJavaClass gc0 = new AndroidJavaClass ("java.util.Locale");
-        AndroidJavaObject gc1 = gc0.CallStatic<AndroidJavaObject> ("getDefault");
-        return gc1.Call<string> ("getCountry");
+        AndroidJavaClass localeClass = new AndroidJavaClass ("java.util.Locale");
+        AndroidJavaObject defaultLocale = localeClass.CallStatic<AndroidJavaObject> ("getDefault");
+        return defaultLocale.Call<string> ("getCountry");
     }
 
     public static SystemLanguage GetLanguage () {
