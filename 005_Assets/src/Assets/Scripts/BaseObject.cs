@@ -333,10 +333,10 @@ public class BaseObject : MonoBehaviour
 			ActiveFalse();
 	}
 	
-	public void SetActive(bool batc)
+	public void SetActive(bool active)
 	{
-		gameObject.SetActive(batc);
-		if (batc)
+		gameObject.SetActive(active);
+		if (active)
 		{
 			enabled = true;
 		}
