@@ -365,13 +365,13 @@ public class TileLoader : MonoBehaviour, DisposeListener {
 			} else {
 				eachObject = objTypeMap[name];
 			}
-			Vector3 trans0;
+			Vector3 localPos;
 			if (trans.parent == root) {
-				trans0 = trans.localPosition;
+				localPos = trans.localPosition;
 			} else {
-				trans0 = trans.parent.TransformPoint(trans.localPosition);
+				localPos = trans.parent.TransformPoint(trans.localPosition);
 			}
-			InstanceInfo instanceInfo = new InstanceInfo(eachObject, tile.tileGroupID, tile.tileSize, trans.position, trans0, trans.localScale, trans.rotation, root, tileGroup.tileID);
+			InstanceInfo instanceInfo = new InstanceInfo(eachObject, tile.tileGroupID, tile.tileSize, trans.position, localPos, trans.localScale, trans.rotation, root, tileGroup.tileID);
 			instanceInfoMap[root].Add(instanceInfo);
 		}
 	}
@@ -435,12 +435,12 @@ public class TileLoader : MonoBehaviour, DisposeListener {
 			return null;
 		}
 		
-		GameObject homerun;
+		GameObject tileObject;
 		
 		if (info.GameState == GameInfo.GS_State.GS_FEVER || info.GameState == GameInfo.GS_State.GS_FEVERINIT) {
-			homerun = this.CreateTile(type, tileGroupID, tileSize, localPosition, localScale, rotation, parent0);
-			homerun.transform.parent = parent0;
-			homerun.transform.localPosition = pos;
+			tileObject = this.CreateTile(type, tileGroupID, tileSize, localPosition, localScale, rotation, parent0);
+			tileObject.transform.parent = parent0;
+			tileObject.transform.localPosition = pos;
 			
 			FurthermostCoin = null;
 			FurthermostStar = null;
@@ -449,44 +449,44 @@ public class TileLoader : MonoBehaviour, DisposeListener {
 			switch (type) {
 			case Obj_Type.OT_Floor:
 				if (UnityEngine.Random.Range(0, 100) < 2) {
-					homerun = this.CreateTile(Obj_Type.OT_FloorRand, tileGroupID, tileSize, localPosition, localScale, rotation, parent0);
+					tileObject = this.CreateTile(Obj_Type.OT_FloorRand, tileGroupID, tileSize, localPosition, localScale, rotation, parent0);
 				} else {
-					homerun = this.CreateTile(Obj_Type.OT_Floor, tileGroupID, tileSize, localPosition, localScale, rotation, parent0);
+					tileObject = this.CreateTile(Obj_Type.OT_Floor, tileGroupID, tileSize, localPosition, localScale, rotation, parent0);
 				}
 				break;
 			case Obj_Type.OT_AIRFloor:
 				if (UnityEngine.Random.Range(0, 100) < 2) {
-					homerun = this.CreateTile(Obj_Type.OT_AIRFloorRand, tileGroupID, tileSize, localPosition, localScale, rotation, parent0);
+					tileObject = this.CreateTile(Obj_Type.OT_AIRFloorRand, tileGroupID, tileSize, localPosition, localScale, rotation, parent0);
 				} else {
-					homerun = this.CreateTile(Obj_Type.OT_AIRFloor, tileGroupID, tileSize, localPosition, localScale, rotation, parent0);
+					tileObject = this.CreateTile(Obj_Type.OT_AIRFloor, tileGroupID, tileSize, localPosition, localScale, rotation, parent0);
 				}
 				break;
 			default:
-				homerun = this.CreateTile(type, tileGroupID, tileSize, localPosition, localScale, rotation, parent0);
+				tileObject = this.CreateTile(type, tileGroupID, tileSize, localPosition, localScale, rotation, parent0);
 				break;
 			}
-			homerun.transform.parent = parent0;
-			homerun.transform.localPosition = pos;
+			tileObject.transform.parent = parent0;
+			tileObject.transform.localPosition = pos;
 		}
 		
-		SetObject(homerun, tileGroupID, tileSize, localScale, rotation);
-		return homerun;
+		SetObject(tileObject, tileGroupID, tileSize, localScale, rotation);
+		return tileObject;
 	}
 				
 	private void SetObject(GameObject gameObj, int tileGroupID, int tileSize, Vector3 localScale, Quaternion rotation) {
 		GameInfo info = GameInfo.GetInstance();
 		
-		BaseObject yObj = gameObj.GetComponent<BaseObject>();
-		if (yObj == null) {
+		BaseObject baseObject = gameObj.GetComponent<BaseObject>();
+		if (baseObject == null) {
 			log.Debug("YObj == null {0}", gameObj.name);
-			yObj = null;
+			baseObject = null;
 		}
 		
-		if (yObj != null) {
-			yObj.disposePosition = DISPOSE_POSITION;
-			yObj.disposeListener = this;
-			yObj.ReStart();
-			switch((Obj_Type)yObj.GetType()) {
+		if (baseObject != null) {
+			baseObject.disposePosition = DISPOSE_POSITION;
+			baseObject.disposeListener = this;
+			baseObject.ReStart();
+			switch((Obj_Type)baseObject.GetType()) {
 			case Obj_Type.OT_UpSmallObstacle:
 			case Obj_Type.OT_UpBigObstacle:
 				info.IncrementMissionCnt(MissionCountType.UpObstacle);
@@ -498,9 +498,9 @@ public class TileLoader : MonoBehaviour, DisposeListener {
 				info.IncrementMissionCnt(MissionCountType.SkyObstacle);
 				break;
 			}
-			yObj.State_vaule = BaseObject.Obj_State.OS_NONE;
-			yObj.groupID = tileGroupID;
-			yObj.groupTotalCnt = tileSize;
+			baseObject.State_vaule = BaseObject.Obj_State.OS_NONE;
+			baseObject.groupID = tileGroupID;
+			baseObject.groupTotalCnt = tileSize;
 			Transform t = gameObj.transform;
 			t.localScale = localScale;
 			t.rotation = rotation;
@@ -509,10 +509,10 @@ public class TileLoader : MonoBehaviour, DisposeListener {
 		FurthermostCoin = null;
 		FurthermostStar = null;
 		FurthermostObstacle = null;
-		if (yObj == null) {
+		if (baseObject == null) {
 			return;
 		}
-		switch((Obj_Type)yObj.GetType()) {
+		switch((Obj_Type)baseObject.GetType()) {
 		case Obj_Type.OT_Candy:
 			FurthermostStar = gameObj;
 			break;
