@@ -517,18 +517,18 @@ public class Player : Character
         JumpCnt = 0;
     }
 
-    IEnumerator DiamondCreate(Vector3 t, float time,bool tol)
+    IEnumerator DiamondCreate(Vector3 position, float time,bool spawnDiamond)
     {
         yield return new WaitForSeconds(time);
-        if (tol)
+        if (spawnDiamond)
         {
-            GameObject obj = gameManagerbehaviour.OnGameObject(62,t, Quaternion.identity, Vector3.one);
-            obj.transform.position = t;
+            GameObject obj = gameManagerbehaviour.OnGameObject(62,position, Quaternion.identity, Vector3.one);
+            obj.transform.position = position;
 			obj.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
         }
 
         GameObject obj1 = gameManagerbehaviour.OnGameEffect(106);
-        obj1.transform.position = t;
+        obj1.transform.position = position;
     }
     
     private float foot_sound = 0.0f;
