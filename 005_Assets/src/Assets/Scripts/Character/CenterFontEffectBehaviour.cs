@@ -36,7 +36,7 @@ public class CenterFontEffectBehaviour : MonoBehaviour
                         = new System.Collections.Generic.Stack<EFFECT_OBJ>();
     private EFFECT_OBJ stack_obj;
 
-    private Animation clip;
+    private Animation anim;
     private Transform t;
     public OnEnd onEnd;
 
@@ -61,7 +61,7 @@ public class CenterFontEffectBehaviour : MonoBehaviour
     public void Init()
     {
         t = transform;
-        clip = animation;
+        anim = animation;
         t.localPosition = new Vector3(0.0f, 1000.0f, 0.0f);
     }
 
@@ -73,8 +73,8 @@ public class CenterFontEffectBehaviour : MonoBehaviour
 
     private IEnumerator DoAnimate(OnEnd endFunc, GameObject Obj)
     {
-        clip.PlayEx();
-        yield return new WaitForSeconds(clip.clip.length);
+        anim.PlayEx();
+        yield return new WaitForSeconds(anim.clip.length);
 
         if (effect_stack.Count > 0)
         {
@@ -97,7 +97,7 @@ public class CenterFontEffectBehaviour : MonoBehaviour
 
     public void Speedup(OnEnd endFunc)
     {
-        if (!clip.isPlaying && effect_stack.Count == 0)
+        if (!anim.isPlaying && effect_stack.Count == 0)
         {
             t.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
             StartCoroutine(DoAnimate(endFunc, SpeedUpEff));
@@ -114,7 +114,7 @@ public class CenterFontEffectBehaviour : MonoBehaviour
 
     public void Revive(OnEnd endFunc = null)
     {
-        if (!clip.isPlaying && effect_stack.Count == 0)
+        if (!anim.isPlaying && effect_stack.Count == 0)
         {
             t.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
             StartCoroutine(DoAnimate(endFunc, ReviveEff));
@@ -131,7 +131,7 @@ public class CenterFontEffectBehaviour : MonoBehaviour
 
     public void Lastspurt(OnEnd endFunc = null)
     {
-        if (!clip.isPlaying && effect_stack.Count == 0)
+        if (!anim.isPlaying && effect_stack.Count == 0)
         {
             t.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
             LastSpurtEff.SetActive(true);
@@ -148,7 +148,7 @@ public class CenterFontEffectBehaviour : MonoBehaviour
 
     public void StartDash(OnEnd endFunc = null)
     {
-        if (!clip.isPlaying && effect_stack.Count == 0)
+        if (!anim.isPlaying && effect_stack.Count == 0)
         {
             t.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
             StartDashEff.SetActive(true);
