@@ -9,9 +9,9 @@ public class WPEnableItem : WPBase
 		}
 
 		List<UserItemReq> items = new List<UserItemReq>();
-		foreach (ItemShortData weapon in UserAccount.usedItemList.Values)
+		foreach (ItemShortData usedItem in UserAccount.usedItemList.Values)
 		{
-			items.Add(new UserItemReq((ITEM_ID)weapon.itemId));
+			items.Add(new UserItemReq((ITEM_ID)usedItem.itemId));
 		}
 
 		WebPacketController controller = WebPacketController.Instance;
