@@ -580,36 +580,36 @@ public class Pet : Character
 		case ABILITYTYPE.AT_SEC_CREATERUNFAST : 
 		case ABILITYTYPE.AT_SEC_CREATECOINPOWERUP : 
 			{
-				int petID = 0;
+				int itemObjectId = 0;
 				switch (abilityID)
 				{
 				case ABILITYTYPE.AT_SEC_CREATEGIANT:
-				    petID = (int)ObjectID.TIME_GIANT;
+				    itemObjectId = (int)ObjectID.TIME_GIANT;
 				    break;
 		   		case ABILITYTYPE.AT_SEC_CREATEITEMDASH:
-				    petID = (int)ObjectID.ITEMDASH;
+				    itemObjectId = (int)ObjectID.ITEMDASH;
 				    break;
 		   		case ABILITYTYPE.AT_SEC_CREATEBONUSTIME:
-				    petID = (int)ObjectID.BONUSTIME;
+				    itemObjectId = (int)ObjectID.BONUSTIME;
 				    break;
 				case ABILITYTYPE.AT_SEC_CREATECOINPOWERUP:
-				    petID = (int)ObjectID.COINPOWERUP;
+				    itemObjectId = (int)ObjectID.COINPOWERUP;
 				    break;
 				case ABILITYTYPE.AT_SEC_CREATESTARPOWERUP:
-				    petID = (int)ObjectID.STARPOWERUP;
+				    itemObjectId = (int)ObjectID.STARPOWERUP;
 				    break;
 				case ABILITYTYPE.AT_SEC_CREATEMAGNET:
-				    petID = (int)ObjectID.MAGNET;
+				    itemObjectId = (int)ObjectID.MAGNET;
 				    break;
 				case ABILITYTYPE.AT_SEC_CREATERUNFAST:
-				    petID = (int)ObjectID.SPEEDUP;
+				    itemObjectId = (int)ObjectID.SPEEDUP;
 				    break;
 				case ABILITYTYPE.AT_SEC_CREATESTATIMEBONUS:
-				    petID = (int)ObjectID.STAMINA;
+				    itemObjectId = (int)ObjectID.STAMINA;
 				    break;
 				}
 
-				CreatObj = gameManagerbehaviour.OnGameObject(petID, TargetObj);
+				CreatObj = gameManagerbehaviour.OnGameObject(itemObjectId, TargetObj);
 				tempVector = TargetObj.transform.position;
 				tempVector =new Vector3(tempVector.x, tempVector.y, tempVector.z - 2f);
 				CreatObj.transform.position = tempVector;
@@ -623,34 +623,34 @@ public class Pet : Character
 			}
 		case ABILITYTYPE.AT_SEC_RANDOMITEM :
 			{
-				int petID = 0;
+				int itemObjectId = 0;
 				switch(UnityEngine.Random.Range(0, 7))
 				{
 				case 0:
-					petID = (int)ObjectID.TIME_GIANT;
+					itemObjectId = (int)ObjectID.TIME_GIANT;
 					break;
 				case 1:
-					petID = (int)ObjectID.ITEMDASH;
+					itemObjectId = (int)ObjectID.ITEMDASH;
 					break;
 				case 2:
-					petID = (int)ObjectID.BONUSTIME;
+					itemObjectId = (int)ObjectID.BONUSTIME;
 					break;
 				case 3:
-					petID = (int)ObjectID.COINPOWERUP;
+					itemObjectId = (int)ObjectID.COINPOWERUP;
 					break;
 				case 4:
-					petID = (int)ObjectID.STARPOWERUP;
+					itemObjectId = (int)ObjectID.STARPOWERUP;
 					break;
 				case 5:
-					petID = (int)ObjectID.MAGNET;
+					itemObjectId = (int)ObjectID.MAGNET;
 					break;
 				case 6:
-					petID = (int)ObjectID.SPEEDUP;
+					itemObjectId = (int)ObjectID.SPEEDUP;
 					break;
 				}
 
 				GameSoundBehaviour.Instance.PlaySound(GameDefine.GameSound.game_pet_item);
-				CreatObj = gameManagerbehaviour.OnGameObject(petID, TargetObj);
+				CreatObj = gameManagerbehaviour.OnGameObject(itemObjectId, TargetObj);
 				CreatObj.transform.parent = TargetObj.transform.parent;
 				
 				tempVector = TargetObj.transform.position;
