@@ -516,17 +516,17 @@ public class TCPPacketController : MonoBehaviour {
 	{	
 		bool isExist = false;
 		Debug.Log("################# ReceivePacket => Protocol.Ans_RoomUserList");
-		PTROOMUSERLIST roomList = new PTROOMUSERLIST();
-		PacketConverter.GetClassFromByte(roomList, buff, 0);
+		PTROOMUSERLIST roomUser = new PTROOMUSERLIST();
+		PacketConverter.GetClassFromByte(roomUser, buff, 0);
 		
 		foreach(PTROOMUSERLIST info in m_RoomUserList)
 		{
-			if(Defines.ArrayEquals(info.szID, roomList.szID))
+			if(Defines.ArrayEquals(info.szID, roomUser.szID))
 			{
-				info.isStatusPlay = roomList.isStatusPlay;
-				info.mission1_current_count = roomList.mission1_current_count;
-				info.mission2_current_count = roomList.mission2_current_count;
-				info.mission3_current_count = roomList.mission3_current_count;
+				info.isStatusPlay = roomUser.isStatusPlay;
+				info.mission1_current_count = roomUser.mission1_current_count;
+				info.mission2_current_count = roomUser.mission2_current_count;
+				info.mission3_current_count = roomUser.mission3_current_count;
 								
 				isExist = true;
 				break;
@@ -534,7 +534,7 @@ public class TCPPacketController : MonoBehaviour {
 		}
 		
 		if(!isExist)
-			m_RoomUserList.Add(roomList);
+			m_RoomUserList.Add(roomUser);
 	}
 	
 	private void Ans_RoomUserListDel(byte[] buff)
