@@ -20,8 +20,8 @@ public class RankingUI : MonoBehaviour {
 		gameInfo = GameInfo.GetInstance();
 		t =transform;
 		SpriteArr = new string[9];
-		int Child = gameObject.transform.childCount;
-		for(int i=0;i<Child;++i)
+		int childCount = gameObject.transform.childCount;
+		for(int i=0;i<childCount;++i)
 		{	sprite[i] = gameObject.transform.GetChild(i).GetComponent<tk2dSprite>();}
 	}
 	void Update () {
@@ -37,8 +37,8 @@ public class RankingUI : MonoBehaviour {
 			number++;
 		}
 		
-        int Child = gameObject.transform.childCount;
-        for(int i=0;i<Child;++i)
+        int childCount = gameObject.transform.childCount;
+        for(int i=0;i<childCount;++i)
         {
 			color = sprite[i].color;
 			color.a = 0;
