@@ -237,10 +237,10 @@ public class MissionManager : IEnumerable<Mission>
 
             foreach (T mission in missions) {
                 //중복 성공시 함께 처리
-                int changedScore = mission.GetCount()+1;
-                mission.SetCount(changedScore);
+                int newCount = mission.GetCount()+1;
+                mission.SetCount(newCount);
                 completed |= mission.IsNewlyCompleted();
-                count = changedScore;
+                count = newCount;
             }
          }catch(Exception e)
         {
