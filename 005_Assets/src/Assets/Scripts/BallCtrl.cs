@@ -79,15 +79,15 @@ public class BallCtrl :  UnityEngine.MonoBehaviour
 		StartCoroutine( SetNorSprite(AniSprite));
 		if(!gameInfo.OneHit )
 		{
-			Vector3 t = gameObject.transform.position; 
-			t.z -= 10;
+			Vector3 effectPos = gameObject.transform.position; 
+			effectPos.z -= 10;
 			if( UnityEngine.Random.Range(0, 2) == 1 )
 			{
-				gameManagerbehaviour.OnGameEffect((int)BaseObject.Obj_Type.OT_Effect_hit_03, t);
+				gameManagerbehaviour.OnGameEffect((int)BaseObject.Obj_Type.OT_Effect_hit_03, effectPos);
 			}
 			else
 			{
-				gameManagerbehaviour.OnGameEffect((int)BaseObject.Obj_Type.OT_Effect_hit_05, t);
+				gameManagerbehaviour.OnGameEffect((int)BaseObject.Obj_Type.OT_Effect_hit_05, effectPos);
 			}
 		}
 		if( gameInfo.Mini_Hit_Sound_Delay <= 0.0f )
