@@ -49,23 +49,23 @@ public class InGameRaceUiBehvaiour : MonoBehaviour
 	{
 		myCharacterIndex = (int)gameInfo.Charactor_vaule;
 		runnerIcons[0].FindChild("MeMark").gameObject.SetActive(myCharacterIndex == 0);
-		string t = myCharacterIndex == 0 ? "brown_on" : "brown_off";
-		runnerSprite[0].spriteName = t;
+		string spriteName = myCharacterIndex == 0 ? "brown_on" : "brown_off";
+		runnerSprite[0].spriteName = spriteName;
 		runnerSprite[0].MakePixelPerfect();
 		
 		runnerIcons[1].FindChild("MeMark").gameObject.SetActive(myCharacterIndex == 1);
-		t = myCharacterIndex == 1 ? "cony_on" : "cony_off";
-		runnerSprite[1].spriteName = t;
+		spriteName = myCharacterIndex == 1 ? "cony_on" : "cony_off";
+		runnerSprite[1].spriteName = spriteName;
 		runnerSprite[1].MakePixelPerfect();
 		
 		runnerIcons[2].FindChild("MeMark").gameObject.SetActive(myCharacterIndex == 2);
-		t = myCharacterIndex == 2 ? "moon_on" : "moon_off";
-		runnerSprite[2].spriteName = t;
+		spriteName = myCharacterIndex == 2 ? "moon_on" : "moon_off";
+		runnerSprite[2].spriteName = spriteName;
 		runnerSprite[2].MakePixelPerfect();
 		
 		runnerIcons[3].FindChild("MeMark").gameObject.SetActive(myCharacterIndex == 3);
-		t = myCharacterIndex == 3 ? "james_on" : "james_off";
-		runnerSprite[3].spriteName = t;
+		spriteName = myCharacterIndex == 3 ? "james_on" : "james_off";
+		runnerSprite[3].spriteName = spriteName;
 		runnerSprite[3].MakePixelPerfect();
 	}
 	
