@@ -6,7 +6,7 @@ public class Earth : BaseObject
 {
     protected tk2dSprite Sprite;
     protected string FileName;
-    protected MultiSortedDictionary<VariousData.Map_Mode, string> gi;
+    protected MultiSortedDictionary<VariousData.Map_Mode, string> imageTable;
     protected List<string> SpriteNameList;
 
     public override void Init()
@@ -17,8 +17,8 @@ public class Earth : BaseObject
 
     public override void ReStart()
     {
-        gi = VariousData.GetInstance().ObjTypeImageChangeDataList[(Obj_Type)TypeObj];
-        SpriteNameList = gi[gameInfo.MapMode];
+        imageTable = VariousData.GetInstance().ObjTypeImageChangeDataList[(Obj_Type)TypeObj];
+        SpriteNameList = imageTable[gameInfo.MapMode];
 
         if (SpriteNameList == null)
             return;

@@ -37,9 +37,9 @@ public class FEVER : ItemObj{
         }
 
         cnt = 0;
-        foreach (FeverUI list in gameInfo.feverUI)
+        foreach (FeverUI letter in gameInfo.feverUI)
         {
-            if (list.FeverCk)
+            if (letter.FeverCk)
                 cnt++;
         }
         if (cnt == 5)

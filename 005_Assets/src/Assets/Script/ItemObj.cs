@@ -30,14 +30,14 @@ public class ItemObj : BaseObject
 			{
 				if( pos.x < 1200.0f)
 				{
-					float position = plpos.x - pos.x;
-					if( position < 0)
+					float dx = plpos.x - pos.x;
+					if( dx < 0)
 					{
-						t.Translate(Mathf.Max(-(1200.0f - plpos.x) / 20.0f ,position),0.0f ,0.0f);
+						t.Translate(Mathf.Max(-(1200.0f - plpos.x) / 20.0f ,dx),0.0f ,0.0f);
 					}
 					else
 					{
-						t.Translate(Mathf.Min((1200 - plpos.x) / 20.0f  ,position),0.0f,0.0f);
+						t.Translate(Mathf.Min((1200 - plpos.x) / 20.0f  ,dx),0.0f,0.0f);
 					}
 					t.Translate(Vector3.down * (( t.position.y - ( plpos.y + 60.0f ) ) / 5.0f ));
 				}
@@ -45,14 +45,14 @@ public class ItemObj : BaseObject
 
 			else if( pos.x > 200.0f && pos.x < 700.0f && pos.y < 800.0f )
 			{
-				float position = plpos.x - pos.x;
-				if( position < 0)
+				float dx = plpos.x - pos.x;
+				if( dx < 0)
 				{
-					t.Translate(Mathf.Max(-(700.0f - plpos.x) / 20.0f ,position),0.0f ,0.0f);
+					t.Translate(Mathf.Max(-(700.0f - plpos.x) / 20.0f ,dx),0.0f ,0.0f);
 				}
 				else
 				{
-					t.Translate(Mathf.Min((700 - plpos.x) / 20.0f  ,position),0.0f ,0.0f);
+					t.Translate(Mathf.Min((700 - plpos.x) / 20.0f  ,dx),0.0f ,0.0f);
 				}
 				
 				t.Translate(Vector3.down * (( t.position.y - ( plpos.y + 60.0f ) ) / 5.0f ));
@@ -69,14 +69,14 @@ public class ItemObj : BaseObject
 
 			if( pos.x > 200.0f && pos.x < 400.0f && pos.y < 400.0f )
 			{
-				float position = plpos.x - pos.x;
-				if( position < 0)
+				float dx = plpos.x - pos.x;
+				if( dx < 0)
 				{
-					t.Translate(Mathf.Max(-(400.0f - plpos.x) / 20.0f ,position),0.0f ,0.0f);
+					t.Translate(Mathf.Max(-(400.0f - plpos.x) / 20.0f ,dx),0.0f ,0.0f);
 				}
 				else
 				{
-					t.Translate(Mathf.Min((400.0f - plpos.x) / 20.0f ,position),0.0f ,0.0f);
+					t.Translate(Mathf.Min((400.0f - plpos.x) / 20.0f ,dx),0.0f ,0.0f);
 				}
 
 				t.Translate(Vector3.down * (( t.position.y - ( plpos.y + 60.0f ) ) / 5.0f ));

@@ -111,8 +111,8 @@ public class ImageURLManager : MonoBehaviour
 
     public bool IsFileExists(string fileName)
     {
-        FileInfo name = new FileInfo(Application.persistentDataPath + "/" + fileName);
-        bool bRet = name.Exists;
+        FileInfo fileInfo = new FileInfo(Application.persistentDataPath + "/" + fileName);
+        bool bRet = fileInfo.Exists;
         return bRet;
     }
 	
@@ -147,8 +147,8 @@ public class ImageURLManager : MonoBehaviour
 
     public bool Expired(string fileName)
     {
-        FileInfo name = new FileInfo(Application.persistentDataPath + "/" + fileName);
-        System.DateTime dt = name.LastWriteTime;
+        FileInfo fileInfo = new FileInfo(Application.persistentDataPath + "/" + fileName);
+        System.DateTime dt = fileInfo.LastWriteTime;
         dt = dt.AddDays(2);
 
         if (dt.CompareTo(System.DateTime.Now) < 0)

@@ -7,7 +7,7 @@ public class Translator
 
 	public static SystemLanguage 	lang;
 	public readonly object			id;
-	private Dictionary<SystemLanguage, string> title = new Dictionary<SystemLanguage, string>();
+	private Dictionary<SystemLanguage, string> texts = new Dictionary<SystemLanguage, string>();
 	
 
 	public string this[SystemLanguage lang]
@@ -23,24 +23,24 @@ public class Translator
 	
 	public void SetString(SystemLanguage lang, string str)
 	{
-		title[lang] = str;
+		texts[lang] = str;
 	}
 	
 	public string GetString(SystemLanguage lang)
 	{
-		return title[lang];
+		return texts[lang];
 	}
 	
 	public void SetString(string str)
 	{
-		title[lang] = str;
+		texts[lang] = str;
 	}
 	
 	public string GetString()
 	{
 		string value = string.Empty;
-		if(!title.TryGetValue(Translator.lang, out value)) {
-			title.TryGetValue(SystemLanguage.English, out value);
+		if(!texts.TryGetValue(Translator.lang, out value)) {
+			texts.TryGetValue(SystemLanguage.English, out value);
 		}
 		return value;
 	}

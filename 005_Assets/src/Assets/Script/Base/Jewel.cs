@@ -238,17 +238,17 @@ public class Jewel : ItemObj
             _addGiant = gameInfo.player.GetCharAbilityList(ABILITYTYPE.AT_GIANT_PLUS_S);
         }
 
-        float _ranking = 0;
+        float rankMultiplier = 0;
         switch (gameInfo.player.Ranking)
         {
             case 1:
-                _ranking = 3;
+                rankMultiplier = 3;
                 break;
             case 2:
-                _ranking = 2;
+                rankMultiplier = 2;
                 break;
             default:
-                _ranking = 1;
+                rankMultiplier = 1;
                 break;
         }
 
@@ -264,7 +264,7 @@ public class Jewel : ItemObj
             }
             else if (_type.IsCandy())
             {
-                gameInfo.AddUpgradeScore(_type, _scoreAddBigCoin, _ranking, 0, _addGiant);
+                gameInfo.AddUpgradeScore(_type, _scoreAddBigCoin, rankMultiplier, 0, _addGiant);
             }
         }
         else if (ChangeCoin)

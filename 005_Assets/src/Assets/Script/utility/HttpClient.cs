@@ -8,7 +8,7 @@ namespace DaldaRo
 {
     public class HttpClient
     {
-        public delegate void HTTPClientCompleteHandler( AsyncHttpCommandBase str);
+        public delegate void HTTPClientCompleteHandler( AsyncHttpCommandBase cmd);
 
         private HTTPClientCompleteHandler CompleteHandler = null;
 

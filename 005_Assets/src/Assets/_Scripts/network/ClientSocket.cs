@@ -167,9 +167,9 @@ public class ClientSocket : NetConnect
 		{
 			int nLen = buf.Length;
 			
-			int nOneByte = sizeof(int);
+			int nKeySize = sizeof(int);
 			int nTwoByte = sizeof(ushort);
-			int nTotalLength = nLen + nOneByte + nTwoByte;
+			int nTotalLength = nLen + nKeySize + nTwoByte;
 			int nWritePos =  0;
 			
 			uint[] MakeKey   = new uint[1];
@@ -177,13 +177,13 @@ public class ClientSocket : NetConnect
 			m_arrSendbuff.Initialize();
 			m_arrSrcbuff.Initialize();
 
-			MakeKey[0] = NetDefine.KEY_MAKEKEY(m_nKeyMain, (uint)(nOneByte + nTotalLength));
-			System.Buffer.BlockCopy(MakeKey, 0, m_arrSendbuff, nWritePos, nOneByte);
-			nWritePos += nOneByte;
+			MakeKey[0] = NetDefine.KEY_MAKEKEY(m_nKeyMain, (uint)(nKeySize + nTotalLength));
+			System.Buffer.BlockCopy(MakeKey, 0, m_arrSendbuff, nWritePos, nKeySize);
+			nWritePos += nKeySize;
 			
 			MakeKey[0] =  NetDefine.KEY_MAKEKEY(m_nKeyPart, (uint)nTotalLength);
-			System.Buffer.BlockCopy(MakeKey, 0, m_arrSendbuff, nWritePos, nOneByte);
-			nWritePos += nOneByte;
+			System.Buffer.BlockCopy(MakeKey, 0, m_arrSendbuff, nWritePos, nKeySize);
+			nWritePos += nKeySize;
 						
 			// packet 데이터(seq + data)
 			ushort[] nSeq = new ushort[1];

@@ -14,7 +14,7 @@ public class Effect_MiniScore : BaseEffect
     tk2dTextMesh Tk2dTextMesh2;
 	GameObject TextMesh1;
 	GameObject TextMesh2;
-    GameObject tmpObj=null;
+    GameObject handleObj=null;
     public override void Start()
     {
         base.Start();
@@ -55,11 +55,11 @@ public class Effect_MiniScore : BaseEffect
 
 	public void OnMiniScoreEffect(float Score, bool Cri_ck) {
         postEffect = false;
-        if (tmpObj == null)
+        if (handleObj == null)
         {
-            tmpObj = gameObject.transform.FindChild("AnimationHandle").gameObject;
-            TextMesh1 = tmpObj.transform.FindChild("TextMesh1").gameObject;
-            TextMesh2 = tmpObj.transform.FindChild("TextMesh2").gameObject;
+            handleObj = gameObject.transform.FindChild("AnimationHandle").gameObject;
+            TextMesh1 = handleObj.transform.FindChild("TextMesh1").gameObject;
+            TextMesh2 = handleObj.transform.FindChild("TextMesh2").gameObject;
 
             Tk2dTextMesh1 = TextMesh1.GetComponent<tk2dTextMesh>();
             Tk2dTextMesh2 = TextMesh2.GetComponent<tk2dTextMesh>();

@@ -62,14 +62,14 @@ public class CircularBuffer
 
 			if ( IsIndexOverFlow(len) ) 
 			{
-				int penalty = m_nCapacity - m_nTailPos;
-				int left = len - penalty;
+				int bytesToEnd = m_nCapacity - m_nTailPos;
+				int left = len - bytesToEnd;
 
-				System.Buffer.BlockCopy( data, 0 ,m_arrMsgBuffer, m_nTailPos, penalty );
+				System.Buffer.BlockCopy( data, 0 ,m_arrMsgBuffer, m_nTailPos, bytesToEnd );
 				
 				if ( left > 0 ) 
 				{
-					System.Buffer.BlockCopy( data, penalty ,m_arrMsgBuffer , 0, left  );
+					System.Buffer.BlockCopy( data, bytesToEnd ,m_arrMsgBuffer , 0, left  );
 					m_nTailPos = left;
 				}
 				else 
@@ -92,13 +92,13 @@ public class CircularBuffer
 			System.Buffer.BlockCopy( m_arrMsgBuffer, m_nHeadPos, data, 0, len );
 		else 
 		{
-			int penalty = m_nCapacity - m_nHeadPos;
-			int left = len - penalty;
+			int bytesToEnd = m_nCapacity - m_nHeadPos;
+			int left = len - bytesToEnd;
 			
-			System.Buffer.BlockCopy( m_arrMsgBuffer, m_nHeadPos, data, 0, penalty );
+			System.Buffer.BlockCopy( m_arrMsgBuffer, m_nHeadPos, data, 0, bytesToEnd );
 			
 			if ( left > 0 ) 
-				System.Buffer.BlockCopy( m_arrMsgBuffer, 0, data, penalty, left );
+				System.Buffer.BlockCopy( m_arrMsgBuffer, 0, data, bytesToEnd, left );
 		}
 	}
 
@@ -108,14 +108,14 @@ public class CircularBuffer
 		lock (this) 
 		{
 			len = GetValidCount();
-			int penalty = m_nCapacity - m_nHeadPos;
+			int bytesToEnd = m_nCapacity - m_nHeadPos;
 			
-			if ( len > penalty ) 
+			if ( len > bytesToEnd ) 
 			{
-				int left = len - penalty;
+				int left = len - bytesToEnd;
 				
-				System.Buffer.BlockCopy( m_arrMsgBuffer , m_nHeadPos, data, 0, penalty );
-				System.Buffer.BlockCopy( m_arrMsgBuffer , 0 , data, penalty, left );
+				System.Buffer.BlockCopy( m_arrMsgBuffer , m_nHeadPos, data, 0, bytesToEnd );
+				System.Buffer.BlockCopy( m_arrMsgBuffer , 0 , data, bytesToEnd, left );
 				
 				m_nHeadPos = left;
 			} 

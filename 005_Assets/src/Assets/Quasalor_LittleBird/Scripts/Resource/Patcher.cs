@@ -351,8 +351,8 @@ public class Patcher : MonoBehaviour
 				lock (queue)
 					queue.Enqueue (new PatchQueueEntry (p.fileName, groupDir, l, p.version));
 			} else {
-				string localPath = GetLocalURL (p);
-				WWW www = new WWW (localPath);
+				string localUrl = GetLocalURL (p);
+				WWW www = new WWW (localUrl);
 				www.threadPriority = ThreadPriority.High;
 				l.OnPatchProgress (p.fileName, p.localPath, www);
 				yield return www;

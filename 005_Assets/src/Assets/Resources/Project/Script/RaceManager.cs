@@ -339,14 +339,14 @@ public class RaceManager : MonoBehaviour
 				ai_Runner[i].delayAIAction = Random.Range(ChaseModeData.FrontRegenMin,ChaseModeData.FrontRegenMax);
 				ai_Runner[i].ScenarioList_Clear();
 				
-				int correct = 0;
+				int actionGrade = 0;
 				int ran = Random.Range(0,100);
-				if(0 < ran && ran <= ChaseModeData.FrontAIAction1) correct = 1;
-				else if(ChaseModeData.FrontAIAction1 < ran && ran <= ChaseModeData.FrontAIAction2) correct = 2;
-				else if(ChaseModeData.FrontAIAction2 < ran && ran <= ChaseModeData.FrontAIAction3) correct = 3;
-				else if(ChaseModeData.FrontAIAction3 < ran && ran <= ChaseModeData.FrontAIAction4) correct = 4;
+				if(0 < ran && ran <= ChaseModeData.FrontAIAction1) actionGrade = 1;
+				else if(ChaseModeData.FrontAIAction1 < ran && ran <= ChaseModeData.FrontAIAction2) actionGrade = 2;
+				else if(ChaseModeData.FrontAIAction2 < ran && ran <= ChaseModeData.FrontAIAction3) actionGrade = 3;
+				else if(ChaseModeData.FrontAIAction3 < ran && ran <= ChaseModeData.FrontAIAction4) actionGrade = 4;
 				
-				switch(correct)
+				switch(actionGrade)
 				{
 				case 0: //best
 					ai_Runner[i].ScenarioList_Add(AI_Runner.ScenarioAI.SA_Back_Slow_DontKnow);

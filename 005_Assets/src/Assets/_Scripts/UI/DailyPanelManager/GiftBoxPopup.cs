@@ -23,26 +23,26 @@ public class GiftBoxPopup : PopupBehaviour {
 
         Label_TodayActive.text = "(" + UserAccount.todayActivePoint.Value + "/500)";
 
-        System.Text.StringBuilder itemName = new System.Text.StringBuilder();
-        itemName.Append("Localization/txt_giftbox_");
+        System.Text.StringBuilder texturePath = new System.Text.StringBuilder();
+        texturePath.Append("Localization/txt_giftbox_");
 
         if (BootStrapBehaviour.Instance == null)
         {
-            itemName.Append("eng");
+            texturePath.Append("eng");
         }
         else
         {
             switch (BootStrapBehaviour.Instance.lang)
             {
-                case SystemLanguage.Japanese: itemName.Append("jp"); break;
-                case SystemLanguage.Thai: itemName.Append("thai"); break;
-                case SystemLanguage.Chinese: itemName.Append("thailland"); break;       
+                case SystemLanguage.Japanese: texturePath.Append("jp"); break;
+                case SystemLanguage.Thai: texturePath.Append("thai"); break;
+                case SystemLanguage.Chinese: texturePath.Append("thailland"); break;       
 
-                default: itemName.Append("eng"); break;
+                default: texturePath.Append("eng"); break;
             }
         }
 
-        imgLocalization.mainTexture = Resources.Load(itemName.ToString()) as Texture;
+        imgLocalization.mainTexture = Resources.Load(texturePath.ToString()) as Texture;
         imgLocalization.enabled = false;
         imgLocalization.enabled = true;
     }

@@ -158,10 +158,10 @@ public class InviteFriendPopup : PopupBehaviour
         SetFriendInfoList(tempFriendInfoList.Count - 1, true);
     }
 
-    void UpdateButtonState(int index, int size)
+    void UpdateButtonState(int startIndex, int endIndex)
     {
-        bool prevEnable = UserAccount.friends4Inviting.Count != 0 && index != 0;
-        bool nextEnable = UserAccount.friends4Inviting.Count != 0 && size != UserAccount.friends4Inviting.Count;
+        bool prevEnable = UserAccount.friends4Inviting.Count != 0 && startIndex != 0;
+        bool nextEnable = UserAccount.friends4Inviting.Count != 0 && endIndex != UserAccount.friends4Inviting.Count;
 
         prevCollider.enabled = prevEnable;
         nextCollider.enabled = nextEnable;

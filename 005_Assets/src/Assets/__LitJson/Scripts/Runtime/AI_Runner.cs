@@ -337,20 +337,20 @@ public class AI_Runner : Character
         {
         }
 
-        Vector3 temp;
+        Vector3 groundPoint;
 
-        temp = new Vector3();
+        groundPoint = new Vector3();
 
         for (int i = 0; i < 3; i++)
         {
             if (hits[i].collider != null)
             {
-                if (temp.y < hits[i].point.y)
-                    temp = hits[i].point;
+                if (groundPoint.y < hits[i].point.y)
+                    groundPoint = hits[i].point;
             }
         }
 
-        return temp;
+        return groundPoint;
     }
 
     void HeroAction(float time)
@@ -822,11 +822,11 @@ public class AI_Runner : Character
             return;
         }
 
-        ScenarioAI temp = ScenarioList[0];
-        ScenarioData _scd = Common[temp];
+        ScenarioAI scenario = ScenarioList[0];
+        ScenarioData _scd = Common[scenario];
 
         AiActionCk = true;
-        if (temp == ScenarioAI.SA_Back_Slower || temp == ScenarioAI.SA_Run_Slower)
+        if (scenario == ScenarioAI.SA_Back_Slower || scenario == ScenarioAI.SA_Run_Slower)
         {
             moveSpeed = 1.0f;
         }
@@ -834,7 +834,7 @@ public class AI_Runner : Character
             moveSpeed = (float)UnityEngine.Random.Range(75, 150) * 0.01f;
 
         StartCoroutine(AI_ACtion1(_scd, (_scd.time / moveSpeed)));
-        boneAnimation(temp);
+        boneAnimation(scenario);
         boneAnimation();
     }
 

@@ -23,11 +23,11 @@ public class Effect_Laser : BaseParticle
     {
         string BuffTag = coll.gameObject.tag;
      
-        obstacle otr = coll.gameObject.GetComponent<obstacle>();
-        if (otr != null)
+        obstacle hitObstacle = coll.gameObject.GetComponent<obstacle>();
+        if (hitObstacle != null)
         {
-            otr.SetPlayergiant(true);
-            BaseGameManager.Instance.OnGameEffect((int)BaseGameManager.GOBJ_TYPE.EFFECT_HIT_LASER, otr.transform.position);
+            hitObstacle.SetPlayergiant(true);
+            BaseGameManager.Instance.OnGameEffect((int)BaseGameManager.GOBJ_TYPE.EFFECT_HIT_LASER, hitObstacle.transform.position);
             GameSoundBehaviour.Instance.PlaySound(GameDefine.GameSound.game_crash1);
 
             gameInfo.CurCandyScore += 1000f;
