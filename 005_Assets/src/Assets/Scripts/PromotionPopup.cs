@@ -74,11 +74,11 @@ public class PromotionPopup : PopupBehaviour, PatchListener, TexListener
             scale.x = width;
             scale.y = height;
             tranform.localScale = scale;
-            Vector3 ss = tranform.localPosition;
-            ss.y = -defaultY; //기본위치
-            ss.y -= (height / 2f); //이미지 기본위치가 중앙이라가정
-            ss.y += viewHeight; //viewHeight만큼 위로
-            tranform.localPosition = ss;
+            Vector3 position = tranform.localPosition;
+            position.y = -defaultY; //기본위치
+            position.y -= (height / 2f); //이미지 기본위치가 중앙이라가정
+            position.y += viewHeight; //viewHeight만큼 위로
+            tranform.localPosition = position;
         }
         else
         {
