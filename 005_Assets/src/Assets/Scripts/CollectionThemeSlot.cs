@@ -26,13 +26,13 @@ public class CollectionThemeSlot : MonoBehaviour {
         sprCony = t.FindChild("Cony").GetComponent<UISprite>();
         sprJames = t.FindChild("James").GetComponent<UISprite>();
         sprMoon = t.FindChild("Moon").GetComponent<UISprite>();
-        Transform sTL = t.FindChild("SallyLock");
-        Transform sTU = t.FindChild("SallyUnlock");
-        sallyLockObj = sTL.gameObject;
-        sallyUnlockObj = sTU.gameObject;
-        sprSally = sTU.FindChild("Sally").GetComponent<UISprite>();
-        sprSally_Back = sTU.FindChild("Sally_Back").GetComponent<UISprite>();
-        sprSally_Locked = sTL.FindChild("Sally").GetComponent<UISprite>();
+        Transform sallyLockTrans = t.FindChild("SallyLock");
+        Transform sallyUnlockTrans = t.FindChild("SallyUnlock");
+        sallyLockObj = sallyLockTrans.gameObject;
+        sallyUnlockObj = sallyUnlockTrans.gameObject;
+        sprSally = sallyUnlockTrans.FindChild("Sally").GetComponent<UISprite>();
+        sprSally_Back = sallyUnlockTrans.FindChild("Sally_Back").GetComponent<UISprite>();
+        sprSally_Locked = sallyLockTrans.FindChild("Sally").GetComponent<UISprite>();
 
         RefreshData();
 
