@@ -331,7 +331,7 @@ public class PatchManager : MonoBehaviour, PatchListener
         for (int i = 0; i < downloadList.Count; i++) {
 
             var folder = folderMap[downloadList[i]];
-            var va = Convert.ToSingle(versionMap[downloadList[i]]);
+            var ver = Convert.ToSingle(versionMap[downloadList[i]]);
             var fileName = Path.GetFileName(downloadList[i]);
 
             var localFolder = common.util.StringUtil.CombinePath(Application.persistentDataPath, folder);
@@ -341,7 +341,7 @@ public class PatchManager : MonoBehaviour, PatchListener
                 Directory.CreateDirectory(localFolder);
             }
 
-            patcher.GetFile(downloadList[i], folder, this, va);
+            patcher.GetFile(downloadList[i], folder, this, ver);
         }
     }
 
