@@ -367,7 +367,7 @@ public class BaseObject : MonoBehaviour
 		{
 			gameManagerbehaviour = BaseGameManager.Instance;	
 		}
-		gameManagerbehaviour.RecycleAdd( (int)TypeObj, gameObject);
+		gameManagerbehaviour.RecycleAdd( TypeObj, gameObject);
 		if (disposeListener != null) {
 			disposeListener.OnDispose(t);
 		}
