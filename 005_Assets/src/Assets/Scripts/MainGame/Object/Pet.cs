@@ -57,7 +57,7 @@ public class Pet : Character
 
 		gaemManager = BaseGameManager.Instance;
 
-		ITEM_ID curPetNo = isTutorial ? ITEM_ID.SALLY_ALLEN : (ITEM_ID)(Convert.ToInt32(UserAccount.SelectedGamePetID));
+		ITEM_ID curPetNo = isTutorial ? ITEM_ID.SALLY_ALLEN : UserAccount.SelectedGamePetID;
 
 		string path = GameData.GetCharFileName (curPetNo);
 
