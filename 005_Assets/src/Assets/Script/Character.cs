@@ -36,7 +36,7 @@ public class Character : BaseObject,System.IComparable<Character>
 
 			BaseObject.log.Debug( "FILE.assetBundle.mainAsset =" + FILE.assetBundle.mainAsset.ToString() );
 
-			GameObject obj = ( GameObject )( FILE.assetBundle.mainAsset as GameObject );
+			GameObject obj = FILE.assetBundle.mainAsset as GameObject;
 
 			if ( FILE.isDone && FILE.error == null )
 			{

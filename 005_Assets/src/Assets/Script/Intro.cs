@@ -20,8 +20,7 @@ public class Intro : MonoBehaviour
 
         if (cur == total)
         {
-			Scene sc = Scene.Lobby;
-            Scene_Method.LoadScene(sc);
+            Scene_Method.LoadScene(Scene.Lobby);
         }
 
     }

@@ -112,8 +112,7 @@ public class ImageURLManager : MonoBehaviour
     public bool IsFileExists(string fileName)
     {
         FileInfo fileInfo = new FileInfo(Application.persistentDataPath + "/" + fileName);
-        bool bRet = fileInfo.Exists;
-        return bRet;
+        return fileInfo.Exists;
     }
 	
 	public Material GetUserMaterial(string id)

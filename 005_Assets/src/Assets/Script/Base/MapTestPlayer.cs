@@ -14,7 +14,7 @@ public class MapTestPlayer : Player
             Debug.LogError("animation is null : " + character);
         }
 
-        GameObject obj2 = (GameObject)GameObjectExtMethod.Instantiate(obj, Vector3.zero, Quaternion.identity);
+        GameObject obj2 = GameObjectExtMethod.Instantiate(obj, Vector3.zero, Quaternion.identity);
         obj2.transform.parent = this.gameObject.transform;
 
         _boneAnimation = obj2.GetComponent<BoneAnimation>();

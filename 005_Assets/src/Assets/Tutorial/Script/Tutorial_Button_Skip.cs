@@ -41,7 +41,6 @@ public class Tutorial_Button_Skip : MonoBehaviour {
 	
 	private void GoToLobby()
 	{
-		Scene scene = Scene.LoadingLobby;
-		Scene_Method.LoadScene(scene);
+		Scene_Method.LoadScene(Scene.LoadingLobby);
 	}
 }

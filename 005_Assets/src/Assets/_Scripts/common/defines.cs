@@ -33,7 +33,7 @@ public class Defines
 	// v1, v2 사이의 각도를 radian 값으로 구한다.
 	public static float GetRadianFromVector2(UnityEngine.Vector2 v1, UnityEngine.Vector2 v2)
 	{
-		return (float)Acos( v1.x * v2.x + v1.y * v2.y );
+		return Acos( v1.x * v2.x + v1.y * v2.y );
 	}
 	
 	// v1, v2 사이의 각도를 degree 값으로 구한다.
@@ -101,15 +101,12 @@ public class Defines
 
 	public static int GetScreenWidth()
 	{
-		int nWidth = 320;
-		return nWidth;
+		return 320;
 	}
 
 	public static int GetScreenHeight()
 	{
-		int nHeight = 480;
-
-		return nHeight;
+		return 480;
 	}
 	
 	public static string GetDeviceUUID()
@@ -241,11 +238,7 @@ public class Defines
 	public static DateTime Get_Data_Time(double time)
 	{
 		//시작 날짜
-		DateTime dt = new DateTime();
-
-		dt = new DateTime(1970, 1, 1, 9, 0, 0).AddSeconds(time);
-
-		return dt;
+		return new DateTime(1970, 1, 1, 9, 0, 0).AddSeconds(time);
 	}
 	
 	public static void Get_Data_Time_Distance_Cur_Time(double time, ref int nDay, ref int nHour,ref int nMin, ref int nSec)

@@ -45,7 +45,7 @@ public class WPPurchaseByActionPoint : WPBase
 
 		// リトライ処理
 		if ( w.IsError() ) {
-			WPPurchaseByActionPoint.Request( cmd.req.productList, callback, cmd.Tag as Tag );
+			WPPurchaseByActionPoint.Request( cmd.req.productList, callback, cmd.Tag );
 			return false; // 処理を終わる
 		}
 

@@ -53,7 +53,7 @@ public class WPPurchaseByGameMoney : WPBase
 
 		// リトライ処理
 		if ( w.IsError() ) {
-			WPPurchaseByGameMoney.Request( cmd.req.productList, callback, cmd.Tag as Tag );
+			WPPurchaseByGameMoney.Request( cmd.req.productList, callback, cmd.Tag );
 			return false; // 処理を終わる
 		}
 

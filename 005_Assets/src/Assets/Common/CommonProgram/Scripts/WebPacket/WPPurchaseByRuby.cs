@@ -63,7 +63,7 @@ public class WPPurchaseByRuby : WPBase
 
 		// リトライ処理
 		if ( w.IsError() ) {
-			WPPurchaseByRuby.Request( new ProductItemData( cmd.req.productNo, 1 ), callback, cmd.Tag as Tag );
+			WPPurchaseByRuby.Request( new ProductItemData( cmd.req.productNo, 1 ), callback, cmd.Tag );
 			return false; // 処理を終わる
 		}
 

@@ -67,7 +67,7 @@ public class WPPurchaseRuby : WPBase
 
 		// リトライ処理
 		if ( w.IsError() ) {
-			WPPurchaseRuby.Request( new ProductItemData( cmd.req.productId, 1 ),cmd.req.price, callback, cmd.Tag as Tag );
+			WPPurchaseRuby.Request( new ProductItemData( cmd.req.productId, 1 ),cmd.req.price, callback, cmd.Tag );
 			return false; // 処理を終わる
 		}
 

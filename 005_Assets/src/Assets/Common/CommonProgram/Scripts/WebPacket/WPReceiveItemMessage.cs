@@ -53,7 +53,7 @@ public class WPReceiveItemMessage : WPBase
 
 		// リトライ処理
 		if ( w.IsError() ) {
-			WPReceiveItemMessage.Request( cmd.req.msgNo, callback, cmd.Tag as Tag );
+			WPReceiveItemMessage.Request( cmd.req.msgNo, callback, cmd.Tag );
 			return false; // 処理を終わる
 		}
 

@@ -43,7 +43,7 @@ public class WPReceiveRequestAcceptedSocialItem : WPBase
 
 		// リトライ処理
 		if ( w.IsError() ) {
-			WPReceiveRequestAcceptedSocialItem.Request( callback, cmd.Tag as Tag );
+			WPReceiveRequestAcceptedSocialItem.Request( callback, cmd.Tag );
 			return false; // 処理を終わる
 		}
 

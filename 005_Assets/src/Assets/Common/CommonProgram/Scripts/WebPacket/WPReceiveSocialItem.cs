@@ -58,7 +58,7 @@ public class WPReceiveSocialItem : WPBase
 
 		// リトライ処理
 		if ( w.IsError() ) {
-			WPReceiveSocialItem.Request( cmd.req.sender, cmd.req.msgNo, cmd.req.represent, callback, cmd.Tag as Tag );
+			WPReceiveSocialItem.Request( cmd.req.sender, cmd.req.msgNo, cmd.req.represent, callback, cmd.Tag );
 			return false; // 処理を終わる
 		}
 

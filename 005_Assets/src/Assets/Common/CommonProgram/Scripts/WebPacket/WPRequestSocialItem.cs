@@ -64,7 +64,7 @@ public class WPRequestSocialItem : WPBase
 
 		// リトライ処理
 		if ( w.IsError() ) {
-			WPRequestSocialItem.Request( (ITEM_ID)cmd.req.itemId, cmd.req.msgNo, cmd.req.receiver, callback, cmd.Tag as Tag );
+			WPRequestSocialItem.Request( (ITEM_ID)cmd.req.itemId, cmd.req.msgNo, cmd.req.receiver, callback, cmd.Tag );
 			return false; // 処理を終わる
 		}
 

@@ -62,7 +62,7 @@ public class WPRubyGachaRun : WPBase
 
 		// リトライ処理
 		if ( w.IsError() ) {
-			WPRubyGachaRun.Request( cmd.req.slotType, callback, cmd.Tag as Tag );
+			WPRubyGachaRun.Request( cmd.req.slotType, callback, cmd.Tag );
 			return false; // 処理を終わる
 		}
 

@@ -118,7 +118,7 @@ public class WPSendLineMessage : WPBase
 
 		// リトライ処理
 		if ( w.IsError() ) {
-			WPSendLineMessage.Request( cmd.req, callback, cmd.Tag as Tag );
+			WPSendLineMessage.Request( cmd.req, callback, cmd.Tag );
 			return false; // 処理を終わる
 		}
 

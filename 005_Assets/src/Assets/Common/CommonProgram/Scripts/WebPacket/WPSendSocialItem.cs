@@ -61,7 +61,7 @@ public class WPSendSocialItem : WPBase
 
 		// リトライ処理
 		if ( w.IsError() ) {
-			WPSendSocialItem.Request( cmd.req.receiver, callback, cmd.Tag as Tag );
+			WPSendSocialItem.Request( cmd.req.receiver, callback, cmd.Tag );
 			return false; // 処理を終わる
 		}
 

@@ -77,7 +77,7 @@ public class WPSendTimeline : WPBase
 
 		// リトライ処理
 		if ( w.IsError() ) {
-			WPSendTimeline.Request( cmd.req, callback, cmd.Tag as Tag );
+			WPSendTimeline.Request( cmd.req, callback, cmd.Tag );
 			return false; // 処理を終わる
 		}
 

@@ -46,7 +46,7 @@ public class WPUnreadMessageCount : WPBase
 
 		// リトライ処理
 		if ( w.IsError() ) {
-			WPUnreadMessageCount.Request( callback, cmd.Tag as Tag );
+			WPUnreadMessageCount.Request( callback, cmd.Tag );
 			return false; // 処理を終わる
 		}
 

@@ -23,7 +23,7 @@ public class WPAcceptRequestSocialItem : WPBase
 		WebResult result = WPBase.ResultCheck( API_ACCEPT_SOCIAL_ITEM, cmd, cmd.res );
 		if( result == null ) return false;
 		if( result.IsError() ){
-			Request( (ITEM_ID)cmd.req.itemId, cmd.req.sender, cmd.req.receiver, cmd.req.msgNo ,callback, (Tag)cmd.Tag);
+			Request( (ITEM_ID)cmd.req.itemId, cmd.req.sender, cmd.req.receiver, cmd.req.msgNo ,callback, cmd.Tag);
 			//중복 보내기 체크 들어가면 false를 리턴한다.
 			return false;
 		}

@@ -18,7 +18,7 @@ public class WPBoastFriend : WPBase
 		WebResult result = WPBase.ResultCheck( API_BOAST_FRIEND, cmd, cmd.res );
 		if( result == null ) return false;
 		if( result.IsError() ){
-			Request( callback, (Tag)cmd.Tag);
+			Request( callback, cmd.Tag);
 			//중복 보내기 체크 들어가면 false를 리턴한다.
 			return false;
 		}

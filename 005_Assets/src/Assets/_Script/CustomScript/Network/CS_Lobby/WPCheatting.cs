@@ -30,7 +30,7 @@ public class WPCheatting : WPBase
 		WebResult result = WPBase.ResultCheck( "/api/item/cheatting", cmd, cmd.res );
 		if( result == null ) return false;
 		if( result.IsError() ){
-			Request( callback, itemID, amountItem, (Tag)cmd.Tag);
+			Request( callback, itemID, amountItem, cmd.Tag);
 			//중복 보내기 체크 들어가면 false를 리턴한다.
 			return false;
 		}
