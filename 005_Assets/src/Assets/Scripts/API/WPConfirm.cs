@@ -36,7 +36,7 @@ public class WPConfirm : WPBase
 
 		if (result.IsError())
 		{
-			Request(cmd.req.productId, cmd.req.orderId, callback, (Tag)cmd.Tag);
+			Request(cmd.req.productId, cmd.req.orderId, callback, cmd.Tag);
 			return false;
 		}
 

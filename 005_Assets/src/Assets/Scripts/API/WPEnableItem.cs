@@ -36,7 +36,7 @@ public class WPEnableItem : WPBase
 
 		if (result.IsError())
 		{
-			Request(callback, (Tag)cmd.Tag);
+			Request(callback, cmd.Tag);
 			return false;
 		}
 

@@ -27,7 +27,7 @@ public class WPEventItemList : WPBase
 
 		if (result.IsError())
 		{
-			Request(callback, (Tag)cmd.Tag);
+			Request(callback, cmd.Tag);
 			return false;
 		}
 

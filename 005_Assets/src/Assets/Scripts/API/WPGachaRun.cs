@@ -30,7 +30,7 @@ public class WPGachaRun : WPBase
 
 		if (result.IsError())
 		{
-			Request(cmd.req.slotType, callback, (Tag)cmd.Tag);
+			Request(cmd.req.slotType, callback, cmd.Tag);
 			return false;
 		}
 

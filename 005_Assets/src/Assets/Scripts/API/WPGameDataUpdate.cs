@@ -43,7 +43,7 @@ public class WPGameDataUpdate : WPBase
 
 		if (result.IsError())
 		{
-			Request(cmd.req.score, cmd.req.exp, cmd.req.checkPointCount, cmd.req.oneJumpCount, cmd.req.twoJumpCount, cmd.req.hitCount, cmd.req.bonusTimeBoxCount, callback, (Tag)cmd.Tag);
+			Request(cmd.req.score, cmd.req.exp, cmd.req.checkPointCount, cmd.req.oneJumpCount, cmd.req.twoJumpCount, cmd.req.hitCount, cmd.req.bonusTimeBoxCount, callback, cmd.Tag);
 			return false;
 		}
 

@@ -34,7 +34,7 @@ public class WPGameStart : WPBase
 
 		if (result.IsError())
 		{
-			Request(cmd.req.productList, cmd.req.slotType, callback, (Tag)cmd.Tag);
+			Request(cmd.req.productList, cmd.req.slotType, callback, cmd.Tag);
 			return false;
 		}
 

@@ -27,7 +27,7 @@ public class WPHotAndFreeExperienceItemList : WPBase
 
 		if (result.IsError())
 		{
-			Request(callback, (Tag)cmd.Tag);
+			Request(callback, cmd.Tag);
 			return false;
 		}
 
