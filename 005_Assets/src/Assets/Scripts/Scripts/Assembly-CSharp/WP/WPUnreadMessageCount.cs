@@ -30,7 +30,7 @@ public class WPUnreadMessageCount : WPBase
 
         if (result.IsError())
         {
-            Request(callback, (Tag)cmd.Tag);
+            Request(callback, cmd.Tag);
             return false;
         }
 

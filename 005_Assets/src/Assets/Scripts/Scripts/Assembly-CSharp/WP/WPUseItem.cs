@@ -39,7 +39,7 @@ public class WPUseItem : WPBase
 
         if (result.IsError())
         {
-            Request((ITEM_ID)cmd.req.itemId, callback, (Tag)cmd.Tag);
+            Request((ITEM_ID)cmd.req.itemId, callback, cmd.Tag);
             return false;
         }
 

@@ -73,7 +73,7 @@ public class WPWearItem : WPBase
 
         if (result.IsError())
         {
-            Request(cmd.req.wearItemIdList, cmd.req.takeItemOffList, callback, (Tag)cmd.Tag);
+            Request(cmd.req.wearItemIdList, cmd.req.takeItemOffList, callback, cmd.Tag);
             return false;
         }
 

@@ -50,7 +50,7 @@ public class WPWeeklyRanking : WPBase
 
         if (result.IsError())
         {
-            Request(callback, (Tag)cmd.Tag);
+            Request(callback, cmd.Tag);
             return false;
         }
 
