@@ -170,7 +170,6 @@ public class PatchManager : MonoBehaviour, PatchListener
 
             if (www.error == null)
             {
-                string version = www.text;
                 string path = GetDownloadListPath();
                 string text = www.text;
                 // ファイルあるいはメモリに保存したテキストを解析します
@@ -636,8 +635,7 @@ public class PatchManager : MonoBehaviour, PatchListener
             /* ファイルサイズ調整 */
             int fileSize = sizeMap[p.fileName];
             int totalSize = Mathf.Max(1, GetTotalSize());
-            int downloadSize = fileSize;
-            float per = ((float)downloadSize / (float)totalSize) * 100f;
+            float per = ((float)fileSize / (float)totalSize) * 100f;
             totalProgress += per;
             if (setProgress != null) {
                 setProgress(cur, total, totalProgress);
@@ -684,10 +682,9 @@ public class PatchManager : MonoBehaviour, PatchListener
         if (curWWW != null && sizeMap.ContainsKey(curWWW.url)) {
             int fileSize = sizeMap[curWWW.url];
             int totalSize = Mathf.Max(1, GetTotalSize());
-            progress = curWWW.progress * (float)((float)fileSize / (float)totalSize);
+            progress = curWWW.progress * ((float)fileSize / (float)totalSize);
             
         }
-        var p = totalProgress + (progress * 100);
         return totalProgress +  (progress * 100);
     }
 
