@@ -18,7 +18,7 @@ public class DailyRewardCell : UIGridCell {
 		
 		if (data.rewardType.IsBooster()) {
 			reward.spriteName = "item_" + data.rewardType.Code();
-			((Component)reward).transform.localScale = new Vector3(42, 44, 1);
+			reward.transform.localScale = new Vector3(42, 44, 1);
 		} else {
 			for (int i=0; i<rewardIconTypes.Length; i++) {
 				if (rewardIconTypes[i] == data.rewardType) {
