@@ -238,9 +238,9 @@ public class Candy : BaseCandy {
                 IBonus += 1.0f * gameInfo.player.GetCharAbilityList( ABILITYTYPE.AT_PERFECT_PLUS_S );
 
                 if ( charFontEffectPool != null )
-                    charFontEffectPool.StartEffect( "txt_perfect", IBonus + 100.0f );
+                    charFontEffectPool.StartEffect( "txt_perfect", IBonus + GameData.PERFECT_STAR );
 
-                gameInfo.CurCandyScore += 100.0f;
+                gameInfo.CurCandyScore += GameData.PERFECT_STAR;
                 break;
             case 2:
                 break;

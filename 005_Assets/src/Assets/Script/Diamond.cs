@@ -31,19 +31,19 @@ public class Diamond : BaseObject
         switch (gameInfo.GameState)
         {
             case GameInfo.GS_State.GS_StartDashItem:
-                delta = Vector3.left * Time.smoothDeltaTime * 28.0f * 60.0f;
+                delta = Vector3.left * Time.smoothDeltaTime * GameInfo.StartDashItemMove * 60.0f;
                 t.position += delta;
                 break;
             case GameInfo.GS_State.GS_StartDashBoost:
-                delta = Vector3.left * Time.smoothDeltaTime * 45.0f * 60.0f;
+                delta = Vector3.left * Time.smoothDeltaTime * GameInfo.StartDashBoostMove * 60.0f;
                 t.position += delta;
                 break;
             case GameInfo.GS_State.GS_LastSpurt:
-                delta = Vector3.left * Time.smoothDeltaTime * 45.0f * 60.0f;
+                delta = Vector3.left * Time.smoothDeltaTime * GameInfo.LastSpurtBoostMove * 60.0f;
                 t.position += delta;
                 break;
             case GameInfo.GS_State.GS_RunFast:
-                delta = Vector3.left * Time.smoothDeltaTime * 20.0f * 60.0f;
+                delta = Vector3.left * Time.smoothDeltaTime * GameInfo.RunFastMove * 60.0f;
                 t.position += delta;
                 break;
             case GameInfo.GS_State.GS_GAMEOVER:

@@ -21,9 +21,9 @@ public class Tutorial_Button_Skip : MonoBehaviour {
 		
 		GameInfo.GetInstance().Tutorial_Skip = true;
 		
-		if (complete && MissionManager.Instance.IsOpen(30000, true))
+		if (complete && MissionManager.Instance.IsOpen(MissionManager.INGAME_TUTORIAL, true))
 		{
-            Mission mission = MissionManager.Instance[30000];
+            Mission mission = MissionManager.Instance[MissionManager.INGAME_TUTORIAL];
             MissionCompleteRequest req = new MissionCompleteRequest(mission);
             req.Send(OnMissionComplete);
 		}
@@ -35,7 +35,7 @@ public class Tutorial_Button_Skip : MonoBehaviour {
 	
 	private void OnMissionComplete()
 	{
-        Mission mission = MissionManager.Instance[30000];
+        Mission mission = MissionManager.Instance[MissionManager.INGAME_TUTORIAL];
         popup.ShowReward(mission.GetRewardType(), mission.GetRewardValue(), this.GoToLobby);		
 	}
 	

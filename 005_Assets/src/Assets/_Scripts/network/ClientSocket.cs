@@ -28,7 +28,7 @@ public class ClientSocket : NetConnect
 	private byte[] m_arrEncryptbuf = new byte[4096];
 	private byte[] m_arrSendbuff = new byte[4096];
 	private byte[] m_arrSrcbuff = new byte[4096];
-	private byte[] m_arrNormalSendbuff = new byte[4090];
+	private byte[] m_arrNormalSendbuff = new byte[NetDefine.MAX_PACKET];
 	//
 	//----------------------------------------------------------------------------
 
@@ -213,7 +213,7 @@ public class ClientSocket : NetConnect
 			nWritePos += nHeaderSize;
 			
 			MakeKey[0] =  NetDefine.KEY_MAKEKEY(m_nKeyPart, (uint)buf.Length);
-			System.Buffer.BlockCopy(MakeKey, 0, m_arrNormalSendbuff, 4, nHeaderSize);
+			System.Buffer.BlockCopy(MakeKey, 0, m_arrNormalSendbuff, NetDefine.KEY_SIZE, nHeaderSize);
 			nWritePos += nHeaderSize;
 			
 			System.Buffer.BlockCopy(buf, 0, m_arrNormalSendbuff, 8, buf.Length);

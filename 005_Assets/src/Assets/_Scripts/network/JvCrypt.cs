@@ -125,6 +125,6 @@ public class JvCrypt
 	public void Encrypt(int len, byte[] datain, ref byte[] dataout)
 	{
 		// 암호화를 한다.
-		m_cryptfn.JvEncryptionWithCRC32(len+4, datain, ref dataout);
+		m_cryptfn.JvEncryptionWithCRC32(len+NetDefine.CRC_SIZE, datain, ref dataout);
 	}
 }

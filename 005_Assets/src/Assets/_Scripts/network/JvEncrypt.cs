@@ -21,14 +21,14 @@ public class JvEncrypt
 	// len: the bytes written to dst, the 4 bytes of the CRC32 included.
 	public void JvEncryptionWithCRC32(int len, byte[] src, ref byte[] dst)
 	{
-		int n = len - 4;
+		int n = len - NetDefine.CRC_SIZE;
 		uint crc = CRC32(src, n);
 		ulong key = (ulong)(m_public_key ^ m_private_key);
 		for (int i = 0; i < n; i++)
 		{
 			dst[i] = (byte)(src[i] ^ (byte)(key >> ((i % 8) * 8)) ^ (byte)i);
 		}
-		Buffer.BlockCopy(BitConverter.GetBytes(crc), 0, dst, n, 4);
+		Buffer.BlockCopy(BitConverter.GetBytes(crc), 0, dst, n, NetDefine.CRC_SIZE);
 	}
 
 	private static uint CRC32(byte[] data, int len)

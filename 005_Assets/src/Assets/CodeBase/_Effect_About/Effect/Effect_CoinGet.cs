@@ -43,19 +43,19 @@ public class Effect_CoinGet : BaseParticle
         switch (gameInfo.GameState)
         {
             case GameInfo.GS_State.GS_StartDashItem:
-                delta = Vector3.left * Time.smoothDeltaTime * 28f * 60f;
+                delta = Vector3.left * Time.smoothDeltaTime * GameInfo.StartDashItemMove * 60f;
                 t.position += delta;
                 break;
             case GameInfo.GS_State.GS_StartDashBoost:
-                delta = Vector3.left * Time.smoothDeltaTime * 45f * 60f;
+                delta = Vector3.left * Time.smoothDeltaTime * GameInfo.StartDashBoostMove * 60f;
                 t.position += delta;
                 break;
             case GameInfo.GS_State.GS_LastSpurt:
-                delta = Vector3.left * Time.smoothDeltaTime * 45f * 60f;
+                delta = Vector3.left * Time.smoothDeltaTime * GameInfo.LastSpurtBoostMove * 60f;
                 t.position += delta;
                 break;
             case GameInfo.GS_State.GS_RunFast:
-                delta = Vector3.left * Time.smoothDeltaTime * 20f * 60f;
+                delta = Vector3.left * Time.smoothDeltaTime * GameInfo.RunFastMove * 60f;
                 t.position += delta;
                 break;
             case GameInfo.GS_State.GS_GAMEOVER:

@@ -18,25 +18,25 @@ public class OT_Effect_James_Laser_Dem : BaseParticle
 		{
 			case GameInfo.GS_State.GS_StartDashItem: /// 초코픽업으로 타입 캔디 러쉬라면
 
-				delta = Vector3.left * Time.smoothDeltaTime * 28f * 60f;
+				delta = Vector3.left * Time.smoothDeltaTime * GameInfo.StartDashItemMove * 60f;
 				t.position += delta;
 
 				break;
 			case GameInfo.GS_State.GS_StartDashBoost: /// 시작 부스트 이면
 				
-				delta = Vector3.left * Time.smoothDeltaTime * 45f * 60f;
+				delta = Vector3.left * Time.smoothDeltaTime * GameInfo.StartDashBoostMove * 60f;
 				t.position += delta;
 
 				break;
 			case GameInfo.GS_State.GS_LastSpurt: /// Last Spurt
 
-				delta = Vector3.left * Time.smoothDeltaTime * 45f * 60f;
+				delta = Vector3.left * Time.smoothDeltaTime * GameInfo.LastSpurtBoostMove * 60f;
 				t.position += delta;
 
 				break;
 			case GameInfo.GS_State.GS_RunFast: /// 가속 도중이면
 
-				delta = Vector3.left * Time.smoothDeltaTime * 20f * 60f;
+				delta = Vector3.left * Time.smoothDeltaTime * GameInfo.RunFastMove * 60f;
 				t.position += delta;
 
 				break;

@@ -49,16 +49,16 @@ public class GiftBoxPopup : PopupBehaviour {
 
 	public void Refresh()
     {
-		int t = UserAccount.ActivePoint / 100;
+		int t = UserAccount.ActivePoint / GameData.GIFT_POINT;
         tag.currency = t;
 
-		gauge.sliderValue = UserAccount.ActivePoint % 100 / 100.0f;
-		gaugeLabel.text = string.Format("[53f028]{0}[ffffff]/{1}", UserAccount.ActivePoint % 100, 100);
+		gauge.sliderValue = UserAccount.ActivePoint % GameData.GIFT_POINT / 100.0f;
+		gaugeLabel.text = string.Format("[53f028]{0}[ffffff]/{1}", UserAccount.ActivePoint % GameData.GIFT_POINT, 100);
 	}
 
     void OnClickGet()
     {
-        int t = UserAccount.ActivePoint / 100;
+        int t = UserAccount.ActivePoint / GameData.GIFT_POINT;
 
         if (t > 0)
         {

@@ -256,10 +256,10 @@ public class AI_Runner : Character
         {
             switch (gameInfo.GameState)
             {
-                case GameInfo.GS_State.GS_StartDashBoost: t.position += Vector3.left * Time.smoothDeltaTime * 45 * 60; break;
-                case GameInfo.GS_State.GS_StartDashItem: t.position += Vector3.left * Time.smoothDeltaTime * 28 * 60; break;
-                case GameInfo.GS_State.GS_LastSpurt: t.position += Vector3.left * Time.smoothDeltaTime * 45 * 60; break;
-                case GameInfo.GS_State.GS_RunFast: t.position += Vector3.left * Time.smoothDeltaTime * 20 * 60; break;
+                case GameInfo.GS_State.GS_StartDashBoost: t.position += Vector3.left * Time.smoothDeltaTime * GameInfo.StartDashBoostMove * 60; break;
+                case GameInfo.GS_State.GS_StartDashItem: t.position += Vector3.left * Time.smoothDeltaTime * GameInfo.StartDashItemMove * 60; break;
+                case GameInfo.GS_State.GS_LastSpurt: t.position += Vector3.left * Time.smoothDeltaTime * GameInfo.LastSpurtBoostMove * 60; break;
+                case GameInfo.GS_State.GS_RunFast: t.position += Vector3.left * Time.smoothDeltaTime * GameInfo.RunFastMove * 60; break;
                 case GameInfo.GS_State.GS_GAMEOVER: break;
                 default: t.position += Vector3.left * Time.smoothDeltaTime * gameInfo.GameMove[(int)gameInfo.gamespeed] * 60; break;
             }

@@ -30,15 +30,15 @@ public class Effect_Laser : BaseParticle
             BaseGameManager.Instance.OnGameEffect((int)BaseGameManager.GOBJ_TYPE.EFFECT_HIT_LASER, hitObstacle.transform.position);
             GameSoundBehaviour.Instance.PlaySound(GameDefine.GameSound.game_crash1);
 
-            gameInfo.CurCandyScore += 1000f;
+            gameInfo.CurCandyScore += GameData.SMASH;
 
-            gameInfo.CharBonusScore += 1000f;
+            gameInfo.CharBonusScore += GameData.SMASH;
 
            
 
             if (charFontEffectPool != null)
             {
-                charFontEffectPool.StartEffect("txt_smash", 1000f);
+                charFontEffectPool.StartEffect("txt_smash", GameData.SMASH);
             }
         }
         AI_Runner ai_runner = coll.gameObject.GetComponent<AI_Runner>();
@@ -48,9 +48,9 @@ public class Effect_Laser : BaseParticle
                 return;
             GameInfo.GetInstance().Stamina += GameData.TRAMPLE_HP;
 
-             gameInfo.CurCandyScore += 3000f;
+             gameInfo.CurCandyScore += GameData.HIT;
 
-             gameInfo.HitBonusScore += 3000f;
+             gameInfo.HitBonusScore += GameData.HIT;
 
              BaseGameManager.Instance.OnGameEffect((int)BaseGameManager.GOBJ_TYPE.EFFECT_HIT_LASER, ai_runner.t.position);
             ai_runner.OnDieAction();
@@ -59,7 +59,7 @@ public class Effect_Laser : BaseParticle
 
             if (charFontEffectPool != null)
             {
-                charFontEffectPool.StartEffect("txt_hit", 3000f);
+                charFontEffectPool.StartEffect("txt_hit", GameData.HIT);
             }
         }
 
