@@ -29,7 +29,7 @@ public class TestMenu : MonoBehaviour
 	private int mContentHeight;
 
 	private int mMenuIndex;
-	private string mTestCallback;
+	private string mResultText;
 	private string mResultMsg;
 	private LGUnityBehavior mBehavior;
 	private Vector2 scrollPosition = Vector2.zero;
@@ -59,7 +59,7 @@ public class TestMenu : MonoBehaviour
 		GameObject lgUnityBehaviorObject = new GameObject(LGUnityBehavior.gGameObjectName);
 		mBehavior = lgUnityBehaviorObject.AddComponent<LGUnityBehavior>();
 		
-		mTestCallback = "test";
+		mResultText = "test";
 		mResultMsg = "Welcome!!";
 	}
 	
@@ -236,7 +236,7 @@ public class TestMenu : MonoBehaviour
 
 		if(GUI.Button(new Rect(mX, getHeight(ref aRowNum), mContentWidth, mContentHeight), "<Back")){
 			mMenuIndex = (int)LGTestMenu.LGMainTest;
-			mTestCallback = string.Empty;
+			mResultText = string.Empty;
 		}
 
 		GUI.Label(new Rect(10, getHeight(ref aRowNum), mWidth -20, mContentHeight), mResultMsg);
@@ -286,7 +286,7 @@ public class TestMenu : MonoBehaviour
 
 		if(GUI.Button(new Rect(mX, getHeight(ref aRowNum), mContentWidth, mContentHeight), "<Back")){
 			mMenuIndex = (int)LGTestMenu.LGMainTest;
-			mTestCallback = string.Empty;
+			mResultText = string.Empty;
 		}
 
 		GUI.Label(new Rect(10, getHeight(ref aRowNum), mWidth - 20, mContentHeight), mResultMsg);
@@ -336,7 +336,7 @@ public class TestMenu : MonoBehaviour
 
 		if(GUI.Button(new Rect(mX, getHeight(ref aRowNum), mContentWidth, mContentHeight), "<Back")){
 			mMenuIndex = (int)LGTestMenu.LGMainTest;
-			mTestCallback = string.Empty;
+			mResultText = string.Empty;
 		}
 
 		GUI.Label(new Rect(10, getHeight(ref aRowNum), mWidth - 20, mContentHeight), mResultMsg);
@@ -374,7 +374,7 @@ public class TestMenu : MonoBehaviour
 
 		if(GUI.Button(new Rect(mX, getHeight(ref aRowNum), mContentWidth, mContentHeight), "<Back")){
 			mMenuIndex = (int)LGTestMenu.LGMainTest;
-			mTestCallback = string.Empty;
+			mResultText = string.Empty;
 		}
 
 		GUI.Label(new Rect(10, getHeight(ref aRowNum), mWidth - 20, mContentHeight), mResultMsg);
@@ -601,7 +601,7 @@ public class TestMenu : MonoBehaviour
 
 		if(GUI.Button(new Rect(mX, getHeight(ref aRowNum), mContentWidth, mContentHeight), "<Back")){
 			mMenuIndex = (int)LGTestMenu.LGMainTest;
-			mTestCallback = string.Empty;
+			mResultText = string.Empty;
 		}
 
 		GUI.Label(new Rect(10, getHeight(ref aRowNum), mWidth - 20, mContentHeight), mResultMsg);
@@ -704,7 +704,7 @@ public class TestMenu : MonoBehaviour
 
 		if(GUI.Button(new Rect(mX, getHeight(ref aRowNum), mContentWidth, mContentHeight), "<Back")){
 			mMenuIndex = (int)LGTestMenu.LGMainTest;
-			mTestCallback = string.Empty;
+			mResultText = string.Empty;
 		}
 
 		GUI.Label(new Rect(10, getHeight(ref aRowNum), mWidth - 20, mContentHeight), mResultMsg);
@@ -768,7 +768,7 @@ public class TestMenu : MonoBehaviour
 
 		if(GUI.Button(new Rect(mX, getHeight(ref aRowNum), mContentWidth, mContentHeight), "<Back")){
 			mMenuIndex = (int)LGTestMenu.LGMainTest;
-			mTestCallback = string.Empty;
+			mResultText = string.Empty;
 		}
 
 		GUI.Label(new Rect(10, getHeight(ref aRowNum), mWidth - 20, mContentHeight), mResultMsg);
@@ -887,7 +887,7 @@ public class TestMenu : MonoBehaviour
 
 		if(GUI.Button(new Rect(mX, getHeight(ref aRowNum), mContentWidth, mContentHeight), "<Back")){
 			mMenuIndex = (int)LGTestMenu.LGMainTest;
-			mTestCallback = string.Empty;
+			mResultText = string.Empty;
 		}
 
 		GUI.Label(new Rect(10, getHeight(ref aRowNum), mWidth - 20, mContentHeight), mResultMsg);
@@ -1040,7 +1040,7 @@ public class TestMenu : MonoBehaviour
 
 		if(GUI.Button(new Rect(mX, getHeight(ref aRowNum), mContentWidth, mContentHeight), "<Back")){
 			mMenuIndex = (int)LGTestMenu.LGMainTest;
-			mTestCallback = string.Empty;
+			mResultText = string.Empty;
 		}
 
 		GUI.Label(new Rect(10, getHeight(ref aRowNum), mWidth - 20, mContentHeight), mResultMsg);
@@ -1139,7 +1139,7 @@ public class TestMenu : MonoBehaviour
 
 		if(GUI.Button(new Rect(mX, getHeight(ref aRowNum), mContentWidth, mContentHeight), "<Back")){
 			mMenuIndex = (int)LGTestMenu.LGMainTest;
-			mTestCallback = string.Empty;
+			mResultText = string.Empty;
 		}
 
 		GUI.Label(new Rect(10, getHeight(ref aRowNum), mWidth - 20, mContentHeight), mResultMsg);
@@ -1204,30 +1204,30 @@ public class TestMenu : MonoBehaviour
 
 		if(GUI.Button(new Rect(mX, getHeight(ref aRowNum), mContentWidth, mContentHeight), "<Back")){
 			mMenuIndex = (int)LGTestMenu.LGMainTest;
-			mTestCallback = string.Empty;
+			mResultText = string.Empty;
 		}
 
 		GUI.Label(new Rect(10, getHeight(ref aRowNum), mWidth - 20, mContentHeight), mResultMsg);
 	}
 
 	public void goBackground(string aCall) {
-		mTestCallback = "goBackground!!" + aCall;
+		mResultText = "goBackground!!" + aCall;
 
 		Debug.Log("GO BACK@@@");
 	}
 
 	public void goForground(string aCall) {
-		mTestCallback = "goForground!!" + aCall;
+		mResultText = "goForground!!" + aCall;
 
 		Debug.Log("GO FORGROUND@@@");
 	}
 
 	public void lanReverseCallback(string aCall) {
-		mTestCallback = "lanReverseCallback!!" + aCall;
+		mResultText = "lanReverseCallback!!" + aCall;
 	}
 	
 	private void displayResult(string aParam){
-		mTestCallback = aParam;
+		mResultText = aParam;
 	}
 
 	private void callback(string aParam){
@@ -1249,7 +1249,7 @@ public class TestMenu : MonoBehaviour
 			}
 		}
 
-		mResultMsg = mTestCallback;
+		mResultMsg = mResultText;
 	}
 	
 	public void loginResultCallback(string aParam){
@@ -1261,8 +1261,8 @@ public class TestMenu : MonoBehaviour
 			LGUnityLoginResult aLoginResult = LitJson.JsonMapper.ToObject<LGUnityLoginResult>(model.RstMsg);
 			Debug.Log("encryptedInfo:" + aLoginResult.encryptedInfo);
 
-			mTestCallback = mTestCallback + "RstMsg:" + model.RstMsg + "\n";
-			mTestCallback = mTestCallback + "encryptedInfo:" + aLoginResult.encryptedInfo;
+			mResultText = mResultText + "RstMsg:" + model.RstMsg + "\n";
+			mResultText = mResultText + "encryptedInfo:" + aLoginResult.encryptedInfo;
 		}
 		else if(model.status == (int)LGUnityLoginType.LGUnityGuestLogin)
 		{
@@ -1270,15 +1270,15 @@ public class TestMenu : MonoBehaviour
 			LGUnityLoginResult aLoginResult = LitJson.JsonMapper.ToObject<LGUnityLoginResult>(model.RstMsg);
 			Debug.Log("encryptedInfo:" + aLoginResult.encryptedInfo);
 
-			mTestCallback = mTestCallback + "RstMsg:" + model.RstMsg + "\n";
-			mTestCallback = mTestCallback + "encryptedInfo:" + aLoginResult.encryptedInfo;
+			mResultText = mResultText + "RstMsg:" + model.RstMsg + "\n";
+			mResultText = mResultText + "encryptedInfo:" + aLoginResult.encryptedInfo;
 		}
 		else
 		{
 			Debug.Log("Login fail");
 		}
 
-		mResultMsg = mTestCallback;
+		mResultMsg = mResultText;
 	}
 	
 	public void loginVerifyCallback(string aParam){
@@ -1290,13 +1290,13 @@ public class TestMenu : MonoBehaviour
 			LGUnityLoginVerificationModel aLoginVerification = LitJson.JsonMapper.ToObject<LGUnityLoginVerificationModel>(model.RstMsg);
 			Debug.Log("gameToken:" + aLoginVerification.gameToken);
 
-			mTestCallback = mTestCallback + "RstMsg:" + model.RstMsg + "\n";
-			mTestCallback = mTestCallback + "gameToken:" + aLoginVerification.gameToken;
+			mResultText = mResultText + "RstMsg:" + model.RstMsg + "\n";
+			mResultText = mResultText + "gameToken:" + aLoginVerification.gameToken;
 
 			gameToken = aLoginVerification.gameToken;
 		}
 
-		mResultMsg = mTestCallback;
+		mResultMsg = mResultText;
 	}
 
 	public void getAppInfoCallback(string aParam){
@@ -1312,15 +1312,15 @@ public class TestMenu : MonoBehaviour
 			Debug.Log("marketShortUrl:" + aLANInfoData.marketShortUrl);
 			Debug.Log("extras:" + aLANInfoData.extras);
 
-			mTestCallback = mTestCallback + "RstMsg:" + model.RstMsg + "\n";
-			mTestCallback = mTestCallback + "version:" + aLANInfoData.version + "\n";
-			mTestCallback = mTestCallback + "versionCode:" + aLANInfoData.versionCode + "\n";
-			mTestCallback = mTestCallback + "marketBrowserLink:" + aLANInfoData.marketBrowserLink + "\n";
-			mTestCallback = mTestCallback + "marketShortUrl:" + aLANInfoData.marketShortUrl + "\n";
-			mTestCallback = mTestCallback + "extras:" + aLANInfoData.extras;
+			mResultText = mResultText + "RstMsg:" + model.RstMsg + "\n";
+			mResultText = mResultText + "version:" + aLANInfoData.version + "\n";
+			mResultText = mResultText + "versionCode:" + aLANInfoData.versionCode + "\n";
+			mResultText = mResultText + "marketBrowserLink:" + aLANInfoData.marketBrowserLink + "\n";
+			mResultText = mResultText + "marketShortUrl:" + aLANInfoData.marketShortUrl + "\n";
+			mResultText = mResultText + "extras:" + aLANInfoData.extras;
 		}
 
-		mResultMsg = mTestCallback;
+		mResultMsg = mResultText;
 	}
 
 	public void getBoardNewCountCallback(string aParam){
@@ -1332,11 +1332,11 @@ public class TestMenu : MonoBehaviour
 			LGUnityBoardNewCountModel aBoardNewCount = LitJson.JsonMapper.ToObject<LGUnityBoardNewCountModel>(model.RstMsg);
 			Debug.Log("newCount:" + aBoardNewCount.newCount);
 
-			mTestCallback = mTestCallback + "RstMsg:" + model.RstMsg + "\n";
-			mTestCallback = mTestCallback + "newCount:" + aBoardNewCount.newCount;
+			mResultText = mResultText + "RstMsg:" + model.RstMsg + "\n";
+			mResultText = mResultText + "newCount:" + aBoardNewCount.newCount;
 		}
 
-		mResultMsg = mTestCallback;
+		mResultMsg = mResultText;
 	}
 
 	public void getSystemInfoCallback(string aParam) {
@@ -1349,12 +1349,12 @@ public class TestMenu : MonoBehaviour
 			Debug.Log("language:" + aSystemInfo.language);
 			Debug.Log("country:" + aSystemInfo.country);
 
-			mTestCallback = mTestCallback + "RstMsg:" + model.RstMsg + "\n";
-			mTestCallback = mTestCallback + "language:" + aSystemInfo.language;
-			mTestCallback = mTestCallback + "country:" + aSystemInfo.country;
+			mResultText = mResultText + "RstMsg:" + model.RstMsg + "\n";
+			mResultText = mResultText + "language:" + aSystemInfo.language;
+			mResultText = mResultText + "country:" + aSystemInfo.country;
 		}
 		
-		mResultMsg = mTestCallback;
+		mResultMsg = mResultText;
 	}
 
 	private LGUnityResponseModel getResponseModel(string aParam){
@@ -1363,10 +1363,10 @@ public class TestMenu : MonoBehaviour
 		Debug.Log("transactionID:" + model.transactionID);
 		Debug.Log("serviceID:" + model.serviceID);
 		
-		mTestCallback = string.Empty;
-		mTestCallback = mTestCallback + "serviceID:" + model.serviceID + "\n";
-		mTestCallback = mTestCallback + "status:" + model.status + "\n";
-		mTestCallback = mTestCallback + "transactionID:" + model.transactionID + "\n";
+		mResultText = string.Empty;
+		mResultText = mResultText + "serviceID:" + model.serviceID + "\n";
+		mResultText = mResultText + "status:" + model.status + "\n";
+		mResultText = mResultText + "transactionID:" + model.transactionID + "\n";
 
 		return model;
 	}
@@ -1381,12 +1381,12 @@ public class TestMenu : MonoBehaviour
 			Debug.Log("displayName:" + myProfile.displayName);
 			Debug.Log("mid:" + myProfile.mid);
 			
-			mTestCallback = mTestCallback + "RstMsg:" + model.RstMsg + "\n";
-			mTestCallback = mTestCallback + "displayName:" + myProfile.displayName;
-			mTestCallback = mTestCallback + "mid:" + myProfile.mid;
+			mResultText = mResultText + "RstMsg:" + model.RstMsg + "\n";
+			mResultText = mResultText + "displayName:" + myProfile.displayName;
+			mResultText = mResultText + "mid:" + myProfile.mid;
 		}
 		
-		mResultMsg = mTestCallback;
+		mResultMsg = mResultText;
 	}
 	
 	private int getHeight(ref int aRowNum)

@@ -71,17 +71,17 @@ public class CoverFlow : MonoBehaviour {
 	}
 	
 	private void SetPosition(int selected) {
-		int ite = -selected;
+		int slotOffset = -selected;
 		for(int i = 0 ; i < items.Count ; i++) {
 			Transform item = items[i];
-			Vector3 pos = Vector3.right * ite * width + Vector3.right* padding;
+			Vector3 pos = Vector3.right * slotOffset * width + Vector3.right* padding;
 			if (i == selected) {
 				pos.y = y;
 			} else {
 				pos.y = 0;
 			}
 			item.localPosition = pos;
-			ite++;
+			slotOffset++;
 		}
 	}
 	
@@ -175,11 +175,11 @@ public class CoverFlow : MonoBehaviour {
 	}
 	
 	private FlowDir GetFlowDir(int index) {
-		int selIndex = index - GetSelectedIndex();
-		if(selIndex > 0) {
+		int offset = index - GetSelectedIndex();
+		if(offset > 0) {
 			return FlowDir.Left;
 		}
-		else if(selIndex < 0) {
+		else if(offset < 0) {
 			return FlowDir.Right;
 		}
 		return FlowDir.None;

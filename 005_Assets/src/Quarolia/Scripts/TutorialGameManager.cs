@@ -30,7 +30,7 @@ public class TutorialGameManager : BaseGameManager
 	public GameObject AI_Boss;
 	AI_BOSS ai_boss;
 	public GameObject AI_Brown;
-	TutorialAI ai_cony;
+	TutorialAI ai_brown;
 	
 	TutorialManager Tutorialmanager;
 	
@@ -61,7 +61,7 @@ public class TutorialGameManager : BaseGameManager
 		gameInfo.MapMode = VariousData.Map_Mode.Map_Single1;
 		
 		Tutorialmanager = TutorialManager.GetInstance();
-		ai_cony = AI_Brown.GetComponent<TutorialAI>();
+		ai_brown = AI_Brown.GetComponent<TutorialAI>();
 		ai_boss = AI_Boss.GetComponent<AI_BOSS>();
 	}
 	
@@ -323,8 +323,8 @@ public class TutorialGameManager : BaseGameManager
 		switch ((BaseObject.Obj_Type)type)
 		{			
 		case BaseObject.Obj_Type.OT_Effect_Shield: //Shield_Effect
-			Transform t = gameInfo.player._boneAnimation.GetBoneTransform("Root");
-			objectFromPool.transform.parent = t;
+			Transform rootBone = gameInfo.player._boneAnimation.GetBoneTransform("Root");
+			objectFromPool.transform.parent = rootBone;
 			break;
 		}
 		
@@ -432,24 +432,24 @@ public class TutorialGameManager : BaseGameManager
 		
 		if(Tutorialmanager.CurTxtIndex == Tutorialmanager.ChaserStart)
 		{
-			ai_cony.frontRun();
+			ai_brown.frontRun();
 		}
 		
-		GameObject gbT=null;
+		GameObject textObject=null;
 		if( tutorialText.Sally )
 		{
 			ScreenTouch.SetActive(false);
 			SallyCut_IN.SetActive(true);
-			gbT=Label_Text;
+			textObject=Label_Text;
 		}
 		else
 		{
 			ScreenTouch.SetActive(true);
 			SallyCut_IN.SetActive(false);
-			gbT=Touch_Text;
+			textObject=Touch_Text;
 		}
 		
-		var text = gbT.GetComponent<UISysFontLabel>();
+		var text = textObject.GetComponent<UISysFontLabel>();
 		
 		text.text = tutorialText.txt;
 				

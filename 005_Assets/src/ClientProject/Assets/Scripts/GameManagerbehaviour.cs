@@ -744,9 +744,9 @@ public class GameManagerbehaviour : BaseGameManager
 	{
 		GameObject YObj;
 
-		List<GameObject> Obj = RecycleObjList[type];
+		List<GameObject> objList = RecycleObjList[type];
 		
-		if(Obj == null)
+		if(objList == null)
 		{
 			log.Debug("type = {0}",type);
 
@@ -770,7 +770,7 @@ public class GameManagerbehaviour : BaseGameManager
 			DebugCount((BaseObject.Obj_Type)type);
 			
 		}
-		else if(Obj.Count == 0)
+		else if(objList.Count == 0)
 		{
 			log.Debug("type1 = {0}",type);
 
@@ -787,9 +787,9 @@ public class GameManagerbehaviour : BaseGameManager
 		}
 		else
 		{
-			YObj = Obj[0];
+			YObj = objList[0];
 			this.YObj = YObj.GetComponent<BaseObject>();
-			Obj.RemoveAt(0);
+			objList.RemoveAt(0);
 		}
 
 		YObj.transform.parent = transform;

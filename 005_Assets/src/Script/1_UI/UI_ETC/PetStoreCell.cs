@@ -107,9 +107,9 @@ public class PetStoreCellData
         this.selected = selected;
     }
 
-    public PetStoreCellData(PetInfo charData, bool selected)
+    public PetStoreCellData(PetInfo petInfo, bool selected)
     {
-        this.staticData = charData;
+        this.staticData = petInfo;
         this.selected = selected;
     }
 

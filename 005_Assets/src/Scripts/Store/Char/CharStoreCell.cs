@@ -49,20 +49,20 @@ public class CharStoreCell : UIGridCell {
     SetTextSys(skill, cellData.GetMainSkill());
 
     UnlockMission m = cellData.GetMission();
-    bool visible = cellData.HasChar() == false && m.Evaluate() == false;
+    bool isLocked = cellData.HasChar() == false && m.Evaluate() == false;
 
-    if (visible == false) {
+    if (isLocked == false) {
       level.text = "Lv. " + cellData.GetLevel();
       xpSlider.sliderValue = (float)cellData.GetLevel() / PetInfo.MAX_LEVEL;
       xpSlider2.sliderValue = (float)cellData.GetLevel() / PetInfo.MAX_LEVEL;
     }
 
-    BasePanel.SetVisible(locked, visible);
-    BasePanel.SetVisible(unlocked, !visible);
-    BasePanel.SetVisible(maxVisible, !visible && cellData.IsMaxLevel());
-    BasePanel.SetVisible(maxInvisible, !visible && !cellData.IsMaxLevel());
+    BasePanel.SetVisible(locked, isLocked);
+    BasePanel.SetVisible(unlocked, !isLocked);
+    BasePanel.SetVisible(maxVisible, !isLocked && cellData.IsMaxLevel());
+    BasePanel.SetVisible(maxInvisible, !isLocked && !cellData.IsMaxLevel());
 
-    if (visible) {
+    if (isLocked) {
       unlockCondition.text = m.name;
     }
 
@@ -161,11 +161,11 @@ public class CharStoreCellData {
   bool freePlay;
   CHAR_GRADE maxGrade = CHAR_GRADE.C;
 
-  public CharStoreCellData(UserCharData charData, bool selected, CHAR_GRADE maxGrade, bool freePlay) {
-    this.userCharData = charData;
-    this.charData = GameData.GetCharInfo(charData.itemId);
+  public CharStoreCellData(UserCharData userCharData, bool selected, CHAR_GRADE maxGrade, bool freePlay) {
+    this.userCharData = userCharData;
+    this.charData = GameData.GetCharInfo(userCharData.itemId);
     this.selected = selected;
-    this.mission = charData.GetMission();
+    this.mission = userCharData.GetMission();
     this.freePlay = freePlay;
     this.maxGrade = maxGrade;
   }

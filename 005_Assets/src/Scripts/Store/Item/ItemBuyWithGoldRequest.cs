@@ -7,8 +7,8 @@ public class ItemBuyWithGoldRequest {
   List<ItemInfo> items = new List<ItemInfo>();
   List<ProductItemData> products = new List<ProductItemData>();
 
-  public ItemBuyWithGoldRequest(params ItemInfo[] item) {
-    foreach (var data in item) {
+  public ItemBuyWithGoldRequest(params ItemInfo[] itemInfos) {
+    foreach (var data in itemInfos) {
       Add(data);
     }
   }

@@ -25,10 +25,10 @@ public class ItemSelectionRequest {
     if (putOn == putOff) {
       SendSuccess();
     } else {
-      bool undo = BootStrapBehaviour.isOffLineMode;
-      undo |= Contains(putOff) == false;
-      undo |= Contains(putOn) == false;
-      if (undo) {     // 오프라인 일 경우
+      bool selectLocally = BootStrapBehaviour.isOffLineMode;
+      selectLocally |= Contains(putOff) == false;
+      selectLocally |= Contains(putOn) == false;
+      if (selectLocally) {     // 오프라인 일 경우
         if (ITEM_ID_Method.IsChar(putOn)) {
           UserAccount.SelectedGameCharID = putOn;
         } else if (ITEM_ID_Method.IsPet(putOn)) {

@@ -44,20 +44,20 @@ public class ChargePopup : PopupBehaviour {
 
 	private UIGridModel CreateModel(IAP[] slotArr) {
 		System.Collections.ArrayList arr = new System.Collections.ArrayList();
-		int _x = 0;
-		string _c;
+		int slotIndex = 0;
+		string description;
 		foreach(IAP iap in slotArr) {
-			_c = (iap.bonus2 == 0) ?
+			description = (iap.bonus2 == 0) ?
 				String.Format("(+{0:N0}%)", (int)(iap.bonus1*100)) :
 				String.Format("(+{0:N0}%[FF7215]+{1:N0}%[AB9261])", (int)(iap.bonus1 * 100), (int)(iap.bonus2*100));
-			ChargeCellData cell = new ChargeCellData(iap, _c);
+			ChargeCellData cell = new ChargeCellData(iap, description);
             if (curTabCode == TabCode.Ruby || curTabCode == TabCode.Gold) {
-				if (_x == 4) cell.icon_grade = 3;
-				else if (_x > 1) cell.icon_grade = 2;
+				if (slotIndex == 4) cell.icon_grade = 3;
+				else if (slotIndex > 1) cell.icon_grade = 2;
 			} else {
-				cell.icon_grade = _x + 1;
+				cell.icon_grade = slotIndex + 1;
 			}
-			_x++;
+			slotIndex++;
 			arr.Add(cell);
 		}
 		return new UIGridModel(arr);

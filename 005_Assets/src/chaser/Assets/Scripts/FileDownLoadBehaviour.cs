@@ -3,11 +3,11 @@ using System.Collections;
 using System.IO;
 
 public class FileDownLoadBehaviour : MonoBehaviour {
-	private string SAVE_BASE_URL;
+	private string saveDirectory;
 	private int cntFiles = 0;
 
 	void Start () {
-		SAVE_BASE_URL = Application.persistentDataPath + "/";
+		saveDirectory = Application.persistentDataPath + "/";
 	}
 
 	public bool DownLoadFileCheck()
@@ -31,40 +31,40 @@ public class FileDownLoadBehaviour : MonoBehaviour {
 		StartCoroutine (Do ("https://files.example/map%20-%20Fever.dat", "map - Fever.dat"));
 
 		if (Application.platform == RuntimePlatform.Android) {
-			StartCoroutine( Test( "https://files.example/Android/BackgroudPacking.unity3d", "BackgroudPacking.unity3d" ) );
-			StartCoroutine( Test( "https://files.example/Android/MiddlegroudPacking.unity3d", "MiddlegroudPacking.unity3d" ) );
+			StartCoroutine( DownloadAssetBundle( "https://files.example/Android/BackgroudPacking.unity3d", "BackgroudPacking.unity3d" ) );
+			StartCoroutine( DownloadAssetBundle( "https://files.example/Android/MiddlegroudPacking.unity3d", "MiddlegroudPacking.unity3d" ) );
 
-			StartCoroutine( Test( "https://files.example/Android/char/Brown0", "Brown0" ) );
-			StartCoroutine( Test( "https://files.example/Android/char/Brown4", "Brown4" ) );
-			StartCoroutine( Test( "https://files.example/Android/char/Cony1", "Cony1" ) );
-			StartCoroutine( Test( "https://files.example/Android/char/James2", "James2" ) );
-			StartCoroutine( Test( "https://files.example/Android/char/Moon3", "Moon3" ) );
+			StartCoroutine( DownloadAssetBundle( "https://files.example/Android/char/Brown0", "Brown0" ) );
+			StartCoroutine( DownloadAssetBundle( "https://files.example/Android/char/Brown4", "Brown4" ) );
+			StartCoroutine( DownloadAssetBundle( "https://files.example/Android/char/Cony1", "Cony1" ) );
+			StartCoroutine( DownloadAssetBundle( "https://files.example/Android/char/James2", "James2" ) );
+			StartCoroutine( DownloadAssetBundle( "https://files.example/Android/char/Moon3", "Moon3" ) );
 
-			StartCoroutine( Test( "https://files.example/Android/pet/Pet0", "Pet0" ) );
+			StartCoroutine( DownloadAssetBundle( "https://files.example/Android/pet/Pet0", "Pet0" ) );
 		}
 		else if (Application.platform == RuntimePlatform.IPhonePlayer) {
-			StartCoroutine( Test( "https://files.example/Iphone/BackgroudPacking.unity3d", "BackgroudPacking.unity3d" ) );
-			StartCoroutine( Test( "https://files.example/Iphone/MiddlegroudPacking.unity3d", "MiddlegroudPacking.unity3d" ) );
+			StartCoroutine( DownloadAssetBundle( "https://files.example/Iphone/BackgroudPacking.unity3d", "BackgroudPacking.unity3d" ) );
+			StartCoroutine( DownloadAssetBundle( "https://files.example/Iphone/MiddlegroudPacking.unity3d", "MiddlegroudPacking.unity3d" ) );
 
-			StartCoroutine( Test( "https://files.example/Iphone/char/Brown0", "Brown0" ) );
-			StartCoroutine( Test( "https://files.example/Iphone/char/Brown4", "Brown4" ) );
-			StartCoroutine( Test( "https://files.example/Iphone/char/Cony1", "Cony1" ) );
-			StartCoroutine( Test( "https://files.example/Iphone/char/James2", "James2" ) );
-			StartCoroutine( Test( "https://files.example/Iphone/char/Moon3", "Moon3" ) );
+			StartCoroutine( DownloadAssetBundle( "https://files.example/Iphone/char/Brown0", "Brown0" ) );
+			StartCoroutine( DownloadAssetBundle( "https://files.example/Iphone/char/Brown4", "Brown4" ) );
+			StartCoroutine( DownloadAssetBundle( "https://files.example/Iphone/char/Cony1", "Cony1" ) );
+			StartCoroutine( DownloadAssetBundle( "https://files.example/Iphone/char/James2", "James2" ) );
+			StartCoroutine( DownloadAssetBundle( "https://files.example/Iphone/char/Moon3", "Moon3" ) );
 
-			StartCoroutine( Test( "https://files.example/Iphone/pet/Pet0", "Pet0" ) );
+			StartCoroutine( DownloadAssetBundle( "https://files.example/Iphone/pet/Pet0", "Pet0" ) );
 		}
 		else{
-			StartCoroutine( Test( "https://files.example/PC/BackgroudPacking.unity3d", "BackgroudPacking.unity3d" ) );
-			StartCoroutine( Test( "https://files.example/PC/MiddlegroudPacking.unity3d", "MiddlegroudPacking.unity3d" ) );
+			StartCoroutine( DownloadAssetBundle( "https://files.example/PC/BackgroudPacking.unity3d", "BackgroudPacking.unity3d" ) );
+			StartCoroutine( DownloadAssetBundle( "https://files.example/PC/MiddlegroudPacking.unity3d", "MiddlegroudPacking.unity3d" ) );
 			
-			StartCoroutine( Test( "https://files.example/PC/char/Brown0", "Brown0" ) );
-			StartCoroutine( Test( "https://files.example/PC/char/Brown4", "Brown4" ) );
-			StartCoroutine( Test( "https://files.example/PC/char/Cony1", "Cony1" ) );
-			StartCoroutine( Test( "https://files.example/PC/char/James2", "James2" ) );
-			StartCoroutine( Test( "https://files.example/PC/char/Moon3", "Moon3" ) );
+			StartCoroutine( DownloadAssetBundle( "https://files.example/PC/char/Brown0", "Brown0" ) );
+			StartCoroutine( DownloadAssetBundle( "https://files.example/PC/char/Brown4", "Brown4" ) );
+			StartCoroutine( DownloadAssetBundle( "https://files.example/PC/char/Cony1", "Cony1" ) );
+			StartCoroutine( DownloadAssetBundle( "https://files.example/PC/char/James2", "James2" ) );
+			StartCoroutine( DownloadAssetBundle( "https://files.example/PC/char/Moon3", "Moon3" ) );
 			
-			StartCoroutine( Test( "https://files.example/PC/pet/Pet0", "Pet0" ) );
+			StartCoroutine( DownloadAssetBundle( "https://files.example/PC/pet/Pet0", "Pet0" ) );
 		}
 	}
 
@@ -78,7 +78,7 @@ public class FileDownLoadBehaviour : MonoBehaviour {
 		}
 	}
 
-	IEnumerator Test(string path, string name) { 
+	IEnumerator DownloadAssetBundle(string path, string name) { 
 		WWW www = new WWW(path);
 		yield return www;
 		
@@ -94,9 +94,9 @@ public class FileDownLoadBehaviour : MonoBehaviour {
 
 	public void SaveFile(byte[] byteData, string file)
 	{
-		Debug.Log(SAVE_BASE_URL + file);
+		Debug.Log(saveDirectory + file);
 
-		FileStream fs  = new FileStream(SAVE_BASE_URL + file, FileMode.Create);
+		FileStream fs  = new FileStream(saveDirectory + file, FileMode.Create);
 		fs.Seek(0, SeekOrigin.Begin);
 		fs.Write(byteData, 0, byteData.Length); 
 		fs.Close ();

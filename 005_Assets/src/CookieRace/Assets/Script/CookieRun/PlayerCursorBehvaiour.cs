@@ -5,7 +5,7 @@ public class PlayerCursorBehvaiour : MonoBehaviour {
 
 	Camera worldCamera;
 	Camera guiCamera ;
-	Animation clip;
+	Animation cursorAnimation;
 	Transform transPlayer;
 	Transform t;
 	Vector3 pos;
@@ -17,7 +17,7 @@ public class PlayerCursorBehvaiour : MonoBehaviour {
         t.gameObject.SetActive(false);
         worldCamera = tk2dCamera.inst.GetComponent<Camera>();
 		guiCamera = NGUITools.FindCameraForLayer(gameObject.layer);
-		clip = t.GetChild(0).animation;
+		cursorAnimation = t.GetChild(0).animation;
 	}
 
 	public void ShowCursor()
@@ -28,12 +28,12 @@ public class PlayerCursorBehvaiour : MonoBehaviour {
 		
 		t.localPosition = transPlayer.localPosition;
 
-		clip.PlayEx ();
+		cursorAnimation.PlayEx ();
 		StartCoroutine (CursorDoing ());
     }
 	IEnumerator CursorDoing()
 	{
-		while (clip.isPlaying) {
+		while (cursorAnimation.isPlaying) {
 			tpos = transPlayer.localPosition;
 			tpos.x = -tpos.x-70f;
 			tpos.y = tpos.y - 100f;

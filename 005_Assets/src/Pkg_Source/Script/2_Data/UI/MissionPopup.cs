@@ -13,7 +13,7 @@ public class MissionPopup : PopupBehaviour
 
     HashSet<Mission> initialMissions;
 	Mission tutorialMission;
-	Mission m;
+	Mission rewardMission;
 
     public static bool RefreshNewlyCompleted()
     {
@@ -72,18 +72,18 @@ public class MissionPopup : PopupBehaviour
 
     void OnClickMissionReward(object reward)
     {
-        m = reward as Mission;
+        rewardMission = reward as Mission;
 
-        if (m.IsNewlyCompleted())
+        if (rewardMission.IsNewlyCompleted())
         {
-            MissionCompleteRequest req = new MissionCompleteRequest(m);
+            MissionCompleteRequest req = new MissionCompleteRequest(rewardMission);
             req.Send(MissionComplete);
         }
     }
 
     void MissionComplete()
     {
-        rewardPopup.ShowReward(m.GetRewardType(), m.GetRewardValue(), OnCloseRewardPopup);
+        rewardPopup.ShowReward(rewardMission.GetRewardType(), rewardMission.GetRewardValue(), OnCloseRewardPopup);
         SoundResManager.Instance.Play(GameDefine.GameSound.ui_get);
 
         MissionManager.Instance.RequestServerData();

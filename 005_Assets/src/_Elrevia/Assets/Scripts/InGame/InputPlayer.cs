@@ -40,13 +40,13 @@ public class InputPlayer : MonoBehaviour {
 		{
 			if(gameInfo.Game_Pause == true)
 				return;
-			bool hom=false ;
+			bool touchEnded=false ;
 			foreach ( Touch tc in Input.touches )
 			{
-			if ( tc.phase == TouchPhase.Ended ) hom = true;
+			if ( tc.phase == TouchPhase.Ended ) touchEnded = true;
 			}
 			
-			if(hom == true)
+			if(touchEnded == true)
 			{
 				if(Input.touchCount>1)
 				{

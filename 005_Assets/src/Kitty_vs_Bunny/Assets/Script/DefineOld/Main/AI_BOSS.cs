@@ -143,9 +143,9 @@ public class AI_BOSS : MonoBehaviour
     }
 
 
-    public void setActive(bool ck)
+    public void setActive(bool active)
     {
-        this.gameObject.SetActive(ck);
+        this.gameObject.SetActive(active);
     }
 
     //-------

@@ -4,11 +4,11 @@ using System.IO;
 
 public class DownLoadLancher : MonoBehaviour
 {
-    string SAVE_BASE_URL;
+    string saveDirectory;
 
     void Awake()
     {
-        SAVE_BASE_URL = Application.persistentDataPath + "/";
+        saveDirectory = Application.persistentDataPath + "/";
     }
 
     void Start()
@@ -28,9 +28,9 @@ public class DownLoadLancher : MonoBehaviour
 
     public void SaveFile(byte[] byteData, string file)
     {
-        FileStream sourceStream = new FileStream(SAVE_BASE_URL + file, FileMode.Create);
-        sourceStream.Seek(0, SeekOrigin.Begin);
-        sourceStream.Write(byteData, 0, byteData.Length);
-        sourceStream.Close();
+        FileStream outputStream = new FileStream(saveDirectory + file, FileMode.Create);
+        outputStream.Seek(0, SeekOrigin.Begin);
+        outputStream.Write(byteData, 0, byteData.Length);
+        outputStream.Close();
     }
 }

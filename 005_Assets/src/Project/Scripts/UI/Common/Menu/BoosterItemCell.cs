@@ -25,12 +25,12 @@ public class BoosterItemCell : UIGridCell
 		title.text = inGameItemData.Name;
 		description.text = inGameItemData.Skill;
 		price.currency = inGameItemData.Gold;
-		bool @bool = common.config.GamePrefs.GetBool(inGameItemData.itemId.ToString(), false);
-		checkBox.Set(@bool);
+		bool isChecked = common.config.GamePrefs.GetBool(inGameItemData.itemId.ToString(), false);
+		checkBox.Set(isChecked);
 		if (count != null)
 		{
-			count.currency = ((!@bool || inGameItemData.Count <= 0) ? inGameItemData.Count : (inGameItemData.Count - 1));
+			count.currency = ((!isChecked || inGameItemData.Count <= 0) ? inGameItemData.Count : (inGameItemData.Count - 1));
 		}
-		button.SetCell(new UIButtonCellData(null, null, null, inGameItemData, @bool), color);
+		button.SetCell(new UIButtonCellData(null, null, null, inGameItemData, isChecked), color);
 	}
 }

@@ -36,9 +36,9 @@ public class LevelUpItemView : MonoBehaviour
 		List<LevelUpItemCellData> list = new List<LevelUpItemCellData>();
 		for (int i = 0; i < LevelUpItemInfo.ID.Length; i++)
 		{
-			ITEM_ID iTEM_ID = LevelUpItemInfo.ID[i];
-			InGameItemData inGameItemData = UserAccount.GetInGameItemData(iTEM_ID);
-			list.Add(new LevelUpItemCellData(inGameItemData, iTEM_ID == selected.itemId));
+			ITEM_ID itemId = LevelUpItemInfo.ID[i];
+			InGameItemData inGameItemData = UserAccount.GetInGameItemData(itemId);
+			list.Add(new LevelUpItemCellData(inGameItemData, itemId == selected.itemId));
 		}
 		grid.SetModel(list, false, 1);
 		LevelUpItemInfo levelUpInfo = selected.GetLevelUpInfo();

@@ -28,8 +28,8 @@ public class ReadyItemCell : UIGridCell
 		title.text = inGameItemData.Name;
 		description.text = inGameItemData.function;
 		price.currency = inGameItemData.Gold;
-		bool @bool = common.config.GamePrefs.GetBool(inGameItemData.itemId.ToString(), false);
-		checkBox.Set(@bool);
-		button.SetCell(new UIButtonCellData(null, null, null, inGameItemData, @bool), color);
+		bool isChecked = common.config.GamePrefs.GetBool(inGameItemData.itemId.ToString(), false);
+		checkBox.Set(isChecked);
+		button.SetCell(new UIButtonCellData(null, null, null, inGameItemData, isChecked), color);
 	}
 }

@@ -30,9 +30,9 @@ public class ReadyPanel : BasePanel
 	{
 		Refresh();
 		ITEM_ID[] bOOSTERS = BoosterSlot.BOOSTERS;
-		foreach (ITEM_ID iTEM_ID in bOOSTERS)
+		foreach (ITEM_ID itemId in bOOSTERS)
 		{
-			InGameItemData inGameItemData = UserAccount.GetInGameItemData(iTEM_ID);
+			InGameItemData inGameItemData = UserAccount.GetInGameItemData(itemId);
 			OnClickItem(inGameItemData);
 		}
 		UiPanelManager.retryGame = false;
@@ -59,16 +59,16 @@ public class ReadyPanel : BasePanel
 		if (TutorialScene.InProgress || UserAccount.Gold < GetTotalCost())
 		{
 			ITEM_ID[] bOOSTERS = BoosterSlot.BOOSTERS;
-			foreach (ITEM_ID iTEM_ID in bOOSTERS)
+			foreach (ITEM_ID itemId in bOOSTERS)
 			{
-				common.config.GamePrefs.SetBool(iTEM_ID.ToString(), false);
+				common.config.GamePrefs.SetBool(itemId.ToString(), false);
 			}
 		}
 		List<InGameItemData> list = new List<InGameItemData>();
 		ITEM_ID[] bOOSTERS2 = BoosterSlot.BOOSTERS;
-		foreach (ITEM_ID iTEM_ID2 in bOOSTERS2)
+		foreach (ITEM_ID itemId in bOOSTERS2)
 		{
-			list.Add(UserAccount.GetInGameItemData(iTEM_ID2));
+			list.Add(UserAccount.GetInGameItemData(itemId));
 		}
 		itemGrid.SetModel(new UIGridModel(list, true, 1));
 		levelUpView.Refresh();
@@ -169,7 +169,7 @@ public class ReadyPanel : BasePanel
 		}
 		else
 		{
-			bool flag = false;
+			bool useRandomTicket = false;
 			UserAccount.usedItemList.Clear();
 			foreach (InGameItemData selectedItem in GetSelectedItems())
 			{
@@ -179,7 +179,7 @@ public class ReadyPanel : BasePanel
 				}
 				else
 				{
-					flag = true;
+					useRandomTicket = true;
 				}
 			}
 			if (UserAccount.Energy > 0)
@@ -188,7 +188,7 @@ public class ReadyPanel : BasePanel
 				gameStartButton.SetEnabled(false);
 				if (BootStrapBehaviour.isOffLineMode)
 				{
-					if (flag)
+					if (useRandomTicket)
 					{
 						SetRandomItem(BoosterSlot.GetRandomBooster(), BeginLocalGame);
 					}
@@ -235,12 +235,12 @@ public class ReadyPanel : BasePanel
 	{
 		List<InGameItemData> selectedItems = GetSelectedItems();
 		List<ProductItemData> list = new List<ProductItemData>();
-		SlotMachineType slotMachineCount = SlotMachineType.NULL;
+		SlotMachineType slotMachineType = SlotMachineType.NULL;
 		foreach (InGameItemData item in selectedItems)
 		{
 			if (item.itemId == ITEM_ID.RANDOM_ITEM_TICKET)
 			{
-				slotMachineCount = ((UserAccount.GetItemCount(ITEM_ID.RANDOM_ITEM_TICKET) > 0) ? SlotMachineType.SLOT_CHASER_RANDOM_ITEM_BY_TICKET : SlotMachineType.SLOT_CHASER_RANDOM_ITEM);
+				slotMachineType = ((UserAccount.GetItemCount(ITEM_ID.RANDOM_ITEM_TICKET) > 0) ? SlotMachineType.SLOT_CHASER_RANDOM_ITEM_BY_TICKET : SlotMachineType.SLOT_CHASER_RANDOM_ITEM);
 			}
 			else if (UserAccount.GetItemCount(item.itemId) == 0)
 			{
@@ -251,7 +251,7 @@ public class ReadyPanel : BasePanel
 				UserAccount.DecreaseItemCount(item.itemId, 1);
 			}
 		}
-		WPGameStart.Request(list, slotMachineCount, Recv_GameStart);
+		WPGameStart.Request(list, slotMachineType, Recv_GameStart);
 	}
 
 	private void SetRandomItem(ITEM_ID randomItem, System.Action nextAction)
@@ -308,8 +308,8 @@ public class ReadyPanel : BasePanel
 
 	private void OnLevelUp(object param)
 	{
-		ITEM_ID iTEM_ID = (ITEM_ID)(int)param;
-		InGameItemData inGameItemData = UserAccount.GetInGameItemData(iTEM_ID);
+		ITEM_ID itemId = (ITEM_ID)(int)param;
+		InGameItemData inGameItemData = UserAccount.GetInGameItemData(itemId);
 		if (CheckGoldAmount(inGameItemData))
 		{
 			ItemLevelUpRequest itemLevelUpRequest = new ItemLevelUpRequest(inGameItemData, inGameItemData.Level + 1);

@@ -15,7 +15,7 @@ public class StickerPopup : BasePanel
 
 	private Transform handle;
 
-	private Animation clip;
+	private Animation stickerAnimation;
 
 	public override void Init()
 	{
@@ -34,19 +34,19 @@ public class StickerPopup : BasePanel
 		staicker_1.SetActive(_type != 0);
 		if (_type == 0)
 		{
-			clip = staicker_0.animation;
+			stickerAnimation = staicker_0.animation;
 		}
 		else
 		{
-			clip = staicker_1.animation;
+			stickerAnimation = staicker_1.animation;
 		}
-		clip.PlayEx();
+		stickerAnimation.PlayEx();
 		StartCoroutine(CheckAniPlaying());
 	}
 
 	private IEnumerator CheckAniPlaying()
 	{
-		yield return new WaitForSeconds(clip.clip.length + 0.1f);
+		yield return new WaitForSeconds(stickerAnimation.clip.length + 0.1f);
 		EndSticker();
 	}
 

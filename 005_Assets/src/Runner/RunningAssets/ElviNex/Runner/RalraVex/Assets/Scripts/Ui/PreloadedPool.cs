@@ -247,18 +247,18 @@ public class PreloadedPool : MonoBehaviour,PatchListener
         foreach (var element in downloadData.Elements())
         {
             var elementName = element.Name.LocalName;
-            var seconedElementValue = element.FirstAttribute.Value;
+            var version = element.FirstAttribute.Value;
 
             if (elementName == type.ToString())
             {
                 if (elementName == DownloadType.Character.ToString())
                 {
-                    LoadCharacater(type, seconedElementValue, element, inAssetList);
+                    LoadCharacater(type, version, element, inAssetList);
                     return;
                 }
                 else
                 {
-                    LoadCollection(type, seconedElementValue, element, inAssetList);
+                    LoadCollection(type, version, element, inAssetList);
                     return;
                 }
             }
@@ -326,16 +326,16 @@ public class PreloadedPool : MonoBehaviour,PatchListener
 	/// Adds the collection.
 	/// </summary>
 	/// <param name="www">Www.</param>
-	/// <param name="f">F.</param>
-	private void AddCollection(WWW www, string f)
+	/// <param name="assetName">Asset name.</param>
+	private void AddCollection(WWW www, string assetName)
 	{
-		UnityEngine.Object objAsset = www.assetBundle.Load(f);
+		UnityEngine.Object objAsset = www.assetBundle.Load(assetName);
 
 		if (!ConfigPopup.IsHighSpec()) 
 		{
-			if (f.Contains(BACKGROUND))
+			if (assetName.Contains(BACKGROUND))
 			{
-				string[] strs = f.Split(new string[]{BACKGROUND}, StringSplitOptions.None);
+				string[] strs = assetName.Split(new string[]{BACKGROUND}, StringSplitOptions.None);
 				if (strs.Length > 1)
 				{
 					int secondNum = Convert.ToInt32(strs[1]);
