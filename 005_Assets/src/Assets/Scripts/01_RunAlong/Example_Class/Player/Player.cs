@@ -2096,8 +2096,7 @@ public class Player : Character
             return;
         }
 
-        Magnet tol = obj.GetComponent<Magnet>();
-        tol.ActiveFalse();
+        obj.GetComponent<Magnet>().ActiveFalse();
         gameManagerbehaviour.OnGameEffect(76);
 
         if (Giant)
@@ -2209,8 +2208,7 @@ public class Player : Character
             return;
         }
 
-        Giant giant = obj.GetComponent<Giant>();
-        giant.ActiveFalse();
+        obj.GetComponent<Giant>().ActiveFalse();
         gameManagerbehaviour.OnGameEffect(76);
         OnGiant();
     }
