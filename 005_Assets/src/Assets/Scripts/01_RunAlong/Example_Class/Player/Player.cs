@@ -115,7 +115,7 @@ public class Player : Character
 
     public Player()
     {
-        TypeObj = 0;
+        TypeObj = (int)Obj_Type.OT_Player;
         CoinUpgradeTimer = new Timer(CoinupgradeDo);
         StarUpgradeTimer = new Timer(StarupgradeDo);
         MagnetTimer = new Timer(MagnetDo);
@@ -237,7 +237,7 @@ public class Player : Character
         DisableWind();
         if (UserAccount.SelectedGameCharID == ITEM_ID.JAMES_HERO)
         {
-            gameManagerbehaviour.OnGameEffect(104);
+            gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Hero_Start);
         }
 
         james_hero = GetCharAbilityList(ABILITYTYPE.AT_JAMES_HERO);
@@ -307,7 +307,7 @@ public class Player : Character
 
     public override void Game_Start()
     {
-        RunEffect = gameManagerbehaviour.OnGameEffect(93);
+        RunEffect = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_MOVE);
         runeff = RunEffect.GetComponent<BaseEffect>();
         RunCheck = true;
         switch (gameInfo.GameState)
@@ -522,12 +522,12 @@ public class Player : Character
         yield return new WaitForSeconds(time);
         if (spawnDiamond)
         {
-            GameObject obj = gameManagerbehaviour.OnGameObject(62,position, Quaternion.identity, Vector3.one);
+            GameObject obj = gameManagerbehaviour.OnGameObject((int)Obj_Type.OT_Diamond,position, Quaternion.identity, Vector3.one);
             obj.transform.position = position;
 			obj.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
         }
 
-        GameObject obj1 = gameManagerbehaviour.OnGameEffect(106);
+        GameObject obj1 = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_James_Laser_Dem);
         obj1.transform.position = position;
     }
     
@@ -642,7 +642,7 @@ public class Player : Character
                         State_vaule = Obj_State.OS_JAMES_HERO;
                         boneAnimation();
                         Vector3 vector = t.position;
-						gameManagerbehaviour.OnGameEffect(107, new Vector3(vector.x + 40f, vector.y + 110f, 1f));
+						gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_James_Hero, new Vector3(vector.x + 40f, vector.y + 110f, 1f));
 						for (int j = 0; j < 5; j++)
 						{
 							Diamond[UnityEngine.Random.Range(0, 5)] = true;
@@ -707,7 +707,7 @@ public class Player : Character
                                 type2 = Obj_Type2.OT2_NORMAL;
                                 Trample = false;
                             }
-                            gameManagerbehaviour.OnGameEffect(64);
+                            gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_PLAYJUMP_F);
 							State_vaule = Obj_State.OS_MOVEEND;
 							if (gameInfo.GameState == GameInfo.GS_State.GS_FEVER)
 							{
@@ -717,7 +717,7 @@ public class Player : Character
 							{
 								GameCameraBehaviour.Instance.shake(1, 0.15F, 0.5f);
 							}
-							gameManagerbehaviour.OnGameEffect(93);
+							gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_MOVE);
 							Vector3 landPos = transform.position;
 							landPos.y = groundHit.y + 2.0f;
 							transform.position = landPos;
@@ -743,7 +743,7 @@ public class Player : Character
 							t.position = tempPostion;
 							if (gameInfo.GameState == GameInfo.GS_State.GS_RunFast)
 							{
-								Effect_RunFast_Char = gameManagerbehaviour.OnGameEffect(89);
+								Effect_RunFast_Char = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_RunFast_Char);
 							}
 							JumpCnt = 0;
 						}
@@ -791,7 +791,7 @@ public class Player : Character
 						t.position = tempPostion;
 						if (gameInfo.GameState == GameInfo.GS_State.GS_RunFast && Effect_RunFast_Char == null)
 						{
-							Effect_RunFast_Char = gameManagerbehaviour.OnGameEffect(89);
+							Effect_RunFast_Char = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_RunFast_Char);
 						}
 						JumpCnt = 0;
 					}
@@ -960,7 +960,7 @@ public class Player : Character
 
                 if (Effect_Dash == null)
                 {
-                    Effect_Dash = gameManagerbehaviour.OnGameEffect(94);
+                    Effect_Dash = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_DASH);
                 }
 
                 RevivalEndTimer.Start(daley);
@@ -1127,7 +1127,7 @@ public class Player : Character
 				velocity.y -= gameInfo.Gravity[(int)gameInfo.gamespeed] * Time.deltaTime;
 				transform.position += velocity * Time.deltaTime;
 				runeff.ActiveFalse();
-				gameManagerbehaviour.OnGameEffect(63);
+				gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_PLAYJUMP_S);
 				GameSoundBehaviour.Instance.PlaySound(GameDefine.GameSound.game_jump);
 				gameInfo.IncrementMissionCnt(MissionCountType.Jump);
 				if (ItemRunFast || StartDash) { break; }
@@ -1155,7 +1155,7 @@ public class Player : Character
 				}
 				gameInfo.CurCandyScore += GetCharAbilityList(ABILITYTYPE.AT_JUMP_ADDSCORE);
 				State_vaule = Obj_State.OS_JUMP1;
-				gameManagerbehaviour.OnGameEffect(65);
+				gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_PLAYJUMP_2);
 				gameInfo.IncrementMissionCnt(MissionCountType.Jump2);
 				JumpCnt++;
 				GameSoundBehaviour.Instance.PlaySound(GameDefine.GameSound.game_roll);
@@ -1186,7 +1186,7 @@ public class Player : Character
 			{
 				case Obj_State.OS_MOVE:
 				case Obj_State.OS_MOVEEND:
-					Effect_Laser = gameManagerbehaviour.OnGameEffect(100);
+					Effect_Laser = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Laser);
 					gameSoundBehaviour.PlayLoop(GameDefine.GameSound.game_laser);
 					yield break;
 			}
@@ -1201,7 +1201,7 @@ public class Player : Character
 				Vector3 vector = transform.position;
 				if (vector.y < 30f && WaterSplash == null)
 				{
-					WaterSplash = gameManagerbehaviour.OnGameEffect(83);
+					WaterSplash = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_WaterSplash);
 					GameSoundBehaviour.Instance.PlaySound(GameDefine.GameSound.game_water);
 				}
 				break;
@@ -1362,7 +1362,7 @@ public class Player : Character
             float dmgRatio = GetCharAbilityList(ABILITYTYPE.AT_OBSTACLE_SUBTIME);
             if (dmgRatio != 0)
             {
-                gameManagerbehaviour.OnGameEffect(123);
+                gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Hit_Shield);
             }
 
             float subHealth = GameData.COLLISION_HP / 100.0f * dmgRatio;
@@ -1409,12 +1409,12 @@ public class Player : Character
             {
                 if (Effect_Magnet_Big_Item == null)
                 {
-                    Effect_Magnet_Big_Item = gameManagerbehaviour.OnGameEffect(91);
+                    Effect_Magnet_Big_Item = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Magnet_Big_Item);
                 }
             }
             else if (Effect_Magnet_Item == null)
             {
-                Effect_Magnet_Item = gameManagerbehaviour.OnGameEffect(73);
+                Effect_Magnet_Item = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Magnet_Item);
             }
         }
     }
@@ -1444,7 +1444,7 @@ public class Player : Character
             Effect_Magnet_Big.GetComponent<Effect_Magnet_Big>().ActiveFalse();
             Effect_Magnet_Big = null;
 
-            Effect_Magnet = gameManagerbehaviour.OnGameEffect(72);
+            Effect_Magnet = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Magnet);
         }
 
         if (Effect_Magnet_Big_Item != null)
@@ -1452,21 +1452,21 @@ public class Player : Character
             Effect_Magnet_Big_Item.GetComponent<Effect_Magnet_Big_Item>().ActiveFalse();
             Effect_Magnet_Big_Item = null;
 
-            Effect_Magnet_Item = gameManagerbehaviour.OnGameEffect(73);
+            Effect_Magnet_Item = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Magnet_Item);
         }
 
         if (Effect_Shield_Big != null)
         {
             Effect_Shield_Big.GetComponent<Effect_Shield_Big>().ActiveFalse();
             Effect_Shield_Big = null;
-            Effect_Shield = gameManagerbehaviour.OnGameEffect(79);
+            Effect_Shield = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Shield);
         }
 
         if (Effect_Tornado_Big != null)
         {
             Effect_Tornado_Big.GetComponent<Effect_Tornado_Big>().ActiveFalse();
             Effect_Tornado_Big = null;
-            Effect_Tornado = gameManagerbehaviour.OnGameEffect(101);
+            Effect_Tornado = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Tornado);
         }
     }
 
@@ -1543,7 +1543,7 @@ public class Player : Character
             type2 = Obj_Type2.OT2_HURRYUP;
             if (Effect_Sweat == null && RunCheck && State_vaule == Obj_State.OS_MOVE)
             {
-                Effect_Sweat = gameManagerbehaviour.OnGameEffect(98);
+                Effect_Sweat = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Sweat);
                 if (DyingPlusHPCnt > 0)
                 {
                     gameInfo.pet.DyingPlusHP();
@@ -1775,17 +1775,17 @@ public class Player : Character
     {
         if (Effect_Wind_01 == null)
         {
-            Effect_Wind_01 = gameManagerbehaviour.OnGameEffect(74);
+            Effect_Wind_01 = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Wind_01);
         }
 
         if (Effect_Wind_02 == null)
         {
-            Effect_Wind_02 = gameManagerbehaviour.OnGameEffect(75);
+            Effect_Wind_02 = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Wind_02);
         }
 
         if (Effect_Dash == null)
         {
-            Effect_Dash = gameManagerbehaviour.OnGameEffect(94);
+            Effect_Dash = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_DASH);
         }
 
         State_vaule = Obj_State.OS_FLY;
@@ -1857,17 +1857,17 @@ public class Player : Character
 
         if (Effect_Wind_01 == null)
         {
-            Effect_Wind_01 = gameManagerbehaviour.OnGameEffect(74);
+            Effect_Wind_01 = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Wind_01);
         }
 
         if (Effect_Wind_02 == null)
         {
-            Effect_Wind_02 = gameManagerbehaviour.OnGameEffect(75);
+            Effect_Wind_02 = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Wind_02);
         }
 
         if (Effect_Dash == null)
         {
-            Effect_Dash = gameManagerbehaviour.OnGameEffect(94);
+            Effect_Dash = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_DASH);
         }
 
         State_vaule = Obj_State.OS_FLY;
@@ -1994,7 +1994,7 @@ public class Player : Character
     {
         OnCoinUpgrade(3.0f + GetCharAbilityList(ABILITYTYPE.AT_ITEMDURATION_SEC));
         obj.GetComponent<CoinUpgrade>().ActiveFalse();
-        gameManagerbehaviour.OnGameEffect(76);
+        gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Item_Get);
         gameSoundBehaviour.PlaySound(GameDefine.GameSound.game_upgrade1);
         gameInfo.IncrementMissionCnt(MissionCountType.CoinUpgrade);
     }
@@ -2022,7 +2022,7 @@ public class Player : Character
         float PetPlusTime = gameInfo.pet.GetCharAbilityList(ABILITYTYPE.AT_STARPOWERUP_SEC);
         OnStarUpgrade (3.0f + GetCharAbilityList(ABILITYTYPE.AT_ITEMDURATION_SEC) + GetCharAbilityList(ABILITYTYPE.AT_STARPOWERUP_SEC) + PetPlusTime);
         obj.GetComponent<StarUpgrade>().ActiveFalse();
-        gameManagerbehaviour.OnGameEffect(76);
+        gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Item_Get);
         gameInfo.IncrementMissionCnt(MissionCountType.StarUpgrade);
     }
     
@@ -2034,12 +2034,12 @@ public class Player : Character
 		{
 			if (Effect_Magnet_Big_Item == null)
 			{
-				Effect_Magnet_Big_Item = gameManagerbehaviour.OnGameEffect(91);
+				Effect_Magnet_Big_Item = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Magnet_Big_Item);
 			}
 		}
 		else if (Effect_Magnet_Item == null)
 		{
-			Effect_Magnet_Item = gameManagerbehaviour.OnGameEffect(73);
+			Effect_Magnet_Item = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Magnet_Item);
 		}
 
 		MagnetBoost = true;
@@ -2073,14 +2073,14 @@ public class Player : Character
         {
             if (Effect_Magnet_Big == null)
             {
-                Effect_Magnet_Big = gameManagerbehaviour.OnGameEffect(90);
+                Effect_Magnet_Big = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Magnet_Big);
             }
         }
         else
         {
             if (Effect_Magnet == null)
             {
-                Effect_Magnet = gameManagerbehaviour.OnGameEffect(72);
+                Effect_Magnet = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Magnet);
             }
         }
 
@@ -2097,20 +2097,20 @@ public class Player : Character
         }
 
         obj.GetComponent<Magnet>().ActiveFalse();
-        gameManagerbehaviour.OnGameEffect(76);
+        gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Item_Get);
 
         if (Giant)
         {
             if (Effect_Magnet_Big == null)
             {
-                Effect_Magnet_Big = gameManagerbehaviour.OnGameEffect(90);
+                Effect_Magnet_Big = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Magnet_Big);
             }
         }
         else
         {
             if (Effect_Magnet == null)
             {
-                Effect_Magnet = gameManagerbehaviour.OnGameEffect(72);
+                Effect_Magnet = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Magnet);
             }
         }
         float PetPlusTime = gameInfo.pet.GetCharAbilityList(ABILITYTYPE.AT_MAGNETDURATION_SEC);
@@ -2142,21 +2142,21 @@ public class Player : Character
         {
             Effect_Magnet.GetComponent<Effect_Magnet>().ActiveFalse();
             Effect_Magnet = null;
-            Effect_Magnet_Big = gameManagerbehaviour.OnGameEffect(90);
+            Effect_Magnet_Big = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Magnet_Big);
         }
         else if (gameInfo.randomItem == GameInfo.RandomItem.RI_Magnet && Effect_Magnet_Item != null)
         {
 
             Effect_Magnet_Item.GetComponent<Effect_Magnet_Item>().ActiveFalse();
             Effect_Magnet_Item = null;
-            Effect_Magnet_Big_Item = gameManagerbehaviour.OnGameEffect(91);
+            Effect_Magnet_Big_Item = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Magnet_Big_Item);
         }
 
         if (Effect_Shield != null)
         {
             Effect_Shield.GetComponent<Effect_Shield>().ActiveFalse();
             Effect_Shield = null;
-            Effect_Shield_Big = gameManagerbehaviour.OnGameEffect(80);
+            Effect_Shield_Big = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Shield_Big);
 
         }
 
@@ -2164,7 +2164,7 @@ public class Player : Character
         {
             Effect_Tornado.GetComponent<Effect_Tornado>().ActiveFalse();
             Effect_Tornado = null;
-            Effect_Tornado_Big = gameManagerbehaviour.OnGameEffect(102);
+            Effect_Tornado_Big = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Tornado_Big);
         }
 
         float autofly = GetCharAbilityList(ABILITYTYPE.AT_STARFULL_AUTOFLY);
@@ -2209,7 +2209,7 @@ public class Player : Character
         }
 
         obj.GetComponent<Giant>().ActiveFalse();
-        gameManagerbehaviour.OnGameEffect(76);
+        gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Item_Get);
         OnGiant();
     }
 
@@ -2240,7 +2240,7 @@ public class Player : Character
     public void ThrowBall()
     {
         _boneAnimation.CrossFade("move_06", 0.05f);
-        Ball = gameManagerbehaviour.OnGameObject(61, new Vector3(244, 238, t.position.z), Quaternion.identity, Vector3.one);
+        Ball = gameManagerbehaviour.OnGameObject((int)Obj_Type.OT_BallCtrl, new Vector3(244, 238, t.position.z), Quaternion.identity, Vector3.one);
         gameInfo.MiniGameCnt++;
         StartCoroutine(RunNormal());
     }
@@ -2312,7 +2312,7 @@ public class Player : Character
         }
         if (Effect_RunFast_Char == null)
         {
-            Effect_RunFast_Char = gameManagerbehaviour.OnGameEffect(89);
+            Effect_RunFast_Char = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_RunFast_Char);
         }
 
         gameInfo.GameState = GameInfo.GS_State.GS_RunFast;
@@ -2440,18 +2440,18 @@ public class Player : Character
             {
                 charFontEffectPool.StartEffect("txt_smash", 1000.0f);
             }
-            gameManagerbehaviour.OnGameEffect(67);
+            gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_hit_Big);
             _obstacle.SetPlayergiant(true);
         }
         else if (UnityEngine.Random.Range(0, 100) < GetCharAbilityList(ABILITYTYPE.AT_OBSTACLE_EVASION))
         {
-            gameManagerbehaviour.OnGameEffect(67);
+            gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_hit_Big);
             _obstacle.SetPlayergiant(true);
         }
         else if (ItemRunFast)
         {
             _obstacle.SetPlayergiant(true);
-            gameManagerbehaviour.OnGameEffect(67);
+            gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_hit_Big);
         }
         else if (StartDash)
         {
@@ -2460,7 +2460,7 @@ public class Player : Character
         else if (gameInfo.player.Giant)
         {
             _obstacle.SetPlayergiant(true);
-            gameManagerbehaviour.OnGameEffect(67);
+            gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_hit_Big);
         }
         else
         {
@@ -2477,14 +2477,14 @@ public class Player : Character
                 OnShieldEnd();
                 Evasion();
                 charFontEffectPool.StartEffect("txt_shield", -1.0f);
-                gameManagerbehaviour.OnGameEffect(68);
+                gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_hit_02);
                 gameSoundBehaviour.PlaySound(GameDefine.GameSound.game_shield_end);
                 return;
             }
             else if (OnPushDie())
             {
                 gameSoundBehaviour.PlaySound(GameDefine.GameSound.game_hit);
-                gameManagerbehaviour.OnGameEffect(68);
+                gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_hit_02);
                 _obstacle.SetPlayergiant(false);
                 if (racemanager != null)
                 {
@@ -2508,7 +2508,7 @@ public class Player : Character
         {
             if (Effect_Shield_Big == null)
             {
-                Effect_Shield_Big = gameManagerbehaviour.OnGameEffect(80);
+                Effect_Shield_Big = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Shield_Big);
                 effect_Shield_Big = Effect_Shield_Big.GetComponent<Effect_Shield_Big>();
             }
         }
@@ -2516,7 +2516,7 @@ public class Player : Character
         {
             if (Effect_Shield == null)
             {
-                Effect_Shield = gameManagerbehaviour.OnGameEffect(79);
+                Effect_Shield = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Shield);
                 effect_Shield = Effect_Shield.GetComponent<Effect_Shield>();
             }
         }
@@ -2665,7 +2665,7 @@ public class Player : Character
 					}
 
                     gameInfo.CurCoinScore += GetCharAbilityList(ABILITYTYPE.AT_TREAD_PLUS_C);
-                    gameManagerbehaviour.OnGameEffect(66);
+                    gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_hit);
                     GameSoundBehaviour.Instance.PlayPriorSound(GameDefine.GameSound.game_crash);
                     GameCameraBehaviour.Instance.shake(3, 0.15F, 0.5f);
                     if (gameInfo.GameDistance < 2400)
@@ -2751,11 +2751,11 @@ public class Player : Character
         gameSoundBehaviour.PlayLoop(GameDefine.GameSound.game_spindash);
         if (Giant)
         {
-            Effect_Tornado_Big = gameManagerbehaviour.OnGameEffect(102);
+            Effect_Tornado_Big = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Tornado_Big);
         }
         else
         {
-            Effect_Tornado = gameManagerbehaviour.OnGameEffect(101);
+            Effect_Tornado = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Tornado);
         }
     }
 
