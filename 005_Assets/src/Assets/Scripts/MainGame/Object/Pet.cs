@@ -72,42 +72,42 @@ public class Pet : Character
 		{
 		case ITEM_ID.SALLY_ALLEN:	
 			{
-				SallyEffect = gaemManager.OnGameEffect( 111 );
+				SallyEffect = gaemManager.OnGameEffect( (int)Obj_Type.OT_Effect_Sally_Alien );
 				break;
 			}
 		case ITEM_ID.SALLY_ANGEL:
 			{
-				SallyEffect = gaemManager.OnGameEffect( 112 );
+				SallyEffect = gaemManager.OnGameEffect( (int)Obj_Type.OT_Effect_Sally_Angel );
 				break;
 			}
 		case ITEM_ID.SALLY_BUBBLE:
 			{
-				SallyEffect = gaemManager.OnGameEffect( 113 );
+				SallyEffect = gaemManager.OnGameEffect( (int)Obj_Type.OT_Effect_Sally_Bubble );
 				break;
 			}
 		case ITEM_ID.SALLY_CAT:
 			{
-				SallyEffect = gaemManager.OnGameEffect( 114 );
+				SallyEffect = gaemManager.OnGameEffect( (int)Obj_Type.OT_Effect_Sally_Cat );
 				break;
 			}
 		case ITEM_ID.SALLY_DEVIL:
 			{
-				SallyEffect = gaemManager.OnGameEffect( 115 );
+				SallyEffect = gaemManager.OnGameEffect( (int)Obj_Type.OT_Effect_Sally_Devil );
 				break;
 			}
 		case ITEM_ID.SALLY_EAGLE:
 			{
-				SallyEffect = gaemManager.OnGameEffect( 116 );
+				SallyEffect = gaemManager.OnGameEffect( (int)Obj_Type.OT_Effect_Sally_Eagle );
 				break;
 			}
 		case ITEM_ID.SALLY_GHOST:
 			{
-				SallyEffect = gaemManager.OnGameEffect( 117 );	
+				SallyEffect = gaemManager.OnGameEffect( (int)Obj_Type.OT_Effect_Sally_Ghost );	
 				break;
 			}
 		case ITEM_ID.SALLY_MONSTER:
 			{
-				SallyEffect = gaemManager.OnGameEffect( 118 );
+				SallyEffect = gaemManager.OnGameEffect( (int)Obj_Type.OT_Effect_Sally_Monster );
 				break;
 			}
 		}
@@ -523,7 +523,7 @@ public class Pet : Character
 		{
 		case ABILITYTYPE.AT_MINIGAME_SCOREUP : 
 		{
-			EffectHit = gameManagerbehaviour.OnGameEffect(121, TargetVector3);
+			EffectHit = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Sally_Monster_Attack, TargetVector3);
 			
 			if(InGameUiController.Instance != null)
 			{
@@ -539,7 +539,7 @@ public class Pet : Character
 				return;
 			}
 			((obstacle)TargetObj).SetPlayergiant(true);
-			EffectHit = gameManagerbehaviour.OnGameEffect(68);
+			EffectHit = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_hit_02);
 			EffectHit.transform.position = TargetObj.t.position;
 			return;
 		}
@@ -550,7 +550,7 @@ public class Pet : Character
 				return;
 			}
 			((AI_Runner)TargetObj).OnSlowMoveAction();
-			EffectHit = gameManagerbehaviour.OnGameEffect(68);
+			EffectHit = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_hit_02);
 			EffectHit.transform.position = TargetObj.t.position;
 			TargetObj = null;
 			return;
@@ -566,7 +566,7 @@ public class Pet : Character
 			gameInfo.CurCandyScore += 3000;
 			Messenger<float>.Broadcast("OnTimeBonus",GameData.TRAMPLE_HP);
 			GameSoundBehaviour.Instance.PlaySound(GameDefine.GameSound.game_pet_hit);
-			EffectHit = gameManagerbehaviour.OnGameEffect(120, t.position);
+			EffectHit = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Sally_Eagle_Hit, t.position);
 			EffectHit.transform.position = TargetObj.t.position;
 			TargetObj = null;
 			return;
@@ -615,7 +615,7 @@ public class Pet : Character
 				CreatObj.transform.position = tempVector;
 				GameSoundBehaviour.Instance.PlaySound(GameDefine.GameSound.game_pet_item);
 				CreatObj.transform.parent = TargetObj.transform.parent;
-				EffectHit = gameManagerbehaviour.OnGameEffect(81, tempVector);
+				EffectHit = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Item_Create, tempVector);
 				EffectHit.GetComponent<Effect_item_Create>().CreateItem = CreatObj;
 				TargetObj = null;
 				return;
@@ -656,7 +656,7 @@ public class Pet : Character
 				tempVector = TargetObj.transform.position;
 				tempVector =new Vector3(tempVector.x, tempVector.y, tempVector.z - 2f);
 				CreatObj.transform.position = tempVector;
-				EffectHit = gameManagerbehaviour.OnGameEffect(81, tempVector);
+				EffectHit = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Item_Create, tempVector);
 				EffectHit.GetComponent<Effect_item_Create>().CreateItem = CreatObj;
 				TargetObj = null;
 				return;
@@ -683,7 +683,7 @@ public class Pet : Character
 			}
 		case ABILITYTYPE.AT_DYING_PLUS_HP:
 			{
-				gameManagerbehaviour.OnGameEffect(122, t.position);
+				gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Sally_Santa_Cast, t.position);
 				
 				gameInfo.Stamina += (int)gameInfo.pet.GetCharAbilityList(ABILITYTYPE.AT_DYING_PLUS_HP);
 				break;
@@ -886,7 +886,7 @@ public class Pet : Character
 		
 		if(TargetVector3 != Vector3.zero)
 		{
-			SallyEffectRevive = gameManagerbehaviour.OnGameEffect(125);
+			SallyEffectRevive = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Sally_Angel_Revive);
 			pet_Type = Pet.Pet_Type.PT_ACTIONMOVE;
 			GameSoundBehaviour.Instance.PlayPriorSound(GameDefine.GameSound.game_pet_revive);
 		}
