@@ -149,7 +149,7 @@ public class BonusTimeUI : MonoBehaviour
         Vector3 EffectPos = boss.transform.position;
         EffectPos.y += 80.0f;
         EffectPos.z -= 100f;
-        effecter.OnGameEffect(97, EffectPos);
+        effecter.OnGameEffect((int)BaseObject.Obj_Type.OT_Effect_Exp_Bag, EffectPos);
         GameInfo.GetInstance().IncrementMissionCnt(MissionCountType.BonusTimeBox);
 
         boss.BeginBonusTimeAnim();
@@ -162,7 +162,7 @@ public class BonusTimeUI : MonoBehaviour
     private IEnumerator GenerateCoin(int count)
     {
         var cnt = 0;
-        int objType = 60;
+        int objType = (int)BaseObject.Obj_Type.OT_BigBronezeCoin;
         while (true)
         {
             yield return new WaitForSeconds(0.2f);
@@ -172,21 +172,21 @@ public class BonusTimeUI : MonoBehaviour
                 case 0:
                 case 1:
                 case 2:
-                    objType = 60;
+                    objType = (int)BaseObject.Obj_Type.OT_BigBronezeCoin;
                     break;
                 case 3:
                 case 4:
                 case 5:
-                    objType = 57;
+                    objType = (int)BaseObject.Obj_Type.OT_BigSilverCoin;
                     break;
                 case 6:
                 case 7:
                 case 8:
-                    objType = 59;
+                    objType = (int)BaseObject.Obj_Type.OT_BigGoldCoin;
                     break;
                 case 9:
                 case 10:
-                    objType = 58;
+                    objType = (int)BaseObject.Obj_Type.OT_BigHighCoin;
                     break;
             }
 
@@ -245,7 +245,7 @@ public class BonusTimeUI : MonoBehaviour
                     {
                         gameInfo.effect_Miniscore.PostEffect();
                     }
-                    gameInfo.effect_Miniscore = effecter.OnGameEffect(86, new Vector3(500, 300, -20)).GetComponent<Effect_MiniScore>();
+                    gameInfo.effect_Miniscore = effecter.OnGameEffect((int)BaseObject.Obj_Type.OT_Effect_MiniScore, new Vector3(500, 300, -20)).GetComponent<Effect_MiniScore>();
                     gameInfo.effect_Miniscore.OnMiniScoreEffect(gameInfo.HitScore, true);
                     break;
 
@@ -256,7 +256,7 @@ public class BonusTimeUI : MonoBehaviour
                         gameInfo.effect_Miniscore.PostEffect();
                     }
 
-                    gameInfo.effect_Miniscore = effecter.OnGameEffect(86, new Vector3(500, 300, -20)).GetComponent<Effect_MiniScore>();
+                    gameInfo.effect_Miniscore = effecter.OnGameEffect((int)BaseObject.Obj_Type.OT_Effect_MiniScore, new Vector3(500, 300, -20)).GetComponent<Effect_MiniScore>();
                     gameInfo.effect_Miniscore.OnMiniScoreEffect(gameInfo.HitScore, true);
                     break;
             }
