@@ -2538,7 +2538,7 @@ public class Player : Character
         }
         Shield = false;
         gameSoundBehaviour.PlaySound(GameDefine.GameSound.game_shield_end);
-        RepeatTimeList[39] = CharAbilityList[39];
+        RepeatTimeList[(int)ABILITYTYPE.AT_SEC_SHIELD] = CharAbilityList[(int)ABILITYTYPE.AT_SEC_SHIELD];
     }
 
     public void OnTutorialRunner(Collider coll, GameObject obj)
