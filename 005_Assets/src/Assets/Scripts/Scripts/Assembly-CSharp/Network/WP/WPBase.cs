@@ -135,7 +135,7 @@ public class WPBase
             log.Error("Request_PlatformLogin() Error => Please Retry ... {0}", result);
             return true;
         }
-        else if (res.result != 0)
+        else if (res.result != ErrorMsg.SUCCESS)
         {
             int result = res.result;
             log.Error("Request_PlatformLogin() Error => Please Retry ... {0}", result);
