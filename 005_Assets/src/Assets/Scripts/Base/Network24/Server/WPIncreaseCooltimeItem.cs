@@ -10,7 +10,7 @@ public class WPIncreaseCooltimeItem : WPBase
 
 		WebPacketController controller = WebPacketController.Instance;
 		AsyncHttpCommand<ReqIncreaseCooltimeItem, ResIncreaseCooltimeItem> command = new AsyncHttpCommand<ReqIncreaseCooltimeItem, ResIncreaseCooltimeItem>();
-        command.req = new ReqIncreaseCooltimeItem{itemId = 20000};
+        command.req = new ReqIncreaseCooltimeItem{itemId = (int)ITEM_ID.ENERGY};
 		command.OnComplete = callback;
 		command.MakeParam(API_INCREASE_COOLTIME_ITEM).AES128(GetPacketKey());
 		
