@@ -476,8 +476,7 @@ public class GameInfo
     {
         get
         {
-       int value = (int)((CurCandyScore/100)*Lv);
-        return value;
+        return (int)((CurCandyScore/100)*Lv);
         }
     }
 

@@ -28,8 +28,7 @@ public class TutorialInit : MonoBehaviour {
 		gameInfo = GameInfo.GetInstance();
 		gameInfo.Init();
 		
-		var type = (Charactor_TYPE)GameData.GetCharacterTypeIndex(UserAccount.SelectedGameCharID);
-		gameInfo.Charactor_vaule 	= type;
+		gameInfo.Charactor_vaule 	= (Charactor_TYPE)GameData.GetCharacterTypeIndex(UserAccount.SelectedGameCharID);
 		gameInfo.FullSet = string.Empty;
 		if(UserAccount.IsCompleteThemeInChar(UserAccount.SelectedGameCharID))
 		{

@@ -80,8 +80,7 @@ public class Background : MonoBehaviour
 
 	Color GetColorDiff(Color c1, Color c2)
 	{
-		Color c3 = new Color(c1.r - c2.r, c1.g - c2.g, c1.b - c2.b);
-		return c3;
+		return new Color(c1.r - c2.r, c1.g - c2.g, c1.b - c2.b);
 	}
 
 	Color Blend0(Color c1, Color c2, float v)

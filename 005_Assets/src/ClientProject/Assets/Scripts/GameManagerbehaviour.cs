@@ -57,7 +57,7 @@ public class GameManagerbehaviour : BaseGameManager
 			Scale.y = 10000;
 
 			GameObject YObj;
-			GameObject Obj = (GameObject)commonResource.GetGameObj(Type);
+			GameObject Obj = commonResource.GetGameObj(Type);
 
 			if (Obj == null)
 				Debug.Log((BaseObject.Obj_Type)Type);
@@ -261,8 +261,7 @@ public class GameManagerbehaviour : BaseGameManager
 		tileLoader.LoadTileInstance(objectsMove[0].transform, 0f, gameInfo.MapDistance);
 		tileLoader.LoadTileInstance(objectsMove[1].transform, 0f, gameInfo.MapDistance);
 
-		float distance = tileLoader.GetCheckPointDistance(nextTransporter);
-		gameInfo.SetCheckPoint(distance);
+		gameInfo.SetCheckPoint(tileLoader.GetCheckPointDistance(nextTransporter));
 
 		if ( gameInfo.GameDistance > 0 )
 		{
@@ -750,7 +749,7 @@ public class GameManagerbehaviour : BaseGameManager
 		{
 			log.Debug("type = {0}",type);
 
-			GameObject source = (GameObject)commonResource.GetGameObj(type);
+			GameObject source = commonResource.GetGameObj(type);
 
 			if (source == null)
 				Debug.Log((BaseObject.Obj_Type)type);
@@ -774,7 +773,7 @@ public class GameManagerbehaviour : BaseGameManager
 		{
 			log.Debug("type1 = {0}",type);
 
-			GameObject source = (GameObject)commonResource.GetGameObj(type);
+			GameObject source = commonResource.GetGameObj(type);
 
 			if (source == null)
 				Debug.Log((BaseObject.Obj_Type)type);
@@ -900,7 +899,7 @@ public class GameManagerbehaviour : BaseGameManager
 
 	public override GameObject OnGameEffect(int type, Vector3 Pos)
 	{
-		GameObject Effect = (GameObject)OnGameEffect( type);
+		GameObject Effect = OnGameEffect( type);
 		
 		float addX = Effect.GetComponent<BaseEffect>().addX;
 		float addY = Effect.GetComponent<BaseEffect>().addY;

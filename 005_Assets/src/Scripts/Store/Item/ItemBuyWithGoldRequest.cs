@@ -48,13 +48,12 @@ public class ItemBuyWithGoldRequest {
       return;
     }
     foreach (var mission in MissionManager.Instance.Get<OverScoreMission>(true)) {
-      var coinUse = mission as OverScoreMission;
-      if (coinUse.countType == MissionCountType.CoinUsage) {
+      if (mission.countType == MissionCountType.CoinUsage) {
         int goldAmount = 0;
         foreach (var item in items) {
           goldAmount += item.Gold;
         }
-        coinUse.SetCount(coinUse.GetCount() + goldAmount);
+        mission.SetCount(mission.GetCount() + goldAmount);
       }
     }
     UserAccount.LoadDataWithCMD(cmd);

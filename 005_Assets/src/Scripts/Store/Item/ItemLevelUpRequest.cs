@@ -74,9 +74,8 @@ public class ItemLevelUpRequest {
     UserAccount.SetItems(cmd.res.itemList);
     SendSuccess();
     foreach (var mission in MissionManager.Instance.Get<OverScoreMission>(true)) {
-      var coinUse = mission as OverScoreMission;
-      if (coinUse.countType == MissionCountType.CoinUsage) {
-        coinUse.SetCount(coinUse.GetCount() + gold);
+      if (mission.countType == MissionCountType.CoinUsage) {
+        mission.SetCount(mission.GetCount() + gold);
       }
     }
     MissionManager.Instance.Save(null);

@@ -116,8 +116,7 @@ public class ChargePopup : PopupBehaviour {
 	}
 
 	void SendBuyRuby(string param) {
-		var unit = iap.PriceUnit;
-		buyWithCashPopup.ShowMessage(MessagePool.Get("Buy with ruby", unit+iap.Price, iap.Name), SendBuyRuby2);
+		buyWithCashPopup.ShowMessage(MessagePool.Get("Buy with ruby", iap.PriceUnit+iap.Price, iap.Name), SendBuyRuby2);
 	}
 
 	void SendBuyRuby2() {

@@ -66,7 +66,7 @@ public class MissionCell : UIGridCell
 
     void SetProgress(float count, float threshold)
     {
-        progress.sliderValue = (float)count / threshold;
+        progress.sliderValue = count / threshold;
         progressText.text = "[53F028]" + (int)System.Math.Min(count, threshold) + "[FFFFFF]/" + (int)threshold;
     }
 
@@ -74,7 +74,7 @@ public class MissionCell : UIGridCell
     {
         float threshold = data.mission.GetThreshold();
 
-        while ((float)animProgress < System.Math.Min(data.mission.GetCount(), threshold))
+        while (animProgress < System.Math.Min(data.mission.GetCount(), threshold))
         {
             animProgress += Time.deltaTime * threshold;
             SetProgress(animProgress, threshold);

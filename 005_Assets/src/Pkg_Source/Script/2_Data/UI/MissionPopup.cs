@@ -20,9 +20,7 @@ public class MissionPopup : PopupBehaviour
         int curCount = MissionManager.Instance.Evaluate().Count;
         int prevCount = common.config.GamePrefs.GetInt(MISSION_COUNT_PREF);
 
-        bool ret = prevCount < curCount;
-
-        return ret;
+        return prevCount < curCount;
     }
 
     protected override void OnShowBegin()

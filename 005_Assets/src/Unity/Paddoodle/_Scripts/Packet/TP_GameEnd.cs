@@ -7,7 +7,7 @@ public class PTGAMEEND
 {
     public PTGAMEEND()
     {
-        byCode = (byte)TCPBase.PTC_GAME_END_ASK;
+        byCode = TCPBase.PTC_GAME_END_ASK;
     }
 
     public byte byCode;

@@ -7,7 +7,7 @@ public class PTGAMESTART
 {
     public PTGAMESTART()
     {
-        byCode = (byte)TCPBase.PTC_GAME_START_ASK;
+        byCode = TCPBase.PTC_GAME_START_ASK;
     }
 
     public byte byCode;

@@ -25,7 +25,7 @@ public class TPLobbyIn : TPBase
     {
         PTLOBBYIN sPacket = new PTLOBBYIN();
 
-        sPacket.byCode = (byte)TCPBase.PTC_LOBBY_IN_ASK;
+        sPacket.byCode = TCPBase.PTC_LOBBY_IN_ASK;
         sPacket.nType = 0;
         ClientSocket.instance.SendPacket(sPacket, sPacket.byCode);
     }

@@ -7,7 +7,7 @@ public class PTLOGOUT
 {
     public PTLOGOUT()
     {
-        byCode = (byte)TCPBase.PTC_LOGOUT_ASK;
+        byCode = TCPBase.PTC_LOGOUT_ASK;
     }
 
     public byte byCode;

@@ -25,7 +25,7 @@ public class TPRoomCreate : TPBase
 	public static void Send()
 	{
         PTROOMCR    sPacket = new PTROOMCR();
-        sPacket.byCode = (byte)TCPBase.PTC_ROOM_CR_ASK;
+        sPacket.byCode = TCPBase.PTC_ROOM_CR_ASK;
         PacketConverter.StringToByte(UserAccount.nickName, ref sPacket.szTitle);
         PacketConverter.StringToByte("1111", ref sPacket.szPass);
         ClientSocket.instance.SendPacket( sPacket, sPacket.byCode );

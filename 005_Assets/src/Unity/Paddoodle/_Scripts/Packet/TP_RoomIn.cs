@@ -37,7 +37,7 @@ public class TPRoomIn : TPBase
         if (_roomNo == -1)
         {
             PTQUICKROOMIN sPacket = new PTQUICKROOMIN();
-            sPacket.byCode = (byte)TCPBase.PTC_QUICK_ROOM_IN;
+            sPacket.byCode = TCPBase.PTC_QUICK_ROOM_IN;
             PacketConverter.StringToByte(UserAccount.nickName, ref sPacket.szTitle);
             PacketConverter.StringToByte("1111", ref sPacket.szPass);
             ClientSocket.instance.SendPacket(sPacket, sPacket.byCode);
@@ -45,7 +45,7 @@ public class TPRoomIn : TPBase
         else
         {
             PTROOMIN sPacket = new PTROOMIN();
-            sPacket.byCode = (byte)TCPBase.PTC_ROOM_IN_ASK;
+            sPacket.byCode = TCPBase.PTC_ROOM_IN_ASK;
             sPacket.nRoomNo = _roomNo;
             sPacket.nUserSlot = 0;
             PacketConverter.StringToByte("1111", ref sPacket.szPass);

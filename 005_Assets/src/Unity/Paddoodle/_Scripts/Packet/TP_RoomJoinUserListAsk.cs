@@ -17,7 +17,7 @@ public class TPRoomJoinUserListAsk : TPBase
     public static void Send()
     {
         PTROOMJOINUSERINFOASK sPacket = new PTROOMJOINUSERINFOASK();
-        sPacket.byCode = (byte)TCPBase.PTC_ROOM_JOIN_USER_INFO_LIST_ASK;
+        sPacket.byCode = TCPBase.PTC_ROOM_JOIN_USER_INFO_LIST_ASK;
         sPacket.nRoomNo = TCPPacketController.Instance.m_RoomInfo.nRoomNo;
         ClientSocket.instance.SendPacket(sPacket, sPacket.byCode);
     }

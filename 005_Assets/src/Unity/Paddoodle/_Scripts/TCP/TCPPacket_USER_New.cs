@@ -9,7 +9,7 @@ public class PTSERVERLISTASK
 {
     public PTSERVERLISTASK()
     {
-        byCode = (byte)TCPBase.PTC_SERVERLIST_ASK;
+        byCode = TCPBase.PTC_SERVERLIST_ASK;
     }
 
     public byte byCode;
@@ -219,7 +219,7 @@ public class PTUSERMESSAGE
 {
 	public PTUSERMESSAGE()
 	{
-		byCode = (byte)TCPBase.PTS_USER_MESSAGE;
+		byCode = TCPBase.PTS_USER_MESSAGE;
 		nMessageCode = 0;
 		nData1 = 0;
 		nData2 = 0;
@@ -248,7 +248,7 @@ public class PTCHASINGGAMERESULT
 {
 	public PTCHASINGGAMERESULT()
 	{
-		byCode = (byte)TCPBase.PTS_CHASING_GAME_RESULT_SUCCESS;
+		byCode = TCPBase.PTS_CHASING_GAME_RESULT_SUCCESS;
 		byRanking = 0;
 		byAddHonorPoint = 0;
 		RewardItem = 0;
@@ -275,7 +275,7 @@ public class PTEVENTINFO
 {
 	public PTEVENTINFO()
 	{
-		byCode = (byte)TCPBase.PTS_BROWN_INFO;
+		byCode = TCPBase.PTS_BROWN_INFO;
 		brown_count = 0;
 	}
 	public byte byCode;

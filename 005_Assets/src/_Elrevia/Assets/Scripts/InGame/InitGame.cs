@@ -10,8 +10,7 @@ public class InitGame : AbstractInitGame
 	
 	protected override void InitCharacter ()
 	{
-		Charactor_TYPE c = (Charactor_TYPE)GameData.GetCharacterTypeIndex( UserAccount.SelectedGameCharID );
-		gameInfo.Charactor_vaule = c;
+		gameInfo.Charactor_vaule = (Charactor_TYPE)GameData.GetCharacterTypeIndex( UserAccount.SelectedGameCharID );
 		gameInfo.FullSet = string.Empty;
 	}
 	

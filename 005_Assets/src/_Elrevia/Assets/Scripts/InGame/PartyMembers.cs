@@ -42,7 +42,7 @@ public class PartyMembers : MonoBehaviour
                 no = UserAccount.memberNo.ToString();
 				if(manager.MaterialDic.ContainsKey(no))
 				{
-					partyMembers[i].GetComponent<Renderer>().material = manager.MaterialDic[no] as Material;
+					partyMembers[i].GetComponent<Renderer>().material = manager.MaterialDic[no];
 					partyMembers[i].GetComponent<Renderer>().material.shader = shader1;
 				}
 			}

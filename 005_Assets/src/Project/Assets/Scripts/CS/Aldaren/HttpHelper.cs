@@ -125,7 +125,7 @@ namespace DaldaRo
         {
             byte[] buffer = Encoding.UTF8.GetBytes( str );
 
-            writer.Write( (int)buffer.Length );
+            writer.Write( buffer.Length );
             writer.Write( buffer );
         }
 
@@ -174,7 +174,7 @@ namespace DaldaRo
             }
             else
             {
-                writer.Write( (int)0 );
+                writer.Write( 0 );
             }
         }
 

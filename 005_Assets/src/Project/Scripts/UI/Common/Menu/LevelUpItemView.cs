@@ -44,13 +44,11 @@ public class LevelUpItemView : MonoBehaviour
 		LevelUpItemInfo levelUpInfo = selected.GetLevelUpInfo();
 		if (levelUpInfo.itemId == ITEM_ID.UPGRADE_STAR)
 		{
-			InGameItemData inGameItemData2 = UserAccount.GetInGameItemData(levelUpInfo.itemId);
-			icon.spriteName = "Candy_Lv" + inGameItemData2.Level;
+			icon.spriteName = "Candy_Lv" + UserAccount.GetInGameItemData(levelUpInfo.itemId).Level;
 		}
 		else if (levelUpInfo.itemId == ITEM_ID.UPGRADE_BONUS_TIME)
 		{
-			InGameItemData inGameItemData3 = UserAccount.GetInGameItemData(levelUpInfo.itemId);
-			icon.spriteName = "Display_" + inGameItemData3.Level;
+			icon.spriteName = "Display_" + UserAccount.GetInGameItemData(levelUpInfo.itemId).Level;
 		}
 		else if (levelUpInfo.itemId == ITEM_ID.UPGRADE_STAMINA)
 		{
@@ -59,13 +57,11 @@ public class LevelUpItemView : MonoBehaviour
 		icon.MakePixelPerfect();
 		level.text = "Lv. " + selected.Level;
 		title.text = levelUpInfo.Name;
-		GameObject[] array = maxVisible;
-		foreach (GameObject gameObject in array)
+		foreach (GameObject gameObject in maxVisible)
 		{
 			gameObject.SetActive(selected.IsMaxLevel());
 		}
-		array = maxInvisible;
-		foreach (GameObject gameObject2 in array)
+		foreach (GameObject gameObject2 in maxInvisible)
 		{
 			gameObject2.SetActive(!selected.IsMaxLevel());
 		}

@@ -29,8 +29,7 @@ public class ReadyPanel : BasePanel
 	protected override void OnShowBegin()
 	{
 		Refresh();
-		ITEM_ID[] bOOSTERS = BoosterSlot.BOOSTERS;
-		foreach (ITEM_ID itemId in bOOSTERS)
+		foreach (ITEM_ID itemId in BoosterSlot.BOOSTERS)
 		{
 			InGameItemData inGameItemData = UserAccount.GetInGameItemData(itemId);
 			OnClickItem(inGameItemData);
@@ -58,15 +57,13 @@ public class ReadyPanel : BasePanel
 		}
 		if (TutorialScene.InProgress || UserAccount.Gold < GetTotalCost())
 		{
-			ITEM_ID[] bOOSTERS = BoosterSlot.BOOSTERS;
-			foreach (ITEM_ID itemId in bOOSTERS)
+			foreach (ITEM_ID itemId in BoosterSlot.BOOSTERS)
 			{
 				common.config.GamePrefs.SetBool(itemId.ToString(), false);
 			}
 		}
 		List<InGameItemData> list = new List<InGameItemData>();
-		ITEM_ID[] bOOSTERS2 = BoosterSlot.BOOSTERS;
-		foreach (ITEM_ID itemId in bOOSTERS2)
+		foreach (ITEM_ID itemId in BoosterSlot.BOOSTERS)
 		{
 			list.Add(UserAccount.GetInGameItemData(itemId));
 		}

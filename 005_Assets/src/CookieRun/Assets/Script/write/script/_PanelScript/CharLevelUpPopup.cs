@@ -124,8 +124,7 @@ public class CharLevelUpPopup : PopupBehaviour
 		
 		if (level != null)
 		{
-			bool visible = displayedLevel > 0;
-			level.enabled = levelImage.enabled = visible;
+			level.enabled = levelImage.enabled = displayedLevel > 0;
 			level.text = displayedLevel.ToString();
 		}
 		

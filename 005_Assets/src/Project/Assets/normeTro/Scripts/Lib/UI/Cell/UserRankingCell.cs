@@ -125,8 +125,7 @@ public class UserRankingCell : UIGridCell
 			}
 		}
 		string profileMessage = (cellData.profile == null) ? null : cellData.profile.msg;
-		UISysFontLabel[] array = message;
-		foreach (UISysFontLabel label in array)
+		foreach (UISysFontLabel label in message)
 		{
 			SetProfilMessage(label, profileMessage, cellData.id == UserAccount.memberNo);
 		}

@@ -113,8 +113,7 @@ public class UiPanelManager : MonoBehaviour
 
     public static void ShowBriefMessage(string format, params object[] param)
     {
-        MessagePanel pa = UiPanelManager.GetPanel<MessagePanel>();
-        pa.ShowMessage(string.Format(format, param));
+        UiPanelManager.GetPanel<MessagePanel>().ShowMessage(string.Format(format, param));
         log.Info(string.Format(format, param), new object[0]);
         SoundResManager.Instance.Play(GameSound.ui_get_b);
     }
