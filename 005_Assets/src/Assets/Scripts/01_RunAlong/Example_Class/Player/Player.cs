@@ -1916,7 +1916,7 @@ public class Player : Character
         yield return new WaitForSeconds(0.1f);
         if (NPC_double >= 1)
         {
-            gameInfo.CurCandyScore += 500;
+            gameInfo.CurCandyScore += GameData.DOUBLE;
         }
         NPC_double = 0;
     }
@@ -2434,11 +2434,11 @@ public class Player : Character
         obstacle _obstacle = obj.GetComponent<obstacle>();
         if (Brown_DashCheck)
         {
-            gameInfo.CurCandyScore += 1000.0f;
-            gameInfo.CharBonusScore += 1000.0f;
+            gameInfo.CurCandyScore += GameData.SMASH;
+            gameInfo.CharBonusScore += GameData.SMASH;
             if (charFontEffectPool != null)
             {
-                charFontEffectPool.StartEffect("txt_smash", 1000.0f);
+                charFontEffectPool.StartEffect("txt_smash", GameData.SMASH);
             }
             gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_hit_Big);
             _obstacle.SetPlayergiant(true);
@@ -2637,11 +2637,11 @@ public class Player : Character
             if (Brown_DashCheck)
             {
                 Messenger<float>.Broadcast("OnTimeBonus", GameData.TRAMPLE_HP);
-                gameInfo.CurCandyScore += 3000.0f;
-                gameInfo.HitBonusScore += 3000.0f;
+                gameInfo.CurCandyScore += GameData.HIT;
+                gameInfo.HitBonusScore += GameData.HIT;
                 if (charFontEffectPool != null)
                 {
-                    charFontEffectPool.StartEffect("txt_hit", 3000.0f);
+                    charFontEffectPool.StartEffect("txt_hit", GameData.HIT);
                 }
                 tar.OnDieAction();
                 GameSoundBehaviour.Instance.PlaySound(GameDefine.GameSound.game_crash_spindash);
@@ -2670,8 +2670,8 @@ public class Player : Character
                     GameCameraBehaviour.Instance.shake(3, 0.15F, 0.5f);
                     if (gameInfo.GameDistance < 2400)
                     {
-                        charFontEffectPool.StartEffect("txt_goodstart", 200.0f);
-                        gameInfo.CurCandyScore += 200;
+                        charFontEffectPool.StartEffect("txt_goodstart", GameData.GOODSTART);
+                        gameInfo.CurCandyScore += GameData.GOODSTART;
                     }
                     else
                     {
@@ -2680,18 +2680,18 @@ public class Player : Character
 
                         gameInfo.CharBonusScore += TempBonusScore;
 
-                        TempBonusScore += 3000.0f;
+                        TempBonusScore += GameData.HIT;
 
                         charFontEffectPool.StartEffect("txt_hit", TempBonusScore);
 
                         gameInfo.CurCandyScore += TempBonusScore;
 
-                        gameInfo.HitBonusScore += 3000.0f;
+                        gameInfo.HitBonusScore += GameData.HIT;
                     }
                     NPC_Combo++;
                     if (NPC_Combo >= 2)
                     {
-                        gameInfo.CurCandyScore += 200;
+                        gameInfo.CurCandyScore += GameData.COMBO;
                     }
                     if (State_vaule == Obj_State.OS_TRAMPLEJUMP)
                     {
