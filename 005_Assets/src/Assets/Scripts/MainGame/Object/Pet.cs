@@ -563,7 +563,7 @@ public class Pet : Character
 				return;
 			}
 			((AI_Runner)TargetObj).OnDieAction();
-			gameInfo.CurCandyScore += 3000;
+			gameInfo.CurCandyScore += GameData.HIT;
 			Messenger<float>.Broadcast("OnTimeBonus",GameData.TRAMPLE_HP);
 			GameSoundBehaviour.Instance.PlaySound(GameDefine.GameSound.game_pet_hit);
 			EffectHit = gameManagerbehaviour.OnGameEffect((int)Obj_Type.OT_Effect_Sally_Eagle_Hit, t.position);
