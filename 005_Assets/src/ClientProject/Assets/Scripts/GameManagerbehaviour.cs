@@ -215,7 +215,7 @@ public class GameManagerbehaviour : BaseGameManager
 			gameInfo.GameState = GameInfo.GS_State.GS_StartDashBoost;
 			gameInfo.MapMode = gameInfo.TempMapMode;
 			
-			gameInfo.StartDashMagnetTime 	+=	7f;			
+			gameInfo.StartDashMagnetTime 	+=	GameInfo.StartDashBoostTime;			
 		}
 		else
 		{
@@ -451,7 +451,7 @@ public class GameManagerbehaviour : BaseGameManager
 
 			if ( time < 0 )
 			{
-				time = 30f;
+				time = GameInfo.BgStage;
 				if ( gameInfo.gameMode == GameInfo.GameMode.GM_Single )
 				{
 					gameInfo.MapMode += 1;
@@ -603,19 +603,19 @@ public class GameManagerbehaviour : BaseGameManager
 				break;
 
 			case GameInfo.GS_State.GS_StartDashItem:
-				gameInfo.GameDistance += Time.smoothDeltaTime * 28 * 60f;
+				gameInfo.GameDistance += Time.smoothDeltaTime * GameInfo.StartDashItemMove * 60f;
 				break;
 
 		case GameInfo.GS_State.GS_StartDashBoost:
-			gameInfo.GameDistance += Time.smoothDeltaTime * 45 * 60f;
+			gameInfo.GameDistance += Time.smoothDeltaTime * GameInfo.StartDashBoostMove * 60f;
 			break;
 			
 			case GameInfo.GS_State.GS_LastSpurt:
-				gameInfo.GameDistance += Time.smoothDeltaTime * 45 * 60f;
+				gameInfo.GameDistance += Time.smoothDeltaTime * GameInfo.LastSpurtBoostMove * 60f;
 				break;
 			
 			case GameInfo.GS_State.GS_RunFast:
-				gameInfo.GameDistance += Time.smoothDeltaTime * 20f * 60f;
+				gameInfo.GameDistance += Time.smoothDeltaTime * GameInfo.RunFastMove * 60f;
 				break;
 
 		default:

@@ -55,7 +55,7 @@ public class InputKey : MonoBehaviour {
 			gameInfo.player.OnItemRunFast();
 		}
 		if(Input.GetKeyUp(KeyCode.W) ){
-			gameInfo.player.OnMagnet(3f);
+			gameInfo.player.OnMagnet(GameInfo.MagnetTime);
 		}
 		if(Input.GetKeyUp(KeyCode.E) ){
 			gameInfo.player.OnGiant();

@@ -227,7 +227,7 @@ public class RankingPanel : BasePanel {
     }
 
     bool MoveToTutorial() {
-        return MissionManager.Instance.IsOpen(30000, true) && GameConfig.TUTORIAL;
+        return MissionManager.Instance.IsOpen(MissionManager.INGAME_TUTORIAL, true) && GameConfig.TUTORIAL;
     }
 
     void ScrollToMyRank() {
@@ -264,7 +264,7 @@ public class RankingPanel : BasePanel {
                 }
                 actionQueue.Enqueue(ShowLineIdPopup);
                 actionQueue.Enqueue(ShowMissionNoticePopup);
-                if (MissionManager.Instance.IsOpen(30008, true)) {
+                if (MissionManager.Instance.IsOpen(MissionManager.REVIEW, true)) {
                     ShowReviewEvent();
                 }
                 if ( !BootStrapBehaviour.isOffLineMode ) {

@@ -56,16 +56,16 @@ public class ToolBar : MonoBehaviour {
         if (giftCountTag == null || giftPointTag == null)
             return;
 
-        if (UserAccount.ActivePoint >= 100)
+        if (UserAccount.ActivePoint >= GameData.GIFT_POINT)
         {
             giftCountTag.SetActive(true);
-            giftCount.currency = UserAccount.ActivePoint / 100;
+            giftCount.currency = UserAccount.ActivePoint / GameData.GIFT_POINT;
             giftPointTag.SetActive(false);
         }
         else
         {
             giftPointTag.SetActive(true);
-            giftPoint.text = string.Format("{0}/{1}", UserAccount.ActivePoint, 100);
+            giftPoint.text = string.Format("{0}/{1}", UserAccount.ActivePoint, GameData.GIFT_POINT);
             giftCountTag.SetActive(false);
         }
     }

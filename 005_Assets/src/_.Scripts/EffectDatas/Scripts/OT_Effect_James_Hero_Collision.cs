@@ -36,12 +36,12 @@ public class OT_Effect_James_Hero_Collision : MonoBehaviour
 			charge.transform.parent = coll.gameObject.transform;
 			coll.gameObject.GetComponent<obstacle>().SetPlayergiant(true);
 
-			GameInfo.GetInstance().CurCandyScore += 1000;
-			GameInfo.GetInstance().CharBonusScore += 1000;
+			GameInfo.GetInstance().CurCandyScore += GameData.SMASH;
+			GameInfo.GetInstance().CharBonusScore += GameData.SMASH;
 
 			if (charFontEffectPool != null)
 			{
-				charFontEffectPool.StartEffect("txt_smash", 1000);
+				charFontEffectPool.StartEffect("txt_smash", GameData.SMASH);
 			}						
 		}
 		else if (coll.gameObject.CompareTag("Runner"))
@@ -49,7 +49,7 @@ public class OT_Effect_James_Hero_Collision : MonoBehaviour
 			if (coll.gameObject.transform.position.x < 1000)
 			{
                 coll.gameObject.GetComponent<AI_Runner>().OnDieAction();
-				GameInfo.GetInstance().CurCandyScore += 3000;
+				GameInfo.GetInstance().CurCandyScore += GameData.HIT;
 				Messenger<float>.Broadcast("OnTimeBonus", GameData.HP_RECOVER_ITEM);
 
 				Vector3 pos = coll.gameObject.transform.position;

@@ -18,7 +18,7 @@ public class GachaPetPopup : PopupBehaviour {
         grade.spriteName = "class_"+data.grade;
 		if (data.Level == 1) {
 			newTag.spriteName = "mark_new";
-		} else if (data.Level == 10) {
+		} else if (data.Level == PetInfo.MAX_LEVEL) {
 			newTag.spriteName = "mark_levelmax";
 		} else {
 			newTag.spriteName = "mark_levelup";

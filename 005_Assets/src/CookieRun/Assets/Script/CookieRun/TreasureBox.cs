@@ -29,16 +29,16 @@ public class TreasureBox : MonoBehaviour {
 			if(gameInfo==null)gameInfo = GameInfo.GetInstance();
 			gameInfo.TreasureBoxCnt++;
 			if(gameInfo.TreasureBoxCnt>10)gameInfo.TreasureBoxCnt=10;
-			CharFontEffectPool.Instance.StartEffect("txt_treasure",5000f * gameInfo.TreasureBoxCnt);
+			CharFontEffectPool.Instance.StartEffect("txt_treasure",GameData.TREASURE * gameInfo.TreasureBoxCnt);
 			
 			
-			gameInfo.CurCandyScore += (5000f * gameInfo.TreasureBoxCnt);
-			gameInfo.HitScore += (5000f * gameInfo.TreasureBoxCnt);
+			gameInfo.CurCandyScore += (GameData.TREASURE * gameInfo.TreasureBoxCnt);
+			gameInfo.HitScore += (GameData.TREASURE * gameInfo.TreasureBoxCnt);
 			
 			if(gameInfo.effect_Miniscore!=null)
 				gameInfo.effect_Miniscore.PostEffect();
 			gameInfo.effect_Miniscore=
-				BaseGameManager.Instance.OnGameEffect(86, new Vector3(500, 300, -20)).GetComponent<Effect_MiniScore>();
+				BaseGameManager.Instance.OnGameEffect((int)BaseGameManager.GOBJ_TYPE.EFFECT_MINISCORE, new Vector3(500, 300, -20)).GetComponent<Effect_MiniScore>();
 			gameInfo.effect_Miniscore.OnMiniScoreEffect(gameInfo.HitScore,true);
 		}
 

@@ -54,13 +54,13 @@ public class ItemAction : MonoBehaviour {
 		
 		Sum = gameInfo.player.GetCharAbilityList(ABILITYTYPE.AT_TIEMFLAG_ADDTIME);
 		
-		baseGameManager.OnGameEffect(76);
+		baseGameManager.OnGameEffect((int)BaseGameManager.GOBJ_TYPE.EFFECT_ITEM_GET);
 		gameSoundBehaviour.PlayPriorSound(GameDefine.GameSound.game_item_clock);
 		charFontEffectPool.StartEffect("HP_up", -1f);
 
 		if(Sum > 0)
 		{
-			baseGameManager.OnGameEffect(105);
+			baseGameManager.OnGameEffect((int)BaseGameManager.GOBJ_TYPE.EFFECT_HP_UP);
 			GameInfo.GetInstance().Stamina += addtime + addtime/100*Sum;
 		}
 		else

@@ -38,19 +38,19 @@ public class ObjectsMove : AbstractMapTransporter
 		switch(gameInfo.GameState)
 		{
 		case GameInfo.GS_State.GS_StartDashItem:
-			delta = Vector3.left * Time.smoothDeltaTime * 28 * 60;
+			delta = Vector3.left * Time.smoothDeltaTime * GameInfo.StartDashItemMove * 60;
 			t.position += delta;
 			break;
 		case GameInfo.GS_State.GS_StartDashBoost:
-			delta = Vector3.left * Time.smoothDeltaTime * 45 * 60;
+			delta = Vector3.left * Time.smoothDeltaTime * GameInfo.StartDashBoostMove * 60;
 			t.position += delta;
 			break;
 		case GameInfo.GS_State.GS_LastSpurt:
-			delta = Vector3.left * Time.smoothDeltaTime * 45 * 60;
+			delta = Vector3.left * Time.smoothDeltaTime * GameInfo.LastSpurtBoostMove * 60;
 			t.position += delta;
 			break;
 		case GameInfo.GS_State.GS_RunFast:
-			delta = Vector3.left * Time.smoothDeltaTime * 20 * 60;
+			delta = Vector3.left * Time.smoothDeltaTime * GameInfo.RunFastMove * 60;
 			t.position += delta;
 			break;
 		case GameInfo.GS_State.GS_GAMEOVER:

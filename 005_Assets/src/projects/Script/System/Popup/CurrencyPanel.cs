@@ -24,8 +24,8 @@ public class CurrencyPanel : CoinRuby {
 
 	public void UseEnergy(Callback endFunc) {
 		if (UserAccount.Energy > 0) {
-			if (UserAccount.Energy == 5) {
-				UserAccount.EnergyCooltime = 600;	 //ten mins
+			if (UserAccount.Energy == UserAccount.MAX_ENERGY) {
+				UserAccount.EnergyCooltime = UserAccount.ENERGY_COOL_TIME;	 //ten mins
 			}
 
 			UserAccount.UseEnergy();
@@ -42,9 +42,9 @@ public class CurrencyPanel : CoinRuby {
 	}
 
 	void Update() {
-		if (UserAccount.Energy < 5) {
+		if (UserAccount.Energy < UserAccount.MAX_ENERGY) {
 			if (UserAccount.EnergyCooltime <= 0f) {
-			    UserAccount.EnergyCooltime = 600; //ten mins
+			    UserAccount.EnergyCooltime = UserAccount.ENERGY_COOL_TIME; //ten mins
 				if (BootStrapBehaviour.isOffLineMode) {
 					UserAccount.SetItemCount(ITEM_ID.ENERGY, UserAccount.GetItemCount(ITEM_ID.ENERGY) + 1);
 					RefreshEnergySlot();
@@ -64,12 +64,12 @@ public class CurrencyPanel : CoinRuby {
 
 	private void RefreshTimer(TimeSpan span) {
 		int energyCount = UserAccount.Energy;
-		if (energyCount > 5) {
+		if (energyCount > UserAccount.MAX_ENERGY) {
 			this.energyCount.enabled = true;
 			energyTimer.enabled = false;
-			this.energyCount.text = "[ffffff]+[24fa01]" + Math.Min(energyCount - 5, 999);
+			this.energyCount.text = "[ffffff]+[24fa01]" + Math.Min(energyCount - UserAccount.MAX_ENERGY, 999);
 		} else {
-			int remainSeconds = energyCount == 5 ? 0 : Mathf.Clamp((int)Mathf.Ceil(UserAccount.EnergyCooltime), 0, 600);
+			int remainSeconds = energyCount == UserAccount.MAX_ENERGY ? 0 : Mathf.Clamp((int)Mathf.Ceil(UserAccount.EnergyCooltime), 0, UserAccount.ENERGY_COOL_TIME);
 			this.energyCount.enabled = false;
 			energyTimer.enabled = true;
 			energyTimer.text = String.Format("{0}:{1:00}", remainSeconds / 60, remainSeconds % 60);
@@ -89,7 +89,7 @@ public class CurrencyPanel : CoinRuby {
 	}
 
 	public void RefreshEnergySlot() {
-		for (int loop = 0; loop < 5; loop++) {
+		for (int loop = 0; loop < UserAccount.MAX_ENERGY; loop++) {
 			var wasOn = energySlot[loop].IsOn();
 			energySlot[loop].Set(loop < UserAccount.Energy);
 			if (loop < UserAccount.Energy && !wasOn) {
@@ -133,14 +133,14 @@ public class CurrencyPanel : CoinRuby {
 		if (!WPIncreaseCooltimeItem.PreCheck(cmd, Recv_IncreaseCooltimeItem)) return;
 
 		UserAccount.EnergyCooltime = cmd.res.cooltimeSecond;
-		var delta = new TimeSpan(0, 0, 600 - cmd.res.cooltimeSecond - 3);
+		var delta = new TimeSpan(0, 0, UserAccount.ENERGY_COOL_TIME - cmd.res.cooltimeSecond - 3);
 		UserAccount.LastFreeItemTime = UserAccount.Now() - delta.Ticks;
 		UserAccount.SetItems(cmd.res.itemList);
 		Refresh();
 	}
 
 	void OnApplicationPause(bool pause) {
-		if (!pause && UserAccount.Energy < 5 && UserAccount.EnergyCooltime > 0f) {
+		if (!pause && UserAccount.Energy < UserAccount.MAX_ENERGY && UserAccount.EnergyCooltime > 0f) {
 			UserAccount.EnergyCooltime = 0;
 		}
 	}

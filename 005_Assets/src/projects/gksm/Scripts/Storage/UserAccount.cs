@@ -668,7 +668,7 @@ public static class UserAccount
 
 		SetItemCount (ITEM_ID.GAME_MONEY, 99999);
 		SetItemCount (ITEM_ID.FREE_RUBY, 9999);
-		SetItemCount (ITEM_ID.ENERGY, 5);
+		SetItemCount (ITEM_ID.ENERGY, MAX_ENERGY);
 		myRankingList.Add (CreateRankingData("Ranker1", 1));
 		myRankingList.Add (CreateRankingData("Ranker2", 2));
 
@@ -680,7 +680,7 @@ public static class UserAccount
 
 		AddItem (ITEM_ID.CONY_DEFAULT, 1, 1, true);
 		AddItem (ITEM_ID.SALLY_DEFAULT, 1, 1, true);
-		AddItem (ITEM_ID.ENERGY, 1, 5, false);
+		AddItem (ITEM_ID.ENERGY, 1, MAX_ENERGY, false);
 
 		foreach (ITEM_ID id in ITEM_ID_Method.Values()) {
 			if (id.IsChar()) {
@@ -696,7 +696,7 @@ public static class UserAccount
 			} else if (id.IsWearableItem()) {
 				int level = GamePrefs.GetInt (id.ToString(), 0);
 				if (level > 0) {
-					int amount = (id == ITEM_ID.ENERGY ? 5 : 1);
+					int amount = (id == ITEM_ID.ENERGY ? MAX_ENERGY : 1);
 					AddItem (id, level, amount, false);
 				}
 			}
@@ -871,7 +871,7 @@ public class PTSLOGINACCEPT : System.Object {
 public class PTKEEPALIVE : System.Object {
 	public byte byCode;	
 	public PTKEEPALIVE() {
-		byCode = 254;
+		byCode = TCPBase.PTC_KEEPALIVE;
 	}
 }
 
@@ -889,7 +889,7 @@ public class PTLOGINASK : System.Object {
 	public int nCharacter;
 	public int nPet;
 	public PTLOGINASK() {
-		byCode = 2;
+		byCode = TCPBase.PTC_LOGIN_ASK;
 	}
 }
 

@@ -23,7 +23,7 @@ public class ReviewPopup : MonoBehaviour
 	private static void GoToURL()
 	{
 		Application.OpenURL(GameData.marketAppLink);
-		Mission mission = MissionManager.Instance[30008];
+		Mission mission = MissionManager.Instance[MissionManager.REVIEW];
 		MissionCompleteRequest missionCompleteRequest = new MissionCompleteRequest(mission);
 		missionCompleteRequest.Send(Rev_ReviewMission);
 	}
