@@ -65,7 +65,7 @@ public static class Program
 				level = Application.loadedLevelName;
 				Console.WriteLine("scene loaded: " + level);
 			}
-			// each frame at PlayerLoop's frame time of wall clock, as options Unity player runs
+			// each frame at PlayerLoop's frame time of wall clock, as a Unity player runs
 			int ahead = (int)((i + 1) * PlayerLoop.FrameTime * 1000 - clock.ElapsedMilliseconds);
 			if (ahead > 0)
 				Thread.Sleep(ahead);
