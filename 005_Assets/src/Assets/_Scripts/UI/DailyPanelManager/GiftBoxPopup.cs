@@ -53,7 +53,7 @@ public class GiftBoxPopup : PopupBehaviour {
         tag.currency = t;
 
 		gauge.sliderValue = UserAccount.ActivePoint % GameData.GIFT_POINT / 100.0f;
-		gaugeLabel.text = string.Format("[53f028]{0}[ffffff]/{1}", UserAccount.ActivePoint % GameData.GIFT_POINT, 100);
+		gaugeLabel.text = string.Format("[53f028]{0}[ffffff]/{1}", UserAccount.ActivePoint % GameData.GIFT_POINT, GameData.GIFT_POINT);
 	}
 
     void OnClickGet()
