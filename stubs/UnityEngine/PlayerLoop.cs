@@ -49,6 +49,8 @@ namespace UnityEngine
 		static AsyncOperation pendingLevelOperation;
 		static bool inFrame;
 		static bool loading;
+		// The thread that runs the frames (since the last Reset): a load asked for on another (a socket's callback) waits for a frame's end.
+		static System.Threading.Thread frameThread;
 
 		// A Resources asset the host makes at that path (e.g. "Prefabs1/Char/Cony41000"). A GameObject built for it
 		// (inactive, so that nothing of it awoke) is taken out of the scene and made active as a prefab: nothing of it
@@ -75,6 +77,7 @@ namespace UnityEngine
 		// One frame: time, Start, FixedUpdate, Update, coroutines and Invoke, animations, LateUpdate, end of frame, destroys, level load.
 		public static void Frame()
 		{
+			frameThread = System.Threading.Thread.CurrentThread;
 			inFrame = true;
 			try
 			{
@@ -193,6 +196,7 @@ namespace UnityEngine
 			destroys.Clear();
 			pendingLevel = null;
 			pendingLevelOperation = null;
+			frameThread = null;
 			loading = false;
 			QuitRequested = false;
 			Application.loadedLevelName = "";
@@ -246,7 +250,7 @@ namespace UnityEngine
 		internal static void LoadLevel(string name, AsyncOperation operation)
 		{
 			Application.isLoadingLevel = true;
-			if (inFrame || loading)
+			if (inFrame || loading || (frameThread != null && frameThread != System.Threading.Thread.CurrentThread))
 			{
 				pendingLevel = name;
 				pendingLevelOperation = operation;

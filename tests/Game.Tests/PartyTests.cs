@@ -28,6 +28,8 @@ namespace Game.Tests
 			// the popup queue is static and outlives the scene: the popups the lobby queued are closed first
 			for (int i = 0; i < 5 && PopupBehaviour.Peek() != null; i++)
 				PopupBehaviour.Peek().HidePanel();
+			// the client hangs up first: the server's closing is not taken for a lost connection in the next test
+			ClientSocket.instance.Shutdown();
 			PlayerLoop.Reset();
 			server.Stop();
 		}
@@ -57,6 +59,17 @@ namespace Game.Tests
 			Assert.Empty(tcp.m_RoomUserList);
 			GameObject.Find("MessagePopup/Popup").SendMessage("OnClickOk");
 			Assert.Null(GameObject.Find("MessagePopup/Popup"));
+		}
+
+		[Fact]
+		public void TheServerHangingUpEndsInReconnect()
+		{
+			server.Party.Stop();
+
+			Assert.True(RunUntil(() => InScene("Reconnect")));
+			PlayerLoop.Frame();
+			Assert.False(ClientSocket.instance.IsConnect());
+			Assert.Equal("TCP disconnected", GameObject.Find("MessagePopup/Popup/Label").GetComponent<UISysFontLabel>().text);
 		}
 	}
 }

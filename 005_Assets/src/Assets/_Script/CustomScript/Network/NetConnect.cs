@@ -309,6 +309,8 @@ public abstract class NetConnect : MonoBehaviour
 
 			if(bytesRead <= 0){
 				log.Warn ("net read : {0}", bytesRead);
+				Shutdown();
+				OnDisconnect();
             }
         } else {
 			log.Debug ("netConnect.m_ClientSocket == null");
