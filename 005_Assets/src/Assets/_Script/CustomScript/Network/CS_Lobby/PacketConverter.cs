@@ -49,7 +49,7 @@ public static class PacketConverter
 			}
 			else if (field.FieldType.IsClass)
 			{
-				GetByteFromObject(field.FieldType);
+				temp = GetByteFromObject(field.GetValue(obj));
 			}
 			else
 			{
@@ -114,7 +114,7 @@ public static class PacketConverter
 			}
 			else if (field.FieldType.IsClass)
 			{
-				nIndex = GetClassFromByte(obj, arrByteValue, nIndex);
+				nIndex = GetClassFromByte(field.GetValue(obj), arrByteValue, nIndex);
 			}
 			else
 			{	// Set byte from buffer
