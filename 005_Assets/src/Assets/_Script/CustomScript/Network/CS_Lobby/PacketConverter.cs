@@ -248,7 +248,7 @@ public static class PacketConverter
 			return Encoding.Default.GetString(arrByte).Split('\0')[0];
 		}else{
 			int codePage = 51949;//"EUC-KR";
-			if(Application.platform == RuntimePlatform.IPhonePlayer)
+			if(Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.WindowsPlayer)
 			{
 				codePage = 65001;
 			}
