@@ -471,7 +471,7 @@ public class MissionManager : IEnumerable<Mission>
         else if (summary == "뮤직 제임스 Lv")
             return new CharLevelMission(info, ITEM_ID.JAMES_MUSICIAN);
         else if (summary == "코스프레 제임스 Lv")
-            return new CharLevelMission(info, ITEM_ID.JAMES_MUSICIAN);
+            return new CharLevelMission(info, ITEM_ID.JAMES_HERO);
         else if (summary == "Max Lv 제임스 수")
             return new CharMaxLevelMission(info, ITEM_ID_CHAR.JAMES);
         else if (summary == "제임스로 점프") { /* skip */ } // 서버에서 체크로 변경.
