@@ -39,7 +39,6 @@ public class PartyMembers : MonoBehaviour
 				no = Defines.Get_String(userInfo.szID);
 				
 				manager = ImageURLManager.Instance;
-                no = UserAccount.memberNo.ToString();
 				if(manager.MaterialDic.ContainsKey(no))
 				{
 					partyMembers[i].GetComponent<Renderer>().material = manager.MaterialDic[no];
