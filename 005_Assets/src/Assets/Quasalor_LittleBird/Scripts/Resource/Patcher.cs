@@ -89,7 +89,7 @@ public class Patcher : MonoBehaviour
 			if (p != null && p.localPath != null) {
 				string url = GetLocalURL (p);
 
-				if (tex != null)
+				if (tex != null || mat == null)
 					texLoader.Add (p.fileName, url, www, tex, compress, mipmap, l);
 				else if (mat != null)
 					texLoader.Add (p.fileName, url, mat, compress, mipmap, l);
