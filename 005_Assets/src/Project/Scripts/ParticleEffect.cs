@@ -53,13 +53,13 @@ public class ParticleEffect : AbstractEffectEvent {
 	
 	private void LateUpdate() {
 		if(IsPlayOnPuase()) {
+			float frame = Time.realtimeSinceStartup - lastTime;
 			foreach(var item in particleSystem) {
 				if(start) {
-					float frame = Time.realtimeSinceStartup - lastTime;
 					item.Simulate(frame , true , false);
-					lastTime = Time.realtimeSinceStartup;
 				}
 			}
+			lastTime = Time.realtimeSinceStartup;
 		}
 	}
 	
