@@ -21,11 +21,11 @@ public class PatchManager : MonoBehaviour, PatchListener
     /// <summary>
     /// CDNアドレス アルファ版
     /// </summary>
-	public static readonly string CDN_URL_ALPHA = "http://cdn-alpha.example/downbase/jp-smp/dist/LGCHASER/cdn";
+	public static readonly string CDN_URL_ALPHA = "https://cdn-alpha.example/downbase/jp-smp/dist/LGCHASER/cdn";
     /// <summary>
     /// CDNアドレス 本番
     /// </summary>
-	public static readonly string CDN_URL_REAL = "http://cdn.example/jp-smp/dist/LGCHASER/cdn";
+	public static readonly string CDN_URL_REAL = "https://cdn.example/jp-smp/dist/LGCHASER/cdn";
     /// <summary>
     /// CDN設定 リリースと同期
     /// </summary>
