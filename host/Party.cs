@@ -3,7 +3,8 @@
 // stand-in, as GameConfig.SERVER is pointed at the game server's, and a typed line that calls the client's own calls:
 //   party connect    TCPPacketController.Init and ConnectChannelServer (keys, server list, game server, login, room list)
 //   party lobby | create | join <room> | start | end | logout
-//                    TPLobbyIn, TPRoomCreate, TPRoomIn, TPGameStart, TPGameEnd, TPLogout (wait until logged in)
+//                    TPLobbyIn, TPRoomCreate, TPRoomIn, TPGameStart, TPGameEnd, TPLogout (wait until logged in;
+//                    after TPLogout the client hangs up, as ClientSocket does at quit, the game's only logout)
 //   party show       what the party screen would show: the room list, the room the user is in, its users
 using System;
 using UnityEngine;
@@ -58,6 +59,7 @@ public static class Party
 				break;
 			case "logout":
 				TPLogout.Send();
+				ClientSocket.instance.Shutdown();
 				break;
 			case "show":
 				Show(tcp);
