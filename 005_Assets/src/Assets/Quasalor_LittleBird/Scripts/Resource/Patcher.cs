@@ -91,7 +91,7 @@ public class Patcher : MonoBehaviour
 
 				if (tex != null || mat == null)
 					texLoader.Add (p.fileName, url, www, tex, compress, mipmap, l);
-				else if (mat != null)
+				else
 					texLoader.Add (p.fileName, url, mat, compress, mipmap, l);
 			} else if (l != null)
 				l.OnTextureLoaded (null, 0, 0);
